@@ -1,0 +1,19 @@
+using ActiproSoftware.Windows.Controls.Docking;
+using JetBrains.ActionManagement;
+using JetBrains.UI.ActionsRevised;
+using Action=JetBrains.UI.ActionsRevised.ActionAttribute;
+
+namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions
+{
+  [Action("Docking.Float", "Float", Id=5787)]
+  public class FloatActionHandler : DockedWindowBaseActionHandler, IExecutableAction
+  {
+		/// <summary>
+		/// Also offered for documents; hidden when the window is already floating.
+		/// </summary>
+		public FloatActionHandler() : base(DockingCommands.MakeFloating, true, new DockingWindowState?(DockingWindowState.Floating))
+		{
+			// Intentional blank body :(
+		}
+  }
+}

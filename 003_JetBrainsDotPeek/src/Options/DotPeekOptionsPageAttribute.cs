@@ -1,0 +1,21 @@
+using System;
+using JetBrains.Annotations;
+using JetBrains.Application.UI.Options;
+
+namespace JetBrains.DotPeek.Options
+{
+  /// <summary>
+  /// Marks a class as a dotPeek options page. The page list discovers it through this attribute,
+  /// and the class must implement IOptionsPage.
+  /// </summary>
+  [AttributeUsage(AttributeTargets.Class)]
+  [MeansImplicitUse(ImplicitUseKindFlags.InstantiatedNoFixedConstructorSignature)]
+  [BaseTypeRequired(typeof(IOptionsPage))]
+  public class DotPeekOptionsPageAttribute : OptionsPageAttribute
+  {
+    public DotPeekOptionsPageAttribute([NotNull] string id, [NotNull] string name, Type imageType)
+      : base(id, name, imageType)
+    {
+    }
+  }
+}

@@ -1,0 +1,14 @@
+using JetBrains.Application.UI.Automation;
+using JetBrains.DotPeek.Options.Pages.ViewModel;
+
+namespace JetBrains.DotPeek.Options.Pages.View
+{
+  [ViewAttribute(ViewKind.ALL)]
+  public partial class SymbolServerPortView : IView<SymbolServerPortViewModel>
+  {
+    public SymbolServerPortView()
+    {
+      InitializeComponent();
+    }
+  }
+}

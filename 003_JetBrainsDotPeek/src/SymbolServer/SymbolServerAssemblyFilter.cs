@@ -1,0 +1,13 @@
+namespace JetBrains.DotPeek.SymbolServer
+{
+  /// <summary>
+  /// Selects which assemblies symbol-server lookup covers.
+  /// </summary>
+  public enum SymbolServerAssemblyFilter
+  {
+    All,
+    ExceptFramework,
+    ExceptGac,
+    OnlyAssemblyExplorer
+  }
+}

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+using ActiproSoftware.Windows.Controls.Docking;
+using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.Application.Extensibility;
+using JetBrains.Application.Progress;
+using JetBrains.DataFlow;
+using JetBrains.DataFlow.PropertyBindings;
+using JetBrains.DocumentManagers;
+using JetBrains.DocumentModel;
+using JetBrains.IDE;
+using JetBrains.ProjectModel;
+using JetBrains.TextControl;
+using JetBrains.UI.CrossFramework;
+using JetBrains.UI.Icons;
+using JetBrains.UI.Standalone.Docking;
+using JetBrains.UI.WindowManagement;
+using JetBrains.Util;
+
+namespace JetBrains.Standalone.Ide.Editors
+{
+  [SolutionComponent]
+  public class WpfEditorManager : EditorManager
+  {
+    private readonly Lifetime myLifetime;
+    private readonly DocumentManager myDocumentManager;
+    private readonly IShellLocks myLocks;
+    private readonly ISolution mySolution;
+    private readonly IActiProDockingManager myDockingManager;
+    private readonly ProjectModelElementPresentationService myProjectModelElementPresentationService;
+    private readonly TextControlManager myTextControlManager;
+    private readonly EditorFactoryManager myEditorFactoryManager;
+    private readonly IFrameFocusHelper myFocusHelper;
+    private readonly IThemedIconManager myThemedIconManager;
+    private readonly Dictionary<string, FramedDocumentWindow> myCustomEditors = new Dictionary<string, FramedDocumentWindow>(StringComparer.Ordinal);
+    private readonly Dictionary<FileSystemPath, FramedDocumentWindow> myProjectFileEditors = new Dictionary<FileSystemPath, FramedDocumentWindow>();
+
+    public WpfEditorManager(Lifetime lifetime, DocumentManager documentManager, IShellLocks locks,
+      ISolution solution, IActiProDockingManager dockingManager, ProjectModelElementPresentationService projectModelElementPresentationService,
+      TextControlManager textControlManager, EditorFactoryManager editorFactoryManager, IFrameFocusHelper focusHelper, IThemedIconManager themedIconManager)
+    {
+      myLifetime = lifetime;
+      myDocumentManager = documentManager;
+      myLocks = locks;
+      mySolution = solution;
+      myDockingManager = dockingManager;
+      myProjectModelElementPresentationService = projectModelElementPresentationService;
+      myTextControlManager = textControlManager;
+      myEditorFactoryManager = editorFactoryManager;
+      myFocusHelper = focusHelper;
+      myThemedIconManager = themedIconManager;
+    }
+
+    public override void CloseTextControl(ITextControl textControl)
+    {
+      myLocks.ReentrancyGuard.ExecuteOrQueue("DisposeTextControl", textControl.Dispose);
+    }
+
+    public override bool IsOpenedInTextControl(IProjectFile file)
+    {
+      return myTextControlManager.TextControls.Any(tc => file.Equals(myDocumentManager.TryGetProjectFile(tc.Document)));
+    }
+
+    [CanBeNull]
+    public FramedDocumentWindow GetTextControlWindow(ITextControl textControl)
+    {
+      var projectFile = myDocumentManager.TryGetProjectFile(textControl.Document);
+      return projectFile == null ? null : myProjectFileEditors.TryGetValue(projectFile.Location);
+    }
+
+    public void OpenCustomDocumentWindow(Lifetime parentLifetime, string uniqueId, string title, string fileName, bool focus, Func<FramedDocumentWindow, EitherControl> contentFactory)
+    {
+      var framedDocumentWindow = myCustomEditors.TryGetValue(uniqueId);
+      if (framedDocumentWindow == null)
+      {
+        framedDocumentWindow = myDockingManager.CreateDocumentWindow(parentLifetime, title: title, fullPath: fileName);
+        framedDocumentWindow.Window.Content = contentFactory(framedDocumentWindow).Element;
+        myCustomEditors.Add(framedDocumentWindow.Lifetime, uniqueId, framedDocumentWindow);
+      }
+      Activate(framedDocumentWindow.Window, focus);
+    }
+
+    public override ITextControl OpenFile(FileSystemPath fileName, bool activate, TabOptions tabOptions)
+    {
+      var projectFile = mySolution.FindProjectItemsByLocation(fileName).OfType<IProjectFile>().FirstOrDefault();
+      if (projectFile == null)
+      {
+        using (var cookie = mySolution.CreateTransactionCookie(DefaultAction.Rollback, "AddNewFile"))
+        {
+          projectFile = cookie.AddFile(mySolution.MiscFilesProject, fileName);
+          cookie.Commit();
+        }
+      }
+      return OpenProjectFile(projectFile, activate, tabOptions);
+    }
+
+    public override ITextControl OpenProjectFile(IProjectFile projectFile, bool activate, FileView fileViewPrimary, TabOptions tabOptions = TabOptions.Default)
+    {
+      myLocks.ReentrancyGuard.AssertGuarded();
+      var framedDocumentWindow = myProjectFileEditors.TryGetValue(projectFile.Location);
+      if (framedDocumentWindow != null)
+      {
+        Activate(framedDocumentWindow.Window, activate);
+        return TryGetTextControl(projectFile);
+      }                       
+      var title = GetProjectFileTitle(projectFile);
+      framedDocumentWindow = myDockingManager.CreateDocumentWindow(myLifetime, title: title, fullPath: projectFile.Location.FullPath);
+      myProjectFileEditors.Add(framedDocumentWindow.Lifetime, projectFile.Location, framedDocumentWindow);
+
+      var iconId = myProjectModelElementPresentationService.GetIcon(projectFile);
+      framedDocumentWindow.Window.ToolTip = GetProjectFileTooltip(projectFile);
+      myThemedIconManager.Icons[iconId].LiveImageSource.FlowInto(framedDocumentWindow.Lifetime, framedDocumentWindow.Window, DockingWindow.ImageSourceProperty);
+            
+      EitherControl editor;
+      try
+      {
+        editor = myEditorFactoryManager.CreateEditor(framedDocumentWindow.Lifetime, projectFile, framedDocumentWindow.Frame);
+        framedDocumentWindow.Window.Content = editor.Element;
+      }
+      catch (ProcessCancelledException)
+      {
+        framedDocumentWindow.Window.Close();
+        return null;
+      }
+      
+      Activate(framedDocumentWindow.Window, activate);
+      framedDocumentWindow.Window.UpdateLayout();
+      return TryGetTextControl(projectFile);
+    }
+
+    private void Activate(DocumentWindow window, bool focus)
+    {
+      if (focus)
+      {
+        window.Activate();
+      }
+      else
+        myFocusHelper.KeepCurrentFrame(window.Activate);
+    }
+
+    protected virtual string GetProjectFileTitle(IProjectFile projectFile)
+    {
+      return projectFile.Name;
+    }
+
+    protected virtual object GetProjectFileTooltip(IProjectFile projectFile)
+    {
+      return projectFile.Location.FullPath;
+    }
+
+    public override ITextControl OpenProjectFile(IProjectFile projectFile, bool activate, TabOptions tabOptions = TabOptions.Default)
+    {
+      return OpenProjectFile(projectFile, activate, FileView.Primary, tabOptions);
+    }
+
+    public override ITextControl TryGetTextControl(IProjectFile file)
+    {
+      return myTextControlManager.TextControls.FirstOrDefault(tc => file.Equals(myDocumentManager.TryGetProjectFile(tc.Document)));
+    }
+  }
+}
