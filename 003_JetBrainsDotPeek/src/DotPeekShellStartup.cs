@@ -18,12 +18,12 @@ namespace JetBrains.DotPeek
       Lifetime lifetime,
       IShellLocks shellLocks,
       SolutionManagerImpl solutionManager,
-      ProductSettingsLocation productSettingsLocation,
+      DotPeekConfiguration configuration,
       ICommandLine commandLine)
     {
       // A command-line solution wins; if it is absent, empty or missing, the default solution is
       // used.
-      var solutionPath = TryGetCommandlineSolution(commandLine) ?? GetDefaultSolution(productSettingsLocation);
+      var solutionPath = TryGetCommandlineSolution(commandLine) ?? configuration.DefaultSolutionPath;
 
       // The file is written before opening so OpenExistingSolution always finds one.
       EnsureSolution(solutionPath);
@@ -63,16 +63,6 @@ namespace JetBrains.DotPeek
           Logger.LogMessage(LoggingLevel.WARN, "Solution folder {0} does not exist. Fall back to the default solution.", solutionPath);
           return null;
       }
-    }
-
-    [NotNull]
-    static FileSystemPath GetDefaultSolution(ProductSettingsLocation productSettingsLocation)
-    {
-      // Ensure we've always got a solution to open
-      var userDir = productSettingsLocation.GetUserSettingsNonRoamingDir(ApplicationHostDetails.Host);
-      // Created first so writing Default.sln into it cannot fail on a missing directory.
-      userDir.CreateDirectory();
-      return userDir.Combine("Default.sln");
     }
 
     static void EnsureSolution(FileSystemPath solutionPath)

@@ -1,0 +1,278 @@
+// Stand-in for the platform's component container: creates the registered components by constructor injection and ends them with its lifetime.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using JetBrains.Annotations;
+using JetBrains.Application.Parts;
+using JetBrains.DataFlow;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.Components
+{
+  public interface IComponentContainer
+  {
+    [NotNull] T GetComponent<T>() where T : class;
+
+    [CanBeNull] T TryGetComponent<T>() where T : class;
+
+    [NotNull] IEnumerable<T> GetComponents<T>() where T : class;
+  }
+
+  /// <summary>A component that could not be created, and why.</summary>
+  public class ComponentFailure
+  {
+    public ComponentFailure(Type type, Exception exception)
+    {
+      Type = type;
+      Exception = exception;
+      ForWantOfWpf = NeedsWpf(exception);
+    }
+
+    public Type Type { get; }
+    public Exception Exception { get; }
+
+    /// <summary>True when the cause is a WPF assembly that this runtime does not have.</summary>
+    public bool ForWantOfWpf { get; }
+
+    private static readonly string[] ourWpfAssemblies = { "PresentationFramework", "PresentationCore", "UIAutomation", "ReachFramework", "System.Windows.Controls", "WindowsFormsIntegration", "System.Windows.Window", "System.Windows.Media" };
+
+    internal static bool NeedsWpf(Exception exception)
+    {
+      for (var ex = exception; ex != null; ex = ex.InnerException)
+      {
+        var text = ex.Message + (ex as FileNotFoundException)?.FileName + (ex as TypeLoadException)?.TypeName;
+        if (ourWpfAssemblies.Any(name => text.IndexOf(name, StringComparison.Ordinal) >= 0)) return true;
+        if (ex is ReflectionTypeLoadException typeLoad && typeLoad.LoaderExceptions.Any(NeedsWpf)) return true;
+      }
+      return false;
+    }
+
+    public override string ToString() => Type.FullName + (ForWantOfWpf ? " (needs WPF)" : "") + ": " + Root(Exception).Message;
+
+    private static Exception Root(Exception ex)
+    {
+      while (ex.InnerException != null) ex = ex.InnerException;
+      return ex;
+    }
+  }
+
+  public class ComponentResolutionException : Exception
+  {
+    public ComponentResolutionException(string message, Exception inner = null) : base(message, inner) { }
+  }
+
+  public class ComponentContainer : IComponentContainer
+  {
+    private class Entry
+    {
+      public Type Type;
+      public bool OnDemand;
+      public object Instance;
+      public bool Creating;
+      public Exception Failure;
+    }
+
+    private readonly object myLock = new object();
+    private readonly List<Entry> myEntries = new List<Entry>();
+    private readonly List<object> myCreated = new List<object>();
+    private readonly List<ComponentFailure> myFailures = new List<ComponentFailure>();
+    [CanBeNull] private readonly ComponentContainer myParent;
+
+    public ComponentContainer([NotNull] Lifetime lifetime, [NotNull] string id, [CanBeNull] ComponentContainer parent = null)
+    {
+      Lifetime = lifetime;
+      Id = id;
+      myParent = parent;
+      RegisterInstance(this);
+      // Components end in the reverse order of their creation.
+      lifetime.AddAction(() =>
+      {
+        object[] created;
+        lock (myLock) created = myCreated.ToArray();
+        for (var i = created.Length - 1; i >= 0; i--)
+          if (created[i] is IDisposable disposable && !ReferenceEquals(created[i], this))
+            Logger.Catch(disposable.Dispose);
+      });
+    }
+
+    [NotNull] public Lifetime Lifetime { get; }
+    [NotNull] public string Id { get; }
+
+    [NotNull] public IReadOnlyList<ComponentFailure> Failures { get { lock (myLock) return myFailures.ToArray(); } }
+
+    public int CreatedCount { get { lock (myLock) return myCreated.Count; } }
+
+    public void RegisterInstance([NotNull] object instance)
+    {
+      lock (myLock) myEntries.Add(new Entry { Type = instance.GetType(), Instance = instance });
+    }
+
+    public void Register([NotNull] Type type, bool onDemand = false)
+    {
+      lock (myLock)
+        if (myEntries.All(e => e.Type != type))
+          myEntries.Add(new Entry { Type = type, OnDemand = onDemand });
+    }
+
+    /// <summary>Creates every component that is not on demand. One that fails is reported and the rest go on.</summary>
+    public void Compose()
+    {
+      Entry[] entries;
+      lock (myLock) entries = myEntries.Where(e => !e.OnDemand && e.Instance == null).ToArray();
+      foreach (var entry in entries)
+        TryCreate(entry);
+    }
+
+    public T GetComponent<T>() where T : class => (T) Resolve(typeof(T), "GetComponent");
+
+    public T TryGetComponent<T>() where T : class => (T) TryResolve(typeof(T));
+
+    public IEnumerable<T> GetComponents<T>() where T : class => ResolveAll(typeof(T)).Cast<T>();
+
+    [NotNull]
+    public object Resolve([NotNull] Type type, string requester)
+    {
+      var result = TryResolve(type);
+      if (result == null)
+        throw new ComponentResolutionException(string.Format("{0}: no component of type {1} in container {2}", requester, type.FullName, Id));
+      return result;
+    }
+
+    /// <summary>The first component assignable to the type, created when needed; then the parent's.</summary>
+    [CanBeNull]
+    public object TryResolve([NotNull] Type type)
+    {
+      Entry[] candidates;
+      lock (myLock) candidates = myEntries.Where(e => type.IsAssignableFrom(e.Type)).ToArray();
+      foreach (var entry in candidates.OrderBy(e => e.Type == type ? 0 : 1))
+      {
+        var instance = TryCreate(entry);
+        if (instance != null) return instance;
+      }
+      return myParent?.TryResolve(type);
+    }
+
+    [NotNull]
+    public IList ResolveAll([NotNull] Type type)
+    {
+      Entry[] candidates;
+      lock (myLock) candidates = myEntries.Where(e => type.IsAssignableFrom(e.Type)).ToArray();
+      var list = (IList) Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
+      if (myParent != null)
+        foreach (var item in myParent.ResolveAll(type)) list.Add(item);
+      foreach (var entry in candidates)
+      {
+        var instance = TryCreate(entry);
+        if (instance != null) list.Add(instance);
+      }
+      return list;
+    }
+
+    [CanBeNull]
+    private object TryCreate(Entry entry)
+    {
+      lock (myLock)
+      {
+        if (entry.Instance != null) return entry.Instance;
+        if (entry.Failure != null) return null;
+        if (entry.Creating) throw new ComponentResolutionException("Circular dependency on " + entry.Type.FullName);
+        entry.Creating = true;
+      }
+      try
+      {
+        var instance = CreateInstance(entry.Type);
+        lock (myLock)
+        {
+          entry.Instance = instance;
+          myCreated.Add(instance);
+        }
+        Logger.LogMessage(LoggingLevel.VERBOSE, "{0}: created {1}", Id, entry.Type.FullName);
+        return instance;
+      }
+      catch (Exception ex)
+      {
+        if (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
+        var failure = new ComponentFailure(entry.Type, ex);
+        lock (myLock)
+        {
+          entry.Failure = ex;
+          myFailures.Add(failure);
+        }
+        Logger.LogMessage(failure.ForWantOfWpf ? LoggingLevel.WARN : LoggingLevel.ERROR, "{0}: component not created: {1}", Id, failure);
+        if (!failure.ForWantOfWpf) Logger.LogMessage(LoggingLevel.VERBOSE, ex.ToString());
+        return null;
+      }
+      finally
+      {
+        lock (myLock) entry.Creating = false;
+      }
+    }
+
+    /// <summary>Creates a class that is not registered, its constructor's arguments taken from this container.</summary>
+    [NotNull]
+    public object CreateInstance([NotNull] Type type)
+    {
+      var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
+      if (constructor == null)
+        throw new ComponentResolutionException(type.FullName + " has no public constructor");
+      var arguments = constructor.GetParameters().Select(p => ResolveParameter(p, type)).ToArray();
+      return constructor.Invoke(arguments);
+    }
+
+    [CanBeNull]
+    private object ResolveParameter([NotNull] ParameterInfo parameter, [NotNull] Type requester)
+    {
+      var type = parameter.ParameterType;
+      var optional = parameter.IsOptional || parameter.IsDefined(typeof(OptionalAttribute), false) || parameter.HasDefaultValue;
+      if (type == typeof(Lifetime)) return Lifetime;
+      if (type.IsArray) return ToArray(ResolveAll(type.GetElementType()), type.GetElementType());
+      if (type.IsGenericType)
+      {
+        var definition = type.GetGenericTypeDefinition();
+        var argument = type.GetGenericArguments()[0];
+        if (definition == typeof(IEnumerable<>) || definition == typeof(IReadOnlyCollection<>) || definition == typeof(IReadOnlyList<>)
+            || definition == typeof(ICollection<>) || definition == typeof(IList<>))
+          return ResolveAll(argument);
+        if (definition == typeof(Lazy<>) || definition == typeof(ILazy<>))
+          return Activator.CreateInstance(typeof(LazyComponent<>).MakeGenericType(argument), this, requester.FullName);
+        if (definition == typeof(Optional<>))
+          return Activator.CreateInstance(type, TryResolve(argument));
+      }
+      var value = TryResolve(type);
+      if (value != null) return value;
+      if (optional) return parameter.HasDefaultValue ? parameter.DefaultValue : null;
+      throw new ComponentResolutionException(string.Format("{0}: no component of type {1} for parameter {2}", requester.FullName, type.FullName, parameter.Name));
+    }
+
+    private static Array ToArray(IList list, Type elementType)
+    {
+      var array = Array.CreateInstance(elementType, list.Count);
+      list.CopyTo(array, 0);
+      return array;
+    }
+
+    private class LazyComponent<T> : Lazy<T>, ILazy<T> where T : class
+    {
+      public LazyComponent(ComponentContainer container, string requester)
+        : base(() => (T) container.Resolve(typeof(T), requester)) { }
+
+      public T GetValueSync() => Value;
+    }
+
+    public override string ToString() => "Container " + Id;
+  }
+
+  /// <summary>A component that may be missing: HasValue tells.</summary>
+  public struct Optional<T> where T : class
+  {
+    public Optional([CanBeNull] T value) { CanBeNull = value; }
+
+    [CanBeNull] public T CanBeNull { get; }
+    public bool HasValue => CanBeNull != null;
+  }
+}

@@ -1,0 +1,163 @@
+// Stand-in for the platform's part catalogue: the part classes of the program's assemblies, filtered by the active zones.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using JetBrains.Annotations;
+using JetBrains.Application.BuildScript.Application.Zones;
+using JetBrains.Application.Environment;
+using JetBrains.Application.Parts;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.Components
+{
+  public class PartCatalog
+  {
+    private readonly List<Type> myTypes = new List<Type>();
+    private readonly Dictionary<string, List<Type>> myZoneRequirements = new Dictionary<string, List<Type>>();
+    private readonly HashSet<Type> myInactiveZones = new HashSet<Type>();
+
+    public PartCatalog([NotNull] IEnumerable<Assembly> assemblies)
+    {
+      foreach (var assembly in assemblies.Distinct())
+      {
+        Assemblies.Add(assembly);
+        Type[] types;
+        try
+        {
+          types = assembly.GetTypes();
+        }
+        catch (ReflectionTypeLoadException ex)
+        {
+          // Classes built on WPF don't load where WPF is missing; the rest of the assembly goes on.
+          types = ex.Types.Where(t => t != null).ToArray();
+          var lost = ex.LoaderExceptions.Length;
+          Logger.LogMessage(ComponentFailure.NeedsWpf(ex) ? LoggingLevel.WARN : LoggingLevel.ERROR,
+            "Catalog: {0} types of {1} could not be loaded: {2}", lost, assembly.GetName().Name,
+            ex.LoaderExceptions.Select(e => e.Message).FirstOrDefault());
+        }
+        foreach (var type in types)
+        {
+          if (!type.IsClass && !type.IsInterface) continue;
+          if (HasAttribute(type, typeof(ZoneMarkerAttribute)))
+          {
+            if (!myZoneRequirements.TryGetValue(type.Namespace ?? "", out var zones))
+              myZoneRequirements[type.Namespace ?? ""] = zones = new List<Type>();
+            zones.AddRange(RequiredZones(type));
+          }
+          if (!type.IsAbstract && type.IsClass && HasAttribute(type, typeof(PartAttribute)))
+            myTypes.Add(type);
+        }
+      }
+    }
+
+    [NotNull] public List<Assembly> Assemblies { get; } = new List<Assembly>();
+
+    private static bool HasAttribute(Type type, Type attributeType)
+    {
+      try { return type.GetCustomAttributes(attributeType, false).Length > 0; }
+      catch (Exception) { return false; }
+    }
+
+    [CanBeNull]
+    public static PartAttribute GetPartAttribute([NotNull] Type type)
+    {
+      try { return type.GetCustomAttributes(typeof(PartAttribute), false).OfType<PartAttribute>().FirstOrDefault(); }
+      catch (Exception) { return null; }
+    }
+
+    private static IEnumerable<Type> RequiredZones(Type type)
+      => type.GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IRequire<>)).Select(i => i.GetGenericArguments()[0]);
+
+    /// <summary>The program's assemblies: those in the folder of the running program that are built on this platform.</summary>
+    [NotNull]
+    public static IEnumerable<Assembly> LoadProgramAssemblies()
+    {
+      var platform = typeof(PartCatalog).Assembly;
+      yield return platform;
+      var folder = AppDomain.CurrentDomain.BaseDirectory;
+      foreach (var file in Directory.GetFiles(folder, "*.dll").Concat(Directory.GetFiles(folder, "*.exe")).OrderBy(f => f, StringComparer.Ordinal))
+      {
+        Assembly assembly;
+        try
+        {
+          assembly = Assembly.Load(AssemblyName.GetAssemblyName(file));
+        }
+        catch (Exception)
+        {
+          continue;
+        }
+        if (assembly != platform && assembly.GetReferencedAssemblies().Any(r => r.Name == platform.GetName().Name))
+          yield return assembly;
+      }
+    }
+
+    /// <summary>
+    /// A zone is active unless a zone activator of the program stands for it and none of its activators is enabled;
+    /// a zone that requires another is active only while that one is.
+    /// </summary>
+    public void ActivateZones([NotNull] ComponentContainer container)
+    {
+      var verdicts = new Dictionary<Type, bool>();
+      foreach (var activatorType in myTypes.Where(t => HasAttribute(t, typeof(ZoneActivatorAttribute))).ToArray())
+      {
+        myTypes.Remove(activatorType);
+        if (!IsInActiveZones(activatorType)) continue;
+        object activator;
+        try
+        {
+          activator = container.CreateInstance(activatorType);
+        }
+        catch (Exception ex)
+        {
+          Logger.LogMessage(LoggingLevel.ERROR, "Zone activator {0} not created: {1}", activatorType.FullName, ex.Message);
+          continue;
+        }
+        foreach (var face in activatorType.GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IActivate<>)))
+        {
+          var zone = face.GetGenericArguments()[0];
+          var enabled = (bool) face.GetMethod("ActivatorEnabled").Invoke(activator, null);
+          verdicts[zone] = (verdicts.TryGetValue(zone, out var before) && before) || enabled;
+        }
+      }
+      foreach (var verdict in verdicts.Where(v => !v.Value))
+      {
+        myInactiveZones.Add(verdict.Key);
+        Logger.LogMessage(LoggingLevel.INFO, "Zone {0} is not active", verdict.Key.Name);
+      }
+    }
+
+    public bool IsZoneActive([NotNull] Type zone) => IsZoneActive(zone, 0);
+
+    private bool IsZoneActive(Type zone, int depth)
+      => depth < 16 && !myInactiveZones.Contains(zone) && RequiredZones(zone).All(z => IsZoneActive(z, depth + 1));
+
+    /// <summary>True when every zone required by the zone markers of the type's namespace and of the namespaces above it is active.</summary>
+    public bool IsInActiveZones([NotNull] Type type)
+    {
+      var ns = type.Namespace ?? "";
+      while (true)
+      {
+        if (myZoneRequirements.TryGetValue(ns, out var zones) && !zones.All(IsZoneActive))
+          return false;
+        if (ns.Length == 0) return true;
+        var dot = ns.LastIndexOf('.');
+        ns = dot < 0 ? "" : ns.Substring(0, dot);
+      }
+    }
+
+    /// <summary>The part classes that the given container creates, in the active zones.</summary>
+    [NotNull]
+    public IEnumerable<Type> GetParts(PartScope scope)
+      => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t));
+
+    /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
+    public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)
+    {
+      foreach (var type in GetParts(scope))
+        container.Register(type, GetPartAttribute(type).Instantiation.IsOnDemand());
+    }
+  }
+}

@@ -1,0 +1,119 @@
+// Stand-in for the platform's shell locks: one main thread runs a queue of work; a reader-writer lock guards the model.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using JetBrains.Annotations;
+using JetBrains.DataFlow;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.Threading
+{
+  public interface IShellLocks
+  {
+    /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
+    void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
+
+    /// <summary>Runs the action now when on the main thread, else queues it there.</summary>
+    void ExecuteOrQueue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
+
+    void QueueReadLock([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
+
+    void ExecuteOrQueueReadLock([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
+
+    void ExecuteWithReadLock([NotNull] Action action);
+
+    [NotNull] IDisposable UsingReadLock();
+
+    [NotNull] IDisposable UsingWriteLock();
+
+    bool IsOnMainThread();
+
+    void AssertMainThread();
+  }
+
+  public class ShellLocks : IShellLocks
+  {
+    private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
+    private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
+    private Thread myMainThread = Thread.CurrentThread;
+
+    public void Queue(Lifetime lifetime, string name, Action action)
+    {
+      myQueue.Add(() =>
+      {
+        if (lifetime.IsTerminated) return;
+        try { action(); }
+        catch (Exception ex) { Logger.LogException("Queued action " + name + " failed", ex); }
+      });
+    }
+
+    public void ExecuteOrQueue(Lifetime lifetime, string name, Action action)
+    {
+      if (IsOnMainThread() && !lifetime.IsTerminated) action();
+      else Queue(lifetime, name, action);
+    }
+
+    public void QueueReadLock(Lifetime lifetime, string name, Action action) => Queue(lifetime, name, () => ExecuteWithReadLock(action));
+
+    public void ExecuteOrQueueReadLock(Lifetime lifetime, string name, Action action) => ExecuteOrQueue(lifetime, name, () => ExecuteWithReadLock(action));
+
+    public void ExecuteWithReadLock(Action action)
+    {
+      using (UsingReadLock()) action();
+    }
+
+    public IDisposable UsingReadLock()
+    {
+      if (myLock.IsWriteLockHeld) return Disposable.Empty;
+      myLock.EnterReadLock();
+      return Disposable.CreateAction(myLock.ExitReadLock);
+    }
+
+    public IDisposable UsingWriteLock()
+    {
+      myLock.EnterWriteLock();
+      return Disposable.CreateAction(myLock.ExitWriteLock);
+    }
+
+    public bool IsOnMainThread() => Thread.CurrentThread == myMainThread;
+
+    public void AssertMainThread()
+    {
+      if (!IsOnMainThread()) Logger.LogError("Not on the main thread: " + Thread.CurrentThread.Name);
+    }
+
+    /// <summary>Makes the calling thread the main thread and runs the queue on it until <see cref="Stop"/>.</summary>
+    public void Run()
+    {
+      myMainThread = Thread.CurrentThread;
+      foreach (var action in myQueue.GetConsumingEnumerable())
+        action();
+    }
+
+    /// <summary>Runs what is queued now, on the calling thread; for a caller that has no loop of its own.</summary>
+    public void PumpQueue()
+    {
+      while (myQueue.TryTake(out var action)) action();
+    }
+
+    public void Stop() => myQueue.CompleteAdding();
+  }
+}
+
+namespace JetBrains.Util
+{
+  public static class Disposable
+  {
+    private class ActionDisposable : IDisposable
+    {
+      private Action myAction;
+      public ActionDisposable(Action action) { myAction = action; }
+      public void Dispose() => Interlocked.Exchange(ref myAction, null)?.Invoke();
+    }
+
+    [NotNull] public static readonly IDisposable Empty = new ActionDisposable(null);
+
+    [NotNull] public static IDisposable CreateAction([NotNull] Action action) => new ActionDisposable(action);
+  }
+}

@@ -1,0 +1,155 @@
+// Stand-in for the platform's lifetimes: a lifetime runs its termination actions once, in reverse order.
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+namespace JetBrains.DataFlow
+{
+  public class Lifetime
+  {
+    private readonly List<Action> myActions = new List<Action>();
+    private readonly object myLock = new object();
+    private bool myIsTerminated;
+
+    internal Lifetime(string id) { Id = id; }
+
+    public string Id { get; }
+
+    [NotNull] public static readonly Lifetime Eternal = new Lifetime("Eternal");
+
+    public bool IsTerminated { get { lock (myLock) return myIsTerminated; } }
+
+    public bool IsAlive => !IsTerminated;
+
+    /// <summary>An action added to an ended lifetime runs at once.</summary>
+    public void AddAction([NotNull] Action action)
+    {
+      lock (myLock)
+      {
+        if (!myIsTerminated)
+        {
+          myActions.Add(action);
+          return;
+        }
+      }
+      action();
+    }
+
+    public void OnTermination([NotNull] Action action) => AddAction(action);
+
+    public void OnTermination([NotNull] IDisposable disposable) => AddAction(disposable.Dispose);
+
+    public void AddDispose([CanBeNull] IDisposable disposable)
+    {
+      if (disposable != null) AddAction(disposable.Dispose);
+    }
+
+    public void AddBracket([NotNull] Action opening, [NotNull] Action closing)
+    {
+      opening();
+      AddAction(closing);
+    }
+
+    public static LifetimeDefinition Define([NotNull] Lifetime parent, string id = null) => Lifetimes.Define(parent, id);
+
+    public static void Using([NotNull] Action<Lifetime> action) => Lifetimes.Using(action);
+
+    internal void Terminate()
+    {
+      Action[] actions;
+      lock (myLock)
+      {
+        if (myIsTerminated) return;
+        myIsTerminated = true;
+        actions = myActions.ToArray();
+        myActions.Clear();
+      }
+      for (var i = actions.Length - 1; i >= 0; i--)
+      {
+        try { actions[i](); }
+        catch (Exception ex) { Util.Logging.Logger.LogException(ex); }
+      }
+    }
+
+    public override string ToString() => "Lifetime " + Id;
+  }
+
+  public class LifetimeDefinition : IDisposable
+  {
+    internal LifetimeDefinition(string id) { Lifetime = new Lifetime(id); }
+
+    [NotNull] public Lifetime Lifetime { get; }
+
+    public bool IsTerminated => Lifetime.IsTerminated;
+
+    public void Terminate() => Lifetime.Terminate();
+
+    public void Dispose() => Terminate();
+  }
+
+  public static class Lifetimes
+  {
+    /// <summary>A nested lifetime: it ends with its parent, or before it.</summary>
+    public static LifetimeDefinition Define([NotNull] Lifetime parent, string id = null)
+    {
+      var definition = new LifetimeDefinition(id ?? "Nested");
+      if (parent != Lifetime.Eternal)
+        parent.AddAction(definition.Terminate);
+      return definition;
+    }
+
+    public static void Using([NotNull] Action<Lifetime> action)
+    {
+      using (var definition = Define(Lifetime.Eternal, "Using"))
+        action(definition.Lifetime);
+    }
+
+    public static T Using<T>([NotNull] Func<Lifetime, T> func)
+    {
+      using (var definition = Define(Lifetime.Eternal, "Using"))
+        return func(definition.Lifetime);
+    }
+
+    /// <summary>Ends when either of the two ends.</summary>
+    public static Lifetime CreateIntersection([NotNull] Lifetime a, [NotNull] Lifetime b)
+    {
+      var definition = Define(a, "Intersection");
+      b.AddAction(definition.Terminate);
+      return definition.Lifetime;
+    }
+  }
+
+  public static class EternalLifetime
+  {
+    public static readonly Lifetime Instance = Lifetime.Eternal;
+  }
+
+  /// <summary>Each Next ends the lifetime that the previous Next gave.</summary>
+  public class SequentialLifetimes
+  {
+    private readonly Lifetime myParent;
+    private LifetimeDefinition myCurrent;
+
+    public SequentialLifetimes([NotNull] Lifetime parent)
+    {
+      myParent = parent;
+      parent.AddAction(TerminateCurrent);
+    }
+
+    public Lifetime Next()
+    {
+      TerminateCurrent();
+      myCurrent = Lifetimes.Define(myParent, "Sequential");
+      return myCurrent.Lifetime;
+    }
+
+    public void Next([NotNull] Action<Lifetime> action) => action(Next());
+
+    public void TerminateCurrent()
+    {
+      var current = myCurrent;
+      myCurrent = null;
+      current?.Terminate();
+    }
+  }
+}

@@ -1,0 +1,86 @@
+// Stand-in for the platform's observable lists: a list that signals each item added or removed.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+namespace JetBrains.DataFlow
+{
+  public class AddRemoveIndexEventArgs<T>
+  {
+    public AddRemoveIndexEventArgs(bool isAdding, T value, int index)
+    {
+      IsAdding = isAdding; Value = value; Index = index;
+    }
+
+    public bool IsAdding { get; }
+    public bool IsRemoving => !IsAdding;
+    public T Value { get; }
+    public int Index { get; }
+  }
+
+  public interface IReadonlyListEvents<T> : IEnumerable<T>
+  {
+    int Count { get; }
+    T this[int index] { get; }
+    [NotNull] ISignal<AddRemoveIndexEventArgs<T>> AddRemove { get; }
+  }
+
+  public interface IListEvents<T> : IReadonlyListEvents<T>
+  {
+    void Add(T item);
+    bool Remove(T item);
+  }
+
+  public class ListEvents<T> : IListEvents<T>
+  {
+    private readonly List<T> myItems = new List<T>();
+
+    public ListEvents(string id = null) { }
+    public ListEvents(Lifetime lifetime, string id) { }
+
+    public ISignal<AddRemoveIndexEventArgs<T>> AddRemove { get; } = new Signal<AddRemoveIndexEventArgs<T>>();
+
+    public int Count { get { lock (myItems) return myItems.Count; } }
+
+    public T this[int index] { get { lock (myItems) return myItems[index]; } }
+
+    public void Add(T item)
+    {
+      int index;
+      lock (myItems)
+      {
+        index = myItems.Count;
+        myItems.Add(item);
+      }
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index));
+    }
+
+    public bool Remove(T item)
+    {
+      int index;
+      lock (myItems)
+      {
+        index = myItems.IndexOf(item);
+        if (index < 0) return false;
+        myItems.RemoveAt(index);
+      }
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index));
+      return true;
+    }
+
+    public IEnumerator<T> GetEnumerator()
+    {
+      lock (myItems) return new List<T>(myItems).GetEnumerator();
+    }
+
+    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+  }
+
+  public static class ListEventsEx
+  {
+    /// <summary>The handler gets each item added from now on.</summary>
+    public static void Advise_Add<T>([NotNull] this ISignal<AddRemoveIndexEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<AddRemoveIndexEventArgs<T>> handler)
+      => signal.Advise(lifetime, args => { if (args.IsAdding) handler(args); });
+  }
+}

@@ -1,0 +1,128 @@
+// Stand-in for the platform's observable properties and signals: handlers run on every change while their lifetime lasts.
+using System;
+using System.Collections.Generic;
+using JetBrains.Annotations;
+
+namespace JetBrains.DataFlow
+{
+  public interface ISignal<T>
+  {
+    void Fire(T value);
+    void Advise([NotNull] Lifetime lifetime, [NotNull] Action<T> handler);
+  }
+
+  public interface ISimpleSignal
+  {
+    void Fire();
+    void Advise([NotNull] Lifetime lifetime, [NotNull] Action handler);
+  }
+
+  public class Signal<T> : ISignal<T>
+  {
+    private readonly List<Action<T>> myHandlers = new List<Action<T>>();
+
+    public Signal() { }
+    public Signal(string id) { Id = id; }
+    public Signal(Lifetime lifetime, string id) { Id = id; }
+
+    public string Id { get; }
+
+    public void Fire(T value)
+    {
+      Action<T>[] handlers;
+      lock (myHandlers) handlers = myHandlers.ToArray();
+      foreach (var handler in handlers) handler(value);
+    }
+
+    public void Advise(Lifetime lifetime, Action<T> handler)
+    {
+      if (lifetime.IsTerminated) return;
+      lock (myHandlers) myHandlers.Add(handler);
+      lifetime.AddAction(() => { lock (myHandlers) myHandlers.Remove(handler); });
+    }
+  }
+
+  public class SimpleSignal : ISimpleSignal
+  {
+    private readonly Signal<object> mySignal;
+
+    public SimpleSignal(string id = null) { mySignal = new Signal<object>(id); }
+    public SimpleSignal(Lifetime lifetime, string id) : this(id) { }
+
+    public void Fire() => mySignal.Fire(null);
+
+    public void Advise(Lifetime lifetime, Action handler) => mySignal.Advise(lifetime, _ => handler());
+  }
+
+  public class PropertyChangedEventArgs<T>
+  {
+    public PropertyChangedEventArgs(bool hasOld, T old, bool hasNew, T @new)
+    {
+      HasOld = hasOld; Old = old; HasNew = hasNew; New = @new;
+    }
+
+    public bool HasOld { get; }
+    public T Old { get; }
+    public bool HasNew { get; }
+    public T New { get; }
+  }
+
+  public interface IProperty<T>
+  {
+    T Value { get; set; }
+    [NotNull] ISignal<PropertyChangedEventArgs<T>> Change { get; }
+  }
+
+  public class Property<T> : IProperty<T>
+  {
+    private T myValue;
+    private bool myHasValue;
+
+    public Property(string id) { Id = id; }
+    public Property(string id, T value) : this(id) { myValue = value; myHasValue = true; }
+    public Property(Lifetime lifetime, string id) : this(id) { }
+    public Property(Lifetime lifetime, string id, T value) : this(id, value) { }
+
+    public string Id { get; }
+
+    public bool HasValue => myHasValue;
+
+    public ISignal<PropertyChangedEventArgs<T>> Change { get; } = new Signal<PropertyChangedEventArgs<T>>();
+
+    /// <summary>Setting an equal value fires nothing.</summary>
+    public T Value
+    {
+      get => myValue;
+      set
+      {
+        if (myHasValue && EqualityComparer<T>.Default.Equals(myValue, value)) return;
+        var args = new PropertyChangedEventArgs<T>(myHasValue, myValue, true, value);
+        myValue = value;
+        myHasValue = true;
+        Change.Fire(args);
+      }
+    }
+
+    public override string ToString() => Id + ": " + myValue;
+  }
+
+  public static class PropertyEx
+  {
+    /// <summary>Calls the handler with the current value, then with each new one.</summary>
+    public static void Advise<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<T> handler)
+    {
+      property.Change.Advise(lifetime, args => { if (args.HasNew) handler(args.New); });
+      handler(property.Value);
+    }
+
+    /// <summary>Each value gets a lifetime that ends when the next value comes.</summary>
+    public static void ForEachValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler)
+    {
+      var sequence = new SequentialLifetimes(lifetime);
+      property.Advise(lifetime, value => handler(sequence.Next(), value));
+    }
+
+    public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
+      => signal.Advise(lifetime, _ => handler());
+  }
+}

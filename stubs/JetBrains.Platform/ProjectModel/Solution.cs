@@ -1,0 +1,129 @@
+// Stand-in for the platform's solution model: opening a solution file creates the solution's components in a child of the shell's container.
+using System.Threading.Tasks;
+using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.Application.Threading;
+using JetBrains.Application.Components;
+using JetBrains.Application.Parts;
+using JetBrains.DataFlow;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.ProjectModel
+{
+  public interface ISolution : IComponentContainer
+  {
+    [NotNull] FileSystemPath SolutionFilePath { get; }
+
+    [NotNull] string Name { get; }
+
+    [NotNull] Lifetime GetLifetime();
+
+    [NotNull] IShellLocks Locks { get; }
+  }
+}
+
+namespace JetBrains.ProjectModel.Impl
+{
+  public class SolutionImpl : ISolution
+  {
+    private readonly LifetimeDefinition myLifetime;
+
+    public SolutionImpl([NotNull] LifetimeDefinition lifetime, [NotNull] FileSystemPath path, [NotNull] ComponentContainer shell, [NotNull] IShellLocks locks)
+    {
+      myLifetime = lifetime;
+      SolutionFilePath = path;
+      Locks = locks;
+      Container = new ComponentContainer(lifetime.Lifetime, "Solution", shell);
+      Container.RegisterInstance(this);
+    }
+
+    [NotNull] public ComponentContainer Container { get; }
+    public FileSystemPath SolutionFilePath { get; }
+    public string Name => SolutionFilePath.NameWithoutExtension;
+    public IShellLocks Locks { get; }
+    public Lifetime GetLifetime() => myLifetime.Lifetime;
+
+    public T GetComponent<T>() where T : class => Container.GetComponent<T>();
+    public T TryGetComponent<T>() where T : class => Container.TryGetComponent<T>();
+    public System.Collections.Generic.IEnumerable<T> GetComponents<T>() where T : class => Container.GetComponents<T>();
+
+    internal void Close() => myLifetime.Terminate();
+
+    public override string ToString() => "Solution " + SolutionFilePath;
+  }
+
+  [ShellComponent]
+  public class SolutionManagerImpl
+  {
+    private readonly Lifetime myLifetime;
+    private readonly ComponentContainer myShell;
+    private readonly PartCatalog myCatalog;
+    private readonly IShellLocks myLocks;
+
+    public SolutionManagerImpl([NotNull] Lifetime lifetime, [NotNull] ComponentContainer shell, [NotNull] PartCatalog catalog, [NotNull] IShellLocks locks)
+    {
+      myLifetime = lifetime;
+      myShell = shell;
+      myCatalog = catalog;
+      myLocks = locks;
+    }
+
+    [NotNull] public IProperty<ISolution> CurrentSolution { get; } = new Property<ISolution>("SolutionManager.CurrentSolution");
+
+    /// <summary>Closes the solution that is open, then opens the file: the solution's components are created.</summary>
+    public void OpenExistingSolution([NotNull] FileSystemPath path)
+    {
+      CloseSolution();
+      var solution = new SolutionImpl(Lifetimes.Define(myLifetime, "Solution"), path, myShell, myLocks);
+      myCatalog.RegisterParts(solution.Container, PartScope.Solution);
+      solution.Container.Compose();
+      CurrentSolution.Value = solution;
+      Logger.LogMessage(LoggingLevel.INFO, "Solution opened: {0} ({1} components, {2} not created)",
+        path.FullPath, solution.Container.CreatedCount, solution.Container.Failures.Count);
+    }
+
+    [NotNull]
+    public Task OpenExistingSolutionAsync([NotNull] FileSystemPath path)
+    {
+      OpenExistingSolution(path);
+      return Task.FromResult(true);
+    }
+
+    public void CloseSolution()
+    {
+      var solution = CurrentSolution.Value as SolutionImpl;
+      if (solution == null) return;
+      CurrentSolution.Value = null;
+      solution.Close();
+    }
+  }
+}
+
+namespace JetBrains.ReSharper.Resources.Shell
+{
+  /// <summary>The shell of the running host.</summary>
+  public class Shell
+  {
+    [NotNull]
+    public static Shell Instance
+    {
+      get
+      {
+        var container = Application.Environment.Engine.Current?.ShellContainer;
+        if (container == null) throw new System.InvalidOperationException("The shell is not running");
+        return new Shell(container);
+      }
+    }
+
+    public static bool HasInstance => Application.Environment.Engine.Current?.ShellContainer != null;
+
+    private Shell([NotNull] ComponentContainer container) { Components = container; }
+
+    [NotNull] public ComponentContainer Components { get; }
+
+    [NotNull] public T GetComponent<T>() where T : class => Components.GetComponent<T>();
+
+    [NotNull] public IShellLocks Locks => Components.GetComponent<IShellLocks>();
+  }
+}
