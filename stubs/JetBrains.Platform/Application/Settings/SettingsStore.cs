@@ -1,0 +1,206 @@
+// Stand-in for the platform's settings store: typed keys with defaults from their attributes, kept in one XML file in the user's settings folder.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Xml.Linq;
+using JetBrains.Annotations;
+using JetBrains.Application.Environment.Components;
+using JetBrains.DataFlow;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.Settings
+{
+  [AttributeUsage(AttributeTargets.Class)]
+  public sealed class SettingsKeyAttribute : Attribute
+  {
+    public SettingsKeyAttribute([CanBeNull] Type parent, [NotNull] string description) { Parent = parent; Description = description; }
+    public SettingsKeyAttribute([CanBeNull] Type parent, [NotNull] Type resourceType, [NotNull] string resourceName) { Parent = parent; Description = resourceName; }
+
+    [CanBeNull] public Type Parent { get; }
+    [NotNull] public string Description { get; }
+  }
+
+  [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+  public sealed class SettingsEntryAttribute : Attribute
+  {
+    public SettingsEntryAttribute([CanBeNull] object defaultValue, [NotNull] string description) { DefaultValue = defaultValue; Description = description; }
+    public SettingsEntryAttribute([CanBeNull] object defaultValue, [NotNull] Type resourceType, [NotNull] string resourceName) { DefaultValue = defaultValue; Description = resourceName; }
+
+    [CanBeNull] public object DefaultValue { get; }
+    [NotNull] public string Description { get; }
+  }
+
+  /// <summary>Where settings are read and written; the stand-in has one layer for the whole application.</summary>
+  public sealed class ContextRange
+  {
+    private ContextRange() { }
+
+    [NotNull] public static readonly ContextRange ApplicationWide = new ContextRange();
+
+    /// <summary>The settings as seen from a data context, such as a solution's.</summary>
+    [NotNull] public static ContextRange Smart<TContext>([CanBeNull] TContext context) => ApplicationWide;
+  }
+
+  public interface IContextBoundSettingsStore
+  {
+    TValue GetValue<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry);
+
+    void SetValue<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, TValue value);
+
+    void ResetValue<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry);
+
+    /// <summary>A property kept in step with the entry both ways while the lifetime lasts.</summary>
+    [NotNull] IProperty<TValue> GetValueProperty<TKey, TValue>([NotNull] Lifetime lifetime, [NotNull] Expression<Func<TKey, TValue>> entry);
+  }
+
+  public interface IContextBoundSettingsStoreLive : IContextBoundSettingsStore
+  {
+  }
+
+  public interface ISettingsStore
+  {
+    [NotNull] IContextBoundSettingsStoreLive BindToContextLive([NotNull] Lifetime lifetime, [NotNull] ContextRange range);
+
+    [NotNull] IContextBoundSettingsStore BindToContextTransient([NotNull] ContextRange range);
+  }
+
+  [ShellComponent]
+  public class SettingsStore : ISettingsStore, IContextBoundSettingsStoreLive
+  {
+    private readonly object myLock = new object();
+    private readonly Dictionary<string, string> myValues = new Dictionary<string, string>();
+    private readonly Dictionary<string, object> myDefaults = new Dictionary<string, object>();
+    private readonly Signal<string> myChanged = new Signal<string>("SettingsStore.Changed");
+
+    public SettingsStore([NotNull] ProductSettingsLocation location)
+    {
+      FilePath = location.GetUserSettingsRoamingDir().Combine("GlobalSettingsStorage.xml");
+      if (!FilePath.ExistsFile) return;
+      try
+      {
+        foreach (var element in XDocument.Load(FilePath.FullPath).Root.Elements("Entry"))
+          myValues[(string) element.Attribute("Key")] = (string) element.Attribute("Value");
+      }
+      catch (Exception ex)
+      {
+        Logger.LogException("Settings file " + FilePath + " could not be read", ex);
+      }
+    }
+
+    /// <summary>The file that holds the values that differ from their defaults.</summary>
+    [NotNull] public FileSystemPath FilePath { get; }
+
+    public IContextBoundSettingsStoreLive BindToContextLive(Lifetime lifetime, ContextRange range) => this;
+
+    public IContextBoundSettingsStore BindToContextTransient(ContextRange range) => this;
+
+    /// <summary>A default of a settings layer that the program defines, which wins over the entry's attribute.</summary>
+    public void SetDefaultValue<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, TValue value)
+    {
+      lock (myLock) myDefaults[GetEntry(entry).Key] = value;
+    }
+
+    public TValue GetValue<TKey, TValue>(Expression<Func<TKey, TValue>> entry)
+    {
+      var info = GetEntry(entry);
+      string text;
+      object layerDefault;
+      lock (myLock)
+      {
+        if (myValues.TryGetValue(info.Key, out text))
+        {
+          try { return (TValue) FromText(text, typeof(TValue)); }
+          catch (Exception ex) { Logger.LogException("Setting " + info.Key + " has a bad value", ex); }
+        }
+        if (myDefaults.TryGetValue(info.Key, out layerDefault)) return (TValue) layerDefault;
+      }
+      return (TValue) Convert(info.Attribute?.DefaultValue, typeof(TValue));
+    }
+
+    public void SetValue<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
+    {
+      var key = GetEntry(entry).Key;
+      lock (myLock)
+      {
+        var text = ToText(value);
+        if (myValues.TryGetValue(key, out var before) && before == text) return;
+        myValues[key] = text;
+        Save();
+      }
+      myChanged.Fire(key);
+    }
+
+    public void ResetValue<TKey, TValue>(Expression<Func<TKey, TValue>> entry)
+    {
+      var key = GetEntry(entry).Key;
+      lock (myLock)
+      {
+        if (!myValues.Remove(key)) return;
+        Save();
+      }
+      myChanged.Fire(key);
+    }
+
+    public IProperty<TValue> GetValueProperty<TKey, TValue>(Lifetime lifetime, Expression<Func<TKey, TValue>> entry)
+    {
+      var key = GetEntry(entry).Key;
+      var property = new Property<TValue>(key, GetValue(entry));
+      property.Change.Advise(lifetime, args => { if (args.HasNew) SetValue(entry, args.New); });
+      myChanged.Advise(lifetime, changed => { if (changed == key) property.Value = GetValue(entry); });
+      return property;
+    }
+
+    private void Save()
+    {
+      var document = new XDocument(new XElement("Settings",
+        myValues.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => new XElement("Entry", new XAttribute("Key", p.Key), new XAttribute("Value", p.Value ?? "")))));
+      FilePath.Directory.CreateDirectory();
+      document.Save(FilePath.FullPath);
+    }
+
+    private class EntryInfo
+    {
+      public string Key;
+      public SettingsEntryAttribute Attribute;
+    }
+
+    private static EntryInfo GetEntry(LambdaExpression entry)
+    {
+      var body = entry.Body is UnaryExpression unary ? unary.Operand : entry.Body;
+      var member = (body as MemberExpression)?.Member;
+      if (member == null) throw new ArgumentException("A settings entry is a field or property of its key: " + entry, nameof(entry));
+      return new EntryInfo
+      {
+        Key = entry.Parameters[0].Type.FullName + "." + member.Name,
+        Attribute = member.GetCustomAttributes(typeof(SettingsEntryAttribute), false).OfType<SettingsEntryAttribute>().FirstOrDefault()
+      };
+    }
+
+    private static string ToText(object value)
+    {
+      if (value == null) return null;
+      return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value);
+    }
+
+    private static object FromText(string text, Type type)
+    {
+      if (text == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+      return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
+    }
+
+    private static object Convert(object value, Type type)
+    {
+      if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+      if (type.IsInstanceOfType(value)) return value;
+      if (value is string text) return FromText(text, type);
+      if (type.IsEnum) return Enum.ToObject(type, value);
+      return System.Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.InvariantCulture);
+    }
+  }
+}
