@@ -16,6 +16,7 @@ namespace JetBrains.Application.Components
   public class PartCatalog
   {
     private readonly List<Type> myTypes = new List<Type>();
+    private readonly List<Type> myClasses = new List<Type>();
     private readonly Dictionary<string, List<Type>> myZoneRequirements = new Dictionary<string, List<Type>>();
     private readonly HashSet<Type> myInactiveZones = new HashSet<Type>();
 
@@ -49,6 +50,8 @@ namespace JetBrains.Application.Components
           }
           if (!type.IsAbstract && type.IsClass && HasAttribute(type, typeof(PartAttribute)))
             myTypes.Add(type);
+          if (!type.IsAbstract && type.IsClass && !type.ContainsGenericParameters)
+            myClasses.Add(type);
         }
       }
     }
@@ -152,6 +155,11 @@ namespace JetBrains.Application.Components
     [NotNull]
     public IEnumerable<Type> GetParts(PartScope scope)
       => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t));
+
+    /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
+    [NotNull]
+    public IEnumerable<Type> GetClasses([NotNull] Type baseType)
+      => myClasses.Where(t => baseType.IsAssignableFrom(t) && IsInActiveZones(t));
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

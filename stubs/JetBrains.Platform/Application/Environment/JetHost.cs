@@ -136,6 +136,11 @@ namespace JetBrains.Application.Environment
 
     public bool IsShutdownRequested { get; private set; }
 
+    public enum ShutdownErrorStatus { Success }
+
+    /// <summary>The stand-in ends with the same status in every case.</summary>
+    public void ShutdownRequested(ShutdownErrorStatus status) => ShutdownRequested();
+
     public void ShutdownRequested()
     {
       IsShutdownRequested = true;

@@ -1,0 +1,73 @@
+// Stand-in for the platform's action manager: finds the action classes of the program's assemblies, builds the menus
+// from the groups' constructors and insert points, and runs an action through its Update and Execute.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.Annotations;
+using JetBrains.Application.Components;
+using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionsRevised.Shortcuts;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.UI.Actions.ActionManager
+{
+  [ShellComponent]
+  public class ActionManager : IActionManager
+  {
+    private readonly ComponentContainer myShell;
+    private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
+    private readonly Dictionary<ActionDef, IExecutableAction> myInstances = new Dictionary<ActionDef, IExecutableAction>();
+
+    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
+    {
+      myShell = shell;
+      var types = catalog.GetClasses(typeof(IAction)).ToArray();
+      foreach (var type in types)
+      {
+        var def = Defs.GetOrAdd(type);
+        myShortcuts.AddDefaults(def);
+        var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
+        foreach (var parameter in constructor?.GetParameters() ?? new System.Reflection.ParameterInfo[0])
+          if (typeof(IAction).IsAssignableFrom(parameter.ParameterType))
+            def.Children.Add(parameter.ParameterType == typeof(Separator) ? new ActionDef(typeof(Separator)) : Defs.GetOrAdd(parameter.ParameterType));
+      }
+      foreach (var type in types)
+        foreach (var face in type.GetInterfaces().Where(i => i.IsGenericType))
+          Insert(Defs.GetOrAdd(type), face.GetGenericTypeDefinition(), face.GetGenericArguments());
+      Logger.LogMessage(LoggingLevel.INFO, "Actions registered: {0}", types.Length);
+    }
+
+    public ActionDefs Defs { get; } = new ActionDefs();
+
+    public IActionShortcuts Shortcuts => myShortcuts;
+
+    public DataContexts DataContexts { get; } = new DataContexts();
+
+    /// <summary>An insert point puts the action into a group: first, last, or beside an anchor (last when the anchor is not there).</summary>
+    private void Insert(ActionDef def, Type insertPoint, Type[] arguments)
+    {
+      var children = Defs.GetOrAdd(arguments[0]).Children;
+      var anchor = arguments.Length > 1 ? children.FindIndex(c => c.ActionType == arguments[1]) : -1;
+      if (insertPoint == typeof(IInsertFirst<>)) children.Insert(0, def);
+      else if (insertPoint == typeof(IInsertLast<>)) children.Add(def);
+      else if (insertPoint == typeof(IInsertBefore<,>)) children.Insert(anchor < 0 ? children.Count : anchor, def);
+      else if (insertPoint == typeof(IInsertAfter<,>)) children.Insert(anchor < 0 ? children.Count : anchor + 1, def);
+    }
+
+    /// <summary>Runs the action when its Update allows it; false when it is no executable action or Update refuses.</summary>
+    public bool ExecuteActionIfAvailable([NotNull] ActionDef def, [NotNull] IDataContext context)
+    {
+      if (!def.IsExecutable) return false;
+      IExecutableAction action;
+      lock (myInstances)
+        if (!myInstances.TryGetValue(def, out action))
+          myInstances[def] = action = (IExecutableAction) myShell.CreateInstance(def.ActionType);
+      if (!action.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
+      action.Execute(context, () => { });
+      return true;
+    }
+  }
+}
