@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using JetBrains.Application.Environment;
+using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Environment.HostParameters;
+using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
@@ -40,6 +44,29 @@ namespace JetBrains.DotPeek.Tests
       RunHost(locks => locks.Queue(Lifetime.Eternal, "Exit",
         () => executed = ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
       Assert.True(executed);
+    }
+
+    /// <summary>
+    /// The gate's check, as the program makes it from its settings (the gate itself can't be made here: it needs WPF):
+    /// an acceptance counts only from the release licence version on.
+    /// </summary>
+    [Fact]
+    public void LicenseAgreementAcceptedOnlyFromTheReleaseVersionOn()
+    {
+      var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.DotPeekLicenseAgreement");
+      Func<bool> accepted = () =>
+      {
+        var gate = FormatterServices.GetUninitializedObject(type);
+        type.GetField("mySettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gate, new SettingsStore(new ProductSettingsLocation()));
+        return (bool) type.GetMethod("IsLicenseAccepted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gate, null);
+      };
+      var store = new SettingsStore(new ProductSettingsLocation());
+      Assert.False(accepted());
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1099);
+      Assert.False(accepted());
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1100);
+      Assert.True(accepted());
     }
   }
 }

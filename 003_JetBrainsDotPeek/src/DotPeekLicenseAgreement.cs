@@ -6,8 +6,6 @@ using JetBrains.Application.BuildScript.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.Application;
 using JetBrains.Application.Settings;
-using JetBrains.Application.Settings.WellKnownRootKeys;
-using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeekCommon.src;

@@ -32,7 +32,7 @@ namespace JetBrains.Application.Threading
     void AssertMainThread();
   }
 
-  public class ShellLocks : IShellLocks
+  public class ShellLocks : IShellLocks, IThreading
   {
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
