@@ -3,7 +3,6 @@ using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
-using JetBrains.Lifetimes;
 using JetBrains.Metadata.Utils.CodeTextWriter;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
@@ -124,7 +123,9 @@ namespace JetBrains.DotPeek.ReSharper {
         UsePlusInsteadOfStringConcat = true,
         ShowDescriptiveHeader = true,
         ShowAssemblyInfoInHeader = true,
+        DescribeTypeLocation = true,
         AddPartialModifier = false,
+        ContainsUnsafeCode = false,
       };
   }
 }

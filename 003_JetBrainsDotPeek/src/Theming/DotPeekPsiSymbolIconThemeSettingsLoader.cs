@@ -5,6 +5,8 @@
  */
 using System;
 using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.UI.Icons;
@@ -13,6 +15,7 @@ using JetBrains.ReSharper.Feature.Services.SymbolIcons;
 
 namespace JetBrains.DotPeek.Theming
 {
+  [ShellComponent(Instantiation.DemandAnyThreadSafe)]
   public class DotPeekPsiSymbolIconThemeSettingsLoader : PsiSymbolIconThemeSettingsLoader
   {
     public DotPeekPsiSymbolIconThemeSettingsLoader([NotNull] Lifetime lifetime, [NotNull] ISettingsStore store,

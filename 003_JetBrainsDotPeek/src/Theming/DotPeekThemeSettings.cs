@@ -4,6 +4,7 @@
  */
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Theming;
+using JetBrains.DotPeek.Settings;
 
 namespace JetBrains.DotPeek.Theming
 {

@@ -5,6 +5,8 @@
  */
 using System;
 using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.Application.Parts;
 using JetBrains.Application.Icons.Settings;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Components.Theming;
@@ -13,6 +15,7 @@ using JetBrains.DataFlow;
 
 namespace JetBrains.DotPeek.Theming
 {
+  [ShellComponent(Instantiation.DemandAnyThreadSafe)]
   public class DotPeekThemedIconSettingsLoader : ThemedIconSettingsLoader
   {
     public DotPeekThemedIconSettingsLoader(Lifetime lifetime, ISettingsStore store, IColorThemeManager thememan) :

@@ -9,7 +9,7 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Threading
 {
-  public interface IShellLocks
+  public interface IShellLocks : IThreading
   {
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);

@@ -1,0 +1,17 @@
+// Stand-in for the platform's settings-store extensions: the later form of a live settings property.
+using System;
+using System.Linq.Expressions;
+using JetBrains.Annotations;
+using JetBrains.Application.Threading;
+using JetBrains.DataFlow;
+
+namespace JetBrains.Application.Settings
+{
+  public static class SettingsStoreEx
+  {
+    [NotNull]
+    public static IProperty<TValue> GetValueProperty2<TKey, TValue>([NotNull] this IContextBoundSettingsStore store, [NotNull] Lifetime lifetime,
+      [NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] ApartmentForNotifications apartment)
+      => store.GetValueProperty(lifetime, entry);
+  }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the platform's property bindings: a target property kept computed from source properties while the lifetime lasts.
+using System;
+using JetBrains.Annotations;
+
+namespace JetBrains.DataFlow
+{
+  public static class PropertyBinding
+  {
+    /// <summary>Sets the target from the two sources now and on each change of either.</summary>
+    public static void Create2<T1, T2, TResult>([NotNull] Lifetime lifetime, [NotNull] IProperty<T1> source1, [NotNull] IProperty<T2> source2,
+      [NotNull] IProperty<TResult> target, [NotNull] Func<T1, T2, TResult> compute)
+    {
+      Action update = () => target.Value = compute(source1.Value, source2.Value);
+      source1.Change.Advise(lifetime, update);
+      source2.Change.Advise(lifetime, update);
+      update();
+    }
+  }
+}

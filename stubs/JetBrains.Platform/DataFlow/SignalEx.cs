@@ -1,0 +1,13 @@
+// Stand-in for the platform's signal extensions.
+using System;
+using JetBrains.Annotations;
+
+namespace JetBrains.DataFlow
+{
+  public static class SignalEx
+  {
+    /// <summary>Runs the handler on each change of the property while the lifetime lasts.</summary>
+    public static void Advise_NoAcknowledgement<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
+      => signal.Advise(lifetime, _ => handler());
+  }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Linq.Expressions;
+using JetBrains.Application.Environment.Components;
+using JetBrains.Application.Settings;
+using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Components.Theming;
+using JetBrains.Application.UI.Icons;
+using JetBrains.Application.UI.Theming;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.ReSharper;
+using JetBrains.DotPeek.Theming;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.Psi.Format;
+using JetBrains.Standalone.Shell.Components.Theming;
+using JetBrains.UI.Components.Theming;
+using JetBrains.Util.Media;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class OptionsThemesTests
+  {
+    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
+
+    /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
+    private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
+    {
+      ourStore.SetValue(entry, value);
+      return new Restore(() => ourStore.ResetValue(entry));
+    }
+
+    private class Restore : IDisposable
+    {
+      private readonly Action myAction;
+      public Restore(Action action) { myAction = action; }
+      public void Dispose() => myAction();
+    }
+
+    [Fact]
+    public void DecompilerOptionsFollowEveryDecompilerSetting()
+    {
+      Lifetimes.Using(lifetime =>
+      {
+        var translatorOptions = new DotPeekTranslatorOptions(lifetime, ourStore, new ShellLocks());
+        var changes = 0;
+        translatorOptions.OptionsChanged.Advise(lifetime, () => changes++);
+        using (Set((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab))
+        using (Set((DecompilerSettings x) => x.IndentSize, 2))
+        using (Set((DecompilerSettings x) => x.UseWithExpressions, false))
+        using (Set((DecompilerSettings x) => x.DecompileProtectedAssemblies, true))
+        {
+          var options = translatorOptions.GetOptions();
+          Assert.True(options.FormatterOptions.UseTabs);
+          Assert.Equal(2, options.FormatterOptions.IndentSize);
+          Assert.False(options.UseWithExpressions);
+          Assert.True(options.DecompileProtectedAssemblies);
+          Assert.True(options.DescribeTypeLocation);
+          Assert.Equal(4, changes);
+        }
+      });
+    }
+
+    private class ThemeFlags : IColorThemeManager
+    {
+      public readonly IProperty<bool> Dark = new Property<bool>("Dark", false);
+      public readonly IProperty<bool> Monochrome = new Property<bool>("Monochrome", false);
+      public IProperty<bool> IsDarkTheme(Lifetime lifetime) => Dark;
+      public IProperty<bool> IsMonochromeTheme(Lifetime lifetime) => Monochrome;
+    }
+
+    [Fact]
+    public void ThemeSettingChoosesTheColoursAndTheFlagsChooseTheIconSet()
+    {
+      Lifetimes.Using(lifetime =>
+      {
+        var config = new DotPeekThemingConfig(lifetime, ourStore);
+        Assert.Equal(Theme.Blue, config.CurrentTheme.Value);
+        using (Set((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark))
+        {
+          var theme = new ColorTheme();
+          new DotPeekThemeColorFiller(config).FillColorTheme(theme);
+          new DotPeekLookupThemeColorFiller(config).FillColorTheme(theme);
+          Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
+          Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
+        }
+
+        var flags = new ThemeFlags();
+        var icons = new DotPeekThemedIconSettingsLoader(lifetime, ourStore, flags).AutoSelection;
+        Assert.Same(GenericIconThemeAspect.Color, Assert.Single(icons.Value));
+        flags.Monochrome.Value = true;
+        flags.Dark.Value = true;
+        Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
+      });
+    }
+  }
+}
