@@ -10,6 +10,7 @@ using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.License;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -42,7 +43,7 @@ namespace JetBrains.DotPeek.Tests
     {
       var executed = false;
       RunHost(locks => locks.Queue(Lifetime.Eternal, "Exit",
-        () => executed = ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
+        () => executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
       Assert.True(executed);
     }
 
@@ -53,7 +54,7 @@ namespace JetBrains.DotPeek.Tests
     [Fact]
     public void LicenseAgreementAcceptedOnlyFromTheReleaseVersionOn()
     {
-      var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.DotPeekLicenseAgreement");
+      var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.License.DotPeekLicenseAgreement");
       Func<bool> accepted = () =>
       {
         var gate = FormatterServices.GetUninitializedObject(type);
@@ -63,9 +64,9 @@ namespace JetBrains.DotPeek.Tests
       var store = new SettingsStore(new ProductSettingsLocation());
       Assert.False(accepted());
       store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
-      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1099);
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
       Assert.False(accepted());
-      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1100);
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
       Assert.True(accepted());
     }
   }

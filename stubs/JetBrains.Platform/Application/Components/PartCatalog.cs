@@ -159,7 +159,14 @@ namespace JetBrains.Application.Components
     /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
     [NotNull]
     public IEnumerable<Type> GetClasses([NotNull] Type baseType)
-      => myClasses.Where(t => baseType.IsAssignableFrom(t) && IsInActiveZones(t));
+      => myClasses.Where(t => IsAssignable(baseType, t) && IsInActiveZones(t));
+
+    /// <summary>False for a class that doesn't load here (where WPF is missing, one built on it).</summary>
+    private static bool IsAssignable(Type baseType, Type type)
+    {
+      try { return baseType.IsAssignableFrom(type); }
+      catch (Exception) { return false; }
+    }
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

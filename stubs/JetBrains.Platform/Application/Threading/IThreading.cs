@@ -1,7 +1,13 @@
-// Stand-in for the platform's shell threading: its work queue, the one the shell locks run.
+// Stand-in for the platform's threading services: the shell locks are its only implementation here.
+using System;
+using JetBrains.Annotations;
+using JetBrains.DataFlow;
+
 namespace JetBrains.Application.Threading
 {
-  public interface IThreading : IShellLocks
+  public interface IThreading
   {
+    /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
+    void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
   }
 }

@@ -9,11 +9,8 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Threading
 {
-  public interface IShellLocks
+  public interface IShellLocks : IThreading
   {
-    /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
-    void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
-
     /// <summary>Runs the action now when on the main thread, else queues it there.</summary>
     void ExecuteOrQueue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
 
