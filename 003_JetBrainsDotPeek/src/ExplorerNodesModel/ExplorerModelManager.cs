@@ -17,7 +17,7 @@ using JetBrains.Util;
 namespace JetBrains.DotPeek.ExplorerNodesModel
 {
   [SolutionComponent]
-  public class ExplorerModelManager
+  public partial class ExplorerModelManager
   {
     private readonly DotPeekApplicableProvidersContainer myApplicableProviders;
 

@@ -1,7 +1,6 @@
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
-using JetBrains.DotPeek.TreeModel.Nodes;
 using JetBrains.ProjectModel;
 using JetBrains.Util;
 

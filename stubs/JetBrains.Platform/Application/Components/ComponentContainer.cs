@@ -81,7 +81,7 @@ namespace JetBrains.Application.Components
     private readonly List<Entry> myEntries = new List<Entry>();
     private readonly List<object> myCreated = new List<object>();
     private readonly List<ComponentFailure> myFailures = new List<ComponentFailure>();
-    [CanBeNull] private readonly ComponentContainer myParent;
+    [CanBeNull] private ComponentContainer myParent;
 
     public ComponentContainer([NotNull] Lifetime lifetime, [NotNull] string id, [CanBeNull] ComponentContainer parent = null)
     {
@@ -120,12 +120,22 @@ namespace JetBrains.Application.Components
     }
 
     /// <summary>Creates every component that is not on demand. One that fails is reported and the rest go on.</summary>
-    public void Compose()
+    [NotNull]
+    public ComponentContainer Compose()
     {
       Entry[] entries;
       lock (myLock) entries = myEntries.Where(e => !e.OnDemand && e.Instance == null).ToArray();
       foreach (var entry in entries)
         TryCreate(entry);
+      return this;
+    }
+
+    /// <summary>What this container lacks is taken from the given one.</summary>
+    [NotNull]
+    public ComponentContainer ChainTo([NotNull] IComponentContainer parent)
+    {
+      myParent = (ComponentContainer) parent;
+      return this;
     }
 
     public T GetComponent<T>() where T : class => (T) Resolve(typeof(T), "GetComponent");

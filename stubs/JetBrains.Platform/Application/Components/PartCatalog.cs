@@ -13,7 +13,7 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Components
 {
-  public class PartCatalog
+  public class PartCatalog : IPartsCatalogueSet
   {
     private readonly List<Type> myTypes = new List<Type>();
     private readonly List<Type> myClasses = new List<Type>();
@@ -160,6 +160,9 @@ namespace JetBrains.Application.Components
     [NotNull]
     public IEnumerable<Type> GetClasses([NotNull] Type baseType)
       => myClasses.Where(t => baseType.IsAssignableFrom(t) && IsInActiveZones(t));
+
+    public IEnumerable<Type> GetPartsWith(Type attributeType)
+      => myTypes.Where(t => HasAttribute(t, attributeType) && IsInActiveZones(t));
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

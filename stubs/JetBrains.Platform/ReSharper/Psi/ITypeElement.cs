@@ -17,5 +17,7 @@ namespace JetBrains.ReSharper.Psi
     [NotNull] ISymbolTable GetOwnMembersSymbolTable(SymbolTableMode mode);
 
     [NotNull] IList<IDeclaredType> GetSuperTypes();
+
+    [NotNull] INamespace GetContainingNamespace();
   }
 }

@@ -39,6 +39,14 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IList<IDeclaredType> GetSuperTypes() => myDefinition.DirectBaseTypes.Select(t => (IDeclaredType) new MetadataDeclaredType(myModule, t)).ToList();
 
+    public INamespace GetContainingNamespace()
+    {
+      var ns = myDefinition.ParentModule.RootNamespace;
+      foreach (var name in myDefinition.Namespace.Split(new[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries))
+        ns = ns.GetChildNamespace(name) ?? ns;
+      return new MetadataNamespace(myModule, ns);
+    }
+
     public override string ToString() => ClrName;
 
     private class SymbolTable : ISymbolTable

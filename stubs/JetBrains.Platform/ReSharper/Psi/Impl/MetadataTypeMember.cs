@@ -51,8 +51,22 @@ namespace JetBrains.ReSharper.Psi.Impl
     private class Method : MetadataTypeMember, IMethod { public Method(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
     private class Constructor : MetadataTypeMember, IConstructor { public Constructor(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
     private class Accessor : MetadataTypeMember, IAccessor { public Accessor(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
-    private class Property : MetadataTypeMember, IProperty { public Property(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
-    private class Event : MetadataTypeMember, IEvent { public Event(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
+    private IMethod AccessorOf(Ts.IMethod method) => method == null ? null : (IMethod) Create(myModule, method);
+
+    private class Property : MetadataTypeMember, IProperty
+    {
+      public Property(AssemblyPsiModule m, Ts.IProperty e) : base(m, e) { }
+      public IMethod Getter => AccessorOf(((Ts.IProperty) Entity).Getter);
+      public IMethod Setter => AccessorOf(((Ts.IProperty) Entity).Setter);
+    }
+
+    private class Event : MetadataTypeMember, IEvent
+    {
+      public Event(AssemblyPsiModule m, Ts.IEvent e) : base(m, e) { }
+      public IMethod Adder => AccessorOf(((Ts.IEvent) Entity).AddAccessor);
+      public IMethod Remover => AccessorOf(((Ts.IEvent) Entity).RemoveAccessor);
+      public IMethod Raiser => AccessorOf(((Ts.IEvent) Entity).InvokeAccessor);
+    }
     private class Field : MetadataTypeMember, IField { public Field(AssemblyPsiModule m, Ts.IEntity e) : base(m, e) { } }
   }
 }

@@ -1,0 +1,7 @@
+// Stand-in for the platform's element of the project model.
+namespace JetBrains.ProjectModel
+{
+  public interface IProjectModelElement
+  {
+  }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the platform's immutable array: a copy that no one changes.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace JetBrains.dataStructures
+{
+  public sealed class ImmutableArray<T> : IReadOnlyList<T>
+  {
+    private readonly T[] myItems;
+
+    internal ImmutableArray(T[] items) { myItems = items; }
+
+    public static readonly ImmutableArray<T> Empty = new ImmutableArray<T>(new T[0]);
+
+    public int Count => myItems.Length;
+    public T this[int index] => myItems[index];
+    public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>) myItems).GetEnumerator();
+    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+  }
+
+  public static class ImmutableArray
+  {
+    public static ImmutableArray<T> ToImmutableArray<T>(IEnumerable<T> items) => new ImmutableArray<T>(items.ToArray());
+  }
+}
