@@ -38,7 +38,7 @@ namespace JetBrains.DotPeek.Tests
     {
       var executed = false;
       RunHost(locks => locks.Queue(Lifetime.Eternal, "Exit",
-        () => executed = ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
+        () => executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
       Assert.True(executed);
     }
   }
