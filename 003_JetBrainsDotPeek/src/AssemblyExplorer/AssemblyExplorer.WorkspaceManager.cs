@@ -3,16 +3,16 @@ using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
 using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.model2.Assemblies.Impl;
-using JetBrains.ProjectModel.model2.Assemblies.Interfaces;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.Util;
 using JetBrains.Threading;
+using JetBrains.Application.Threading;
 
 namespace JetBrains.DotPeek.AssemblyExplorer
 {
   [SolutionComponent]
-  public class WorkspaceManager
+  public partial class WorkspaceManager
   {
     public FileSystemPath TemporaryDirectory
     {

@@ -5,7 +5,6 @@ using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ProjectModel;
 using System.Linq;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
 using JetBrains.ReSharper.Psi;
 using JetBrains.TreeModels;
 using JetBrains.Util;

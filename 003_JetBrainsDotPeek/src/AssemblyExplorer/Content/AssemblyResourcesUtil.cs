@@ -14,7 +14,7 @@ using JetBrains.Metadata.Utils;
 
 namespace JetBrains.DotPeek.AssemblyExplorer.Content
 {
-  public static class AssemblyResourcesUtil
+  public static partial class AssemblyResourcesUtil
   {
     /// <summary>
     /// Returns null when the image has no resource directory, but an empty array when reading

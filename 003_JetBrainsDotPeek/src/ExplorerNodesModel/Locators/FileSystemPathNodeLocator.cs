@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.ComponentModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
 using JetBrains.TreeModels;
 using JetBrains.Util;
 

@@ -10,7 +10,7 @@ using JetBrains.DotPeek.Settings;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
-using JetBrains.ReSharper.Psi.ExtensionsAPI.Resolve;
+using JetBrains.Application.Threading;
 using JetBrains.ReSharper.Psi.Resolve;
 using JetBrains.Util;
 

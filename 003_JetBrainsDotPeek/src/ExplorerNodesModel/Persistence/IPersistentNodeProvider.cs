@@ -17,7 +17,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Persistence
         /// Ranks providers that claim the same file extension.
         /// </summary>
         int FileExtensionPriority { get; }
-        ICollection<string> GetSupportedExtensionFilters();
+        IEnumerable<string> GetSupportedExtensionFilters();
 
         /// <summary>
         /// Null when no node can be made from the file.

@@ -27,7 +27,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Persistence
       return fileSystemPath.ExistsFile && AssemblyFileNode.SupportedExtensionsWithDot.Contains(fileSystemPath.ExtensionWithDot, StringComparer.OrdinalIgnoreCase);
     }
 
-    public override ICollection<string> GetSupportedExtensionFilters()
+    public override IEnumerable<string> GetSupportedExtensionFilters()
     {
       return AssemblyFileNode.SupportedExtensionsWithDot.Select(extension => "*" + extension).ToList();
     }
@@ -49,7 +49,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Persistence
       return fileSystemPath.ExistsDirectory;
     }
 
-    public override ICollection<string> GetSupportedExtensionFilters()
+    public override IEnumerable<string> GetSupportedExtensionFilters()
     {
       return EmptyList<string>.InstanceList;
     }
@@ -70,7 +70,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Persistence
 
     public abstract bool IsApplicable(FileSystemPath fileSystemPath);
 
-    public abstract ICollection<string> GetSupportedExtensionFilters();
+    public abstract IEnumerable<string> GetSupportedExtensionFilters();
 
     public int FileExtensionPriority
     {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using JetBrains.Annotations;
 using JetBrains.DotPeek.ComponentModel;
+using JetBrains.DotPeek.ComponentModel.JetBrains.ReSharper.Feature.Services;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Components;

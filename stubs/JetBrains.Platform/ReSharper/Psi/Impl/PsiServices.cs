@@ -31,5 +31,17 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IEnumerable<IDeclaredElement> FindBaseElements(ITypeElement typeElement, IProgressIndicator progress)
       => typeElement.GetSuperTypes().Select(t => t.GetTypeElement()).Where(t => t != null);
+
+    public void FindInheritors(ITypeElement typeElement, ISearchDomain domain, IFindResultConsumer consumer, IProgressIndicator progress)
+    {
+      foreach (var module in domain.Modules.OfType<AssemblyPsiModule>())
+        foreach (var definition in module.TypeSystem.MainModule.TypeDefinitions)
+        {
+          progress.CheckForInterrupt();
+          var candidate = module.Wrap(definition);
+          if (candidate.GetSuperTypes().Any(t => Equals(t.GetTypeElement(), typeElement)))
+            consumer.Accept(candidate);
+        }
+    }
   }
 }

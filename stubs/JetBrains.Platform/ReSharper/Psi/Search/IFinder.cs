@@ -9,5 +9,8 @@ namespace JetBrains.ReSharper.Psi.Search
   {
     /// <summary>The direct base class and interfaces of the type, those that are known.</summary>
     [NotNull] IEnumerable<IDeclaredElement> FindBaseElements([NotNull] ITypeElement typeElement, [NotNull] IProgressIndicator progress);
+
+    /// <summary>Hands the consumer each type of the domain that names the type among its direct super types.</summary>
+    void FindInheritors([NotNull] ITypeElement typeElement, [NotNull] ISearchDomain domain, [NotNull] IFindResultConsumer consumer, [NotNull] IProgressIndicator progress);
   }
 }

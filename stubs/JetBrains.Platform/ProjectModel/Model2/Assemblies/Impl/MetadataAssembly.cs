@@ -6,6 +6,7 @@ using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.ProjectModel.Model2.References;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Util;
@@ -39,6 +40,7 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
     public string Name => AssemblyName.Name;
     public IPsiModule PsiModule { get; }
     public IAssemblyFile File => this;
+    public bool IsMissing => !Location.ExistsFile;
     IAssembly IAssemblyFile.Assembly => this;
 
     public ISolution GetSolution() => myCollection.Solution;
@@ -56,16 +58,16 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       public AssemblyReference(MetadataAssembly owner, AssemblyNameInfo name)
       {
         myOwner = owner;
-        AssemblyName = name;
+        ReferenceTarget = new AssemblyReferenceTarget(name);
       }
 
       public IAssembly Owner => myOwner;
-      public AssemblyNameInfo AssemblyName { get; }
-      public IAssembly ResolveResult() => myOwner.myCollection.Resolve(AssemblyName);
+      public AssemblyReferenceTarget ReferenceTarget { get; }
+      public IAssembly ResolveResult() => myOwner.myCollection.Resolve(ReferenceTarget.AssemblyName);
 
-      public override bool Equals(object obj) => obj is AssemblyReference other && other.myOwner == myOwner && other.AssemblyName.Equals(AssemblyName);
-      public override int GetHashCode() => AssemblyName.GetHashCode();
-      public override string ToString() => AssemblyName.FullName;
+      public override bool Equals(object obj) => obj is AssemblyReference other && other.myOwner == myOwner && other.ReferenceTarget.Equals(ReferenceTarget);
+      public override int GetHashCode() => ReferenceTarget.GetHashCode();
+      public override string ToString() => ReferenceTarget.ToString();
     }
   }
 }

@@ -10,6 +10,9 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 
     [NotNull] IAssembly Assembly { get; }
 
+    /// <summary>True when the file is gone from the disk.</summary>
+    bool IsMissing { get; }
+
     [NotNull] ISolution GetSolution();
   }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the platform's reference of one assembly to another, resolved among the assemblies of the solution.
 using JetBrains.Annotations;
-using JetBrains.Metadata.Utils;
+using JetBrains.ProjectModel.Model2.References;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
@@ -8,7 +8,7 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
   {
     [NotNull] IAssembly Owner { get; }
 
-    [NotNull] AssemblyNameInfo AssemblyName { get; }
+    [NotNull] AssemblyReferenceTarget ReferenceTarget { get; }
 
     [CanBeNull] IAssembly ResolveResult();
   }

@@ -5,7 +5,6 @@ using JetBrains.Application.Parts;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
-using JetBrains.DotPeek.AssemblyExplorer.Frontend;
 using JetBrains.DotPeek.ExplorerNodesModel.Locators;
 using JetBrains.DotPeek.ExplorerNodesModel.NodeProviders;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
