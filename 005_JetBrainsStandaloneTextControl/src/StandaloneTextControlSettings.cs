@@ -18,5 +18,11 @@ namespace JetBrains.Standalone.TextControl
 
     [SettingsEntry(false, "Show whitespaces")]
     public bool ShowWhitespaces;
+
+    [SettingsEntry(true, "Show vertical scrollbar")]
+    public bool ShowVerticalScrollbar;
+
+    [SettingsEntry(true, "Show horizontal scrollbar")]
+    public bool ShowHorizontalScrollbar;
   }
 }

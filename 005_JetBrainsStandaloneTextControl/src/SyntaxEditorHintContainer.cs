@@ -3,6 +3,7 @@ using System.Text;
 using ActiproSoftware.Text;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DocumentModel;
 using JetBrains.Standalone.TextControl.Services.QuickInfo;
 using JetBrains.TextControl;

@@ -11,6 +11,7 @@ namespace JetBrains.Annotations
   [AttributeUsage(AttributeTargets.All)] public sealed class MustUseReturnValueAttribute : Attribute { }
   [AttributeUsage(AttributeTargets.All)] public sealed class InstantHandleAttribute : Attribute { }
   [AttributeUsage(AttributeTargets.All)] public sealed class NoReorderAttribute : Attribute { }
+  [AttributeUsage(AttributeTargets.All)] public sealed class MustDisposeResourceAttribute : Attribute { }
 
   [AttributeUsage(AttributeTargets.All)]
   public sealed class StringFormatMethodAttribute : Attribute

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ActiproSoftware.Text;
 using ActiproSoftware.Text.Implementation;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DocumentModel;
 using JetBrains.Threading;

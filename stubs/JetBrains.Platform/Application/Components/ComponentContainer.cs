@@ -240,6 +240,8 @@ namespace JetBrains.Application.Components
           return ResolveAll(argument);
         if (definition == typeof(Lazy<>) || definition == typeof(ILazy<>))
           return Activator.CreateInstance(typeof(LazyComponent<>).MakeGenericType(argument), this, requester.FullName);
+        if (definition == typeof(IViewable<>))
+          return Activator.CreateInstance(typeof(ViewableCollection<>).MakeGenericType(argument), ResolveAll(argument));
         if (definition == typeof(Optional<>))
           return Activator.CreateInstance(type, TryResolve(argument));
       }

@@ -4,12 +4,13 @@ using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Threading
 {
-  public interface IShellLocks
+  public interface IShellLocks : IThreading
   {
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
@@ -37,6 +38,15 @@ namespace JetBrains.Application.Threading
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
     private Thread myMainThread = Thread.CurrentThread;
+
+    public ShellLocks()
+    {
+      ReentrancyGuard = new ReentrancyGuard(this);
+    }
+
+    public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
+
+    public ReentrancyGuard ReentrancyGuard { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {

@@ -1,0 +1,10 @@
+// Stand-in for Actipro's kind of adornment layer.
+namespace ActiproSoftware.Windows.Controls.SyntaxEditor.Adornments
+{
+  public class AdornmentLayerDefinition
+  {
+    public AdornmentLayerDefinition(string key) { Key = key; }
+
+    public string Key { get; }
+  }
+}

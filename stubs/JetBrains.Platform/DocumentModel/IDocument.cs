@@ -1,0 +1,10 @@
+// Stand-in for the platform's text document.
+namespace JetBrains.DocumentModel
+{
+  public interface IDocument
+  {
+    string GetText();
+
+    int GetTextLength();
+  }
+}

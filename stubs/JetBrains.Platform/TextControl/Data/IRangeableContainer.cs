@@ -1,0 +1,18 @@
+// Stand-in for the platform's container of items with ranges in a document.
+using System.Collections.Generic;
+using JetBrains.Util;
+
+namespace JetBrains.TextControl.Data
+{
+  public interface IRangeableContainer<T> where T : IRangeable
+  {
+    void Add(T item);
+
+    bool Remove(T item);
+
+    bool Contains(T item);
+
+    /// <summary>The items whose range holds the given range.</summary>
+    IEnumerable<T> GetAllOverRange(TextRange range);
+  }
+}

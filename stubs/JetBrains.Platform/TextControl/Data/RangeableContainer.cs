@@ -1,0 +1,29 @@
+// Stand-in for the platform's rangeable container over a document.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.Application.Threading;
+using JetBrains.DocumentModel;
+using JetBrains.Util;
+
+namespace JetBrains.TextControl.Data
+{
+  public class RangeableContainer<T, TSet> : IRangeableContainer<T> where T : IRangeable where TSet : ICollection<T>
+  {
+    private readonly TSet mySet;
+
+    public RangeableContainer(IDocument document, IShellLocks locks, Func<TSet> factory)
+    {
+      mySet = factory();
+    }
+
+    public void Add(T item) => mySet.Add(item);
+
+    public bool Remove(T item) => mySet.Remove(item);
+
+    public bool Contains(T item) => mySet.Contains(item);
+
+    public IEnumerable<T> GetAllOverRange(TextRange range) =>
+      mySet.Where(item => item.Range.StartOffset <= range.StartOffset && item.Range.EndOffset >= range.EndOffset).ToList();
+  }
+}

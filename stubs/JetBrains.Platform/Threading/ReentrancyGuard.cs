@@ -1,0 +1,41 @@
+// Stand-in for the platform's reentrancy guard: runs work on the main thread, one piece at a time.
+using System;
+using System.Threading;
+using JetBrains.Application.Threading;
+using JetBrains.DataFlow;
+
+namespace JetBrains.Threading
+{
+  public class ReentrancyGuard
+  {
+    private readonly IShellLocks myLocks;
+    private int myExecuting;
+
+    public ReentrancyGuard(IShellLocks locks)
+    {
+      myLocks = locks;
+      Dispatcher = new JetDispatcher(locks);
+    }
+
+    public JetDispatcher Dispatcher { get; }
+
+    public bool IsExecuting => myExecuting > 0;
+
+    /// <summary>Runs the action under the guard: now when on the main thread, else on it, waiting until it is done.</summary>
+    public void Execute(string name, Action action)
+    {
+      if (!Dispatcher.CheckAccess())
+      {
+        using (var done = new ManualResetEventSlim())
+        {
+          myLocks.Queue(Lifetime.Eternal, name, () => { try { Execute(name, action); } finally { done.Set(); } });
+          done.Wait();
+        }
+        return;
+      }
+      myExecuting++;
+      try { action(); }
+      finally { myExecuting--; }
+    }
+  }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the platform's text range: a pair of offsets into a text.
+namespace JetBrains.Util
+{
+  public struct TextRange
+  {
+    public TextRange(int startOffset, int endOffset)
+    {
+      StartOffset = startOffset;
+      EndOffset = endOffset;
+    }
+
+    public TextRange(int offset) : this(offset, offset) { }
+
+    public int StartOffset { get; }
+
+    public int EndOffset { get; }
+
+    public int Length => EndOffset - StartOffset;
+
+    public override string ToString() => "(" + StartOffset + "-" + EndOffset + ")";
+  }
+}

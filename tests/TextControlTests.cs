@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using ActiproSoftware.Text.Implementation;
+using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
+using JetBrains.Application.Threading;
+using JetBrains.DocumentModel;
+using JetBrains.DocumentModel.Impl;
+using JetBrains.Standalone.Ide.Syntax.LanguageHighlighting;
+using JetBrains.Standalone.TextControl;
+using JetBrains.TextControl.Data;
+using JetBrains.TextControl.DocumentMarkup;
+using JetBrains.Util;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class TextControlTests
+  {
+    private class Highlighter : IHighlighter
+    {
+      public Highlighter(IDocument document, int start, int end, string toolTip)
+      {
+        Document = document;
+        Range = new TextRange(start, end);
+        ToolTip = toolTip;
+      }
+
+      public IDocument Document { get; }
+      public TextRange Range { get; }
+      public string ToolTip { get; }
+    }
+
+    [Fact]
+    public void HintJoinsTheTooltipsOverThePositionAndNarrowsToTheirIntersection()
+    {
+      var document = new DocumentImpl(new string('a', 20) + "\n" + new string('b', 40));
+      var locks = new ShellLocks();
+      var highlighters = new RangeableContainer<IHighlighter, DefaultRangeableSet<IHighlighter>>(document, locks, DefaultRangeableSet<IHighlighter>.Factory);
+      highlighters.Add(new Highlighter(document, 10, 30, "first"));
+      highlighters.Add(new Highlighter(document, 20, 40, "second"));
+      highlighters.Add(new Highlighter(document, 0, 50, null));
+      highlighters.Add(new Highlighter(document, 31, 35, "elsewhere"));
+      var editorDocument = new CodeDocument();
+      editorDocument.SetText(document.GetText());
+      var snapshot = editorDocument.CurrentSnapshot;
+      var hints = new SyntaxEditorHintContainer(locks, document, highlighters);
+
+      var hint = hints.GetHint(new ActiproSoftware.Text.TextPosition(1, 4), snapshot);
+
+      Assert.Equal("first" + Environment.NewLine + "second", hint.Text);
+      Assert.Equal(20, hint.Range.StartOffset);
+      Assert.Equal(30, hint.Range.EndOffset);
+      Assert.Null(hints.GetHint(snapshot.OffsetToPosition(45), snapshot));
+    }
+
+    [Fact]
+    public void CSharpIsFoldedOnBracesAndCommentsWithNamespaceBracesMarked()
+    {
+      const string code = "namespace A.B\n{\n  /// <summary>\n  /// Doc.\n  /// </summary>\n  class C\n  {\n    /* one\n       two */\n    void M() { var s = \"}\"; } // }\n  }\n}\n";
+      var language = new SyntaxLanguage("CSharp");
+      new CSharpSyntaxLanguageServiceProvider().RegisterServices(language);
+      var document = new CodeDocument { Language = language };
+      document.SetText(code);
+
+      var nodes = language.GetService<IOutliner>().GetOutliningSource(document.CurrentSnapshot).Nodes;
+
+      Assert.Equal(new[] { "Namespace", "XmlCommentDefinition", "CurlyBrace", "MultiLineComment", "CurlyBrace" }, nodes.Select(n => n.Definition.Key));
+      Assert.False(nodes[0].Definition.IsImplementation);
+      Assert.Equal(code.LastIndexOf('}') + 1, nodes[0].EndOffset);
+      Assert.Equal(code.IndexOf("  class", StringComparison.Ordinal), nodes[1].EndOffset);
+      Assert.Equal(code.LastIndexOf("  }", StringComparison.Ordinal) + 3, nodes[2].EndOffset);
+      Assert.Equal(code.IndexOf("two */", StringComparison.Ordinal) + 6, nodes[3].EndOffset);
+      Assert.True(nodes[3].Definition.IsDefaultCollapsed);
+    }
+  }
+}
