@@ -1,4 +1,4 @@
-// Stand-in for the platform's threading service: the main thread's dispatcher and its reentrancy guard.
+// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard; the shell locks are its only implementation here.
 using JetBrains.Annotations;
 using JetBrains.Threading;
 
