@@ -1,5 +1,8 @@
 // Stand-in for the platform's file-system rules.
+using System.IO;
 using System.Linq;
+using JetBrains.Annotations;
+using JetBrains.DataFlow;
 
 namespace JetBrains.Util
 {
@@ -7,5 +10,15 @@ namespace JetBrains.Util
   {
     /// <summary>The characters that a Windows path can't hold: the control characters, quote, angle brackets and bar.</summary>
     public static readonly char[] InvalidPathChars = Enumerable.Range(0, 32).Select(c => (char) c).Concat(new[] { '"', '<', '>', '|' }).ToArray();
+
+    /// <summary>A new empty folder (under the given one, else the system's temporary folder), deleted with what it holds when the lifetime ends.</summary>
+    [NotNull]
+    public static FileSystemPath CreateTemporaryDirectory([NotNull] Lifetime lifetime, [CanBeNull] FileSystemPath parent, [NotNull] string prefix)
+    {
+      var folder = (parent.IsNullOrEmpty() ? FileSystemPath.Parse(Path.GetTempPath()) : parent).Combine(prefix + Path.GetRandomFileName());
+      folder.CreateDirectory();
+      lifetime.AddAction(() => { try { folder.Delete(); } catch (IOException) { } });
+      return folder;
+    }
   }
 }

@@ -7,6 +7,7 @@ using JetBrains.DotPeek.ExplorerNodesModel.Locators;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes.PersistentNodes;
 using JetBrains.Util;
+using JetBrains.Util.Logging;
 
 namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
 {
@@ -17,7 +18,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
     /// Folder listings are cached per persistent node; the lockAssemblies flag is passed through to
     /// the cache.
     /// </summary>
-    private readonly FileSystemNodesCache<FolderContent> myCache = new FileSystemNodesCache<FolderContent>(CreateFolderContent, lockAssemblies: true);
+    private readonly FileSystemNodesCache<FolderContent> myCache = new FileSystemNodesCache<FolderContent>(CreateFolderContent, directories: true);
 
     public override bool IsApplicable(IExplorerNode explorerNode)
     {

@@ -8,6 +8,7 @@ using JetBrains.DotPeek.ComponentModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.Settings;
 using JetBrains.ProjectModel;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.Application.Threading;
@@ -28,6 +29,17 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
     private readonly CacheManager myCacheManager;
     private readonly IShellLocks myShellLocks;
     private readonly IProperty<bool> myShowCompilerGeneratedCode;
+
+    public DeclaredElementNodeProvider(Lifetime lifetime, ISolution solution, CacheManager cacheManager, IShellLocks shellLocks, ISettingsStore settingsStore)
+    {
+      myLifetime = lifetime;
+      mySolution = solution;
+      myCacheManager = cacheManager;
+      myShellLocks = shellLocks;
+      myShowCompilerGeneratedCode = settingsStore.BindToContextLive(lifetime, ContextRange.Smart(solution))
+        .GetValueProperty(lifetime, (DecompilerSettings settings) => settings.ShowCompilerGeneratedCode);
+      myShowCompilerGeneratedCode.Change.Advise(lifetime, ProcessSettingChanged);
+    }
 
     public override bool IsApplicable(IExplorerNode explorerNode)
     {

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Application.Progress;
+using JetBrains.Application.Settings;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer.SettingsPage;
+using JetBrains.ProjectModel;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Util;
 using JetBrains.Util;
@@ -12,6 +15,12 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders.BaseTypes
   public abstract class BaseTypesProviderBase : ExplorerNodesProviderBase
   {
     private readonly IProperty<bool> myShowCompilerGeneratedCode;
+
+    protected BaseTypesProviderBase(Lifetime lifetime, ISolution solution, ISettingsStore settingsStore)
+    {
+      myShowCompilerGeneratedCode = settingsStore.BindToContextLive(lifetime, ContextRange.Smart(solution))
+        .GetValueProperty(lifetime, (DecompilerSettings settings) => settings.ShowCompilerGeneratedCode);
+    }
 
     protected bool HasChildren(IDeclaredElementEnvoy envoy)
     {
