@@ -5,7 +5,7 @@ using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.Interop.WinApi;
 using JetBrains.Standalone.Shell.ActionManagement;
-using JetBrains.UI.StdApplicationUI;
+using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
 using JetBrains.Util;
 
 namespace JetBrains.Standalone.TabWell.ActionManagement

@@ -1,7 +1,7 @@
 namespace JetBrains.Standalone.TabWell.resources
 {
   using JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions;
-  using JetBrains.UI.ActionsRevised;
+  using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
   using JetBrains.UI.resources;
 
   /// <summary>

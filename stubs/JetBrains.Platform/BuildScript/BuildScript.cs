@@ -191,6 +191,20 @@ namespace JetBrains.Application.BuildScript.Install.Launcher
   /// <summary>A launcher executable that the build would write for a product.</summary>
   public class StandaloneLauncherHostArtifact : IArtifact
   {
+    protected StandaloneLauncherHostArtifact() { }
+
+    public StandaloneLauncherHostArtifact(ZonePart zone, LauncherSubsystem subsystem, IArtifact product, IArtifact icon, AssemblyQualifiedTypeMemberName mainMethod, bool isDefault)
+    {
+      Zone = zone;
+      Subsystem = subsystem;
+      Product = product;
+      MainMethod = mainMethod;
+    }
+
+    public ZonePart Zone { get; protected set; }
+    public LauncherSubsystem Subsystem { get; protected set; }
+    public IArtifact Product { get; protected set; }
+    public AssemblyQualifiedTypeMemberName MainMethod { get; protected set; }
   }
 
   public class StandaloneLauncherHostInPackageArtifact : StandaloneLauncherHostArtifact
@@ -207,10 +221,6 @@ namespace JetBrains.Application.BuildScript.Install.Launcher
     }
 
     public SubplatformName Subplatform { get; }
-    public ZonePart Zone { get; }
-    public LauncherSubsystem Subsystem { get; }
-    public IArtifact Product { get; }
-    public AssemblyQualifiedTypeMemberName MainMethod { get; }
   }
 }
 

@@ -89,18 +89,27 @@ namespace JetBrains.DataFlow
 
     public ISignal<PropertyChangedEventArgs<T>> Change { get; } = new Signal<PropertyChangedEventArgs<T>>();
 
+    /// <summary>Set by EnsureReadonly: only a SetValue with this token may change the value.</summary>
+    [CanBeNull] internal StandardPreconditions.ReadonlyToken ReadonlyToken;
+
     /// <summary>Setting an equal value fires nothing.</summary>
     public T Value
     {
       get => myValue;
       set
       {
-        if (myHasValue && EqualityComparer<T>.Default.Equals(myValue, value)) return;
-        var args = new PropertyChangedEventArgs<T>(myHasValue, myValue, true, value);
-        myValue = value;
-        myHasValue = true;
-        Change.Fire(args);
+        if (ReadonlyToken != null) throw new InvalidOperationException(Id + " is read-only: " + ReadonlyToken.Reason);
+        SetValueCore(value);
       }
+    }
+
+    internal void SetValueCore(T value)
+    {
+      if (myHasValue && EqualityComparer<T>.Default.Equals(myValue, value)) return;
+      var args = new PropertyChangedEventArgs<T>(myHasValue, myValue, true, value);
+      myValue = value;
+      myHasValue = true;
+      Change.Fire(args);
     }
 
     public override string ToString() => Id + ": " + myValue;
@@ -124,5 +133,24 @@ namespace JetBrains.DataFlow
 
     public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
       => signal.Advise(lifetime, _ => handler());
+
+    /// <summary>From now on the value changes only through SetValue with the token.</summary>
+    [NotNull]
+    public static IProperty<T> EnsureReadonly<T>([NotNull] this IProperty<T> property, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      ((Property<T>) property).ReadonlyToken = token;
+      return property;
+    }
+
+    public static void SetValue<T>([NotNull] this IProperty<T> property, T value, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      var target = (Property<T>) property;
+      if (target.ReadonlyToken != null && target.ReadonlyToken != token) throw new InvalidOperationException(target.Id + ": wrong read-only token");
+      target.SetValueCore(value);
+    }
+
+    /// <summary>The value holds while the lifetime lasts, then goes back to the default.</summary>
+    public static void SetValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, T value)
+      => lifetime.AddBracket(() => property.Value = value, () => property.Value = default(T));
   }
 }

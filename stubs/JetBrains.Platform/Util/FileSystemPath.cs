@@ -131,6 +131,9 @@ namespace JetBrains.Util
     public Stream OpenFileForWriting() => File.Create(FullPath);
 
     [NotNull]
+    public Stream OpenStream(FileMode mode, FileAccess access, FileShare share) => new FileStream(FullPath, mode, access, share);
+
+    [NotNull]
     public string QuoteIfNeeded() => FullPath.IndexOf(' ') >= 0 ? "\"" + FullPath + "\"" : FullPath;
 
     public bool IsPrefixOf([NotNull] FileSystemPath other)

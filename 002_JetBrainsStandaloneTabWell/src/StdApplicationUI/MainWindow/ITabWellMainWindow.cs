@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using JetBrains.DataFlow;
 using JetBrains.UI.Application;
-using JetBrains.UI.StdApplicationUI;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow
 {

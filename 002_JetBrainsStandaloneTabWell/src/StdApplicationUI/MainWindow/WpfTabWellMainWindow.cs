@@ -10,7 +10,7 @@ using JetBrains.Application.Environment;
 using JetBrains.DataFlow;
 using JetBrains.DataFlow.StandardPreconditions;
 using JetBrains.UI.Application;
-using JetBrains.UI.StdApplicationUI;
+using JetBrains.Util;
 using JetBrains.Util.Logging;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow {

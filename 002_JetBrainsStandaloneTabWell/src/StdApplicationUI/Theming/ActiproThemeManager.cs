@@ -19,7 +19,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Theming
   using JetBrains.Threading;
   using JetBrains.UI.Components.Theming;
   using JetBrains.UI.Components.Utils;
-  using JetBrains.UI.StdApplicationUI;
+  using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
   using JetBrains.UI.Theming;
   using JetBrains.UI.Theming.Elements;
   using JetBrains.UI.Wpf;

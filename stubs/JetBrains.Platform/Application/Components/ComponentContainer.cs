@@ -30,7 +30,8 @@ namespace JetBrains.Application.Components
     {
       Type = type;
       Exception = exception;
-      ForWantOfWpf = NeedsWpf(exception);
+      ForWantOfWpf = NeedsWpf(exception) || exception is TypeLoadException && ReferencesMissingWpf(type.Assembly)
+                     || exception is ComponentResolutionException resolution && resolution.MissingType != null && MembersNeedWpf(resolution.MissingType);
     }
 
     public Type Type { get; }
@@ -52,6 +53,37 @@ namespace JetBrains.Application.Components
       return false;
     }
 
+    /// <summary>True when the assembly is built on a WPF assembly that this runtime can't load: a class of it that fails to load is taken to fail for that.</summary>
+    private static bool ReferencesMissingWpf([NotNull] Assembly assembly)
+      => assembly.GetReferencedAssemblies().Any(name => ourWpfAssemblies.Contains(name.Name) && !Loads(name));
+
+    private static bool Loads(AssemblyName name)
+    {
+      try { return Assembly.Load(name) != null; }
+      catch (Exception) { return false; }
+    }
+
+    /// <summary>True when the type's members are typed on WPF, so that where WPF is missing the type can't load or be implemented.</summary>
+    internal static bool MembersNeedWpf([NotNull] Type type)
+    {
+      try
+      {
+        const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+        foreach (var face in new[] { type }.Concat(type.GetInterfaces()))
+        {
+          foreach (var method in face.GetMethods(all))
+            method.GetParameters().Select(p => p.ParameterType).Concat(new[] { method.ReturnType }).ToArray();
+          foreach (var field in face.GetFields(all))
+            field.FieldType.ToString();
+        }
+        return false;
+      }
+      catch (Exception ex)
+      {
+        return NeedsWpf(ex);
+      }
+    }
+
     public override string ToString() => Type.FullName + (ForWantOfWpf ? " (needs WPF)" : "") + ": " + Root(Exception).Message;
 
     private static Exception Root(Exception ex)
@@ -64,6 +96,11 @@ namespace JetBrains.Application.Components
   public class ComponentResolutionException : Exception
   {
     public ComponentResolutionException(string message, Exception inner = null) : base(message, inner) { }
+
+    public ComponentResolutionException(string message, [CanBeNull] Type missingType) : base(message) { MissingType = missingType; }
+
+    /// <summary>The type that no component is of.</summary>
+    [CanBeNull] public Type MissingType { get; }
   }
 
   public class ComponentContainer : IComponentContainer
@@ -147,8 +184,7 @@ namespace JetBrains.Application.Components
     [CanBeNull]
     public object TryResolve([NotNull] Type type)
     {
-      Entry[] candidates;
-      lock (myLock) candidates = myEntries.Where(e => type.IsAssignableFrom(e.Type)).ToArray();
+      var candidates = Candidates(type);
       foreach (var entry in candidates.OrderBy(e => e.Type == type ? 0 : 1))
       {
         var instance = TryCreate(entry);
@@ -160,8 +196,7 @@ namespace JetBrains.Application.Components
     [NotNull]
     public IList ResolveAll([NotNull] Type type)
     {
-      Entry[] candidates;
-      lock (myLock) candidates = myEntries.Where(e => type.IsAssignableFrom(e.Type)).ToArray();
+      var candidates = Candidates(type);
       var list = (IList) Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
       if (myParent != null)
         foreach (var item in myParent.ResolveAll(type)) list.Add(item);
@@ -171,6 +206,31 @@ namespace JetBrains.Application.Components
         if (instance != null) list.Add(instance);
       }
       return list;
+    }
+
+    /// <summary>The entries of the type. A class that does not load (where WPF is missing, one built on it) fails here, once.</summary>
+    private Entry[] Candidates(Type type)
+    {
+      Entry[] entries;
+      lock (myLock) entries = myEntries.Where(e => e.Failure == null).ToArray();
+      return entries.Where(e =>
+      {
+        try { return type.IsAssignableFrom(e.Type); }
+        catch (Exception ex) { Fail(e, ex); return false; }
+      }).ToArray();
+    }
+
+    private void Fail(Entry entry, Exception ex)
+    {
+      var failure = new ComponentFailure(entry.Type, ex);
+      lock (myLock)
+      {
+        if (entry.Failure != null) return;
+        entry.Failure = ex;
+        myFailures.Add(failure);
+      }
+      Logger.LogMessage(failure.ForWantOfWpf ? LoggingLevel.WARN : LoggingLevel.ERROR, "{0}: component not created: {1}", Id, failure);
+      if (!failure.ForWantOfWpf) Logger.LogMessage(LoggingLevel.VERBOSE, ex.ToString());
     }
 
     [CanBeNull]
@@ -197,14 +257,7 @@ namespace JetBrains.Application.Components
       catch (Exception ex)
       {
         if (ex is TargetInvocationException && ex.InnerException != null) ex = ex.InnerException;
-        var failure = new ComponentFailure(entry.Type, ex);
-        lock (myLock)
-        {
-          entry.Failure = ex;
-          myFailures.Add(failure);
-        }
-        Logger.LogMessage(failure.ForWantOfWpf ? LoggingLevel.WARN : LoggingLevel.ERROR, "{0}: component not created: {1}", Id, failure);
-        if (!failure.ForWantOfWpf) Logger.LogMessage(LoggingLevel.VERBOSE, ex.ToString());
+        Fail(entry, ex);
         return null;
       }
       finally
@@ -246,7 +299,7 @@ namespace JetBrains.Application.Components
       var value = TryResolve(type);
       if (value != null) return value;
       if (optional) return parameter.HasDefaultValue ? parameter.DefaultValue : null;
-      throw new ComponentResolutionException(string.Format("{0}: no component of type {1} for parameter {2}", requester.FullName, type.FullName, parameter.Name));
+      throw new ComponentResolutionException(string.Format("{0}: no component of type {1} for parameter {2}", requester.FullName, type.FullName, parameter.Name), type);
     }
 
     private static Array ToArray(IList list, Type elementType)

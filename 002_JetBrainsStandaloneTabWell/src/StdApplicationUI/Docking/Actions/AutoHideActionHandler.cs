@@ -1,7 +1,6 @@
 using ActiproSoftware.Windows.Controls.Docking;
-using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.UI.ActionsRevised;
-using Action=JetBrains.UI.ActionsRevised.ActionAttribute;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions
 {

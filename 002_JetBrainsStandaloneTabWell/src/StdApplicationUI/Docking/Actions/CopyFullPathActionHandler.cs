@@ -1,10 +1,9 @@
 using System.Windows.Forms;
 using ActiproSoftware.Windows.Controls.Docking;
-using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionsRevised;
 using JetBrains.Util;
-using Action=JetBrains.UI.ActionsRevised.ActionAttribute;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions
 {

@@ -1,0 +1,10 @@
+// Stand-in for the platform's string helpers.
+using JetBrains.Annotations;
+
+namespace JetBrains.Util
+{
+  public static class StringUtil
+  {
+    public static bool IsEmpty([CanBeNull] string text) => string.IsNullOrEmpty(text);
+  }
+}
