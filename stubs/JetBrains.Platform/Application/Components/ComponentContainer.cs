@@ -30,7 +30,7 @@ namespace JetBrains.Application.Components
     {
       Type = type;
       Exception = exception;
-      ForWantOfWpf = NeedsWpf(exception) || exception is TypeLoadException && ReferencesMissingWpf(type.Assembly)
+      ForWantOfWpf = NeedsWpf(exception, type)
                      || exception is ComponentResolutionException resolution && resolution.MissingType != null && MembersNeedWpf(resolution.MissingType);
     }
 
@@ -52,6 +52,10 @@ namespace JetBrains.Application.Components
       }
       return false;
     }
+
+    /// <summary>Also true for a class that fails to load and whose assembly is built on WPF.</summary>
+    internal static bool NeedsWpf(Exception exception, Type type)
+      => NeedsWpf(exception) || exception is TypeLoadException && ReferencesMissingWpf(type.Assembly);
 
     /// <summary>True when the assembly is built on a WPF assembly that this runtime can't load: a class of it that fails to load is taken to fail for that.</summary>
     private static bool ReferencesMissingWpf([NotNull] Assembly assembly)

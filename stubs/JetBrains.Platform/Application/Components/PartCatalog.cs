@@ -159,7 +159,18 @@ namespace JetBrains.Application.Components
     /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
     [NotNull]
     public IEnumerable<Type> GetClasses([NotNull] Type baseType)
-      => myClasses.Where(t => baseType.IsAssignableFrom(t) && IsInActiveZones(t));
+      => myClasses.Where(t => IsAssignableFrom(baseType, t) && IsInActiveZones(t));
+
+    /// <summary>False also for a class that does not load, as one built on WPF where WPF is missing.</summary>
+    public static bool IsAssignableFrom([NotNull] Type baseType, [NotNull] Type type)
+    {
+      try { return baseType.IsAssignableFrom(type); }
+      catch (Exception ex)
+      {
+        Logger.LogMessage(ComponentFailure.NeedsWpf(ex, type) ? LoggingLevel.VERBOSE : LoggingLevel.WARN, "Catalog: {0} does not load: {1}", type.FullName, ex.Message);
+        return false;
+      }
+    }
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

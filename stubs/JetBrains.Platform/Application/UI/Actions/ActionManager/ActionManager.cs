@@ -31,7 +31,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
         myShortcuts.AddDefaults(def);
         var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
         foreach (var parameter in constructor?.GetParameters() ?? new System.Reflection.ParameterInfo[0])
-          if (typeof(IAction).IsAssignableFrom(parameter.ParameterType))
+          if (PartCatalog.IsAssignableFrom(typeof(IAction), parameter.ParameterType))
             def.Children.Add(parameter.ParameterType == typeof(Separator) ? new ActionDef(typeof(Separator)) : Defs.GetOrAdd(parameter.ParameterType));
       }
       foreach (var type in types)
