@@ -13,7 +13,7 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Components
 {
-  public class PartCatalog
+  public class PartCatalog : IPartsCatalogueSet
   {
     private readonly List<Type> myTypes = new List<Type>();
     private readonly List<Type> myClasses = new List<Type>();
@@ -159,14 +159,21 @@ namespace JetBrains.Application.Components
     /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
     [NotNull]
     public IEnumerable<Type> GetClasses([NotNull] Type baseType)
-      => myClasses.Where(t => IsAssignable(baseType, t) && IsInActiveZones(t));
+      => myClasses.Where(t => IsAssignableFrom(baseType, t) && IsInActiveZones(t));
 
-    /// <summary>False for a class that doesn't load here (where WPF is missing, one built on it).</summary>
-    private static bool IsAssignable(Type baseType, Type type)
+    /// <summary>False also for a class that does not load, as one built on WPF where WPF is missing.</summary>
+    public static bool IsAssignableFrom([NotNull] Type baseType, [NotNull] Type type)
     {
       try { return baseType.IsAssignableFrom(type); }
-      catch (Exception) { return false; }
+      catch (Exception ex)
+      {
+        Logger.LogMessage(ComponentFailure.NeedsWpf(ex, type) ? LoggingLevel.VERBOSE : LoggingLevel.WARN, "Catalog: {0} does not load: {1}", type.FullName, ex.Message);
+        return false;
+      }
     }
+
+    public IEnumerable<Type> GetPartsWith(Type attributeType)
+      => myTypes.Where(t => HasAttribute(t, attributeType) && IsInActiveZones(t));
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

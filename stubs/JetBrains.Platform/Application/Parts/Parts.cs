@@ -11,13 +11,14 @@ namespace JetBrains.Application.Parts
     ContainerAsyncAnyThreadUnsafe,
     ContainerAsyncPrimaryThread,
     ContainerSyncPrimaryThread,
-    ContainerAsc = ContainerAsyncAnyThreadSafe,
     DemandAnyThread,
     DemandAnyThreadSafe,
     DemandAnyThreadUnsafe,
     DemandPrimaryThread,
     ActivatedInClient,
     LazyLight,
+    // An alias last, so that it doesn't shift the values of the members after it.
+    ContainerAsc = ContainerAsyncAnyThreadSafe,
   }
 
   public static class InstantiationEx

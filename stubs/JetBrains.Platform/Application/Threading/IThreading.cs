@@ -1,12 +1,17 @@
-// Stand-in for the platform's threading services: the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard; the shell locks are its only implementation here.
 using System;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 
 namespace JetBrains.Application.Threading
 {
   public interface IThreading
   {
+    [NotNull] JetDispatcher Dispatcher { get; }
+
+    [NotNull] ReentrancyGuard ReentrancyGuard { get; }
+
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
   }
