@@ -7,8 +7,14 @@ using JetBrains.DotPeek.Resources;
 namespace JetBrains.DotPeek.Diff {
   public class DiffToolCommandLineArgumentsValidationRule : ValidationRule {
     public override ValidationResult Validate(object value, CultureInfo cultureInfo) {
-      return new ValidationResult(IsValidDiffToolArguments(value as string, out var errorContent), errorContent);
+      return new ValidationResult(DiffToolCommandLineArguments.IsValidDiffToolArguments(value as string, out var errorContent), errorContent);
     }
+  }
+
+  /// <summary>
+  /// The rule's check, apart from the WPF validation rule so that the diff navigator runs where WPF is missing.
+  /// </summary>
+  internal static class DiffToolCommandLineArguments {
 
     /// <summary>
     /// Only checks that both placeholders appear; it does not check their order or how often they

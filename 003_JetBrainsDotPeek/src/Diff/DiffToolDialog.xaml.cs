@@ -3,11 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using JetBrains.Annotations;
 using JetBrains.Application.I18n;
-using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.UI.Controls.FileSystem;
 using JetBrains.DotPeek.Resources;
 using JetBrains.PsiFeatures.UIInteractive.Features;
-using JetBrains.PsiFeatures.UIInteractive.Features.ExternalSources.AssemblyExplorer;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.Diff {

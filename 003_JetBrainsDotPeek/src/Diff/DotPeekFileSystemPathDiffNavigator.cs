@@ -4,12 +4,11 @@ using System.Windows;
 using JetBrains.Annotations;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
-using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.UI.Controls.FileSystem;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Navigation;
-using JetBrains.UI.StdApplicationUI;
+using JetBrains.UI.Application;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -65,16 +64,12 @@ namespace JetBrains.DotPeek.Diff {
           return (diffToolPath, commandLineArguments);
         }
 
-        // A null stored path would throw here on FullPath.
-        var diffDialog = new DiffToolDialog(diffToolPath.FullPath, commandLineArguments, GetVsParameters(), GetBeyondCompareParameters(), GetKdiff3Parameters(),
-          GetWinMergeParameters(), GetP4MergeParameters(), GetMeldParameters(), myCommonFileDialogs);
-        var result = myMainWindow.ShowDialogOverActiveWindow(diffDialog);
-        // Both a cancel and a closed dialog give a result other than true.
-        if (result != true) {
+        // The dialog is shown in a method of its own, so that this one runs where WPF is missing.
+        (diffToolPath, commandLineArguments) = ShowDiffToolDialog(diffToolPath, commandLineArguments);
+        if (diffToolPath == null) {
           return (diffToolPath: null, commandLineArguments: null);
         }
 
-        (diffToolPath, commandLineArguments) = diffDialog.GetParameters();
         // The values are saved without being revalidated here; OpenDiff checks them again before
         // it uses them.
         booleanSettingStore.SetValue((DotPeekDiffSettings s) => s.DiffToolPath, diffToolPath);
@@ -82,6 +77,19 @@ namespace JetBrains.DotPeek.Diff {
 
         return (diffToolPath, commandLineArguments);
       });
+    }
+
+    private (FileSystemPath diffToolPath, string commandLineArguments) ShowDiffToolDialog(FileSystemPath diffToolPath, string commandLineArguments) {
+      // A null stored path would throw here on FullPath.
+      var diffDialog = new DiffToolDialog(diffToolPath.FullPath, commandLineArguments, GetVsParameters(), GetBeyondCompareParameters(), GetKdiff3Parameters(),
+        GetWinMergeParameters(), GetP4MergeParameters(), GetMeldParameters(), myCommonFileDialogs);
+      var result = myMainWindow.ShowDialogOverActiveWindow(diffDialog);
+      // Both a cancel and a closed dialog give a result other than true.
+      if (result != true) {
+        return (diffToolPath: null, commandLineArguments: null);
+      }
+
+      return diffDialog.GetParameters();
     }
 
     [CanBeNull]
@@ -167,7 +175,7 @@ namespace JetBrains.DotPeek.Diff {
       return !diffToolPath.IsNullOrEmpty()
              && diffToolPath.IsAbsolute
              && diffToolPath.ExistsFile
-             && DiffToolCommandLineArgumentsValidationRule.IsValidDiffToolArguments(commandLineArguments, out var _);
+             && DiffToolCommandLineArguments.IsValidDiffToolArguments(commandLineArguments, out var _);
     }
   }
 }

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 
 using JetBrains.Application.I18n;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 

@@ -54,6 +54,8 @@ namespace JetBrains.DataFlow
 
     public static void Using([NotNull] Action<Lifetime> action) => Lifetimes.Using(action);
 
+    public static T Using<T>([NotNull] Func<Lifetime, T> func) => Lifetimes.Using(func);
+
     internal void Terminate()
     {
       Action[] actions;

@@ -211,10 +211,9 @@ namespace JetBrains.DotPeek.ProcessExplorer.ETW
       Native = 0x4,
       Collectible = 0x8,
       /// <summary>
-      /// Complement of the four known bits. With Native as 0x4 and Collectible as 0x8, bit 0x4 and
-      /// bit 0x8 still fall inside this mask.
+      /// Complement of the four known bits 0x1 through 0x8, leaving only unnamed bits.
       /// </summary>
-      UnknownMask = 0xfffffff2
+      UnknownMask = 0xfffffff0
     }
 
     [Flags]
@@ -266,8 +265,6 @@ namespace JetBrains.DotPeek.ProcessExplorer.ETW
         if ((flags & AssemblyFlag.Native) != 0) parts.Add("Native");
         if ((flags & AssemblyFlag.Collectible) != 0) parts.Add("Collectible");
 
-        // Because this mask overlaps the Native and Collectible bits, those bits can show up both
-        // by name and in the hex entry. For example, 0x4 yields "Native" and "0x4".
         flags &= AssemblyFlag.UnknownMask;
         if (flags != 0) parts.Add(string.Format("0x{0:X}", (uint)flags));
 

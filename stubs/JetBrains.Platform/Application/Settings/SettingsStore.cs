@@ -191,6 +191,7 @@ namespace JetBrains.Application.Settings
     private static object FromText(string text, Type type)
     {
       if (text == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
+      if (type == typeof(FileSystemPath)) return FileSystemPath.TryParse(text);
       return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
     }
 

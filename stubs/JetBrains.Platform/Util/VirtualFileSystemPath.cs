@@ -1,0 +1,18 @@
+// Stand-in for the platform's virtual file-system path; here every path is on the local disk.
+using JetBrains.Annotations;
+
+namespace JetBrains.Util
+{
+  public class VirtualFileSystemPath
+  {
+    [NotNull] private readonly FileSystemPath myPath;
+
+    public VirtualFileSystemPath([NotNull] FileSystemPath path) { myPath = path; }
+
+    [NotNull] public string FullPath => myPath.FullPath;
+
+    [NotNull] public FileSystemPath ToNativeFileSystemPath() => myPath;
+
+    public override string ToString() => FullPath;
+  }
+}

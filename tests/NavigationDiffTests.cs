@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Threading;
+using System.Xml.Linq;
+using JetBrains.Application.Environment.Components;
+using JetBrains.Application.Settings;
+using JetBrains.DotPeek.Diff;
+using JetBrains.DotPeek.Features.Resources;
+using JetBrains.DotPeek.ProcessExplorer.ETW;
+using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.Util;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class NavigationDiffTests
+  {
+    [Fact]
+    public void ResourcesStreamIsShownAsResxText()
+    {
+      var stream = new MemoryStream();
+      var writer = new ResourceWriter(stream);
+      writer.AddResource("Greeting", "Hello <world>");
+      writer.AddResource("Count", 42);
+      writer.AddResource("Blob", new MemoryStream(new byte[] { 1, 2, 3 }));
+      writer.Generate();
+      stream.Position = 0;
+
+      var resx = ResxUtil.PresentResxFromBinaryResources(stream);
+
+      var data = XDocument.Parse(resx).Root.Elements("data").ToDictionary(e => (string) e.Attribute("name"));
+      Assert.Equal("Hello <world>", (string) data["Greeting"].Element("value"));
+      Assert.StartsWith("System.Int32,", (string) data["Count"].Attribute("type"));
+      Assert.Equal("42", (string) data["Count"].Element("value"));
+      Assert.StartsWith("System.Resources.ResXFileRef,", (string) data["Blob"].Attribute("type"));
+      Assert.Equal("Blob;ResourceTypeCode.Stream", (string) data["Blob"].Element("value"));
+    }
+
+    [Fact]
+    public void DiffToolIsStartedOnBothFilesWithTheArgumentsOfItsSettings()
+    {
+      var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dp-diff-" + Guid.NewGuid().ToString("N"))).FullName;
+      var tool = Path.Combine(folder, "difftool");
+      var output = Path.Combine(folder, "args.txt");
+      File.WriteAllText(tool, "#!/bin/sh\nprintf '%s|' \"$@\" > '" + output + "'\n");
+      System.Diagnostics.Process.Start("chmod", "+x " + tool).WaitForExit();
+
+      var store = new SettingsStore(new ProductSettingsLocation());
+      try
+      {
+        var settings = store.BindToContextTransient(ContextRange.ApplicationWide);
+        settings.SetValue((DotPeekDiffSettings s) => s.DiffToolPath, FileSystemPath.Parse(tool));
+        settings.SetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments, "--left $1 --right $2 $1");
+        var navigator = new DotPeekFileSystemPathDiffNavigator(store, null);
+
+        navigator.OpenDiff(new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/old file.cs")), new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/new.cs")));
+
+        for (var i = 0; i < 100 && !File.Exists(output); i++) Thread.Sleep(100);
+        Thread.Sleep(200);
+        Assert.Equal("--left|/tmp/old file.cs|--right|/tmp/new.cs|/tmp/old file.cs|", File.ReadAllText(output));
+      }
+      finally
+      {
+        store.FilePath.DeleteFile();
+        Directory.Delete(folder, true);
+      }
+    }
+
+    [Theory]
+    [InlineData("$1 $2", true)]
+    [InlineData("$2 -x $1", true)]
+    [InlineData("", false)]
+    [InlineData("$1 only", false)]
+    [InlineData("$2 only", false)]
+    public void DiffToolArgumentsMustHoldBothPlaceholders(string arguments, bool valid)
+    {
+      Assert.Equal(valid, DiffToolCommandLineArguments.IsValidDiffToolArguments(arguments, out var error));
+      Assert.Equal(valid, error == null);
+    }
+
+    [Fact]
+    public void EtwFlagsAreNamedAndTheRestShownInHex()
+    {
+      Assert.Equal(new[] { "Native" }, ClrEtw.Helpers.AssemblyFlagsToStrings(ClrEtw.AssemblyFlag.Native));
+      Assert.Equal(new[] { "DomainNeutral", "Collectible", "0x30" }, ClrEtw.Helpers.AssemblyFlagsToStrings((ClrEtw.AssemblyFlag) 0x39));
+      Assert.Equal(new[] { "Dynamic", "Manifest" }, ClrEtw.Helpers.ModuleFlagsToStrings((ClrEtw.ModuleFlag) 0xD, ClrEtw.ModuleFlag.DomainNeutral));
+      Assert.Empty(ClrEtw.Helpers.ModuleFlagsToStrings(0));
+    }
+  }
+}
