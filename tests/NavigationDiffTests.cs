@@ -48,9 +48,9 @@ namespace JetBrains.DotPeek.Tests
       System.Diagnostics.Process.Start("chmod", "+x " + tool).WaitForExit();
 
       var store = new SettingsStore(new ProductSettingsLocation());
+      var settings = store.BindToContextTransient(ContextRange.ApplicationWide);
       try
       {
-        var settings = store.BindToContextTransient(ContextRange.ApplicationWide);
         settings.SetValue((DotPeekDiffSettings s) => s.DiffToolPath, FileSystemPath.Parse(tool));
         settings.SetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments, "--left $1 --right $2 $1");
         var navigator = new DotPeekFileSystemPathDiffNavigator(store, null);
@@ -63,7 +63,8 @@ namespace JetBrains.DotPeek.Tests
       }
       finally
       {
-        store.FilePath.DeleteFile();
+        settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolPath);
+        settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments);
         Directory.Delete(folder, true);
       }
     }

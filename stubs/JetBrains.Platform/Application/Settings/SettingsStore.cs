@@ -74,6 +74,8 @@ namespace JetBrains.Application.Settings
   public class SettingsStore : ISettingsStore, IContextBoundSettingsStoreLive
   {
     private readonly object myLock = new object();
+    /// <summary>Stores of one process that share the file write it one at a time.</summary>
+    private static readonly object ourFileLock = new object();
     private readonly Dictionary<string, string> myValues = new Dictionary<string, string>();
     private readonly Dictionary<string, object> myDefaults = new Dictionary<string, object>();
     private readonly Signal<string> myChanged = new Signal<string>("SettingsStore.Changed");
@@ -84,7 +86,9 @@ namespace JetBrains.Application.Settings
       if (!FilePath.ExistsFile) return;
       try
       {
-        foreach (var element in XDocument.Load(FilePath.FullPath).Root.Elements("Entry"))
+        XDocument document;
+        lock (ourFileLock) document = XDocument.Load(FilePath.FullPath);
+        foreach (var element in document.Root.Elements("Entry"))
           myValues[(string) element.Attribute("Key")] = (string) element.Attribute("Value");
       }
       catch (Exception ex)
@@ -161,7 +165,7 @@ namespace JetBrains.Application.Settings
       var document = new XDocument(new XElement("Settings",
         myValues.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => new XElement("Entry", new XAttribute("Key", p.Key), new XAttribute("Value", p.Value ?? "")))));
       FilePath.Directory.CreateDirectory();
-      document.Save(FilePath.FullPath);
+      lock (ourFileLock) document.Save(FilePath.FullPath);
     }
 
     private class EntryInfo
