@@ -28,6 +28,9 @@ namespace JetBrains.DotPeek.Tests
       public IDocument Document { get; }
       public TextRange Range { get; }
       public string ToolTip { get; }
+      public string AttributeId => null;
+      public TextAttributes Attributes => null;
+      public int Layer => 0;
     }
 
     [Fact]

@@ -18,7 +18,7 @@ namespace JetBrains.Standalone.TextControl
       return new TextRange(snapshot.PositionToOffset(position));
     }
 
-    public static TextRange ToDocumentTextRange([NotNull] TextSnapshotRange snapshotRange, [NotNull] IDocument document)
+    public static TextRange ToDocumentTextRange([NotNull] this TextSnapshotRange snapshotRange, [NotNull] IDocument document)
     {
       return new TextRange(snapshotRange.StartOffset, snapshotRange.EndOffset);
     }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.Standalone.TextControl.Services.Highlightings;
 using JetBrains.TextControl.DocumentMarkup;
@@ -177,7 +178,7 @@ namespace JetBrains.Standalone.TextControl
 
     private HighlighterTags GetOrCreateHighlighterTags(IHighlighter highlighter)
     {
-      HighlighterTags result;
+      HighlighterTags result = null;
       // Highlighters with the same attribute id share one tag set, built from the first one seen;
       // later differences in colours, effect or layer are not applied.
       if (highlighter.AttributeId != null && myHighlightersList.TryGetValue(highlighter.AttributeId, out result))

@@ -5,6 +5,7 @@ using ActiproSoftware.Text;
 using ActiproSoftware.Text.Tagging;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DocumentModel;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;

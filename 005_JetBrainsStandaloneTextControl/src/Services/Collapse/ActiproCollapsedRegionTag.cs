@@ -1,6 +1,7 @@
 using ActiproSoftware.Text;
 using ActiproSoftware.Text.Lexing;
 using ActiproSoftware.Text.Tagging;
+using ActiproSoftware.Text.Tagging.Implementation;
 
 namespace JetBrains.Standalone.TextControl.Services.Collapse
 {

@@ -37,4 +37,33 @@ namespace JetBrains.Standalone.TextControl.Services.Highlightings
     [NotNull]
     UIElement BuildElement(TextBounds bounds, IHighlightingStyleRegistry highlightingStyleRegistry);
   }
+
+  /// <summary>
+  /// Adornment tag of a highlighter's effect: the style registered for its classification type gives
+  /// the brush, the builder draws the effect over the text bounds.
+  /// </summary>
+  internal class CustomAdornmentTag : ICustomAdornmentTag
+  {
+    [CanBeNull] private readonly CustomAdornmentUiElementBuilder myBuilder;
+
+    public CustomAdornmentTag([NotNull] IClassificationType classificationType, [CanBeNull] CustomAdornmentUiElementBuilder builder, double thickness)
+    {
+      ClassificationType = classificationType;
+      myBuilder = builder;
+      Thickness = thickness;
+    }
+
+    public IClassificationType ClassificationType { get; private set; }
+
+    public double Thickness { get; private set; }
+
+    public UIElement BuildElement(TextBounds bounds, IHighlightingStyleRegistry highlightingStyleRegistry)
+    {
+      var style = highlightingStyleRegistry[ClassificationType];
+      // An effect that draws nothing (no builder) still gets an element, an empty one.
+      if (myBuilder == null)
+        return new System.Windows.Controls.Canvas();
+      return myBuilder(bounds, style != null ? style.Foreground : null, Thickness);
+    }
+  }
 }

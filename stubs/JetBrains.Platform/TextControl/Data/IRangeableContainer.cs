@@ -14,5 +14,8 @@ namespace JetBrains.TextControl.Data
 
     /// <summary>The items whose range holds the given range.</summary>
     IEnumerable<T> GetAllOverRange(TextRange range);
+
+    /// <summary>The items whose range meets the given range.</summary>
+    IEnumerable<T> GetAllInRange(TextRange range);
   }
 }

@@ -25,5 +25,8 @@ namespace JetBrains.TextControl.Data
 
     public IEnumerable<T> GetAllOverRange(TextRange range) =>
       mySet.Where(item => item.Range.StartOffset <= range.StartOffset && item.Range.EndOffset >= range.EndOffset).ToList();
+
+    public IEnumerable<T> GetAllInRange(TextRange range) =>
+      mySet.Where(item => item.Range.StartOffset <= range.EndOffset && item.Range.EndOffset >= range.StartOffset).ToList();
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's highlighter: a marked range of a document with its tooltip.
+// Stand-in for the platform's highlighter: a marked range of a document with its attributes, layer and tooltip.
 using JetBrains.DocumentModel;
 using JetBrains.TextControl.Data;
 
@@ -9,5 +9,12 @@ namespace JetBrains.TextControl.DocumentMarkup
     IDocument Document { get; }
 
     string ToolTip { get; }
+
+    /// <summary>The name of the shared attributes, or null for attributes of this highlighter alone.</summary>
+    string AttributeId { get; }
+
+    TextAttributes Attributes { get; }
+
+    int Layer { get; }
   }
 }

@@ -1,0 +1,21 @@
+// Stand-in for the platform's text attributes of a highlighter: colours and effect.
+using System.Drawing;
+
+namespace JetBrains.TextControl.DocumentMarkup
+{
+  public class TextAttributes
+  {
+    public TextAttributes(Color color, Color backgroundColor, Effect effect)
+    {
+      Color = color;
+      BackgroundColor = backgroundColor;
+      Effect = effect;
+    }
+
+    public Color Color { get; }
+
+    public Color BackgroundColor { get; }
+
+    public Effect Effect { get; }
+  }
+}
