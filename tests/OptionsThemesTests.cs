@@ -7,12 +7,22 @@ using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.UI.Icons;
 using JetBrains.Application.UI.Theming;
 using JetBrains.DataFlow;
+using System.Linq;
+using JetBrains.Application.Catalogs;
+using JetBrains.Application.Components;
+using JetBrains.Application.Environment.RunsProducts;
+using JetBrains.Application.Hosting;
+using JetBrains.Application.UI.Options;
+using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
+using JetBrains.DotPeek.Options;
+using JetBrains.DotPeek.Options.Pages;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.DotPeek.Theming;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Psi.Format;
 using JetBrains.Standalone.Shell.Components.Theming;
 using JetBrains.UI.Components.Theming;
+using JetBrains.Util;
 using JetBrains.Util.Media;
 using Xunit;
 
@@ -56,6 +66,36 @@ namespace JetBrains.DotPeek.Tests
           Assert.True(options.DecompileProtectedAssemblies);
           Assert.True(options.DescribeTypeLocation);
           Assert.Equal(4, changes);
+        }
+      });
+    }
+
+    [Fact]
+    public void OptionsPagesAreListedForTheModeAndEditTheirSettings()
+    {
+      var catalog = new ShellPartCatalogSet(new PartCatalog(new[] { typeof(DotPeekDecompilerPage).Assembly }));
+      var configurations = new ProductConfigurations(new ProductCommandLine(new string[0], FileSystemPath.Parse("/")));
+      var pages = new DotPeekOptionPagesList(catalog, configurations).GetOptionPages().Select(p => p.Attribute.Id).ToList();
+      Assert.Contains("Decompiler", pages);
+      Assert.Contains("EnvironmentTabsAndWindows", pages);
+      Assert.DoesNotContain("Internal", pages);
+
+      Lifetimes.Using(lifetime =>
+      {
+        var page = new DotPeekDecompilerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null);
+        var row = (OptionEntityValue<bool>) page.OptionEntities.Single(o => o.Text == "Show_CompilerGeneratedCode_Text");
+        var indentSize = page.OptionEntities.Single(o => o.Text == "IndentSize_Text");
+        try
+        {
+          row.Value.Value = true;
+          Assert.True(ourStore.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode));
+          Assert.True(indentSize.IsEnabledProperty.Value);
+          using (Set((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab))
+            Assert.False(indentSize.IsEnabledProperty.Value);
+        }
+        finally
+        {
+          ourStore.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
         }
       });
     }

@@ -1,9 +1,9 @@
 using System;
 using JetBrains.Application.UI.Options;
 using JetBrains.Application.UI.Options.OptionsDialog;
+using JetBrains.DataFlow;
 using JetBrains.Application.Help;
 using JetBrains.DotPeek.Resources;
-using JetBrains.Lifetimes;
 using JetBrains.Application.UI.Icons.CommonThemedIcons;
 using JetBrains.Annotations;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;

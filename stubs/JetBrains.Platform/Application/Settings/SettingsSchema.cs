@@ -1,0 +1,14 @@
+// Stand-in for the platform's settings schema: it names the indexed entries of settings keys.
+using System;
+using System.Linq.Expressions;
+using JetBrains.Annotations;
+
+namespace JetBrains.Application.Settings
+{
+  public class SettingsSchema
+  {
+    [NotNull]
+    public SettingsIndexedEntry GetIndexedEntry<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry)
+      => new SettingsIndexedEntry(typeof(TKey).FullName + "." + ((MemberExpression) entry.Body).Member.Name);
+  }
+}

@@ -1,0 +1,68 @@
+// Stand-in for the platform's options page made of rows: each row edits a setting through the page's settings context.
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using JetBrains.Annotations;
+using JetBrains.Application.UI.Commands;
+using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
+using JetBrains.DataFlow;
+using JetBrains.UI.RichText;
+
+namespace JetBrains.Application.UI.Options.OptionsDialog
+{
+  public class SimpleOptionsPage : IOptionsPage
+  {
+    protected readonly Lifetime myLifetime;
+    private readonly List<OptionEntity> myOptionEntities = new List<OptionEntity>();
+
+    public SimpleOptionsPage([NotNull] Lifetime lifetime, [NotNull] OptionsSettingsSmartContext optionsSettingsSmartContext)
+    {
+      myLifetime = lifetime;
+      OptionsSettingsSmartContext = optionsSettingsSmartContext;
+    }
+
+    [NotNull] public OptionsSettingsSmartContext OptionsSettingsSmartContext { get; }
+
+    /// <summary>The page's rows, in order.</summary>
+    [NotNull] public IReadOnlyList<OptionEntity> OptionEntities => myOptionEntities;
+
+    private T Add<T>(T entity) where T : OptionEntity
+    {
+      myOptionEntities.Add(entity);
+      return entity;
+    }
+
+    private OptionEntityValue<TValue> AddValue<TKey, TValue>(Expression<Func<TKey, TValue>> entry, RichText text)
+      => Add(new OptionEntityValue<TValue>(text?.Text, OptionsSettingsSmartContext.GetValueProperty(myLifetime, entry)));
+
+    [NotNull]
+    public OptionEntityValue<bool> AddBoolOption<TKey>([NotNull] Expression<Func<TKey, bool>> entry, [NotNull] RichText text, [CanBeNull] string toolTip = null)
+      => AddValue(entry, text);
+
+    [NotNull]
+    public OptionEntityValue<TEnum> AddComboEnum<TKey, TEnum>([NotNull] Expression<Func<TKey, TEnum>> entry, [NotNull] string text)
+      => AddValue(entry, text);
+
+    [NotNull]
+    public OptionEntityValue<int> AddIntOption<TKey>([NotNull] Expression<Func<TKey, int>> entry, [NotNull] string text, [CanBeNull] string toolTip, int step, int min, int max)
+      => AddValue(entry, text);
+
+    [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text));
+
+    [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] DelegateCommand command) => Add(new OptionEntity(text));
+
+    public void SetIndent([NotNull] OptionEntity entity, int indent) => entity.Indent = indent;
+
+    /// <summary>The row's enabled or visible state follows the setting while the page lives.</summary>
+    public void AddBinding<TKey, TValue>([NotNull] OptionEntity entity, BindingStyle style, [NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] Func<TValue, bool> convert)
+    {
+      var target = style == BindingStyle.IsVisible ? entity.IsVisibleProperty : entity.IsEnabledProperty;
+      OptionsSettingsSmartContext.GetValueProperty(myLifetime, entry).Advise(myLifetime, value => target.Value = convert(value));
+    }
+
+    /// <summary>Called once all rows are added.</summary>
+    public void FinishPage() { }
+
+    public virtual bool OnOk() => true;
+  }
+}
