@@ -1,7 +1,13 @@
-// Stand-in for the platform's threading services: the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard; the shell locks are its only implementation here.
+using JetBrains.Annotations;
+using JetBrains.Threading;
+
 namespace JetBrains.Application.Threading
 {
   public interface IThreading
   {
+    [NotNull] JetDispatcher Dispatcher { get; }
+
+    [NotNull] ReentrancyGuard ReentrancyGuard { get; }
   }
 }

@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -37,6 +38,15 @@ namespace JetBrains.Application.Threading
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
     private Thread myMainThread = Thread.CurrentThread;
+
+    public ShellLocks()
+    {
+      ReentrancyGuard = new ReentrancyGuard(this);
+    }
+
+    public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
+
+    public ReentrancyGuard ReentrancyGuard { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {
