@@ -1,9 +1,9 @@
 using JetBrains.Application;
-using JetBrains.Application.Env.Components;
+using JetBrains.Application.Environment.Components;
+using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.Database.Core;
 using JetBrains.ProjectModel.model2.Assemblies.AssemblyToAssemblyResolvers;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.AssemblyExport;

@@ -87,6 +87,7 @@ namespace JetBrains.DotPeek.SymbolServer
       myLocks = locks;
       myPsiCaches = psiCaches;
       myInMemoryAssemblyPathCache = inMemoryAssemblyPathCache;
+      Lifetime = lifetime;
 
       // Live binding, so a changed filter applies to the next request without restarting.
       var boundStore = settingsStore.BindToContextLive(lifetime,  ContextRange.ApplicationWide);
@@ -96,6 +97,11 @@ namespace JetBrains.DotPeek.SymbolServer
       myIncompleteProcesses = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
       myContinuations = new OneToListMap<string, Action<FileSystemPath>>(System.StringComparer.OrdinalIgnoreCase);
     }
+
+    /// <summary>
+    /// The symbol server's request tasks live as long as this.
+    /// </summary>
+    public Lifetime Lifetime { get; }
 
     /// <summary>
     /// The callback runs once per call: with a cached path, a generated path, or null when nothing
@@ -214,6 +220,7 @@ namespace JetBrains.DotPeek.SymbolServer
       catch (Exception ex)
       {
         Logger.LogException(ex);
+        pdbPathAction(null);
       }
 
       return null;
@@ -261,12 +268,12 @@ namespace JetBrains.DotPeek.SymbolServer
       if (allAssemblies.Count == 0)
       {
         // A path already cached for this signature skips scanning processes.
-        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(pdbSignature);
+        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(assemblyName, pdbSignature);
         if (path != null)
           allAssemblies.Add(path);
         else
         {
-          allAssemblies.AddRange(WithPdbSignature(myInMemoryAssemblyPathCache.GetAssemblyPaths(assemblyName), pdbSignature));
+          allAssemblies.AddRange(WithPdbSignature(myInMemoryAssemblyPathCache.GetAssemblyPaths(assemblyName).Select(p => p.FullPath), pdbSignature));
           allAssemblies.AddRange(WithPdbSignature(GetMemoryModulesFileNames(assemblyName), pdbSignature));
         }
       }

@@ -8,6 +8,7 @@ namespace JetBrains.DotPeek.SymbolServer
     All,
     ExceptFramework,
     ExceptGac,
+    ExceptNuGetCache,
     OnlyAssemblyExplorer
   }
 }

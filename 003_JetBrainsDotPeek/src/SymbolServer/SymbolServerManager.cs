@@ -215,7 +215,7 @@ namespace JetBrains.DotPeek.SymbolServer
 						SymbolServerAddress,
 						"in the dotPeek options (Tools | Options | Symbol Server)."),
 					ShowTutorial, (int)defaultFilter, myMainWindow.TryGetPrimaryWindowHandle(),
-						new TaskDescriptor((int)SymbolServerAssemblyFilter.AllAssemblies,
+						new TaskDescriptor((int)SymbolServerAssemblyFilter.All,
 							"All assemblies"),
 					new TaskDescriptor(1, "All except .NET Framework assemblies"),
 					new TaskDescriptor(2, "All except GAC assemblies"),
@@ -232,23 +232,23 @@ namespace JetBrains.DotPeek.SymbolServer
 
 			switch (defaultFilter)
 			{
-				case SymbolServerAssemblyFilter.AllAssemblies:
+				case SymbolServerAssemblyFilter.All:
 					filterText = "all assemblies";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
+				case SymbolServerAssemblyFilter.ExceptFramework:
 					filterText = "all assemblies except those of .NET Framework";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
+				case SymbolServerAssemblyFilter.ExceptGac:
 					filterText = "all assemblies except those from GAC";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
+				case SymbolServerAssemblyFilter.ExceptNuGetCache:
 					filterText = "all assemblies except those from NuGet packages cache";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
+				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 

@@ -116,16 +116,16 @@ namespace JetBrains.DotPeek.SymbolServer
 			string filterText;
 			switch (mySymbolServerManager.AssemblyFilter)
 			{
-				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
+				case SymbolServerAssemblyFilter.ExceptFramework:
 					filterText = "all except .NET Framework assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
+				case SymbolServerAssemblyFilter.ExceptGac:
 					filterText = "all except GAC assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
+				case SymbolServerAssemblyFilter.ExceptNuGetCache:
 					filterText = "all except NuGet packages cache assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
+				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 				default:

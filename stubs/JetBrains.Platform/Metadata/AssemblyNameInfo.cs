@@ -1,5 +1,6 @@
 // Stand-in for the platform's assembly name: name, version, culture and public key token over System.Reflection.AssemblyName.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using JetBrains.Annotations;
@@ -45,5 +46,27 @@ namespace JetBrains.Metadata.Utils
     public override int GetHashCode() => StringComparer.OrdinalIgnoreCase.GetHashCode(FullName);
 
     public override string ToString() => FullName;
+  }
+
+  public static class AssemblyNameInfoEx
+  {
+    /// <summary>
+    /// The candidate that the name chooses: among those that the comparer (by default: the same name, culture and public key token) matches,
+    /// the same version, else the lowest higher one, else the highest; index -1 when none matches.
+    /// </summary>
+    [CanBeNull]
+    public static AssemblyNameInfo ChooseAssemblyName([NotNull] this AssemblyNameInfo name, [NotNull] IList<AssemblyNameInfo> candidates, out int index,
+      [CanBeNull] Func<AssemblyNameInfo, AssemblyNameInfo, bool> comparer = null)
+    {
+      comparer = comparer ?? ((a, b) => string.Equals(a.Name, b.Name, StringComparison.OrdinalIgnoreCase)
+                                        && string.Equals(a.Culture, b.Culture, StringComparison.OrdinalIgnoreCase) && a.PublicKeyTokenString == b.PublicKeyTokenString);
+      var wanted = name.Version ?? new Version(0, 0);
+      var matches = candidates.Select((c, i) => new { c, i }).Where(x => x.c != null && comparer(name, x.c)).ToList();
+      var chosen = matches.FirstOrDefault(x => x.c.Version == wanted)
+                   ?? matches.Where(x => x.c.Version > wanted).OrderBy(x => x.c.Version).FirstOrDefault()
+                   ?? matches.OrderByDescending(x => x.c.Version).FirstOrDefault();
+      index = chosen?.i ?? -1;
+      return chosen?.c;
+    }
   }
 }

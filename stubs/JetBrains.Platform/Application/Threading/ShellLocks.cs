@@ -3,7 +3,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -30,6 +32,12 @@ namespace JetBrains.Application.Threading
     bool IsOnMainThread();
 
     void AssertMainThread();
+
+    [NotNull] ITaskHost Tasks { get; }
+
+    [NotNull] ReentrancyGuard ReentrancyGuard { get; }
+
+    [NotNull] JetDispatcher Dispatcher { get; }
   }
 
   public class ShellLocks : IShellLocks
@@ -37,6 +45,18 @@ namespace JetBrains.Application.Threading
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
     private Thread myMainThread = Thread.CurrentThread;
+
+    public ShellLocks()
+    {
+      ReentrancyGuard = new ReentrancyGuard(this);
+      Dispatcher = new JetDispatcher(this);
+    }
+
+    public ITaskHost Tasks { get; } = new TaskHost();
+
+    public ReentrancyGuard ReentrancyGuard { get; }
+
+    public JetDispatcher Dispatcher { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {

@@ -1,0 +1,66 @@
+// Stand-in for the platform's PDB helpers: the debug directory of an assembly, read through System.Reflection.Metadata.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection.PortableExecutable;
+using JetBrains.Annotations;
+using JetBrains.Metadata.Utils.PE.Directories;
+using JetBrains.Util;
+
+namespace JetBrains.Metadata.Debug.Pdb
+{
+  public static class PdbUtils
+  {
+    /// <summary>The debug directory entries of the assembly; empty when it is no PE file.</summary>
+    [NotNull]
+    public static IList<DebugInfo> GetDebugInfos([NotNull] FileSystemPath assemblyPath)
+    {
+      var result = new List<DebugInfo>();
+      try
+      {
+        using (var stream = assemblyPath.OpenFileForReading())
+        using (var reader = new PEReader(stream))
+          foreach (var entry in reader.ReadDebugDirectory())
+          {
+            switch (entry.Type)
+            {
+              case DebugDirectoryEntryType.CodeView:
+                var data = reader.ReadCodeViewDebugDirectoryData(entry);
+                result.Add(new DebugInfo(entry.IsPortableCodeView ? DebugInfoType.Codeview50 : DebugInfoType.Codeview40, data.Path, data.Guid, data.Age));
+                break;
+              case DebugDirectoryEntryType.EmbeddedPortablePdb:
+                result.Add(new DebugInfo(DebugInfoType.EmbeddedPortable, null, Guid.Empty, 0));
+                break;
+              case DebugDirectoryEntryType.Reproducible:
+                result.Add(new DebugInfo(DebugInfoType.Deterministic, null, Guid.Empty, 0));
+                break;
+            }
+          }
+      }
+      catch (Exception ex) when (ex is IOException || ex is BadImageFormatException || ex is InvalidOperationException || ex is UnauthorizedAccessException)
+      {
+      }
+      return result;
+    }
+
+    /// <summary>The symbol-store signature of the assembly's PDB, or null when it names none.</summary>
+    [CanBeNull]
+    public static string GetPdbSignature([NotNull] FileSystemPath assemblyPath)
+    {
+      var info = GetDebugInfos(assemblyPath).FirstOrDefault(i => i.Type == DebugInfoType.Codeview40 || i.Type == DebugInfoType.Codeview50);
+      return info == null ? null : GeneratePdbSignatureString(info);
+    }
+
+    /// <summary>The signature as the symbol store writes it: the GUID in 32 upper-case digits, then the age in hex.</summary>
+    [NotNull]
+    public static string GeneratePdbSignatureString(Guid signature, int age) => signature.ToString("N").ToUpperInvariant() + age.ToString("X");
+
+    [NotNull]
+    public static string GeneratePdbSignatureString([NotNull] DebugInfo info) => GeneratePdbSignatureString(info.Signature, info.Age);
+
+    /// <summary>The file name of a PDB path, without its extension.</summary>
+    [NotNull]
+    public static string GetPdbFileNameWithoutExtension([NotNull] string pdbPath) => Path.GetFileNameWithoutExtension(pdbPath.Replace('\\', '/').Split('/').Last());
+  }
+}

@@ -1,0 +1,71 @@
+// Stand-in for the platform's assembly read from its metadata: name and references through System.Reflection.Metadata, types through the module.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
+using JetBrains.Metadata.Utils;
+using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.ReSharper.Psi;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.Util;
+using AssemblyNameInfo = JetBrains.Metadata.Utils.AssemblyNameInfo;
+
+namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
+{
+  public class MetadataAssembly : IAssembly, IAssemblyFile
+  {
+    private readonly AssemblyCollection myCollection;
+    private readonly IList<IAssemblyToAssemblyReference> myReferences;
+
+    public MetadataAssembly(AssemblyCollection collection, FileSystemPath location)
+    {
+      myCollection = collection;
+      Location = location;
+      using (var stream = System.IO.File.OpenRead(location.FullPath))
+      using (var pe = new PEReader(stream))
+      {
+        var reader = pe.GetMetadataReader();
+        AssemblyName = AssemblyNameInfo.Create(reader.GetAssemblyDefinition().GetAssemblyName());
+        myReferences = reader.AssemblyReferences
+          .Select(h => (IAssemblyToAssemblyReference) new AssemblyReference(this, AssemblyNameInfo.Create(reader.GetAssemblyReference(h).GetAssemblyName())))
+          .ToList();
+      }
+      PsiModule = new AssemblyPsiModule(this);
+    }
+
+    public FileSystemPath Location { get; }
+    public AssemblyNameInfo AssemblyName { get; }
+    public string Name => AssemblyName.Name;
+    public IPsiModule PsiModule { get; }
+    public IAssemblyFile File => this;
+    IAssembly IAssemblyFile.Assembly => this;
+
+    public ISolution GetSolution() => myCollection.Solution;
+
+    public IList<IAssemblyFile> GetFiles() => new IAssemblyFile[] { this };
+
+    public IList<IAssemblyToAssemblyReference> GetReferences() => myReferences;
+
+    public override string ToString() => AssemblyName.FullName;
+
+    private class AssemblyReference : IAssemblyToAssemblyReference
+    {
+      private readonly MetadataAssembly myOwner;
+
+      public AssemblyReference(MetadataAssembly owner, AssemblyNameInfo name)
+      {
+        myOwner = owner;
+        AssemblyName = name;
+      }
+
+      public IAssembly Owner => myOwner;
+      public AssemblyNameInfo AssemblyName { get; }
+      public IAssembly ResolveResult() => myOwner.myCollection.Resolve(AssemblyName);
+
+      public override bool Equals(object obj) => obj is AssemblyReference other && other.myOwner == myOwner && other.AssemblyName.Equals(AssemblyName);
+      public override int GetHashCode() => AssemblyName.GetHashCode();
+      public override string ToString() => AssemblyName.FullName;
+    }
+  }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the platform's assembly of the solution: its name, its files, its references and the module its types are read from.
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using JetBrains.Metadata.Utils;
+using JetBrains.ReSharper.Psi;
+
+namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
+{
+  public interface IAssembly
+  {
+    [NotNull] AssemblyNameInfo AssemblyName { get; }
+
+    [NotNull] string Name { get; }
+
+    [NotNull] IList<IAssemblyFile> GetFiles();
+
+    [NotNull] IList<IAssemblyToAssemblyReference> GetReferences();
+
+    [NotNull] IPsiModule PsiModule { get; }
+  }
+}

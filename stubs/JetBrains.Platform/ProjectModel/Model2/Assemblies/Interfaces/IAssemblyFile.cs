@@ -1,0 +1,15 @@
+// Stand-in for the platform's assembly file: a file on disk that holds an assembly.
+using JetBrains.Annotations;
+using JetBrains.Util;
+
+namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
+{
+  public interface IAssemblyFile
+  {
+    [NotNull] FileSystemPath Location { get; }
+
+    [NotNull] IAssembly Assembly { get; }
+
+    [NotNull] ISolution GetSolution();
+  }
+}

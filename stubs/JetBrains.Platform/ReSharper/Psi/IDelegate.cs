@@ -1,0 +1,7 @@
+// Stand-in for the platform's delegate type.
+namespace JetBrains.ReSharper.Psi
+{
+  public interface IDelegate : ITypeElement
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's event.
+namespace JetBrains.ReSharper.Psi
+{
+  public interface IEvent : ITypeMember
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's method.
+namespace JetBrains.ReSharper.Psi
+{
+  public interface IMethod : IFunction
+  {
+  }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the platform's namespace: its types and nested namespaces as the declarations cache of a module sees them.
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using JetBrains.ReSharper.Psi.Caches;
+
+namespace JetBrains.ReSharper.Psi
+{
+  public interface INamespace : IDeclaredElement
+  {
+    /// <summary>Empty for the global namespace.</summary>
+    [NotNull] string QualifiedName { get; }
+
+    [NotNull] IEnumerable<ITypeElement> GetNestedTypeElements([NotNull] IDeclarationsCache cache);
+
+    [NotNull] IEnumerable<INamespace> GetNestedNamespaces([NotNull] IDeclarationsCache cache);
+  }
+}

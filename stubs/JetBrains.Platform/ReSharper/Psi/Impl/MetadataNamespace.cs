@@ -1,0 +1,36 @@
+// Stand-in for the platform's namespace of a module, over the decompiler's namespace.
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.ProjectModel;
+using JetBrains.ReSharper.Psi.Caches;
+using Ts = ICSharpCode.Decompiler.TypeSystem;
+
+namespace JetBrains.ReSharper.Psi.Impl
+{
+  public class MetadataNamespace : INamespace
+  {
+    private readonly AssemblyPsiModule myModule;
+    private readonly Ts.INamespace myNamespace;
+
+    public MetadataNamespace(AssemblyPsiModule module, Ts.INamespace ns)
+    {
+      myModule = module;
+      myNamespace = ns;
+    }
+
+    public string ShortName => myNamespace.Name;
+    public string QualifiedName => myNamespace.FullName;
+    public bool IsValid() => true;
+    public IPsiServices GetPsiServices() => GetSolution().GetPsiServices();
+    public ISolution GetSolution() => myModule.ContainingAssembly.GetFiles()[0].GetSolution();
+
+    public IEnumerable<ITypeElement> GetNestedTypeElements(IDeclarationsCache cache) => myNamespace.Types.Select(myModule.Wrap);
+
+    public IEnumerable<INamespace> GetNestedNamespaces(IDeclarationsCache cache)
+      => myNamespace.ChildNamespaces.Select(n => (INamespace) new MetadataNamespace(myModule, n));
+
+    public override bool Equals(object obj) => obj is MetadataNamespace other && other.myModule == myModule && other.QualifiedName == QualifiedName;
+    public override int GetHashCode() => QualifiedName.GetHashCode();
+    public override string ToString() => "namespace " + QualifiedName;
+  }
+}

@@ -1,0 +1,35 @@
+// Stand-in for the platform's code-model services: modules of the solution's assemblies and a finder over their metadata.
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.Application.Progress;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.ReSharper.Psi.Modules;
+using JetBrains.ReSharper.Psi.Search;
+using JetBrains.Util.Dotnet.TargetFrameworkIds;
+
+namespace JetBrains.ReSharper.Psi.Impl
+{
+  [SolutionComponent]
+  public class PsiServices : IPsiServices, IPsiModules, IFinder
+  {
+    private readonly AssemblyCollection myAssemblies;
+
+    public PsiServices(AssemblyCollection assemblies)
+    {
+      myAssemblies = assemblies;
+    }
+
+    public IPsiModules Modules => this;
+    public IFinder Finder => this;
+    public IFinder AsyncFinder => this;
+
+    public IPsiModule GetPrimaryPsiModule(IAssembly assembly, TargetFrameworkId targetFrameworkId) => assembly.PsiModule;
+
+    public IEnumerable<IPsiModule> GetModules() => myAssemblies.GetAllAssemblies().Select(a => a.PsiModule);
+
+    public IEnumerable<IDeclaredElement> FindBaseElements(ITypeElement typeElement, IProgressIndicator progress)
+      => typeElement.GetSuperTypes().Select(t => t.GetTypeElement()).Where(t => t != null);
+  }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the platform's finder of related declared elements.
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using JetBrains.Application.Progress;
+
+namespace JetBrains.ReSharper.Psi.Search
+{
+  public interface IFinder
+  {
+    /// <summary>The direct base class and interfaces of the type, those that are known.</summary>
+    [NotNull] IEnumerable<IDeclaredElement> FindBaseElements([NotNull] ITypeElement typeElement, [NotNull] IProgressIndicator progress);
+  }
+}
