@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.ProjectModel;
 using JetBrains.UI.SrcView.ProcessExplorer;

@@ -10,7 +10,7 @@ using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Reader.API;
-using JetBrains.Metadata.Utils.Pdb;
+using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.model2.Assemblies.Interfaces;
@@ -268,7 +268,7 @@ namespace JetBrains.DotPeek.SymbolServer
       if (allAssemblies.Count == 0)
       {
         // A path already cached for this signature skips scanning processes.
-        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(assemblyName, pdbSignature);
+        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(new PdbNameAndSignature(assemblyName, pdbSignature));
         if (path != null)
           allAssemblies.Add(path);
         else

@@ -8,7 +8,6 @@
  * only while the running-state setting is true.
  */
 using JetBrains.Application.Settings;
-using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.StdApplicationUI.StatusBars;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Components;
@@ -17,9 +16,8 @@ using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.Generation;
 using JetBrains.ReSharper.ExternalSources.Generation.ToolWindow;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 using JetBrains.UI.SrcView.TaskDialogs;
-using JetBrains.UI.StdApplicationUI;
+using JetBrains.UI.Application;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 

@@ -17,10 +17,8 @@ using JetBrains.Application.UI.UIAutomation;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.Resources;
 using JetBrains.ReSharper.ExternalSources.Resources;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 using JetBrains.UI.Icons;
 using JetBrains.UI.RichText;
-using JetBrains.UI.SrcView.Automation;
 
 namespace JetBrains.DotPeek.SymbolServer
 {

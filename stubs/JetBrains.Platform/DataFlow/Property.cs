@@ -124,5 +124,25 @@ namespace JetBrains.DataFlow
 
     public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
       => signal.Advise(lifetime, _ => handler());
+
+    /// <summary>Each time the value turns true, the handler gets a lifetime that ends when it turns false.</summary>
+    public static void WhenTrue([NotNull] this IProperty<bool> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime> handler)
+    {
+      var sequence = new SequentialLifetimes(lifetime);
+      var last = false;
+      property.Advise(lifetime, value =>
+      {
+        if (value == last) return;
+        last = value;
+        if (value) handler(sequence.Next());
+        else sequence.TerminateCurrent();
+      });
+    }
+
+    /// <summary>The target takes the source's value now and on each change, while the lifetime lasts.</summary>
+    public static void FlowInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target)
+      => source.Advise(lifetime, value => target.Value = value);
+
+    public static void SetValue<T>([NotNull] this IProperty<T> property, T value) => property.Value = value;
   }
 }

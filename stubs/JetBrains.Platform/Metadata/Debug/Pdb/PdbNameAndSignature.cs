@@ -12,6 +12,12 @@ namespace JetBrains.Metadata.Debug.Pdb
       Signature = signature;
     }
 
+    /// <summary>The key of the PDB that a module names: the file name of its build path, and its signature and age.</summary>
+    public PdbNameAndSignature([NotNull] string pdbBuildPath, Guid signature, int age)
+      : this(PdbUtils.GetPdbFileNameWithoutExtension(pdbBuildPath), PdbUtils.GeneratePdbSignatureString(signature, age))
+    {
+    }
+
     [NotNull] public string Name { get; }
     [NotNull] public string Signature { get; }
 

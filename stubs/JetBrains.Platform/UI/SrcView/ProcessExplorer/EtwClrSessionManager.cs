@@ -10,13 +10,14 @@ namespace JetBrains.UI.SrcView.ProcessExplorer
   [SolutionComponent]
   public class EtwClrSessionManager
   {
-    [NotNull] public IListEvents<EtwClrRecordBase> EtwClrRecords { get; } = new ListEvents<EtwClrRecordBase>("EtwClrRecords");
+    private readonly Signal<EtwClrRecordBase> myRecordAdded = new Signal<EtwClrRecordBase>("EtwClrSessionManager.RecordAdded");
 
-    /// <summary>Offers the records of the assemblies loaded now, until the handler returns true.</summary>
+    /// <summary>The handler gets each record seen from now on, while the lifetime lasts.</summary>
+    public void AdviseAddRecord([NotNull] Lifetime lifetime, [NotNull] Action<EtwClrRecordBase> handler) => myRecordAdded.Advise(lifetime, handler);
+
+    /// <summary>Offers the records of the assemblies loaded now, until the handler returns true; none are seen here.</summary>
     public void GetRunningAssemblies([NotNull] Func<EtwClrRecordBase, bool> handler)
     {
-      foreach (var record in EtwClrRecords)
-        if (handler(record)) return;
     }
   }
 }

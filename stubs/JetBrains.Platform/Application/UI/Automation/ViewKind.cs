@@ -1,0 +1,8 @@
+// Stand-in for the platform's kinds of views of an automation.
+namespace JetBrains.Application.UI.Automation
+{
+  public enum ViewKind
+  {
+    AutomationItemPresentation
+  }
+}

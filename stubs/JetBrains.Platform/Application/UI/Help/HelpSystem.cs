@@ -1,0 +1,18 @@
+// Stand-in for the platform's help system: the topic asked for goes to the log; there is no help viewer.
+using JetBrains.Annotations;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.UI.Help
+{
+  [ShellComponent]
+  public class HelpSystem
+  {
+    public enum HelpKind
+    {
+      Default
+    }
+
+    public void ShowHelp([NotNull] string topic, HelpKind kind) => Logger.LogMessage(LoggingLevel.INFO, "Help topic: {0}", topic);
+  }
+}

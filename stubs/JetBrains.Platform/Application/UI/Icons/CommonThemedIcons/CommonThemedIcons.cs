@@ -1,0 +1,23 @@
+// Stand-in for the platform's common themed icons; the images are blank here.
+using JetBrains.UI.Icons;
+using JetBrains.UI.Icons.CompiledIcons;
+
+namespace JetBrains.Application.UI.Icons.CommonThemedIcons
+{
+  public sealed class CommonThemedIcons
+  {
+    public sealed class Unpin : CompiledIconClass
+    {
+    }
+
+    public sealed class Copy16x16 : CompiledIconClass
+    {
+      public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Copy16x16");
+    }
+
+    public sealed class Question : CompiledIconClass
+    {
+      public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Question");
+    }
+  }
+}

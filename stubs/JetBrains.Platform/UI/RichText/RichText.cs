@@ -1,0 +1,23 @@
+// Stand-in for the platform's rich text: a text with a style.
+using JetBrains.Annotations;
+
+namespace JetBrains.UI.RichText
+{
+  public class RichText
+  {
+    public RichText([NotNull] string text) : this(text, TextStyle.Default) { }
+
+    public RichText([NotNull] string text, [NotNull] TextStyle style)
+    {
+      Text = text;
+      Style = style;
+    }
+
+    [NotNull] public string Text { get; }
+    [NotNull] public TextStyle Style { get; }
+
+    public static implicit operator RichText(string text) => text == null ? null : new RichText(text);
+
+    public override string ToString() => Text;
+  }
+}
