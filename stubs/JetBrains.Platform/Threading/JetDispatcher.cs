@@ -1,5 +1,4 @@
-// Stand-in for the platform's dispatcher: the main thread of the shell locks.
-using JetBrains.Annotations;
+// Stand-in for the platform's dispatcher of the main thread: tells whether the caller is on it.
 using JetBrains.Application.Threading;
 
 namespace JetBrains.Threading
@@ -8,7 +7,9 @@ namespace JetBrains.Threading
   {
     private readonly IShellLocks myLocks;
 
-    public JetDispatcher([NotNull] IShellLocks locks) { myLocks = locks; }
+    public JetDispatcher(IShellLocks locks) { myLocks = locks; }
+
+    public bool CheckAccess() => myLocks.IsOnMainThread();
 
     public void AssertAccess() => myLocks.AssertMainThread();
   }

@@ -1,6 +1,6 @@
-// Stand-in for the platform's reentrancy guard: work that must run on the main thread, outside of other such work.
+// Stand-in for the platform's reentrancy guard: runs work on the main thread, one piece at a time.
 using System;
-using JetBrains.Annotations;
+using System.Threading;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 
@@ -9,11 +9,42 @@ namespace JetBrains.Threading
   public class ReentrancyGuard
   {
     private readonly IShellLocks myLocks;
+    private int myExecuting;
 
-    public ReentrancyGuard([NotNull] IShellLocks locks) { myLocks = locks; }
+    public ReentrancyGuard(IShellLocks locks)
+    {
+      myLocks = locks;
+      Dispatcher = new JetDispatcher(locks);
+    }
 
-    public void ExecuteOrQueue([NotNull] string name, [NotNull] Action action) => myLocks.ExecuteOrQueue(Lifetime.Eternal, name, action);
+    public JetDispatcher Dispatcher { get; }
 
-    public void ExecuteOrQueueEx([NotNull] string name, [NotNull] Action action) => ExecuteOrQueue(name, action);
+    public bool IsExecuting => myExecuting > 0;
+
+    /// <summary>Runs the action under the guard: now when on the main thread, else on it, waiting until it is done.</summary>
+    public void Execute(string name, Action action)
+    {
+      if (!Dispatcher.CheckAccess())
+      {
+        using (var done = new ManualResetEventSlim())
+        {
+          myLocks.Queue(Lifetime.Eternal, name, () => { try { Execute(name, action); } finally { done.Set(); } });
+          done.Wait();
+        }
+        return;
+      }
+      myExecuting++;
+      try { action(); }
+      finally { myExecuting--; }
+    }
+
+    /// <summary>Runs the action under the guard now when on the main thread, else later on it, without waiting.</summary>
+    public void ExecuteOrQueue(string name, Action action)
+    {
+      if (Dispatcher.CheckAccess()) Execute(name, action);
+      else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
+    }
+
+    public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
   }
 }

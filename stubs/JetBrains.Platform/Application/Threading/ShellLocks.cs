@@ -32,12 +32,6 @@ namespace JetBrains.Application.Threading
     bool IsOnMainThread();
 
     void AssertMainThread();
-
-    [NotNull] ITaskHost Tasks { get; }
-
-    [NotNull] ReentrancyGuard ReentrancyGuard { get; }
-
-    [NotNull] JetDispatcher Dispatcher { get; }
   }
 
   public class ShellLocks : IShellLocks
@@ -49,14 +43,13 @@ namespace JetBrains.Application.Threading
     public ShellLocks()
     {
       ReentrancyGuard = new ReentrancyGuard(this);
-      Dispatcher = new JetDispatcher(this);
     }
 
-    public ITaskHost Tasks { get; } = new TaskHost();
+    public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
-    public JetDispatcher Dispatcher { get; }
+    public ITaskHost Tasks { get; } = new TaskHost();
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {
