@@ -1,4 +1,4 @@
-// Stand-in for the platform's shared empty list.
+// Stand-in for the platform's shared empty lists.
 using System.Collections.Generic;
 
 namespace JetBrains.Util
@@ -6,5 +6,7 @@ namespace JetBrains.Util
   public static class EmptyList<T>
   {
     public static readonly IList<T> InstanceList = new T[0];
+
+    public static readonly IList<T> Instance = InstanceList;
   }
 }
