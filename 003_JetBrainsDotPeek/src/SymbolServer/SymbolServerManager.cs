@@ -8,7 +8,6 @@
  * only while the running-state setting is true.
  */
 using JetBrains.Application.Settings;
-using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.StdApplicationUI.StatusBars;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Components;
@@ -17,9 +16,8 @@ using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.Generation;
 using JetBrains.ReSharper.ExternalSources.Generation.ToolWindow;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 using JetBrains.UI.SrcView.TaskDialogs;
-using JetBrains.UI.StdApplicationUI;
+using JetBrains.UI.Application;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -215,7 +213,7 @@ namespace JetBrains.DotPeek.SymbolServer
 						SymbolServerAddress,
 						"in the dotPeek options (Tools | Options | Symbol Server)."),
 					ShowTutorial, (int)defaultFilter, myMainWindow.TryGetPrimaryWindowHandle(),
-						new TaskDescriptor((int)SymbolServerAssemblyFilter.AllAssemblies,
+						new TaskDescriptor((int)SymbolServerAssemblyFilter.All,
 							"All assemblies"),
 					new TaskDescriptor(1, "All except .NET Framework assemblies"),
 					new TaskDescriptor(2, "All except GAC assemblies"),
@@ -232,23 +230,23 @@ namespace JetBrains.DotPeek.SymbolServer
 
 			switch (defaultFilter)
 			{
-				case SymbolServerAssemblyFilter.AllAssemblies:
+				case SymbolServerAssemblyFilter.All:
 					filterText = "all assemblies";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
+				case SymbolServerAssemblyFilter.ExceptFramework:
 					filterText = "all assemblies except those of .NET Framework";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
+				case SymbolServerAssemblyFilter.ExceptGac:
 					filterText = "all assemblies except those from GAC";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
+				case SymbolServerAssemblyFilter.ExceptNuGetCache:
 					filterText = "all assemblies except those from NuGet packages cache";
 					break;
 
-				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
+				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 

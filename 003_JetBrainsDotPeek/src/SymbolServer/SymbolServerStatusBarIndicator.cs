@@ -17,10 +17,8 @@ using JetBrains.Application.UI.UIAutomation;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.Resources;
 using JetBrains.ReSharper.ExternalSources.Resources;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 using JetBrains.UI.Icons;
 using JetBrains.UI.RichText;
-using JetBrains.UI.SrcView.Automation;
 
 namespace JetBrains.DotPeek.SymbolServer
 {
@@ -116,16 +114,16 @@ namespace JetBrains.DotPeek.SymbolServer
 			string filterText;
 			switch (mySymbolServerManager.AssemblyFilter)
 			{
-				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
+				case SymbolServerAssemblyFilter.ExceptFramework:
 					filterText = "all except .NET Framework assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
+				case SymbolServerAssemblyFilter.ExceptGac:
 					filterText = "all except GAC assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
+				case SymbolServerAssemblyFilter.ExceptNuGetCache:
 					filterText = "all except NuGet packages cache assemblies";
 					break;
-				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
+				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 				default:
