@@ -1,6 +1,7 @@
-// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard; the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard, and the background task host; the shell locks are its only implementation here.
 using System;
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
 using JetBrains.Threading;
 
@@ -11,6 +12,8 @@ namespace JetBrains.Application.Threading
     [NotNull] JetDispatcher Dispatcher { get; }
 
     [NotNull] ReentrancyGuard ReentrancyGuard { get; }
+
+    [NotNull] ITaskHost Tasks { get; }
 
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);

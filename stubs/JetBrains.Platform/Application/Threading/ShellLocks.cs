@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
 using JetBrains.Threading;
 using JetBrains.Util;
@@ -44,6 +45,8 @@ namespace JetBrains.Application.Threading
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
 
     public ReentrancyGuard ReentrancyGuard { get; }
+
+    public ITaskHost Tasks { get; } = new TaskHost();
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {
