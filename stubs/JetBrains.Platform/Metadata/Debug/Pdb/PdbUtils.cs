@@ -14,9 +14,9 @@ namespace JetBrains.Metadata.Debug.Pdb
   {
     /// <summary>The debug directory entries of the assembly; empty when it is no PE file.</summary>
     [NotNull]
-    public static IList<DebugInfo> GetDebugInfos([NotNull] FileSystemPath assemblyPath)
+    public static IList<DebugInfo7> GetDebugInfos([NotNull] FileSystemPath assemblyPath)
     {
-      var result = new List<DebugInfo>();
+      var result = new List<DebugInfo7>();
       try
       {
         using (var stream = assemblyPath.OpenFileForReading())
@@ -27,13 +27,13 @@ namespace JetBrains.Metadata.Debug.Pdb
             {
               case DebugDirectoryEntryType.CodeView:
                 var data = reader.ReadCodeViewDebugDirectoryData(entry);
-                result.Add(new DebugInfo(entry.IsPortableCodeView ? DebugInfoType.Codeview50 : DebugInfoType.Codeview40, data.Path, data.Guid, data.Age));
+                result.Add(new DebugInfo7(entry.IsPortableCodeView ? DebugInfoType.Codeview50 : DebugInfoType.Codeview40, data.Path, data.Guid, data.Age));
                 break;
               case DebugDirectoryEntryType.EmbeddedPortablePdb:
-                result.Add(new DebugInfo(DebugInfoType.EmbeddedPortable, null, Guid.Empty, 0));
+                result.Add(new DebugInfo7(DebugInfoType.EmbeddedPortable, null, Guid.Empty, 0));
                 break;
               case DebugDirectoryEntryType.Reproducible:
-                result.Add(new DebugInfo(DebugInfoType.Deterministic, null, Guid.Empty, 0));
+                result.Add(new DebugInfo7(DebugInfoType.Deterministic, null, Guid.Empty, 0));
                 break;
             }
           }
@@ -57,7 +57,7 @@ namespace JetBrains.Metadata.Debug.Pdb
     public static string GeneratePdbSignatureString(Guid signature, int age) => signature.ToString("N").ToUpperInvariant() + age.ToString("X");
 
     [NotNull]
-    public static string GeneratePdbSignatureString([NotNull] DebugInfo info) => GeneratePdbSignatureString(info.Signature, info.Age);
+    public static string GeneratePdbSignatureString([NotNull] DebugInfo7 info) => GeneratePdbSignatureString(info.Signature, info.Age);
 
     /// <summary>The file name of a PDB path, without its extension.</summary>
     [NotNull]

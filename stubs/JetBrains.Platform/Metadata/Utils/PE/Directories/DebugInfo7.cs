@@ -1,13 +1,12 @@
 // Stand-in for the platform's debug directory entry of an assembly.
 using System;
 using JetBrains.Annotations;
-using JetBrains.Metadata.Utils.PE.Directories;
 
-namespace JetBrains.Metadata.Debug.Pdb
+namespace JetBrains.Metadata.Utils.PE.Directories
 {
-  public class DebugInfo
+  public class DebugInfo7
   {
-    public DebugInfo(DebugInfoType type, [CanBeNull] string pdbFile, Guid signature, int age)
+    public DebugInfo7(DebugInfoType type, [CanBeNull] string pdbFile, Guid signature, int age)
     {
       Type = type;
       PdbFile = pdbFile;
