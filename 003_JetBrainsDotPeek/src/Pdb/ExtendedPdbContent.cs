@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.Metadata.Utils.Pdb;
 using JetBrains.Metadata.Utils.Pdb.PdbContent;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;

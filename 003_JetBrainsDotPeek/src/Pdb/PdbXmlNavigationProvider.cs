@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.Metadata.Utils.Pdb;
 using JetBrains.Metadata.Utils.Pdb.PdbContent;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;

@@ -11,6 +11,10 @@ namespace JetBrains.Util
     /// <summary>The characters that a Windows path can't hold: the control characters, quote, angle brackets and bar.</summary>
     public static readonly char[] InvalidPathChars = Enumerable.Range(0, 32).Select(c => (char) c).Concat(new[] { '"', '<', '>', '|' }).ToArray();
 
+    /// <summary>The system's temporary folder.</summary>
+    [NotNull]
+    public static FileSystemPath GetTempPath() => FileSystemPath.Parse(Path.GetTempPath());
+
     /// <summary>A new empty folder (under the given one, else the system's temporary folder), deleted with what it holds when the lifetime ends.</summary>
     [NotNull]
     public static FileSystemPath CreateTemporaryDirectory([NotNull] Lifetime lifetime, [CanBeNull] FileSystemPath parent, [NotNull] string prefix)

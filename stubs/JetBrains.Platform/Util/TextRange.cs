@@ -11,6 +11,9 @@ namespace JetBrains.Util
 
     public TextRange(int offset) : this(offset, offset) { }
 
+    /// <summary>No range: the whole text is meant.</summary>
+    public static readonly TextRange InvalidRange = new TextRange(-1, -1);
+
     public int StartOffset { get; }
 
     public int EndOffset { get; }

@@ -3,8 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
 using JetBrains.Annotations;
+using JetBrains.Metadata.Utils.Pdb;
+using JetBrains.Metadata.Utils.Pdb.PdbContent;
 using JetBrains.Metadata.Utils.PE.Directories;
 using JetBrains.Util;
 
@@ -58,6 +61,39 @@ namespace JetBrains.Metadata.Debug.Pdb
 
     [NotNull]
     public static string GeneratePdbSignatureString([NotNull] DebugInfo7 info) => GeneratePdbSignatureString(info.Signature, info.Age);
+
+    /// <summary>The signature and age that a portable PDB carries in its id; false when the file is no portable PDB.</summary>
+    public static bool GetSignatureAndAge([NotNull] FileSystemPath pdbPath, out Guid signature, out uint age)
+    {
+      signature = Guid.Empty;
+      age = 0;
+      try
+      {
+        using (var stream = pdbPath.OpenFileForReading())
+        using (var provider = MetadataReaderProvider.FromPortablePdbStream(stream))
+        {
+          var id = new BlobContentId(provider.GetMetadataReader().DebugMetadataHeader.Id);
+          signature = id.Guid;
+          age = 1;
+          return true;
+        }
+      }
+      catch (Exception ex) when (ex is IOException || ex is BadImageFormatException || ex is UnauthorizedAccessException)
+      {
+        return false;
+      }
+    }
+
+    /// <summary>Adds the function to the content as the method of that token, with the function's documents.</summary>
+    public static void CreateMethod([NotNull] PdbContent content, int token, [NotNull] PdbFunction function)
+    {
+      var method = content.CreateMethod(token);
+      foreach (var point in function.SequencePoints)
+      {
+        method.SequencePoints.Add(point);
+        content.CreateDocument(point.Document);
+      }
+    }
 
     /// <summary>The file name of a PDB path, without its extension.</summary>
     [NotNull]
