@@ -2,6 +2,7 @@ using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.Environment;
+using JetBrains.Application.Hosting;
 
 namespace JetBrains.IntegrationTestsServer
 {

@@ -5,7 +5,6 @@ using System.Text;
 using JetBrains.Application.Components;
 using JetBrains.DataFlow;
 using JetBrains.Util;
-using JetBrains.Util.Collections;
 using NUnit.Framework;
 
 namespace JetBrains.Platform.Test.Integration.FrameworkCommon.Server

@@ -235,6 +235,10 @@ namespace JetBrains.Util
 
     public static explicit operator RelativePath(string path) => new RelativePath(path);
 
+    public static RelativePath Parse(string path) => new RelativePath(path);
+
+    public string NameWithoutExtension => System.IO.Path.GetFileNameWithoutExtension(myPath.Substring(myPath.LastIndexOf('\\') + 1));
+
     public bool Equals(RelativePath other) => other != null && string.Equals(myPath, other.myPath, StringComparison.OrdinalIgnoreCase);
     public override bool Equals(object obj) => Equals(obj as RelativePath);
     public override int GetHashCode() => StringComparer.OrdinalIgnoreCase.GetHashCode(myPath);

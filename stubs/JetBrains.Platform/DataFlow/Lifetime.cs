@@ -98,6 +98,17 @@ namespace JetBrains.DataFlow
       return definition;
     }
 
+    /// <summary>A lifetime of its own, ended by its definition only.</summary>
+    public static LifetimeDefinition Define() => Define(Lifetime.Eternal);
+
+    /// <summary>A nested lifetime; the action, when given, runs on it at once.</summary>
+    public static LifetimeDefinition Define([NotNull] Lifetime parent, string id, [CanBeNull] Action<LifetimeDefinition> atomicAction)
+    {
+      var definition = Define(parent, id);
+      atomicAction?.Invoke(definition);
+      return definition;
+    }
+
     public static void Using([NotNull] Action<Lifetime> action)
     {
       using (var definition = Define(Lifetime.Eternal, "Using"))

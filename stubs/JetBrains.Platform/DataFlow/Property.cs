@@ -73,7 +73,7 @@ namespace JetBrains.DataFlow
     [NotNull] ISignal<PropertyChangedEventArgs<T>> Change { get; }
   }
 
-  public class Property<T> : IProperty<T>
+  public class Property<T> : IProperty<T>, IDisposable
   {
     private T myValue;
     private bool myHasValue;
@@ -103,6 +103,9 @@ namespace JetBrains.DataFlow
       }
     }
 
+    /// <summary>The stand-in's property holds nothing that must be released; its handlers end with their own lifetimes.</summary>
+    public void Dispose() { }
+
     public override string ToString() => Id + ": " + myValue;
   }
 
@@ -124,5 +127,32 @@ namespace JetBrains.DataFlow
 
     public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
       => signal.Advise(lifetime, _ => handler());
+
+    /// <summary>Calls the handler on each change that brings a new value.</summary>
+    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
+      => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
+
+    /// <summary>Sets the value for as long as the lifetime lasts; then the value before comes back.</summary>
+    public static void SetValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, T value)
+    {
+      var before = property.Value;
+      property.Value = value;
+      lifetime.AddAction(() => property.Value = before);
+    }
+
+    /// <summary>Logs each new value, in the category of the owner.</summary>
+    public static void LogChanges<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] object owner)
+    {
+      var logger = Util.Logging.Logger.GetLogger(owner.GetType());
+      property.Change.Advise_HasNew(lifetime, args => Util.ILoggerEx.Verbose(logger, "{0} = {1}", (property as Property<T>)?.Id, args.New));
+    }
+
+    /// <summary>Changes of the property are meant to come on the thread that calls this; the stand-in does not check it.</summary>
+    [NotNull]
+    public static IProperty<T> EnsureThisThread<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime) => property;
+
+    /// <summary>Each new value of the source is set on the target later, on the dispatcher's thread.</summary>
+    public static void FlowDeferredInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] Threading.JetDispatcher dispatcher, [NotNull] IProperty<T> target)
+      => source.Change.Advise_HasNew(lifetime, args => dispatcher.BeginInvoke(lifetime, "FlowDeferredInto", () => target.Value = args.New));
   }
 }

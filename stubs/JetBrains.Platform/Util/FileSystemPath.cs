@@ -18,6 +18,9 @@ namespace JetBrains.Util
 
     [NotNull] public string FullPath { get; }
 
+    /// <summary>The path as the file system is given it.</summary>
+    [NotNull] public string FileAccessPath => FullPath;
+
     public bool IsEmpty => FullPath.Length == 0;
 
     public bool IsAbsolute => !IsEmpty && Path.IsPathRooted(FullPath);
@@ -152,12 +155,17 @@ namespace JetBrains.Util
 
     public static bool operator !=(FileSystemPath a, FileSystemPath b) => !(a == b);
 
+    [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] string relative) => path.Combine(relative);
+
     public override string ToString() => FullPath;
   }
 
   public static class FileSystemPathEx
   {
     public static bool IsNullOrEmpty([CanBeNull] this FileSystemPath path) => path == null || path.IsEmpty;
+
+    /// <summary>The file the assembly was loaded from, before any shadow copy.</summary>
+    [NotNull] public static FileSystemPath GetPath([NotNull] System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
   }
 
   public static class FileSystemPathOpenEx

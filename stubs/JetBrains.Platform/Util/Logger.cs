@@ -33,6 +33,8 @@ namespace JetBrains.Util
 
     public static void LogException([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.Log(LoggingLevel.ERROR, exception.Message, exception);
 
+    public static void Error([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.LogException(exception);
+
     public static void LogExceptionSilently([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.Log(LoggingLevel.WARN, exception.Message, exception);
 
     public static void Catch([NotNull] this ILogger logger, [NotNull] Action action)
@@ -83,10 +85,15 @@ namespace JetBrains.Util.Logging
 
     [NotNull] public static ILogger GetLogger([NotNull] string category) => new TextLogger(category);
 
-    public static bool IsFileLoggingEnabled => false;
+    /// <summary>Set by a caller that wants logs in files; the stand-in logs to files only through listeners such as <see cref="FileLogEventListener"/>.</summary>
+    public static bool IsFileLoggingEnabled { get; set; }
+
+    /// <summary>The log file of the given name in the temporary folder's log folder.</summary>
+    [NotNull] public static FileSystemPath GetDefaultLogFile([NotNull] string name) => FileSystemPath.Parse(System.IO.Path.GetTempPath()).Combine("JetLogs").Combine(name + ".log");
 
     internal static void Write(string category, LoggingLevel level, string message, Exception exception)
     {
+      LogManager.Instance.Dispatch(new LogEvent(category, level, message, exception));
       if (level > ourLevel) return;
       lock (ourLock)
       {

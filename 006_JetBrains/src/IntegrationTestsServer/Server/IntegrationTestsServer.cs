@@ -17,12 +17,9 @@ using JetBrains.Application;
 using JetBrains.Application.BuildScript.Application;
 using JetBrains.Application.Components;
 using JetBrains.Application.ExceptionReport;
-using JetBrains.Application.FileSystemTracker;
 using JetBrains.Application.Interop.NativeHook;
 using JetBrains.Application.PerformanceTracking;
-using JetBrains.Application.Progress;
 using JetBrains.Application.Settings;
-using JetBrains.Application.Settings.Store.Implementation;
 using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
@@ -248,10 +245,10 @@ namespace JetBrains.IntegrationTestsServer.Server
                 var bodyResult = await RunTest_InvokeBody(lifetime, method, instance, boundTestMethodParameterValues.ParameterValues, flags);
                 await boundTestMethodParameterValues.CleanupTask;
                 return bodyResult;
-              }).Unwrap();
+              });
           // The runner's call waits here until the test and its parameter cleanup finish, so the
           // response holds the final result.
-          bgTask.Wait();
+          bgTask.GetAwaiter().GetResult();
           object result = bgTask.Result;
 
           // The pid 0 and null response are defaults; performance reports replace the response,

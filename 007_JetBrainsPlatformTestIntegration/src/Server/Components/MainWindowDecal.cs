@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using JetBrains.Annotations;
 using JetBrains.Application.Interop.NativeHook;
 using JetBrains.DataFlow;
-using JetBrains.Extension;
 using JetBrains.UI;
 using JetBrains.UI.Application;
 using JetBrains.UI.Interop;

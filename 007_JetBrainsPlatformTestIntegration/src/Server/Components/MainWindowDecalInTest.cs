@@ -20,7 +20,11 @@ namespace JetBrains.Platform.Test.Integration.FrameworkCommon.Server.Components
     public enum States
     {
       IsBusy = 1,
-      IsWithErrors = 2
+      IsWithErrors = 2,
+      // The names the server sets: a test running, errors logged, neither.
+      NowTestRunning = IsBusy,
+      ContainsErrors = IsWithErrors,
+      Clear = 0
     }
 
     public readonly IProperty<States> CurrentStateFreeThreaded;

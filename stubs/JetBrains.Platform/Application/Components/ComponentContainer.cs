@@ -81,7 +81,7 @@ namespace JetBrains.Application.Components
     private readonly List<Entry> myEntries = new List<Entry>();
     private readonly List<object> myCreated = new List<object>();
     private readonly List<ComponentFailure> myFailures = new List<ComponentFailure>();
-    [CanBeNull] private readonly ComponentContainer myParent;
+    [CanBeNull] private ComponentContainer myParent;
 
     public ComponentContainer([NotNull] Lifetime lifetime, [NotNull] string id, [CanBeNull] ComponentContainer parent = null)
     {
@@ -111,6 +111,12 @@ namespace JetBrains.Application.Components
     {
       lock (myLock) myEntries.Add(new Entry { Type = instance.GetType(), Instance = instance });
     }
+
+    /// <summary>Registers an object made elsewhere as a component.</summary>
+    public void Register([NotNull] object instance) => RegisterInstance(instance);
+
+    /// <summary>Components that this container lacks are then taken from the parent.</summary>
+    internal void ChainTo([NotNull] ComponentContainer parent) => myParent = parent;
 
     public void Register([NotNull] Type type, bool onDemand = false)
     {
@@ -225,11 +231,13 @@ namespace JetBrains.Application.Components
     }
 
     [CanBeNull]
-    private object ResolveParameter([NotNull] ParameterInfo parameter, [NotNull] Type requester)
+    internal object ResolveParameter([NotNull] ParameterInfo parameter, [NotNull] Type requester)
     {
       var type = parameter.ParameterType;
       var optional = parameter.IsOptional || parameter.IsDefined(typeof(OptionalAttribute), false) || parameter.HasDefaultValue;
       if (type == typeof(Lifetime)) return Lifetime;
+      // A component's logger is named after the component.
+      if (type == typeof(ILogger)) return Logger.GetLogger(requester);
       if (type.IsArray) return ToArray(ResolveAll(type.GetElementType()), type.GetElementType());
       if (type.IsGenericType)
       {

@@ -63,6 +63,13 @@ namespace JetBrains.Application.Settings
   {
   }
 
+  public static class SettingsStoreEx
+  {
+    /// <summary>The value of an entry of an indexed key; the stand-in's keys have no index.</summary>
+    public static TValue GetValue<TKey, TValue>([NotNull] this IContextBoundSettingsStore store, [NotNull] Expression<Func<TKey, TValue>> entry, [CanBeNull] IDictionary<string, object> keyIndices)
+      => store.GetValue(entry);
+  }
+
   public interface ISettingsStore
   {
     [NotNull] IContextBoundSettingsStoreLive BindToContextLive([NotNull] Lifetime lifetime, [NotNull] ContextRange range);

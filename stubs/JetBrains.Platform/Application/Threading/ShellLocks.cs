@@ -3,7 +3,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -32,11 +34,21 @@ namespace JetBrains.Application.Threading
     void AssertMainThread();
   }
 
-  public class ShellLocks : IShellLocks
+  public class ShellLocks : IThreading
   {
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
     private Thread myMainThread = Thread.CurrentThread;
+
+    public ShellLocks()
+    {
+      Dispatcher = new JetDispatcher(this);
+      Tasks = new TaskHost(Dispatcher);
+    }
+
+    public JetDispatcher Dispatcher { get; }
+
+    public ITaskHost Tasks { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {

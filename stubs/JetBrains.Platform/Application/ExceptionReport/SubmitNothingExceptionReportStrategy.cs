@@ -1,0 +1,7 @@
+// Stand-in for the platform's exception-report strategy that submits nothing.
+namespace JetBrains.Application.ExceptionReport
+{
+  public class SubmitNothingExceptionReportStrategy
+  {
+  }
+}

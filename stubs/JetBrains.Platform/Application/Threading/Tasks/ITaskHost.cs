@@ -1,0 +1,18 @@
+// Stand-in for the platform's task host: runs work as tasks on the main thread or on pool threads, while a lifetime lasts.
+using System;
+using System.Threading.Tasks;
+using JetBrains.Annotations;
+using JetBrains.DataFlow;
+
+namespace JetBrains.Application.Threading.Tasks
+{
+  public interface ITaskHost
+  {
+    [NotNull] Task Run([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Action action);
+
+    [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<T> func);
+
+    /// <summary>The task of an asynchronous function is the one that ends when the function's own task ends.</summary>
+    [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<Task<T>> func);
+  }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the platform's collection helpers that callers use.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.Annotations;
+using JetBrains.DataFlow;
+
+namespace JetBrains.Util
+{
+  public static class CollectionUtil
+  {
+    public static bool IsEmpty<T>([NotNull] this IEnumerable<T> items) => !items.Any();
+
+    public static bool IsNullOrEmpty<T>([CanBeNull] this ICollection<T> items) => items == null || items.Count == 0;
+
+    public static bool IsSingle<T>([NotNull] this IEnumerable<T> items) => items.Take(2).Count() == 1;
+
+    [NotNull] public static ICollection<T> AsCollection<T>([NotNull] this IEnumerable<T> items) => items as ICollection<T> ?? items.ToList();
+
+    [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();
+
+    public static void ForEach<T>([NotNull] this IEnumerable<T> items, [NotNull] Action<T> action)
+    {
+      foreach (var item in items) action(item);
+    }
+
+    public static void RemoveRange<T>([NotNull] this ICollection<T> collection, [NotNull] IEnumerable<T> items)
+    {
+      foreach (var item in items.ToArray()) collection.Remove(item);
+    }
+
+    /// <summary>Adds the item for as long as the lifetime lasts.</summary>
+    public static void Add<T>([NotNull] this ICollection<T> collection, [NotNull] Lifetime lifetime, T item)
+    {
+      collection.Add(item);
+      lifetime.AddAction(() => collection.Remove(item));
+    }
+
+    [NotNull] public static IEnumerable<T> Concat<T>([NotNull] this IEnumerable<T> items, T item) => Enumerable.Concat(items, new[] { item });
+  }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the platform's string helpers that callers use.
+using JetBrains.Annotations;
+
+namespace JetBrains.Util
+{
+  public static class StringUtil
+  {
+    public static bool IsEmpty([CanBeNull] this string text) => string.IsNullOrEmpty(text);
+
+    public static bool IsNotEmpty([CanBeNull] this string text) => !string.IsNullOrEmpty(text);
+
+    /// <summary>The text in quotes when it holds a space or is empty.</summary>
+    [NotNull] public static string QuoteIfNeeded([CanBeNull] this string text) => string.IsNullOrEmpty(text) || text.IndexOf(' ') >= 0 ? "\"" + text + "\"" : text;
+  }
+}
