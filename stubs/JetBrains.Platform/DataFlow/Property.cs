@@ -89,22 +89,31 @@ namespace JetBrains.DataFlow
 
     public ISignal<PropertyChangedEventArgs<T>> Change { get; } = new Signal<PropertyChangedEventArgs<T>>();
 
+    /// <summary>Set by EnsureReadonly: only a SetValue with this token may change the value.</summary>
+    [CanBeNull] internal StandardPreconditions.ReadonlyToken ReadonlyToken;
+
     /// <summary>Setting an equal value fires nothing.</summary>
     public T Value
     {
       get => myValue;
       set
       {
-        if (myHasValue && EqualityComparer<T>.Default.Equals(myValue, value)) return;
-        var args = new PropertyChangedEventArgs<T>(myHasValue, myValue, true, value);
-        myValue = value;
-        myHasValue = true;
-        Change.Fire(args);
+        if (ReadonlyToken != null) throw new InvalidOperationException(Id + " is read-only: " + ReadonlyToken.Reason);
+        SetValueCore(value);
       }
     }
 
     /// <summary>The stand-in's property holds nothing that must be released; its handlers end with their own lifetimes.</summary>
     public void Dispose() { }
+
+    internal void SetValueCore(T value)
+    {
+      if (myHasValue && EqualityComparer<T>.Default.Equals(myValue, value)) return;
+      var args = new PropertyChangedEventArgs<T>(myHasValue, myValue, true, value);
+      myValue = value;
+      myHasValue = true;
+      Change.Fire(args);
+    }
 
     public override string ToString() => Id + ": " + myValue;
   }
@@ -132,14 +141,6 @@ namespace JetBrains.DataFlow
     public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
 
-    /// <summary>Sets the value for as long as the lifetime lasts; then the value before comes back.</summary>
-    public static void SetValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, T value)
-    {
-      var before = property.Value;
-      property.Value = value;
-      lifetime.AddAction(() => property.Value = before);
-    }
-
     /// <summary>Logs each new value, in the category of the owner.</summary>
     public static void LogChanges<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] object owner)
     {
@@ -154,5 +155,24 @@ namespace JetBrains.DataFlow
     /// <summary>Each new value of the source is set on the target later, on the dispatcher's thread.</summary>
     public static void FlowDeferredInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] Threading.JetDispatcher dispatcher, [NotNull] IProperty<T> target)
       => source.Change.Advise_HasNew(lifetime, args => dispatcher.BeginInvoke(lifetime, "FlowDeferredInto", () => target.Value = args.New));
+
+    /// <summary>From now on the value changes only through SetValue with the token.</summary>
+    [NotNull]
+    public static IProperty<T> EnsureReadonly<T>([NotNull] this IProperty<T> property, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      ((Property<T>) property).ReadonlyToken = token;
+      return property;
+    }
+
+    public static void SetValue<T>([NotNull] this IProperty<T> property, T value, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      var target = (Property<T>) property;
+      if (target.ReadonlyToken != null && target.ReadonlyToken != token) throw new InvalidOperationException(target.Id + ": wrong read-only token");
+      target.SetValueCore(value);
+    }
+
+    /// <summary>The value holds while the lifetime lasts, then goes back to the default.</summary>
+    public static void SetValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, T value)
+      => lifetime.AddBracket(() => property.Value = value, () => property.Value = default(T));
   }
 }

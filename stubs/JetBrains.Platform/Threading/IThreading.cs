@@ -1,14 +1,15 @@
-// Stand-in for the platform's threading service: the shell locks, the main thread's dispatcher and a task host.
+// Stand-in for the platform's threading services: the main thread's dispatcher, its reentrancy guard and a task host; the shell locks are its only implementation here.
 using JetBrains.Annotations;
-using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 
 namespace JetBrains.Threading
 {
-  public interface IThreading : IShellLocks
+  public interface IThreading
   {
-    [NotNull] ITaskHost Tasks { get; }
-
     [NotNull] JetDispatcher Dispatcher { get; }
+
+    [NotNull] ReentrancyGuard ReentrancyGuard { get; }
+
+    [NotNull] ITaskHost Tasks { get; }
   }
 }

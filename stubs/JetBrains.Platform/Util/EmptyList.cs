@@ -6,5 +6,7 @@ namespace JetBrains.Util
   public static class EmptyList<T>
   {
     public static readonly IList<T> InstanceList = new T[0];
+
+    public static readonly IList<T> Instance = InstanceList;
   }
 }

@@ -1,4 +1,7 @@
-// Stand-in for the platform's pair of values.
+// Stand-in for the platform's pair of two values.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace JetBrains.Util
 {
   public struct Pair<TFirst, TSecond>
@@ -12,5 +15,7 @@ namespace JetBrains.Util
   public static class Pair
   {
     public static Pair<TFirst, TSecond> Of<TFirst, TSecond>(TFirst first, TSecond second) => new Pair<TFirst, TSecond>(first, second);
+
+    public static IEnumerable<TSecond> GetSeconds<TFirst, TSecond>(IEnumerable<Pair<TFirst, TSecond>> pairs) => pairs.Select(p => p.Second);
   }
 }

@@ -1,9 +1,11 @@
-// Stand-in for the platform's process helpers: a process's parent, and a graceful shutdown of a process.
+// Stand-in for the platform's process helpers: elevation, a process's parent, and a graceful shutdown of a process.
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Management;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
 using JetBrains.Annotations;
 
 namespace JetBrains.Util
@@ -11,6 +13,18 @@ namespace JetBrains.Util
   public static class ProcessUtil
   {
     public enum ShutdownFlags { OnlyThisProcess }
+
+    /// <summary>True when the process runs with administrator rights: in the Administrators role on Windows, as root elsewhere.</summary>
+    public static bool IsRunningElevated()
+    {
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        using (var identity = WindowsIdentity.GetCurrent())
+          return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+      return geteuid() == 0;
+    }
+
+    [DllImport("libc")]
+    private static extern uint geteuid();
 
     /// <summary>The process that started this one; null when it is gone.</summary>
     [CanBeNull]

@@ -13,9 +13,10 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Components
 {
-  public class PartCatalog
+  public class PartCatalog : IPartsCatalogueSet
   {
     private readonly List<Type> myTypes = new List<Type>();
+    private readonly List<Type> myClasses = new List<Type>();
     private readonly Dictionary<string, List<Type>> myZoneRequirements = new Dictionary<string, List<Type>>();
     private readonly HashSet<Type> myInactiveZones = new HashSet<Type>();
 
@@ -49,6 +50,8 @@ namespace JetBrains.Application.Components
           }
           if (!type.IsAbstract && type.IsClass && HasAttribute(type, typeof(PartAttribute)))
             myTypes.Add(type);
+          if (!type.IsAbstract && type.IsClass && !type.ContainsGenericParameters)
+            myClasses.Add(type);
         }
       }
     }
@@ -152,6 +155,25 @@ namespace JetBrains.Application.Components
     [NotNull]
     public IEnumerable<Type> GetParts(PartScope scope)
       => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t));
+
+    /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
+    [NotNull]
+    public IEnumerable<Type> GetClasses([NotNull] Type baseType)
+      => myClasses.Where(t => IsAssignableFrom(baseType, t) && IsInActiveZones(t));
+
+    /// <summary>False also for a class that does not load, as one built on WPF where WPF is missing.</summary>
+    public static bool IsAssignableFrom([NotNull] Type baseType, [NotNull] Type type)
+    {
+      try { return baseType.IsAssignableFrom(type); }
+      catch (Exception ex)
+      {
+        Logger.LogMessage(ComponentFailure.NeedsWpf(ex, type) ? LoggingLevel.VERBOSE : LoggingLevel.WARN, "Catalog: {0} does not load: {1}", type.FullName, ex.Message);
+        return false;
+      }
+    }
+
+    public IEnumerable<Type> GetPartsWith(Type attributeType)
+      => myTypes.Where(t => HasAttribute(t, attributeType) && IsInActiveZones(t));
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)

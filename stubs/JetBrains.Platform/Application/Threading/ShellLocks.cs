@@ -11,7 +11,7 @@ using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Threading
 {
-  public interface IShellLocks
+  public interface IShellLocks : IThreading
   {
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
@@ -34,7 +34,7 @@ namespace JetBrains.Application.Threading
     void AssertMainThread();
   }
 
-  public class ShellLocks : IThreading
+  public class ShellLocks : IShellLocks
   {
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
@@ -42,11 +42,13 @@ namespace JetBrains.Application.Threading
 
     public ShellLocks()
     {
-      Dispatcher = new JetDispatcher(this);
+      ReentrancyGuard = new ReentrancyGuard(this);
       Tasks = new TaskHost(Dispatcher);
     }
 
-    public JetDispatcher Dispatcher { get; }
+    public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
+
+    public ReentrancyGuard ReentrancyGuard { get; }
 
     public ITaskHost Tasks { get; }
 

@@ -1,11 +1,7 @@
-// Stand-in for the platform's main window of an application.
-using System;
-
+// Stand-in for the platform's main window of an application: a Win32 window, whose handle callers use.
 namespace JetBrains.UI.Application
 {
-  public interface IMainWindow
+  public interface IMainWindow : System.Windows.Forms.IWin32Window
   {
-    /// <summary>The window's Win32 handle.</summary>
-    IntPtr Handle { get; }
   }
 }
