@@ -1,4 +1,4 @@
-// Stand-in for the platform's threading services: the main thread's dispatcher, its reentrancy guard and a task host; the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher, its reentrancy guard and the task host; the shell locks are its only implementation here.
 using JetBrains.Annotations;
 using JetBrains.Application.Threading.Tasks;
 

@@ -37,5 +37,14 @@ namespace JetBrains.Threading
       try { action(); }
       finally { myExecuting--; }
     }
+
+    /// <summary>Runs the action under the guard now when on the main thread, else later on it, without waiting.</summary>
+    public void ExecuteOrQueue(string name, Action action)
+    {
+      if (Dispatcher.CheckAccess()) Execute(name, action);
+      else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
+    }
+
+    public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
   }
 }

@@ -43,7 +43,7 @@ namespace JetBrains.Application.Threading
     public ShellLocks()
     {
       ReentrancyGuard = new ReentrancyGuard(this);
-      Tasks = new TaskHost(Dispatcher);
+      Tasks = new TaskHost(this);
     }
 
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;

@@ -1,4 +1,4 @@
-// Stand-in for the platform's task host: runs work as tasks on the main thread or on pool threads, while a lifetime lasts.
+// Stand-in for the platform's task host: runs work on the main thread or on background threads while a lifetime lasts.
 using System;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
@@ -8,6 +8,8 @@ namespace JetBrains.Application.Threading.Tasks
 {
   public interface ITaskHost
   {
+    void Queue([NotNull] Lifetime lifetime, [NotNull] Action action, TaskPriority priority);
+
     [NotNull] Task Run([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Action action);
 
     [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<T> func);

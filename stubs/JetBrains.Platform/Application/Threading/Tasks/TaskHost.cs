@@ -1,18 +1,30 @@
-// Stand-in for the platform's task host: MainGuarded work runs on the main thread's dispatcher, the rest on pool threads.
+// Stand-in for the platform's task host: each task runs on the thread pool, or on the main thread when it is MainGuarded, unless its lifetime has ended first.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
-using JetBrains.Threading;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
 
 namespace JetBrains.Application.Threading.Tasks
 {
+  [ShellComponent]
   public class TaskHost : ITaskHost
   {
-    private readonly TaskScheduler myMainScheduler;
+    private readonly IShellLocks myLocks;
 
-    public TaskHost([NotNull] JetDispatcher mainDispatcher) { myMainScheduler = mainDispatcher.GetTaskScheduler(); }
+    public TaskHost([NotNull] IShellLocks locks) { myLocks = locks; }
+
+    public void Queue(Lifetime lifetime, Action action, TaskPriority priority)
+    {
+      ThreadPool.QueueUserWorkItem(_ =>
+      {
+        if (lifetime.IsTerminated) return;
+        try { action(); }
+        catch (Exception ex) { Logger.LogException("Task failed", ex); }
+      });
+    }
 
     public Task Run(Lifetime lifetime, Scheduling scheduling, Action action) => Run(lifetime, scheduling, () => { action(); return true; });
 
@@ -21,7 +33,7 @@ namespace JetBrains.Application.Threading.Tasks
       {
         if (lifetime.IsTerminated) throw new OperationCanceledException("The lifetime has ended: " + lifetime);
         return func();
-      }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, scheduling == Scheduling.MainGuarded ? myMainScheduler : TaskScheduler.Default);
+      }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, scheduling == Scheduling.MainGuarded ? myLocks.Dispatcher.GetTaskScheduler() : TaskScheduler.Default);
 
     public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<Task<T>> func) => Run<Task<T>>(lifetime, scheduling, func).Unwrap();
   }
