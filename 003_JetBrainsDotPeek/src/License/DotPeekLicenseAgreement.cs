@@ -4,6 +4,7 @@ using JetBrains.Application.BuildScript;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.Application.UI.Components;
 using JetBrains.DataFlow;
 using JetBrains.DotPeekCommon.src;

@@ -1,6 +1,8 @@
-// Stand-in for the platform's task host: each task runs on the thread pool, unless its lifetime has ended first.
+// Stand-in for the platform's task host: each task runs on the thread pool, or on the main thread when it is MainGuarded, unless its lifetime has ended first.
 using System;
 using System.Threading;
+using System.Threading.Tasks;
+using JetBrains.Annotations;
 using JetBrains.DataFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
@@ -10,6 +12,10 @@ namespace JetBrains.Application.Threading.Tasks
   [ShellComponent]
   public class TaskHost : ITaskHost
   {
+    private readonly IShellLocks myLocks;
+
+    public TaskHost([NotNull] IShellLocks locks) { myLocks = locks; }
+
     public void Queue(Lifetime lifetime, Action action, TaskPriority priority)
     {
       ThreadPool.QueueUserWorkItem(_ =>
@@ -19,5 +25,16 @@ namespace JetBrains.Application.Threading.Tasks
         catch (Exception ex) { Logger.LogException("Task failed", ex); }
       });
     }
+
+    public Task Run(Lifetime lifetime, Scheduling scheduling, Action action) => Run(lifetime, scheduling, () => { action(); return true; });
+
+    public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<T> func)
+      => Task.Factory.StartNew(() =>
+      {
+        if (lifetime.IsTerminated) throw new OperationCanceledException("The lifetime has ended: " + lifetime);
+        return func();
+      }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, scheduling == Scheduling.MainGuarded ? myLocks.Dispatcher.GetTaskScheduler() : TaskScheduler.Default);
+
+    public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<Task<T>> func) => Run<Task<T>>(lifetime, scheduling, func).Unwrap();
   }
 }

@@ -1,11 +1,10 @@
-// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard, and the background task host; the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher, its reentrancy guard and the task host; the shell locks are its only implementation here.
 using System;
 using JetBrains.Annotations;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
-using JetBrains.Threading;
 
-namespace JetBrains.Application.Threading
+namespace JetBrains.Threading
 {
   public interface IThreading
   {
