@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.Interop.WinApi;
 using JetBrains.Standalone.Shell.ActionManagement;

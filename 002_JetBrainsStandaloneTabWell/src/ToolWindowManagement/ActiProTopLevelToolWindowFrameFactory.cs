@@ -1,4 +1,5 @@
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using ActiproSoftware.Windows.Controls.Docking;
 using JetBrains.UI.Icons;

@@ -37,5 +37,20 @@ namespace JetBrains.Threading
       try { action(); }
       finally { myExecuting--; }
     }
+
+    /// <summary>Runs the action now when on the main thread and not already inside the guard, else queues it there.</summary>
+    public void ExecuteOrQueue(string name, Action action)
+    {
+      if (Dispatcher.CheckAccess() && !IsExecuting) Execute(name, action);
+      else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
+    }
+
+    /// <summary>Runs the action when on the main thread and not already inside the guard; false when it did not run.</summary>
+    public bool TryExecute(string name, Action action)
+    {
+      if (!Dispatcher.CheckAccess() || IsExecuting) return false;
+      Execute(name, action);
+      return true;
+    }
   }
 }

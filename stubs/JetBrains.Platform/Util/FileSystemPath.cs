@@ -130,6 +130,11 @@ namespace JetBrains.Util
     [NotNull]
     public Stream OpenFileForWriting() => File.Create(FullPath);
 
+    public void ReadStream([NotNull] Action<Stream> read)
+    {
+      using (var stream = OpenFileForReading()) read(stream);
+    }
+
     [NotNull]
     public Stream OpenStream(FileMode mode, FileAccess access, FileShare share) => new FileStream(FullPath, mode, access, share);
 

@@ -104,6 +104,9 @@ namespace JetBrains.Util.Logging
 
     public static void LogError([NotNull] string message) => Interface.Log(LoggingLevel.ERROR, message);
 
+    [StringFormatMethod("message")]
+    public static void LogError([NotNull] string message, params object[] args) => LogMessage(LoggingLevel.ERROR, message, args);
+
     public static void LogException([NotNull] Exception exception) => Interface.LogException(exception);
 
     public static void LogException([NotNull] string message, [NotNull] Exception exception) => Interface.Log(LoggingLevel.ERROR, message, exception);

@@ -8,7 +8,6 @@ using ActiproSoftware.Windows.Controls.Docking;
 using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.Interop.WinApi;
-using JetBrains.Interop.WinApi.User32Dll;
 using JetBrains.UI.Avalon;
 using JetBrains.UI.CrossFramework;
 using JetBrains.UI.Interop;

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.UI.Components.Theming;
+using JetBrains.Application.UI.Components.Theming;
 using JetBrains.UI.Wpf;
 using JetBrains.UI.Wpf.Converters;
 using JetBrains.Util;

@@ -17,11 +17,13 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Theming
   using JetBrains.DataFlow;
   using JetBrains.Interop.WinApi;
   using JetBrains.Threading;
+  using JetBrains.Application.Threading;
   using JetBrains.UI.Components.Theming;
+  using JetBrains.Application.UI.Components.Theming;
   using JetBrains.UI.Components.Utils;
   using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
   using JetBrains.UI.Theming;
-  using JetBrains.UI.Theming.Elements;
+  using JetBrains.Application.UI.Theming;
   using JetBrains.UI.Wpf;
   using JetBrains.UI.Wpf.Converters;
   using JetBrains.Util;

@@ -31,7 +31,8 @@ namespace JetBrains.Application.Components
       Type = type;
       Exception = exception;
       ForWantOfWpf = NeedsWpf(exception, type)
-                     || exception is ComponentResolutionException resolution && resolution.MissingType != null && MembersNeedWpf(resolution.MissingType);
+                     || exception is ComponentResolutionException resolution
+                     && (resolution.ForWantOfWpf || resolution.MissingType != null && MembersNeedWpf(resolution.MissingType));
     }
 
     public Type Type { get; }
@@ -76,16 +77,26 @@ namespace JetBrains.Application.Components
         foreach (var face in new[] { type }.Concat(type.GetInterfaces()))
         {
           foreach (var method in face.GetMethods(all))
-            method.GetParameters().Select(p => p.ParameterType).Concat(new[] { method.ReturnType }).ToArray();
+            foreach (var used in method.GetParameters().Select(p => p.ParameterType).Concat(new[] { method.ReturnType }))
+              Load(used);
           foreach (var field in face.GetFields(all))
-            field.FieldType.ToString();
+            Load(field.FieldType);
         }
         return false;
       }
       catch (Exception ex)
       {
-        return NeedsWpf(ex);
+        return NeedsWpf(ex, type);
       }
+    }
+
+    /// <summary>Sets the type up, with its type arguments, so that one that can't load throws.</summary>
+    private static void Load(Type type)
+    {
+      if (type.IsGenericParameter) return;
+      type.IsAssignableFrom(typeof(object));
+      if (type.HasElementType) Load(type.GetElementType());
+      if (type.IsGenericType) foreach (var argument in type.GetGenericArguments()) Load(argument);
     }
 
     public override string ToString() => Type.FullName + (ForWantOfWpf ? " (needs WPF)" : "") + ": " + Root(Exception).Message;
@@ -105,6 +116,9 @@ namespace JetBrains.Application.Components
 
     /// <summary>The type that no component is of.</summary>
     [CanBeNull] public Type MissingType { get; }
+
+    /// <summary>Set when a component of the type was there but could not be created for want of WPF.</summary>
+    public bool ForWantOfWpf { get; set; }
   }
 
   public class ComponentContainer : IComponentContainer
@@ -116,6 +130,7 @@ namespace JetBrains.Application.Components
       public object Instance;
       public bool Creating;
       public Exception Failure;
+      public bool FailedForWantOfWpf;
     }
 
     private readonly object myLock = new object();
@@ -215,6 +230,8 @@ namespace JetBrains.Application.Components
     /// <summary>The entries of the type. A class that does not load (where WPF is missing, one built on it) fails here, once.</summary>
     private Entry[] Candidates(Type type)
     {
+      try { type.IsAssignableFrom(typeof(object)); }
+      catch (Exception ex) { throw new ComponentResolutionException(type.FullName + " does not load", ex); }
       Entry[] entries;
       lock (myLock) entries = myEntries.Where(e => e.Failure == null).ToArray();
       return entries.Where(e =>
@@ -224,6 +241,14 @@ namespace JetBrains.Application.Components
       }).ToArray();
     }
 
+    /// <summary>True when a component of the type, here or in the parent, failed for want of WPF.</summary>
+    private bool HasCandidateThatNeedsWpf(Type type)
+    {
+      Entry[] failed;
+      lock (myLock) failed = myEntries.Where(e => e.FailedForWantOfWpf).ToArray();
+      return failed.Any(e => PartCatalog.IsAssignableFrom(type, e.Type)) || myParent != null && myParent.HasCandidateThatNeedsWpf(type);
+    }
+
     private void Fail(Entry entry, Exception ex)
     {
       var failure = new ComponentFailure(entry.Type, ex);
@@ -231,6 +256,7 @@ namespace JetBrains.Application.Components
       {
         if (entry.Failure != null) return;
         entry.Failure = ex;
+        entry.FailedForWantOfWpf = failure.ForWantOfWpf;
         myFailures.Add(failure);
       }
       Logger.LogMessage(failure.ForWantOfWpf ? LoggingLevel.WARN : LoggingLevel.ERROR, "{0}: component not created: {1}", Id, failure);
@@ -287,6 +313,7 @@ namespace JetBrains.Application.Components
       var type = parameter.ParameterType;
       var optional = parameter.IsOptional || parameter.IsDefined(typeof(OptionalAttribute), false) || parameter.HasDefaultValue;
       if (type == typeof(Lifetime)) return Lifetime;
+      if (type == typeof(ILogger)) return Logger.GetLogger(requester);
       if (type.IsArray) return ToArray(ResolveAll(type.GetElementType()), type.GetElementType());
       if (type.IsGenericType)
       {
@@ -305,7 +332,8 @@ namespace JetBrains.Application.Components
       var value = TryResolve(type);
       if (value != null) return value;
       if (optional) return parameter.HasDefaultValue ? parameter.DefaultValue : null;
-      throw new ComponentResolutionException(string.Format("{0}: no component of type {1} for parameter {2}", requester.FullName, type.FullName, parameter.Name), type);
+      throw new ComponentResolutionException(string.Format("{0}: no component of type {1} for parameter {2}", requester.FullName, type.FullName, parameter.Name), type)
+        { ForWantOfWpf = HasCandidateThatNeedsWpf(type) };
     }
 
     private static Array ToArray(IList list, Type elementType)

@@ -11,6 +11,8 @@ namespace JetBrains.Application.DataContext
   {
     private readonly List<KeyValuePair<object, Func<IDataContext, object>>> myRules = new List<KeyValuePair<object, Func<IDataContext, object>>>();
 
+    [NotNull] public DataRulesFinder FindDataRules { get; } = new DataRulesFinder();
+
     public void RegisterDataRule<T>([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
     {
       var item = new KeyValuePair<object, Func<IDataContext, object>>(constant, rule);

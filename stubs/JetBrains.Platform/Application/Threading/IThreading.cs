@@ -9,5 +9,7 @@ namespace JetBrains.Application.Threading
     [NotNull] JetDispatcher Dispatcher { get; }
 
     [NotNull] ReentrancyGuard ReentrancyGuard { get; }
+
+    [NotNull] GroupingEventHost GroupingEvents { get; }
   }
 }

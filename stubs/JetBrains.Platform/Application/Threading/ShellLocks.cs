@@ -48,6 +48,8 @@ namespace JetBrains.Application.Threading
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
+    public GroupingEventHost GroupingEvents => new GroupingEventHost(this);
+
     public void Queue(Lifetime lifetime, string name, Action action)
     {
       myQueue.Add(() =>

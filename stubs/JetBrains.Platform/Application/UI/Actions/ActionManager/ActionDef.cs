@@ -8,7 +8,7 @@ using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 
 namespace JetBrains.Application.UI.Actions.ActionManager
 {
-  public class ActionDef : IActionDefWithId
+  public class ActionDef : IActionDefWithId, JetBrains.UI.ActionsRevised.Loader.IActionGroupDef
   {
     public ActionDef([NotNull] Type actionType)
     {

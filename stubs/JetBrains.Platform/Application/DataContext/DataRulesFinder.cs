@@ -1,0 +1,19 @@
+// Stand-in for the platform's finder of data rules: the rules that a WPF element and its parents give.
+using System.Windows;
+using JetBrains.Annotations;
+using JetBrains.UI.Avalon.DataContext;
+
+namespace JetBrains.Application.DataContext
+{
+  public class DataRulesFinder
+  {
+    /// <summary>Raises the data-rules event on the element; what it and its parents add is the context.</summary>
+    [NotNull]
+    public IDataContext FindDataRulesInControl([CanBeNull] DependencyObject element)
+    {
+      var args = new GetDataRulesEventArgs();
+      (element as UIElement)?.RaiseEvent(args);
+      return args.DataRules;
+    }
+  }
+}

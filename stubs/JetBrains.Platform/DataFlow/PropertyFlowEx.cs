@@ -1,0 +1,57 @@
+// Stand-in for the platform's property flows: one property's values carried into another, or into a WPF dependency property, while a lifetime lasts.
+using System;
+using System.Windows;
+using JetBrains.Annotations;
+using JetBrains.Threading;
+using JetBrains.Util;
+
+namespace JetBrains.DataFlow
+{
+  public static class PropertyFlowEx
+  {
+    /// <summary>Like ForEachValue, for the values that are not null.</summary>
+    public static void ForEachValue_NotNull<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler) where T : class
+      => property.ForEachValue(lifetime, (lt, value) => { if (value != null) handler(lt, value); });
+
+    public static void FlowInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target)
+      => source.Advise(lifetime, value => target.Value = value);
+
+    public static void FlowInto<T, TTarget>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<TTarget> target, [NotNull] Func<T, TTarget> convert)
+      => source.Advise(lifetime, value => target.Value = convert(value));
+
+    public static void FlowInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] DependencyObject target, [NotNull] DependencyProperty property)
+      => source.Advise(lifetime, value => target.SetValue(property, value));
+
+    /// <summary>Carries the later values, not the current one, each under the reentrancy guard.</summary>
+    public static void FlowIntoGuarded_NoReplay<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] ReentrancyGuard guard)
+      => source.Change.Advise(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.Value = args.New); });
+
+    /// <summary>A property of the pair of both values, kept up to date.</summary>
+    [NotNull]
+    public static IProperty<Pair<T1, T2>> Compose<T1, T2>([NotNull] this IProperty<T1> first, [NotNull] Lifetime lifetime, [NotNull] IProperty<T2> second)
+    {
+      var result = new Property<Pair<T1, T2>>("Compose", new Pair<T1, T2>(first.Value, second.Value));
+      first.Change.Advise(lifetime, () => result.Value = new Pair<T1, T2>(first.Value, second.Value));
+      second.Change.Advise(lifetime, () => result.Value = new Pair<T1, T2>(first.Value, second.Value));
+      return result;
+    }
+
+    [NotNull]
+    public static IProperty<TResult> Select<T, TResult>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] string id, [NotNull] Func<T, TResult> select)
+    {
+      var result = new Property<TResult>(id, select(source.Value));
+      source.Change.Advise(lifetime, args => { if (args.HasNew) result.Value = select(args.New); });
+      return result;
+    }
+
+    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
+      => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
+
+    /// <summary>The handler runs each time the value turns true, with a lifetime that ends when it turns false.</summary>
+    public static void WhenTrue([NotNull] this IProperty<bool> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime> handler)
+      => property.ForEachValue(lifetime, (lt, value) => { if (value) handler(lt); });
+
+    [CanBeNull]
+    public static T GetNewOrNull<T>([NotNull] this PropertyChangedEventArgs<T> args) where T : class => args.HasNew ? args.New : null;
+  }
+}

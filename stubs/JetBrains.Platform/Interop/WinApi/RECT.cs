@@ -1,0 +1,14 @@
+// Stand-in for the platform's Win32 rectangle.
+using System.Runtime.InteropServices;
+
+namespace JetBrains.Interop.WinApi
+{
+  [StructLayout(LayoutKind.Sequential)]
+  public struct RECT
+  {
+    public int left;
+    public int top;
+    public int right;
+    public int bottom;
+  }
+}

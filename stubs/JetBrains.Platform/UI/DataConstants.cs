@@ -1,0 +1,11 @@
+// Stand-in for the platform's data constants of the shell's UI.
+using JetBrains.Application.DataContext;
+using JetBrains.UI.ActionSystem.Actions.CloseAll;
+
+namespace JetBrains.UI
+{
+  public static class DataConstants
+  {
+    public static readonly DataConstant<ICloseAllItems> CloseAllItems = new DataConstant<ICloseAllItems>("CloseAllItems");
+  }
+}
