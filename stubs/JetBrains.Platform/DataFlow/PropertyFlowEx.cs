@@ -13,9 +13,6 @@ namespace JetBrains.DataFlow
     public static void ForEachValue_NotNull<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler) where T : class
       => property.ForEachValue(lifetime, (lt, value) => { if (value != null) handler(lt, value); });
 
-    public static void FlowInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target)
-      => source.Advise(lifetime, value => target.Value = value);
-
     public static void FlowInto<T, TTarget>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<TTarget> target, [NotNull] Func<T, TTarget> convert)
       => source.Advise(lifetime, value => target.Value = convert(value));
 
@@ -46,10 +43,6 @@ namespace JetBrains.DataFlow
 
     public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
-
-    /// <summary>The handler runs each time the value turns true, with a lifetime that ends when it turns false.</summary>
-    public static void WhenTrue([NotNull] this IProperty<bool> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime> handler)
-      => property.ForEachValue(lifetime, (lt, value) => { if (value) handler(lt); });
 
     [CanBeNull]
     public static T GetNewOrNull<T>([NotNull] this PropertyChangedEventArgs<T> args) where T : class => args.HasNew ? args.New : null;

@@ -38,12 +38,14 @@ namespace JetBrains.Threading
       finally { myExecuting--; }
     }
 
-    /// <summary>Runs the action now when on the main thread and not already inside the guard, else queues it there.</summary>
+    /// <summary>Runs the action under the guard now when on the main thread, else later on it, without waiting.</summary>
     public void ExecuteOrQueue(string name, Action action)
     {
-      if (Dispatcher.CheckAccess() && !IsExecuting) Execute(name, action);
+      if (Dispatcher.CheckAccess()) Execute(name, action);
       else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
     }
+
+    public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
 
     /// <summary>Runs the action when on the main thread and not already inside the guard; false when it did not run.</summary>
     public bool TryExecute(string name, Action action)

@@ -1,5 +1,6 @@
-// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard; the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard, and the background task host; the shell locks are its only implementation here.
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.Threading;
 
 namespace JetBrains.Application.Threading
@@ -11,5 +12,7 @@ namespace JetBrains.Application.Threading
     [NotNull] ReentrancyGuard ReentrancyGuard { get; }
 
     [NotNull] GroupingEventHost GroupingEvents { get; }
+
+    [NotNull] ITaskHost Tasks { get; }
   }
 }
