@@ -43,6 +43,7 @@ namespace JetBrains.Application.Threading
     public ShellLocks()
     {
       ReentrancyGuard = new ReentrancyGuard(this);
+      Tasks = new TaskHost(this);
     }
 
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
@@ -51,7 +52,7 @@ namespace JetBrains.Application.Threading
 
     public GroupingEventHost GroupingEvents => new GroupingEventHost(this);
 
-    public ITaskHost Tasks { get; } = new TaskHost();
+    public ITaskHost Tasks { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {
