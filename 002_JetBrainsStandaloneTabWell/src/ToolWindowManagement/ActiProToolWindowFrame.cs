@@ -9,7 +9,6 @@ using JetBrains.UI.Icons;
 using JetBrains.UI.ToolWindowManagement;
 using JetBrains.Util;
 using JetBrains.Threading;
-using JetBrains.Application.Threading;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
 
 namespace JetBrains.Standalone.TabWell.ToolWindowManagement

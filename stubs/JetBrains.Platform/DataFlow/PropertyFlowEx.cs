@@ -41,9 +41,6 @@ namespace JetBrains.DataFlow
       return result;
     }
 
-    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
-      => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
-
     [CanBeNull]
     public static T GetNewOrNull<T>([NotNull] this PropertyChangedEventArgs<T> args) where T : class => args.HasNew ? args.New : null;
   }

@@ -15,7 +15,6 @@ using JetBrains.UI.ActionSystem.Actions.CloseAll;
 using JetBrains.UI.ActionsRevised.Loader;
 using JetBrains.UI.ToolWindowManagement;
 using JetBrains.Threading;
-using JetBrains.Application.Threading;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;

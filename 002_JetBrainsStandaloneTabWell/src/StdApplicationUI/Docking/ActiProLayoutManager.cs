@@ -29,7 +29,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking {
 
     [NotNull] private readonly Lifetime myLifetime;
     [NotNull] private readonly ILogger myLogger;
-    [NotNull] private readonly JetBrains.Application.Threading.IThreading myThreading;
+    [NotNull] private readonly JetBrains.Threading.IThreading myThreading;
     [NotNull] private readonly ILayoutSettingsManager myLayoutSettingsManager;
     [NotNull] private readonly IActiProDockingManager myDockingManager;
     [NotNull] private readonly IWindowsHookManager myHookManager;
@@ -52,7 +52,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking {
       DocumentWindowDeserializationBehavior = DockingWindowDeserializationBehavior.RestoreUsingDeserializationHandler
     };
 
-    public ActiProLayoutManager([NotNull] Lifetime lifetime, [NotNull] ILogger logger, [NotNull] JetBrains.Application.Threading.IThreading threading,
+    public ActiProLayoutManager([NotNull] Lifetime lifetime, [NotNull] ILogger logger, [NotNull] JetBrains.Threading.IThreading threading,
       [NotNull] ILayoutSettingsManager layoutSettingsManager, [NotNull] IActiProDockingManager dockingManager,
       [NotNull] IWindowsHookManager hookManager, [NotNull] ToolWindowManager toolWindowManager) {
       if (lifetime == null) throw new ArgumentNullException("lifetime");

@@ -15,7 +15,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking
   /// </summary>
   public class DockingWindowFrame : WindowFrame
   {
-    public DockingWindowFrame([NotNull] Lifetime lifetime, [NotNull] Application.Threading.IThreading threading,
+    public DockingWindowFrame([NotNull] Lifetime lifetime, [NotNull] Threading.IThreading threading,
       [NotNull] DockingWindow dockingWindow) : base(threading)
     {
       if (lifetime == null) throw new ArgumentNullException("lifetime");

@@ -17,7 +17,6 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Theming
   using JetBrains.DataFlow;
   using JetBrains.Interop.WinApi;
   using JetBrains.Threading;
-  using JetBrains.Application.Threading;
   using JetBrains.UI.Components.Theming;
   using JetBrains.Application.UI.Components.Theming;
   using JetBrains.UI.Components.Utils;

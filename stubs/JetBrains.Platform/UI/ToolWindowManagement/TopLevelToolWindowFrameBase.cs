@@ -1,7 +1,7 @@
 // Stand-in for the platform's top-level tool window frame: the control, title, visibility and activity of a tool window.
 using System.CodeDom.Compiler;
 using JetBrains.Annotations;
-using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.DataFlow;
 using JetBrains.UI.CrossFramework;
 

@@ -1,7 +1,7 @@
 // Stand-in for the platform's window frame: a window of the shell that can be switched to, is visible or not, and closes.
 using System;
 using JetBrains.Annotations;
-using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.DataFlow;
 
 namespace JetBrains.UI.WindowManagement

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
-using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.UI.ActionsRevised.Loader;

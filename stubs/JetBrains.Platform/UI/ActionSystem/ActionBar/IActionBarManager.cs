@@ -3,7 +3,7 @@ using System;
 using System.Windows;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
-using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.UI.ActionsRevised.Loader;

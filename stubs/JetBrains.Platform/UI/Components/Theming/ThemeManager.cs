@@ -2,7 +2,7 @@
 using System;
 using System.Windows.Media;
 using JetBrains.Annotations;
-using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.DataFlow;
 using JetBrains.UI.Theming;
