@@ -7,7 +7,7 @@ using JetBrains.Application;
 using JetBrains.UI.Settings;
 using JetBrains.UI.Standalone;
 using JetBrains.UI.Standalone.Docking;
-using JetBrains.UI.Standalone.StdApplicationUI.MainWindow;
+using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.ToolWindowManagement

@@ -1,0 +1,10 @@
+// Stand-in for the platform's data constants of the project model.
+using JetBrains.Application.DataContext;
+
+namespace JetBrains.ProjectModel.DataContext
+{
+  public static class DataConstants
+  {
+    public static readonly DataConstant<ISolution> SOLUTION = new DataConstant<ISolution>("SOLUTION");
+  }
+}
