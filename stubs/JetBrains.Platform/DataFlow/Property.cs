@@ -149,6 +149,8 @@ namespace JetBrains.DataFlow
       target.SetValueCore(value);
     }
 
+    public static void SetValue<T>([NotNull] this IProperty<T> property, T value) => property.Value = value;
+
     /// <summary>The value holds while the lifetime lasts, then goes back to the default.</summary>
     public static void SetValue<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, T value)
       => lifetime.AddBracket(() => property.Value = value, () => property.Value = default(T));

@@ -116,6 +116,13 @@ namespace JetBrains.Util.Logging
 
     public static void CatchSilent([NotNull] Action action) => Interface.CatchSilent(action);
 
+    /// <summary>The function's value; its default when it throws, which is logged quietly.</summary>
+    public static T CatchSilent<T>([NotNull] Func<T> func)
+    {
+      try { return func(); }
+      catch (Exception ex) { Interface.LogExceptionSilently(ex); return default(T); }
+    }
+
     public static void CatchIgnore([NotNull] Action action)
     {
       try { action(); } catch { }

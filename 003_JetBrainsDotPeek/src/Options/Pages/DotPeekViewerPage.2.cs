@@ -16,15 +16,13 @@ using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages.ViewModel;
 using JetBrains.DotPeek.Resources;
 using JetBrains.DotPeekCommon.Resources;
-using JetBrains.Lifetimes;
 using JetBrains.ReSharper.Feature.Services.Daemon;
 using JetBrains.ReSharper.Feature.Services.MatchingBrace;
 using JetBrains.Standalone.Shell.Components.Fonts;
-using JetBrains.Standalone.TextControl.TextControl;
+using JetBrains.Standalone.TextControl;
 using JetBrains.TextControl;
 using JetBrains.UI.RichText;
 using JetBrains.Util.Logging;
-using JetBrains.Util.RichText;
 
 namespace JetBrains.DotPeek.Options.Pages
 {
@@ -137,7 +135,7 @@ namespace JetBrains.DotPeek.Options.Pages
                          NameResourceType = typeof(JetBrains.Application.Resources.Strings), NameResourceName = "WebProxySettingsOptionPageTitle")]
   public class DotPeekWebProxySettingsPage : WebProxySettingsPageBase
   {
-    public DotPeekWebProxySettingsPage([NotNull] JetBrains.Lifetimes.Lifetime lifetime, OptionsSettingsSmartContext settings)
+    public DotPeekWebProxySettingsPage([NotNull] Lifetime lifetime, OptionsSettingsSmartContext settings)
       : base(lifetime, settings)
     {
     }

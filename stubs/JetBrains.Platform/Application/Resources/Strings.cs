@@ -4,5 +4,6 @@ namespace JetBrains.Application.Resources
   public static class Strings
   {
     public static string EnvironmentOptionPageTitle => nameof(EnvironmentOptionPageTitle);
+    public static string WebProxySettingsOptionPageTitle => nameof(WebProxySettingsOptionPageTitle);
   }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using JetBrains.Annotations;
-using JetBrains.Application.UI.Commands;
+using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DataFlow;
 using JetBrains.UI.RichText;
@@ -47,9 +47,15 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
     public OptionEntityValue<int> AddIntOption<TKey>([NotNull] Expression<Func<TKey, int>> entry, [NotNull] string text, [CanBeNull] string toolTip, int step, int min, int max)
       => AddValue(entry, text);
 
+    /// <summary>A row of choices; the off value, when given, is the value of a row left unchecked.</summary>
+    [NotNull]
+    public OptionEntityValue<TValue> AddRadioOption<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] string caption, [CanBeNull] string toolTip,
+      [CanBeNull] object offValue, [NotNull] params RadioOptionPoint[] points)
+      => AddValue(entry, caption);
+
     [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text));
 
-    [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] DelegateCommand command) => Add(new OptionEntity(text));
+    [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] System.Windows.Input.ICommand command) => Add(new OptionEntity(text));
 
     public void SetIndent([NotNull] OptionEntity entity, int indent) => entity.Indent = indent;
 
@@ -64,5 +70,8 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
     public void FinishPage() { }
 
     public virtual bool OnOk() => true;
+
+    /// <summary>Words besides the rows' captions that find the page in a search.</summary>
+    [NotNull] public virtual IEnumerable<string> GetTagKeywordsForPage() => new string[0];
   }
 }

@@ -1,0 +1,12 @@
+// Stand-in for the platform's themed icons of the options pages; the images are blank here.
+using JetBrains.UI.Icons.CompiledIcons;
+
+namespace JetBrains.Application.UI.Options.Options.ThemedIcons
+{
+  public sealed class OptionsThemedIcons
+  {
+    public sealed class ConnectionSettings : CompiledIconClass
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the platform's ways of highlighting a matching delimiter.
+namespace JetBrains.ReSharper.Feature.Services.MatchingBrace
+{
+  public enum BraceMatchingStyle
+  {
+    FontStyle,
+    Rectangle
+  }
+}
