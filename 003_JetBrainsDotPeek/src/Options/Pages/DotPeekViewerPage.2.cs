@@ -16,6 +16,7 @@ using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages.ViewModel;
 using JetBrains.DotPeek.Resources;
 using JetBrains.DotPeekCommon.Resources;
+using DotPeekThemedIcons = JetBrains.DotPeekCommon.Resources.DotPeekThemedIcons;
 using JetBrains.ReSharper.Feature.Services.Daemon;
 using JetBrains.ReSharper.Feature.Services.MatchingBrace;
 using JetBrains.Standalone.Shell.Components.Fonts;
