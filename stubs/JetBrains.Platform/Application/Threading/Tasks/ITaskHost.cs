@@ -1,5 +1,6 @@
-// Stand-in for the platform's task host: runs work on background threads while a lifetime lasts.
+// Stand-in for the platform's task host: runs work on the main thread or on background threads while a lifetime lasts.
 using System;
+using System.Threading.Tasks;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 
@@ -8,5 +9,12 @@ namespace JetBrains.Application.Threading.Tasks
   public interface ITaskHost
   {
     void Queue([NotNull] Lifetime lifetime, [NotNull] Action action, TaskPriority priority);
+
+    [NotNull] Task Run([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Action action);
+
+    [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<T> func);
+
+    /// <summary>The task of an asynchronous function is the one that ends when the function's own task ends.</summary>
+    [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<Task<T>> func);
   }
 }

@@ -1,9 +1,8 @@
-// Stand-in for the platform's threading services: the main thread's dispatcher and its reentrancy guard, and the background task host; the shell locks are its only implementation here.
+// Stand-in for the platform's threading services: the main thread's dispatcher, its reentrancy guard and the task host; the shell locks are its only implementation here.
 using JetBrains.Annotations;
 using JetBrains.Application.Threading.Tasks;
-using JetBrains.Threading;
 
-namespace JetBrains.Application.Threading
+namespace JetBrains.Threading
 {
   public interface IThreading
   {
