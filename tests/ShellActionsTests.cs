@@ -11,6 +11,7 @@ using Xunit;
 namespace JetBrains.DotPeek.Tests
 {
   /// <summary>The shell's actions, run in this process on the program's own host with a settings folder of its own.</summary>
+  [Collection("In-process host")]
   public class ShellActionsTests
   {
     static ShellActionsTests()
@@ -21,7 +22,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>Runs the host on a thread of its own, runs the work on its main loop, and waits for the host to end.</summary>
-    private static Execution RunHost(Action<ShellLocks> work)
+    internal static Execution RunHost(Action<ShellLocks> work)
     {
       Execution execution = null;
       var engine = new Engine(new IJetHostMixin[0]);

@@ -2,7 +2,11 @@ using System;
 using System.Linq;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
+using JetBrains.Application.Environment;
+using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.DataFlow;
 using JetBrains.DocumentModel;
 using JetBrains.DocumentModel.Impl;
 using JetBrains.Standalone.Ide.Syntax.LanguageHighlighting;
@@ -11,9 +15,11 @@ using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.Util;
 using Xunit;
+using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
 
 namespace JetBrains.DotPeek.Tests
 {
+  [Collection("In-process host")]
   public class TextControlTests
   {
     private class Highlighter : IHighlighter
@@ -74,6 +80,29 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(code.LastIndexOf("  }", StringComparison.Ordinal) + 3, nodes[2].EndOffset);
       Assert.Equal(code.IndexOf("two */", StringComparison.Ordinal) + 6, nodes[3].EndOffset);
       Assert.True(nodes[3].Definition.IsDefaultCollapsed);
+    }
+  
+    [Fact]
+    public void WordWrapToggleIsRegisteredAtStartAndFlipsTheSetting()
+    {
+      bool before = true, after = false, executed = false;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "ToggleWordWrap", () =>
+      {
+        try
+        {
+          var settings = Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+          before = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
+          executed = Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ToggleWordWrap");
+          after = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
+        }
+        finally
+        {
+          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
+        }
+      }));
+      Assert.True(executed);
+      Assert.False(before);
+      Assert.True(after);
     }
   }
 }

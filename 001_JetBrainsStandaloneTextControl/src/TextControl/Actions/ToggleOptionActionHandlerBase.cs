@@ -1,6 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Settings;

@@ -16,7 +16,7 @@ using JetBrains.ProjectModel;
 using JetBrains.TextControl;
 using JetBrains.UI.CrossFramework;
 using JetBrains.UI.Icons;
-using JetBrains.UI.Standalone.Docking;
+using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
 using JetBrains.UI.WindowManagement;
 using JetBrains.Util;
 
@@ -76,7 +76,7 @@ namespace JetBrains.Standalone.Ide.Editors
       var framedDocumentWindow = myCustomEditors.TryGetValue(uniqueId);
       if (framedDocumentWindow == null)
       {
-        framedDocumentWindow = myDockingManager.CreateDocumentWindow(parentLifetime, title: title, fullPath: fileName);
+        framedDocumentWindow = myDockingManager.CreateDocumentWindow(parentLifetime, title: title, fileName: fileName);
         framedDocumentWindow.Window.Content = contentFactory(framedDocumentWindow).Element;
         myCustomEditors.Add(framedDocumentWindow.Lifetime, uniqueId, framedDocumentWindow);
       }
@@ -107,7 +107,7 @@ namespace JetBrains.Standalone.Ide.Editors
         return TryGetTextControl(projectFile);
       }                       
       var title = GetProjectFileTitle(projectFile);
-      framedDocumentWindow = myDockingManager.CreateDocumentWindow(myLifetime, title: title, fullPath: projectFile.Location.FullPath);
+      framedDocumentWindow = myDockingManager.CreateDocumentWindow(myLifetime, title: title, fileName: projectFile.Location.FullPath);
       myProjectFileEditors.Add(framedDocumentWindow.Lifetime, projectFile.Location, framedDocumentWindow);
 
       var iconId = myProjectModelElementPresentationService.GetIcon(projectFile);
@@ -131,7 +131,7 @@ namespace JetBrains.Standalone.Ide.Editors
       return TryGetTextControl(projectFile);
     }
 
-    private void Activate(DocumentWindow window, bool focus)
+    private void Activate(DockingWindow window, bool focus)
     {
       if (focus)
       {

@@ -35,7 +35,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     /// <summary>The items of a group, in order: its constructor's parameters, then what insert points put into it.</summary>
     [NotNull] public List<ActionDef> Children { get; } = new List<ActionDef>();
 
-    public bool IsExecutable => typeof(IExecutableAction).IsAssignableFrom(ActionType);
+    public bool IsExecutable => typeof(IExecutableAction).IsAssignableFrom(ActionType) || typeof(ICheckableAction).IsAssignableFrom(ActionType);
 
     public override string ToString() => ActionId;
   }

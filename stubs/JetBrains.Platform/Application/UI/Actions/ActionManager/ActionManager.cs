@@ -19,7 +19,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   {
     private readonly ComponentContainer myShell;
     private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
-    private readonly Dictionary<ActionDef, IExecutableAction> myInstances = new Dictionary<ActionDef, IExecutableAction>();
+    private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
     public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
     {
@@ -61,12 +61,19 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     public bool ExecuteActionIfAvailable([NotNull] ActionDef def, [NotNull] IDataContext context)
     {
       if (!def.IsExecutable) return false;
-      IExecutableAction action;
+      IAction action;
       lock (myInstances)
         if (!myInstances.TryGetValue(def, out action))
-          myInstances[def] = action = (IExecutableAction) myShell.CreateInstance(def.ActionType);
-      if (!action.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
-      action.Execute(context, () => { });
+          myInstances[def] = action = (IAction) myShell.CreateInstance(def.ActionType);
+      if (action is ICheckableAction checkable)
+      {
+        if (!checkable.Update(context, new CheckedActionPresentation { Text = def.Text })) return false;
+        checkable.Execute(context);
+        return true;
+      }
+      var executable = (IExecutableAction) action;
+      if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
+      executable.Execute(context, () => { });
       return true;
     }
   }

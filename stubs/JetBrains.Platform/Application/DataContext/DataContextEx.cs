@@ -1,0 +1,12 @@
+// Stand-in for the platform's data-context helpers: the shell's components as an action sees them.
+using JetBrains.Annotations;
+using JetBrains.ReSharper.Resources.Shell;
+
+namespace JetBrains.Application.DataContext
+{
+  public static class DataContextEx
+  {
+    [NotNull]
+    public static T GetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.GetComponent<T>();
+  }
+}
