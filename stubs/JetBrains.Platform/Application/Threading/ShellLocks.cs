@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
 using JetBrains.Threading;
 using JetBrains.Util;
@@ -42,11 +43,14 @@ namespace JetBrains.Application.Threading
     public ShellLocks()
     {
       ReentrancyGuard = new ReentrancyGuard(this);
+      Tasks = new TaskHost(this);
     }
 
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
 
     public ReentrancyGuard ReentrancyGuard { get; }
+
+    public ITaskHost Tasks { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {
