@@ -12,6 +12,8 @@ namespace JetBrains.Threading
 
     [NotNull] ReentrancyGuard ReentrancyGuard { get; }
 
+    [NotNull] GroupingEventHost GroupingEvents { get; }
+
     [NotNull] ITaskHost Tasks { get; }
 
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>

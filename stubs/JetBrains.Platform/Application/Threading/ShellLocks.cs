@@ -47,6 +47,8 @@ namespace JetBrains.Application.Threading
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
+    public GroupingEventHost GroupingEvents => new GroupingEventHost(this);
+
     public ITaskHost Tasks { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)

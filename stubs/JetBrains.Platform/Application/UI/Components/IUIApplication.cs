@@ -6,5 +6,8 @@ namespace JetBrains.Application.UI.Components
   public interface IUIApplication
   {
     IWindowBranding WindowBranding { get; }
+
+    /// <summary>The fonts of the running theme.</summary>
+    IFontsManager Theming { get; }
   }
 }

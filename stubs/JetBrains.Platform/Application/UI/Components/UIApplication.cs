@@ -7,8 +7,14 @@ namespace JetBrains.Application.UI.Components
   [ShellComponent]
   public class UIApplication : IUIApplication
   {
-    public UIApplication([NotNull] IWindowBranding windowBranding) { WindowBranding = windowBranding; }
+    public UIApplication([NotNull] IWindowBranding windowBranding, [CanBeNull] IFontsManager theming = null)
+    {
+      WindowBranding = windowBranding;
+      Theming = theming;
+    }
 
     public IWindowBranding WindowBranding { get; }
+
+    public IFontsManager Theming { get; }
   }
 }

@@ -8,7 +8,7 @@ using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 
 namespace JetBrains.Application.UI.Actions.ActionManager
 {
-  public class ActionDef : IActionDefWithId
+  public class ActionDef : IActionDefWithId, JetBrains.UI.ActionsRevised.Loader.IActionGroupDef
   {
     public ActionDef([NotNull] Type actionType)
     {
@@ -35,7 +35,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     /// <summary>The items of a group, in order: its constructor's parameters, then what insert points put into it.</summary>
     [NotNull] public List<ActionDef> Children { get; } = new List<ActionDef>();
 
-    public bool IsExecutable => typeof(IExecutableAction).IsAssignableFrom(ActionType);
+    public bool IsExecutable => typeof(IExecutableAction).IsAssignableFrom(ActionType) || typeof(ICheckableAction).IsAssignableFrom(ActionType);
 
     public override string ToString() => ActionId;
   }
