@@ -134,10 +134,6 @@ namespace JetBrains.DataFlow
       property.Advise(lifetime, value => handler(sequence.Next(), value));
     }
 
-    /// <summary>Like ForEachValue, for the values that are not null.</summary>
-    public static void ForEachValue_NotNull<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler) where T : class
-      => property.ForEachValue(lifetime, (lt, value) => { if (value != null) handler(lt, value); });
-
     public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
       => signal.Advise(lifetime, _ => handler());
 
