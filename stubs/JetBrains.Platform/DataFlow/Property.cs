@@ -82,6 +82,7 @@ namespace JetBrains.DataFlow
     public Property(string id, T value) : this(id) { myValue = value; myHasValue = true; }
     public Property(Lifetime lifetime, string id) : this(id) { }
     public Property(Lifetime lifetime, string id, T value) : this(id, value) { }
+    public Property(Lifetime lifetime, string id, T value, bool acknowledgeValue) : this(id, value) { }
 
     public string Id { get; }
 

@@ -15,5 +15,13 @@ namespace JetBrains.DataFlow
       source2.Change.Advise(lifetime, update);
       update();
     }
+
+    /// <summary>Each takes the other's value on change; the second takes the first's value now.</summary>
+    public static void CreateBidirectional<T>([NotNull] Lifetime lifetime, [NotNull] IProperty<T> first, [NotNull] IProperty<T> second)
+    {
+      first.Change.Advise(lifetime, args => { if (args.HasNew) second.Value = args.New; });
+      second.Change.Advise(lifetime, args => { if (args.HasNew) first.Value = args.New; });
+      second.Value = first.Value;
+    }
   }
 }

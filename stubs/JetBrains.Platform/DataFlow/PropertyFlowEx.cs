@@ -41,6 +41,11 @@ namespace JetBrains.DataFlow
       return result;
     }
 
+    /// <summary>True while the value is not null.</summary>
+    [NotNull]
+    public static IProperty<bool> CreateIsNotNull<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime) where T : class
+      => source.Select(lifetime, "IsNotNull", value => value != null);
+
     [CanBeNull]
     public static T GetNewOrNull<T>([NotNull] this PropertyChangedEventArgs<T> args) where T : class => args.HasNew ? args.New : null;
   }

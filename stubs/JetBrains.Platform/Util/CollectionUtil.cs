@@ -15,6 +15,8 @@ namespace JetBrains.Util
 
     public static bool IsSingle<T>([NotNull] this IEnumerable<T> items) => items.Take(2).Count() == 1;
 
+    public static bool HasAtLeast<T>([NotNull] this IEnumerable<T> items, int count) => items.Take(count).Count() == count;
+
     [NotNull] public static ICollection<T> AsCollection<T>([NotNull] this IEnumerable<T> items) => items as ICollection<T> ?? items.ToList();
 
     [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();

@@ -7,5 +7,7 @@ namespace JetBrains.Application.StdApplicationUI.StatusBars
   public interface IStatusBar
   {
     [NotNull] IListEvents<JetStatusBarIndicator> Indicators { get; }
+
+    [NotNull] IProperty<bool> IsVisible { get; }
   }
 }

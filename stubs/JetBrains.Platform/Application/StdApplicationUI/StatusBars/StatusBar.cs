@@ -7,5 +7,7 @@ namespace JetBrains.Application.StdApplicationUI.StatusBars
   public class StatusBar : IStatusBar
   {
     public IListEvents<JetStatusBarIndicator> Indicators { get; } = new ListEvents<JetStatusBarIndicator>("StatusBar.Indicators");
+
+    public IProperty<bool> IsVisible { get; } = new Property<bool>("StatusBar.IsVisible", false);
   }
 }

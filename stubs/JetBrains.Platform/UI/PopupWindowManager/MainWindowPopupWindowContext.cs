@@ -1,0 +1,10 @@
+// Stand-in for the platform's popup window context of the main window: where popups of the main window are placed.
+using JetBrains.Application;
+
+namespace JetBrains.UI.PopupWindowManager
+{
+  [ShellComponent]
+  public class MainWindowPopupWindowContext
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's theming of WPF controls.
+namespace JetBrains.UI.Theming
+{
+  public interface ITheming
+  {
+  }
+}
