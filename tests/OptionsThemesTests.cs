@@ -16,6 +16,8 @@ using JetBrains.Application.UI.Options;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages;
+using JetBrains.DotPeek.Options.Pages.ViewModel;
+using JetBrains.DotPeek.SymbolServer;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.DotPeek.Theming;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
@@ -96,6 +98,28 @@ namespace JetBrains.DotPeek.Tests
         finally
         {
           ourStore.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
+        }
+      });
+    }
+
+    [Fact]
+    public void SymbolServerPageStoresOnlyAPortTextThatFits()
+    {
+      Lifetimes.Using(lifetime =>
+      {
+        var page = new DotPeekSymbolServerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null, null);
+        var portText = page.CustomOptions.OfType<SymbolServerPortViewModel>().Single().PortString;
+        try
+        {
+          portText.Value = "8080";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+          portText.Value = "70000";
+          portText.Value = "port";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+        }
+        finally
+        {
+          ourStore.ResetValue((SymbolServerSettings x) => x.Port);
         }
       });
     }

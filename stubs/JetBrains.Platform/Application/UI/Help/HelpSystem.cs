@@ -14,5 +14,12 @@ namespace JetBrains.Application.UI.Help
     }
 
     public void ShowHelp([NotNull] string topic, HelpKind kind) => Logger.LogMessage(LoggingLevel.INFO, "Help topic: {0}", topic);
+
+    /// <summary>Shows the product's page of the help id; false when there is none.</summary>
+    public bool ShowProductHelp([NotNull] string helpId)
+    {
+      Logger.LogMessage(LoggingLevel.INFO, "Help topic: {0}", helpId);
+      return true;
+    }
   }
 }

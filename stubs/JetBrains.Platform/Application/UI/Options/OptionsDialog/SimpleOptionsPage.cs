@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using JetBrains.Annotations;
-using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DataFlow;
 using JetBrains.UI.RichText;
@@ -54,6 +53,8 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
       => AddValue(entry, caption);
 
     [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text));
+
+    [NotNull] public OptionEntity AddText([NotNull] string text) => Add(new OptionEntity(text));
 
     [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] System.Windows.Input.ICommand command) => Add(new OptionEntity(text));
 

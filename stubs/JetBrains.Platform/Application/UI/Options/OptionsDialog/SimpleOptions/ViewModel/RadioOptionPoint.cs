@@ -1,7 +1,7 @@
 // Stand-in for the platform's choice of a radio row: a value and its caption.
 using JetBrains.Annotations;
 
-namespace JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions
+namespace JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel
 {
   public class RadioOptionPoint
   {
