@@ -10,6 +10,8 @@ namespace JetBrains.Threading
 
     [NotNull] ReentrancyGuard ReentrancyGuard { get; }
 
+    [NotNull] GroupingEventHost GroupingEvents { get; }
+
     [NotNull] ITaskHost Tasks { get; }
   }
 }

@@ -46,5 +46,13 @@ namespace JetBrains.Threading
     }
 
     public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
+
+    /// <summary>Runs the action when on the main thread and not already inside the guard; false when it did not run.</summary>
+    public bool TryExecute(string name, Action action)
+    {
+      if (!Dispatcher.CheckAccess() || IsExecuting) return false;
+      Execute(name, action);
+      return true;
+    }
   }
 }
