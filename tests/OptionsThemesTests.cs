@@ -32,7 +32,16 @@ namespace JetBrains.DotPeek.Tests
 {
   public class OptionsThemesTests
   {
-    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
+    private static readonly SettingsStore ourStore = NewStore();
+
+    /// <summary>A store in a settings folder of its own: test runs of other processes share the user's.</summary>
+    private static SettingsStore NewStore()
+    {
+      var before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(ProgramRun.NewHome(), ".config"));
+      try { return new SettingsStore(new ProductSettingsLocation()); }
+      finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before); }
+    }
 
     /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
     private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
