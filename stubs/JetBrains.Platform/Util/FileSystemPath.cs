@@ -111,6 +111,10 @@ namespace JetBrains.Util
 
     public long FileLength => new FileInfo(FullPath).Length;
 
+    /// <summary>The size and times of the file; null when there is none.</summary>
+    [CanBeNull]
+    public FileSystemPathInfo Info => ExistsFile ? new FileSystemPathInfo(new FileInfo(FullPath)) : null;
+
     public DateTime FileModificationTimeUtc => File.GetLastWriteTimeUtc(FullPath);
 
     [NotNull]
@@ -175,6 +179,22 @@ namespace JetBrains.Util
     [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] string relative) => path.Combine(relative);
 
     public override string ToString() => FullPath;
+  }
+
+  public class FileSystemPathInfo
+  {
+    public FileSystemPathInfo([NotNull] FileInfo info)
+    {
+      Length = info.Length;
+      CreationTimeUtc = info.CreationTimeUtc;
+      ModificationTimeUtc = info.LastWriteTimeUtc;
+      AccessTimeUtc = info.LastAccessTimeUtc;
+    }
+
+    public long Length { get; }
+    public DateTime CreationTimeUtc { get; }
+    public DateTime ModificationTimeUtc { get; }
+    public DateTime AccessTimeUtc { get; }
   }
 
   public enum PathSearchFlags

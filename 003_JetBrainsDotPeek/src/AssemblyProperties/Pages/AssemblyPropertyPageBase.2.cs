@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using JetBrains.Annotations;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;

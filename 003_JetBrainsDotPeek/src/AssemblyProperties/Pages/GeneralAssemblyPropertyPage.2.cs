@@ -1,4 +1,4 @@
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Util;
 using JetBrains.Interop.WinApi.ShlwapiDll;
