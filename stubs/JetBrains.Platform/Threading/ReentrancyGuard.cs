@@ -45,9 +45,14 @@ namespace JetBrains.Threading
       else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
     }
 
-    /// <summary>Runs the action under the guard later on the main thread.</summary>
-    public void Queue(string name, Action action) => myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
-
     public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
+
+    /// <summary>Runs the action when on the main thread and not already inside the guard; false when it did not run.</summary>
+    public bool TryExecute(string name, Action action)
+    {
+      if (!Dispatcher.CheckAccess() || IsExecuting) return false;
+      Execute(name, action);
+      return true;
+    }
   }
 }
