@@ -8,5 +8,9 @@ namespace JetBrains.UI.CrossFramework
     public EitherControl(UIElement element) { Element = element; }
 
     public UIElement Element { get; }
+
+    public static implicit operator EitherControl(UIElement element) => element == null ? null : new EitherControl(element);
+
+    public static explicit operator UIElement(EitherControl control) => control?.Element;
   }
 }
