@@ -5,13 +5,6 @@ namespace JetBrains.UI.ActionSystem.ActionBar
 {
   public class ActionBarAutomationFocusedControlScope
   {
-    public ActionBarAutomationFocusedControlScope([NotNull] IActionBarManager actionBarManager, [NotNull] string actionId)
-    {
-      ActionBarManager = actionBarManager;
-      ActionId = actionId;
-    }
-
-    [NotNull] public IActionBarManager ActionBarManager { get; }
-    [NotNull] public string ActionId { get; }
+    public ActionBarAutomationFocusedControlScope([NotNull] IActionBarManager actionBarManager, [NotNull] string actionId) { }
   }
 }
