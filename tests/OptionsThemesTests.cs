@@ -1,8 +1,10 @@
 using System;
 using System.Linq.Expressions;
+using JetBrains.Application.Environment;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.UI.Icons;
 using JetBrains.Application.UI.Theming;
@@ -131,6 +133,23 @@ namespace JetBrains.DotPeek.Tests
           ourStore.ResetValue((SymbolServerSettings x) => x.Port);
         }
       });
+    }
+
+    [Fact]
+    public void DumpOfActionsAndShortcutsIsWrittenThroughTheActionManager()
+    {
+      var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Dump", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
+        catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      var files = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)).ToList();
+      var dumps = files.Select(System.IO.File.ReadAllText).Where(t => t.StartsWith("Scheme: ")).ToList();
+      files.ForEach(System.IO.File.Delete);
+      Assert.Contains(dumps, t => t.Contains("Actions without shortcuts: ") && t.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\""));
     }
 
     private class ThemeFlags : IColorThemeManager

@@ -21,6 +21,9 @@ namespace JetBrains.Util
 
     [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();
 
+    /// <summary>The texts joined with the separator.</summary>
+    [NotNull] public static string AggregateString([NotNull] this IEnumerable<string> items, [NotNull] string separator) => string.Join(separator, items);
+
     public static void ForEach<T>([NotNull] this IEnumerable<T> items, [NotNull] Action<T> action)
     {
       foreach (var item in items) action(item);

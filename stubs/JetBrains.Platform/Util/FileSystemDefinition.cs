@@ -15,6 +15,15 @@ namespace JetBrains.Util
     [NotNull]
     public static FileSystemPath GetTempPath() => FileSystemPath.Parse(Path.GetTempPath());
 
+    /// <summary>A new empty file with the extension (in the given folder, else the system's temporary folder); the caller deletes it.</summary>
+    [NotNull]
+    public static FileSystemPath CreateTemporaryFile([CanBeNull] FileSystemPath directory, [NotNull] string extension, [CanBeNull] string prefix = null)
+    {
+      var file = (directory.IsNullOrEmpty() ? FileSystemPath.Parse(Path.GetTempPath()) : directory).Combine((prefix ?? "") + Path.GetRandomFileName() + extension);
+      File.WriteAllBytes(file.FullPath, new byte[0]);
+      return file;
+    }
+
     /// <summary>A new empty folder (under the given one, else the system's temporary folder), deleted with what it holds when the lifetime ends.</summary>
     [NotNull]
     public static FileSystemPath CreateTemporaryDirectory([NotNull] Lifetime lifetime, [CanBeNull] FileSystemPath parent, [NotNull] string prefix)

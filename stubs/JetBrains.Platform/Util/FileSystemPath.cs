@@ -138,6 +138,12 @@ namespace JetBrains.Util
       using (var writer = new BinaryWriter(OpenFileForWriting())) write(writer);
     }
 
+    public void WriteTextStream([NotNull] Action<StreamWriter> write)
+    {
+      Directory.CreateDirectory();
+      using (var writer = new StreamWriter(OpenFileForWriting())) write(writer);
+    }
+
     [NotNull]
     public FileSystemPath[] GetChildDirectories([NotNull] string mask = "*")
     {
