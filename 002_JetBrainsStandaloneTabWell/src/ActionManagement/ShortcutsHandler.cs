@@ -6,7 +6,7 @@ using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.Interop.WinApi;
 using JetBrains.Standalone.Shell.ActionManagement;
-using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
+using JetBrains.UI.StdApplicationUI;
 using JetBrains.Util;
 
 namespace JetBrains.Standalone.TabWell.ActionManagement

@@ -20,6 +20,7 @@ using JetBrains.UI.PopupMenu;
 using JetBrains.UI.PopupWindowManager;
 using JetBrains.UI.Settings;
 using JetBrains.Application.StdApplicationUI.StatusBars;
+using JetBrains.UI.StdApplicationUI;
 using JetBrains.UI.Theming;
 using JetBrains.UI.Wpf;
 using JetBrains.Threading;

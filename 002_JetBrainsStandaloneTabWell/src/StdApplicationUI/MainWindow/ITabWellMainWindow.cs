@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using JetBrains.DataFlow;
 using JetBrains.UI.Application;
+using JetBrains.UI.StdApplicationUI;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow
 {

@@ -6,6 +6,7 @@ using JetBrains.Application.BuildScript.Application;
 using JetBrains.Application.Environment;
 using JetBrains.DataFlow;
 using JetBrains.UI.Application;
+using JetBrains.UI.StdApplicationUI;
 using JetBrains.Util;
 
 namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow {

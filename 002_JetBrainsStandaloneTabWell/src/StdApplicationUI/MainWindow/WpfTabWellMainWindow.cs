@@ -10,6 +10,7 @@ using JetBrains.Application.Environment;
 using JetBrains.DataFlow;
 using JetBrains.DataFlow.StandardPreconditions;
 using JetBrains.UI.Application;
+using JetBrains.UI.StdApplicationUI;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -18,7 +19,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow {
   /// Wraps one fixed WPF window and creates its native handle right away, so it can act as a
   /// Windows Forms owner before it is shown.
   /// </summary>
-  public class WpfTabWellMainWindow : ITabWellMainWindow, IWpfMainWindow, IMainWindow, System.Windows.Forms.IWin32Window {
+  public class WpfTabWellMainWindow : ITabWellMainWindow, IWpfMainWindow, IMainWindow, System.Windows.Forms.IWin32Window, JetBrains.UI.StdApplicationUI.IWpfMainWindow {
     private readonly unsafe void* myHwnd;
     private readonly IProperty<Window> myWindow;
     private readonly IProperty<ContentPresenter> myContentPresenter;
@@ -51,6 +52,15 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow {
     }
 
     IProperty<Window> IWpfMainWindow.MainWindow {
+      get { return myWindow; }
+    }
+
+    // The platform's main window is this one too.
+    IProperty<Window> JetBrains.UI.StdApplicationUI.IWpfMainWindow.MainWindow {
+      get { return myWindow; }
+    }
+
+    IProperty<Window> JetBrains.UI.StdApplicationUI.IWpfMainWindow.MainWpfWindow {
       get { return myWindow; }
     }
 

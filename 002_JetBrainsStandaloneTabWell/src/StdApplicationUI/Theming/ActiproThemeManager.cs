@@ -20,7 +20,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Theming
   using JetBrains.UI.Components.Theming;
   using JetBrains.Application.UI.Components.Theming;
   using JetBrains.UI.Components.Utils;
-  using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
+  using JetBrains.UI.StdApplicationUI;
   using JetBrains.UI.Theming;
   using JetBrains.Application.UI.Theming;
   using JetBrains.UI.Wpf;
