@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ProcessExplorer.ETW;
@@ -38,6 +39,11 @@ namespace JetBrains.DotPeek.ProcessExplorer
     /// </summary>
     private readonly HashSet<Action<IList<IEtwClrRecord>>> myConsumers = new HashSet<Action<IList<IEtwClrRecord>>>();
 
+    /// <summary>
+    /// Fired for each record of every collection run, on the thread that finished the run.
+    /// </summary>
+    private readonly Signal<IEtwClrRecord> myRecordAdded = new Signal<IEtwClrRecord>("EtwClrSessionManager.RecordAdded");
+
     public EtwClrSessionManager([NotNull] Lifetime lifetime, [NotNull] IThreading threading)
     {
       if (lifetime == null) throw new ArgumentNullException(nameof(lifetime));
@@ -46,6 +52,37 @@ namespace JetBrains.DotPeek.ProcessExplorer
       myLifetime = lifetime;
       myThreading = threading;
       myLogger = Logger.GetLogger(typeof(EtwClrSessionManager));
+      RegisterConsumer(lifetime, records =>
+      {
+        foreach (var record in records)
+          myRecordAdded.Fire(record);
+      });
+    }
+
+    /// <summary>
+    /// The handler gets each record that a collection run brings from now on, while the lifetime lasts.
+    /// </summary>
+    public void AdviseAddRecord([NotNull] Lifetime lifetime, [NotNull] Action<IEtwClrRecord> handler)
+    {
+      myRecordAdded.Advise(lifetime, handler);
+    }
+
+    /// <summary>
+    /// Collects the modules loaded now in the running processes and offers their records to the handler
+    /// until it returns true. Nothing is offered where the providers are unavailable.
+    /// </summary>
+    public void GetRunningAssemblies([NotNull] Func<IEtwClrRecord, bool> handler)
+    {
+      if (handler == null) throw new ArgumentNullException(nameof(handler));
+
+      var records = new List<IEtwClrRecord>();
+      GetOrCreateEtwSessionTask<EtwClrRundownSession>().WithNotNull(task => records.AddRange(task.Result));
+      GetOrCreateEtwSessionTask<EtwClrRuntimeSession>().WithNotNull(task => records.AddRange(task.Result));
+      foreach (var record in records)
+      {
+        if (handler(record))
+          return;
+      }
     }
 
 

@@ -21,8 +21,8 @@ using JetBrains.Application.UI.Controls;
 using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
-using JetBrains.UI.SrcView.ProcessExplorer;
-using JetBrains.UI.SrcView.ProcessExplorer.ETW;
+using JetBrains.DotPeek.ProcessExplorer;
+using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.SymbolServer

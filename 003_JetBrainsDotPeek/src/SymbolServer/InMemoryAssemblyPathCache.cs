@@ -5,8 +5,8 @@ using JetBrains.Annotations;
 using JetBrains.DataFlow;
 using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.ProjectModel;
-using JetBrains.UI.SrcView.ProcessExplorer;
-using JetBrains.UI.SrcView.ProcessExplorer.ETW;
+using JetBrains.DotPeek.ProcessExplorer;
+using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 

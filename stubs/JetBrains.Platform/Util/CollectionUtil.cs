@@ -37,5 +37,12 @@ namespace JetBrains.Util
     }
 
     [NotNull] public static IEnumerable<T> Concat<T>([NotNull] this IEnumerable<T> items, T item) => Enumerable.Concat(items, new[] { item });
+
+    [NotNull] public static T[] ToArray<T>([NotNull] this ICollection<T> collection)
+    {
+      var result = new T[collection.Count];
+      collection.CopyTo(result, 0);
+      return result;
+    }
   }
 }

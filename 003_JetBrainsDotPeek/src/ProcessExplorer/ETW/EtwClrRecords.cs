@@ -2,8 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
 using JetBrains.Interop.WinApi;
-using JetBrains.UI.ProcessExplorer;
-using JetBrains.UI.ProcessExplorer.Utils;
+using JetBrains.DotPeek.ProcessExplorer;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.ProcessExplorer.ETW

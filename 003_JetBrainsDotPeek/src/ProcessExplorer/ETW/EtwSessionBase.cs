@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using JetBrains.Interop.WinApi;
-using JetBrains.Interop.WinApi.Advapi32Dll;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 using JetBrains.Annotations;

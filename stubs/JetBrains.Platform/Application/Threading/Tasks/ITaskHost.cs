@@ -1,5 +1,6 @@
 // Stand-in for the platform's task host: runs work on background threads while a lifetime lasts.
 using System;
+using System.Threading.Tasks;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 
@@ -8,5 +9,13 @@ namespace JetBrains.Application.Threading.Tasks
   public interface ITaskHost
   {
     void Queue([NotNull] Lifetime lifetime, [NotNull] Action action, TaskPriority priority);
+
+    /// <summary>A task not yet started, cancelled when the lifetime ends.</summary>
+    [NotNull] Task<T> Create<T>([NotNull] Lifetime lifetime, [NotNull] Func<T> func);
+
+    [NotNull] Task<T> Start<T>([NotNull] Task<T> task);
+
+    /// <summary>A barrier whose disposal waits for the tasks given to it.</summary>
+    [NotNull] TaskBarrier CreateBarrier([NotNull] Lifetime lifetime);
   }
 }

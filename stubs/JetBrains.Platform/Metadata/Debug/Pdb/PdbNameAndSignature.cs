@@ -13,8 +13,8 @@ namespace JetBrains.Metadata.Debug.Pdb
     }
 
     /// <summary>The key of the PDB that a module names: the file name of its build path, and its signature and age.</summary>
-    public PdbNameAndSignature([NotNull] string pdbBuildPath, Guid signature, int age)
-      : this(PdbUtils.GetPdbFileNameWithoutExtension(pdbBuildPath), PdbUtils.GeneratePdbSignatureString(signature, age))
+    public PdbNameAndSignature([NotNull] string pdbBuildPath, Guid signature, uint age)
+      : this(PdbUtils.GetPdbFileNameWithoutExtension(pdbBuildPath), PdbUtils.GeneratePdbSignatureString(signature, (int) age))
     {
     }
 

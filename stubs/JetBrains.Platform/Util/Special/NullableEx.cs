@@ -1,0 +1,15 @@
+// Stand-in for the platform's helpers on values that may be null.
+using System;
+using JetBrains.Annotations;
+
+namespace JetBrains.Util.Special
+{
+  public static class NullableEx
+  {
+    /// <summary>Calls the action with the value unless it is null.</summary>
+    public static void WithNotNull<T>([CanBeNull] this T value, [NotNull] Action<T> action) where T : class
+    {
+      if (value != null) action(value);
+    }
+  }
+}
