@@ -2,6 +2,7 @@ using JetBrains.Annotations;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Threading;
 using JetBrains.DataFlow;
 using JetBrains.Metadata.Utils.CodeTextWriter;
 using JetBrains.ProjectModel;

@@ -43,13 +43,14 @@ namespace JetBrains.Application.Threading
     public ShellLocks()
     {
       ReentrancyGuard = new ReentrancyGuard(this);
+      Tasks = new TaskHost(this);
     }
 
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
-    public ITaskHost Tasks { get; } = new TaskHost();
+    public ITaskHost Tasks { get; }
 
     public void Queue(Lifetime lifetime, string name, Action action)
     {

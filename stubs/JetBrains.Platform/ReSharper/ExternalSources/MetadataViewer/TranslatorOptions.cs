@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.Threading;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.MetadataTranslator;
 
 namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
