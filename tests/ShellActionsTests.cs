@@ -29,15 +29,21 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>Runs the host on a thread of its own, runs the work on its main loop, and waits for the host to end.</summary>
     internal static Execution RunHost(Action<ShellLocks> work)
     {
-      Execution execution = null;
-      var engine = new Engine(new IJetHostMixin[0]);
-      var thread = new Thread(() => execution = engine.CreateAndRun());
-      thread.Start();
-      while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
-      work(engine.ShellContainer.GetComponent<ShellLocks>());
-      Assert.True(thread.Join(60000), "the host did not end");
-      return execution;
+      // One host at a time: the running one is the process's Engine.Current.
+      lock (ourHostLock)
+      {
+        Execution execution = null;
+        var engine = new Engine(new IJetHostMixin[0]);
+        var thread = new Thread(() => execution = engine.CreateAndRun());
+        thread.Start();
+        while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
+        work(engine.ShellContainer.GetComponent<ShellLocks>());
+        Assert.True(thread.Join(60000), "the host did not end");
+        return execution;
+      }
     }
+
+    private static readonly object ourHostLock = new object();
 
     [Fact]
     public void ExitRequestsShutdownThroughTheActionManager()
