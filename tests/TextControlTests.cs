@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
@@ -7,10 +8,15 @@ using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
+using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
 using JetBrains.DocumentModel.Impl;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.Standalone.Ide.Syntax;
 using JetBrains.Standalone.Ide.Syntax.LanguageHighlighting;
 using JetBrains.Standalone.TextControl;
+using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.Util;
@@ -37,6 +43,19 @@ namespace JetBrains.DotPeek.Tests
       public string AttributeId => null;
       public TextAttributes Attributes => null;
       public int Layer => 0;
+    }
+
+    private class ProjectFile : IProjectFile
+    {
+      public ProjectFile(string path, ProjectFileType type)
+      {
+        Location = FileSystemPath.Parse(path);
+        LanguageType = type;
+      }
+
+      public FileSystemPath Location { get; }
+      public string Name => Location.Name;
+      public ProjectFileType LanguageType { get; }
     }
 
     [Fact]
@@ -103,6 +122,38 @@ namespace JetBrains.DotPeek.Tests
       Assert.True(executed);
       Assert.False(before);
       Assert.True(after);
+    }
+  
+    [Fact]
+    public void FileOfAnOpenSolutionGetsTheLanguageOfItsFileTypeOtherDocumentsTheCommonOne()
+    {
+      string key = null, commonKey = null;
+      object provider = null, outliner = null;
+      var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
+      File.WriteAllText(path, "namespace A { }");
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "GetLanguage", () =>
+      {
+        try
+        {
+          var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
+          solutions.OpenExistingSolution(FileSystemPath.Parse(Path.ChangeExtension(path, ".sln")));
+          var document = solutions.CurrentSolution.Value.GetComponent<DocumentManager>().GetOrCreateDocument(new ProjectFile(path, new CSharpProjectFileType()));
+          var languages = Shell.Instance.GetComponent<ActiproSyntaxLanguageProvider>();
+          provider = languages;
+          var language = languages.GetLanguage(document);
+          key = language.Key;
+          outliner = language.GetService<IOutliner>();
+          commonKey = languages.GetLanguage(new DocumentImpl("text")).Key;
+        }
+        finally
+        {
+          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
+        }
+      }));
+      Assert.IsType<ActiproSyntaxLanguageProviderIde>(provider);
+      Assert.Equal("CSHARP", key);
+      Assert.NotNull(outliner);
+      Assert.Equal("ActiproSyntaxLanguage", commonKey);
     }
   }
 }

@@ -79,6 +79,9 @@ namespace JetBrains.DataFlow
 
   public static class ListEventsEx
   {
+    /// <summary>The items of the list as it is whenever it is enumerated.</summary>
+    [NotNull] public static IEnumerable<T> ToLiveEnumerable<T>([NotNull] this IReadonlyListEvents<T> list, [NotNull] Lifetime lifetime) => list;
+
     /// <summary>The handler gets each item added from now on.</summary>
     public static void Advise_Add<T>([NotNull] this ISignal<AddRemoveIndexEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<AddRemoveIndexEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.IsAdding) handler(args); });

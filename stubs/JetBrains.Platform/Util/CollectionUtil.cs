@@ -19,6 +19,9 @@ namespace JetBrains.Util
 
     [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();
 
+    [NotNull] public static IEnumerable<TResult> SelectNotNull<T, TResult>([NotNull] this IEnumerable<T> items, [NotNull] Func<T, TResult> selector) where TResult : class
+      => items.Select(selector).Where(result => result != null);
+
     public static void ForEach<T>([NotNull] this IEnumerable<T> items, [NotNull] Action<T> action)
     {
       foreach (var item in items) action(item);

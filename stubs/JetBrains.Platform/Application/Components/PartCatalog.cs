@@ -151,10 +151,19 @@ namespace JetBrains.Application.Components
       }
     }
 
-    /// <summary>The part classes that the given container creates, in the active zones.</summary>
+    /// <summary>The part classes that the given container creates, in the active zones; a part whose subclass is a part too is left to the subclass.</summary>
     [NotNull]
     public IEnumerable<Type> GetParts(PartScope scope)
-      => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t));
+    {
+      var parts = myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
+      return parts.Where(t => !parts.Any(other => IsSubclass(other, t)));
+    }
+
+    private static bool IsSubclass(Type type, Type baseType)
+    {
+      try { return type.IsSubclassOf(baseType); }
+      catch (Exception) { return false; }
+    }
 
     /// <summary>The classes of the program's assemblies that derive from the type, in the active zones: for the registries that find their items by type.</summary>
     [NotNull]

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ActiproSoftware.Text;
 using ActiproSoftware.Text.Implementation;
 using JetBrains.Application;
-using JetBrains.Application.Extensibility;
 using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.Threading;

@@ -1,0 +1,23 @@
+// Stand-in for the platform's list of open solutions: the solution manager's current solution, while it is open.
+using JetBrains.Application;
+using JetBrains.DataFlow;
+using JetBrains.ProjectModel.Impl;
+
+namespace JetBrains.ProjectModel
+{
+  [ShellComponent]
+  public class SolutionsManager
+  {
+    public SolutionsManager(Lifetime lifetime, SolutionManagerImpl solutionManager)
+    {
+      solutionManager.CurrentSolution.Change.Advise(lifetime, args =>
+      {
+        if (args.HasOld && args.Old != null) Solutions.Remove(args.Old);
+        if (args.HasNew && args.New != null) Solutions.Add(args.New);
+      });
+      if (solutionManager.CurrentSolution.Value != null) Solutions.Add(solutionManager.CurrentSolution.Value);
+    }
+
+    public IListEvents<ISolution> Solutions { get; } = new ListEvents<ISolution>("SolutionsManager.Solutions");
+  }
+}
