@@ -111,6 +111,9 @@ namespace JetBrains.Util.Logging
 
     public static void LogError([NotNull] string message) => Interface.Log(LoggingLevel.ERROR, message);
 
+    [StringFormatMethod("message")]
+    public static void LogError([NotNull] string message, params object[] args) => LogMessage(LoggingLevel.ERROR, message, args);
+
     public static void LogException([NotNull] Exception exception) => Interface.LogException(exception);
 
     public static void LogException([NotNull] string message, [NotNull] Exception exception) => Interface.Log(LoggingLevel.ERROR, message, exception);
@@ -122,6 +125,13 @@ namespace JetBrains.Util.Logging
     public static T Catch<T>([NotNull] Func<T> func) => Interface.Catch(func);
 
     public static void CatchSilent([NotNull] Action action) => Interface.CatchSilent(action);
+
+    /// <summary>The function's value; its default when it throws, which is logged quietly.</summary>
+    public static T CatchSilent<T>([NotNull] Func<T> func)
+    {
+      try { return func(); }
+      catch (Exception ex) { Interface.LogExceptionSilently(ex); return default(T); }
+    }
 
     public static void CatchIgnore([NotNull] Action action)
     {
