@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
 using System.Linq;
 using JetBrains.ReSharper.Psi;
 using JetBrains.TreeModels;
@@ -13,6 +14,14 @@ namespace JetBrains.DotPeek.ExplorerNodesModel
 {
   public static class AssemblyExplorerUtil
   {
+    /// <summary>
+    /// True when the file holds no assembly that can be read.
+    /// </summary>
+    public static bool AssemblyIsBroken([NotNull] this FileSystemPath path, [NotNull] AssemblyInfoCache assemblyInfoCache)
+    {
+      return assemblyInfoCache.GetAssemblyInfo(path.Directory, path.Name) == null;
+    }
+
     /// <summary>
     /// Returns null for nodes that are not assembly files or whose path matches no assembly known
     /// to the module manager.

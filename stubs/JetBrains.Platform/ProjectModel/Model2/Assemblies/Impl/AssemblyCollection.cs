@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
+using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.Util;
@@ -60,6 +61,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       }
     }
 
+    public IAssemblyCookie AddRef(FileSystemPath path, string reason, UniversalModuleReferenceContext context) => AddRef(path, reason);
+
     /// <summary>The assembly of the collection that the name chooses: the same name, the nearest version.</summary>
     [CanBeNull]
     public IAssembly Resolve([NotNull] AssemblyNameInfo name)
@@ -92,6 +95,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       }
 
       public IAssembly Assembly { get; }
+
+      public IAssemblyFile AssemblyFile => ((MetadataAssembly) Assembly).File;
 
       public void Dispose()
       {

@@ -7,5 +7,7 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
   public interface IAssemblyCookie : IDisposable
   {
     [NotNull] IAssembly Assembly { get; }
+
+    [NotNull] IAssemblyFile AssemblyFile { get; }
   }
 }

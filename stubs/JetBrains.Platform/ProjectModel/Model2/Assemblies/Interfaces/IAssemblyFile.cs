@@ -8,6 +8,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
   {
     [NotNull] FileSystemPath Location { get; }
 
+    [NotNull] string Name { get; }
+
     [NotNull] IAssembly Assembly { get; }
 
     /// <summary>True when the file is gone from the disk.</summary>
