@@ -1,6 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
 using System.Xml.Linq;
+using JetBrains.Application.DataContext;
+using JetBrains.Application.Environment;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.PropertiesWindow;
+using JetBrains.IDE.TreeBrowser;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.TreeModels;
 using JetBrains.DotPeek.AssemblyProperties.Pages;
 using JetBrains.DotPeek.Pdb;
 using JetBrains.Metadata.Reader.API;
@@ -14,8 +28,60 @@ using Xunit;
 
 namespace JetBrains.DotPeek.Tests
 {
+  [Collection("In-process host")]
   public class SymbolServerTests
   {
+    private class SelectedNodes : IDataContext
+    {
+      private class Node : TreeModelNode
+      {
+        public Node(object value) : base(null, value) { }
+        public override ICollection<TreeModelNode> Children => new TreeModelNode[0];
+      }
+
+      private readonly object myValue;
+      public SelectedNodes(object value) { myValue = value; }
+
+      public T GetData<T>(DataConstant<T> constant) where T : class
+        => (object) constant == TreeModelBrowser.TREE_MODEL_NODES ? (T) (object) new List<TreeModelNode> { new Node(myValue) } : null;
+    }
+
+    [Fact]
+    public void PropertiesWindowDataOfARealAssemblyNode()
+    {
+      var path = FileSystemPath.Parse(ProgramRun.ExePath);
+      PropertyDescriptorCollection properties = null;
+      object data = null;
+      ShellActionsTests.RunHost(locks =>
+      {
+        Action attempt = null;
+        attempt = () =>
+        {
+          var solution = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
+          if (solution == null) { locks.Queue(Lifetime.Eternal, "Wait for the solution", attempt); return; }
+          try
+          {
+            using (solution.GetComponent<AssemblyCollection>().AddRef(path, "Test"))
+            {
+              var node = new AssemblyFileNode(path, new AssemblyExplorerModel(solution.GetLifetime(), solution), null);
+              data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(new SelectedNodes(node));
+              properties = TypeDescriptor.GetProperties(data);
+            }
+          }
+          finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+        };
+        locks.Queue(Lifetime.Eternal, "Test", attempt);
+      });
+
+      Guid mvid;
+      using (var reader = new PEReader(File.OpenRead(path.FullPath)))
+        mvid = reader.GetMetadataReader().GetGuid(reader.GetMetadataReader().GetModuleDefinition().Mvid);
+      Assert.StartsWith("JetBrains.DotPeek, Version=", (string) properties["Name"].GetValue(data));
+      Assert.Equal(mvid.ToString().ToUpperInvariant(), properties["MVID"].GetValue(data));
+      Assert.Equal("v4.0.30319 / Any CPU", properties["Runtime"].GetValue(data));
+      Assert.Equal(".NETFramework v4.8", properties["Platform"].GetValue(data));
+    }
+
     /// <summary>The rows as the header pages make them (the pages themselves are WPF controls, which Mono can't load).</summary>
     private static BinaryStructRowObject[] Rows(BinaryStruct binaryStruct) => binaryStruct.Rows.Select(r => new BinaryStructRowObject(r)).ToArray();
 

@@ -7,13 +7,11 @@
  */
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Extensibility;
-using JetBrains.Application.UI.TreeBrowser;
-using JetBrains.Application.UI.TreeModels;
+using JetBrains.IDE.TreeBrowser;
 using JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders;
 using JetBrains.ProjectModel;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.Feature.Services;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.ReSharper.Feature.Services.Components;
 using JetBrains.Util;
 using System.Linq;
 

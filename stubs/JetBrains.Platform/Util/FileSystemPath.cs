@@ -194,7 +194,10 @@ namespace JetBrains.Util
       CreationTimeUtc = info.CreationTimeUtc;
       ModificationTimeUtc = info.LastWriteTimeUtc;
       AccessTimeUtc = info.LastAccessTimeUtc;
+      Attributes = info.Attributes;
     }
+
+    public FileAttributes Attributes { get; }
 
     public long Length { get; }
     public DateTime CreationTimeUtc { get; }

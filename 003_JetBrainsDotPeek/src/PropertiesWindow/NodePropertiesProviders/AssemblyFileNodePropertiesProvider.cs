@@ -7,8 +7,7 @@ using System.Reflection;
 
 using JetBrains.Annotations;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Feature.Services.Util;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Metadata.Utils.PE.Directories;

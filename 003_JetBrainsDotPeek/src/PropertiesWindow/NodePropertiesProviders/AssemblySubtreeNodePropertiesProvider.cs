@@ -2,7 +2,7 @@ using System.ComponentModel;
 using JetBrains.Annotations;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Feature.Services.Util;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders

@@ -3,7 +3,7 @@ using JetBrains.Annotations;
 
 namespace JetBrains.Application.DataContext
 {
-  public class DataConstant<T> where T : class
+  public class DataConstant<T> : IDataConstant where T : class
   {
     public DataConstant([NotNull] string name) { Name = name; }
 

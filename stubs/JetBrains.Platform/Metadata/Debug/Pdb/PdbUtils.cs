@@ -30,13 +30,16 @@ namespace JetBrains.Metadata.Debug.Pdb
             {
               case DebugDirectoryEntryType.CodeView:
                 var data = reader.ReadCodeViewDebugDirectoryData(entry);
-                result.Add(new DebugInfo7(entry.IsPortableCodeView ? DebugInfoType.Codeview50 : DebugInfoType.Codeview40, data.Path, data.Guid, data.Age));
+                result.Add(new DebugInfo7(DebugInfoType.Codeview, data.Path, data.Guid, data.Age));
                 break;
               case DebugDirectoryEntryType.EmbeddedPortablePdb:
-                result.Add(new DebugInfo7(DebugInfoType.EmbeddedPortable, null, Guid.Empty, 0));
+                result.Add(new DebugInfo7(DebugInfoType.EmbeddedPortable, null, Guid.Empty, (int) entry.Stamp));
                 break;
               case DebugDirectoryEntryType.Reproducible:
-                result.Add(new DebugInfo7(DebugInfoType.Deterministic, null, Guid.Empty, 0));
+                result.Add(new DebugInfo7(DebugInfoType.Deterministic, null, Guid.Empty, (int) entry.Stamp));
+                break;
+              case (DebugDirectoryEntryType) 4:
+                result.Add(new DebugInfo7(DebugInfoType.Misc, null, Guid.Empty, (int) entry.Stamp));
                 break;
             }
           }
@@ -51,7 +54,7 @@ namespace JetBrains.Metadata.Debug.Pdb
     [CanBeNull]
     public static string GetPdbSignature([NotNull] FileSystemPath assemblyPath)
     {
-      var info = GetDebugInfos(assemblyPath).FirstOrDefault(i => i.Type == DebugInfoType.Codeview40 || i.Type == DebugInfoType.Codeview50);
+      var info = GetDebugInfos(assemblyPath).FirstOrDefault(i => i.Type == DebugInfoType.Codeview);
       return info == null ? null : GeneratePdbSignatureString(info);
     }
 
@@ -60,7 +63,7 @@ namespace JetBrains.Metadata.Debug.Pdb
     public static string GeneratePdbSignatureString(Guid signature, int age) => signature.ToString("N").ToUpperInvariant() + age.ToString("X");
 
     [NotNull]
-    public static string GeneratePdbSignatureString([NotNull] DebugInfo7 info) => GeneratePdbSignatureString(info.Signature, info.Age);
+    public static string GeneratePdbSignatureString([NotNull] DebugInfo7 info) => GeneratePdbSignatureString(info.Signature, info.AgeOrTimestamp);
 
     /// <summary>The signature and age that a portable PDB carries in its id; false when the file is no portable PDB.</summary>
     public static bool GetSignatureAndAge([NotNull] FileSystemPath pdbPath, out Guid signature, out uint age)

@@ -1,11 +1,15 @@
-// Stand-in for the platform's kinds of debug directory entries.
+// Stand-in for the platform's kinds of debug directory entries, and of the PDBs they name.
 namespace JetBrains.Metadata.Utils.PE.Directories
 {
   public enum DebugInfoType
   {
-    /// <summary>CodeView data of a Windows PDB.</summary>
+    /// <summary>A CodeView entry: the PDB's path, signature and age.</summary>
+    Codeview,
+    /// <summary>A Misc entry.</summary>
+    Misc,
+    /// <summary>A Windows PDB (of a CodeView entry).</summary>
     Codeview40,
-    /// <summary>CodeView data of a portable PDB.</summary>
+    /// <summary>A portable PDB (of a CodeView entry).</summary>
     Codeview50,
     EmbeddedPortable,
     Deterministic

@@ -10,6 +10,7 @@ using JetBrains.ProjectModel.Model2.References;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Util;
+using JetBrains.Util.Dotnet.TargetFrameworkIds;
 using AssemblyNameInfo = JetBrains.Metadata.Utils.AssemblyNameInfo;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
@@ -28,6 +29,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       {
         var reader = pe.GetMetadataReader();
         AssemblyName = AssemblyNameInfo.Create(reader.GetAssemblyDefinition().GetAssemblyName());
+        Mvid = reader.GetGuid(reader.GetModuleDefinition().Mvid);
+        TargetFrameworkId = TargetFrameworkId.Create(ICSharpCode.Decompiler.Metadata.DotNetCorePathFinderExtensions.DetectTargetFrameworkId(new ICSharpCode.Decompiler.Metadata.PEFile(location.FullPath, pe)));
         myReferences = reader.AssemblyReferences
           .Select(h => (IAssemblyToAssemblyReference) new AssemblyReference(this, AssemblyNameInfo.Create(reader.GetAssemblyReference(h).GetAssemblyName())))
           .ToList();
@@ -38,6 +41,9 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
     public FileSystemPath Location { get; }
     public AssemblyNameInfo AssemblyName { get; }
     public string Name => AssemblyName.Name;
+    public string FullAssemblyName => AssemblyName.FullName;
+    public TargetFrameworkId TargetFrameworkId { get; }
+    public System.Guid Mvid { get; }
     public IPsiModule PsiModule { get; }
     public IAssemblyFile File => this;
     public bool IsMissing => !Location.ExistsFile;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using JetBrains.Metadata.Utils;
 using JetBrains.ReSharper.Psi;
+using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
@@ -11,6 +12,10 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
     [NotNull] AssemblyNameInfo AssemblyName { get; }
 
     [NotNull] string Name { get; }
+
+    [NotNull] string FullAssemblyName { get; }
+
+    [NotNull] TargetFrameworkId TargetFrameworkId { get; }
 
     [NotNull] IList<IAssemblyFile> GetFiles();
 

@@ -10,6 +10,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 
     [NotNull] string Name { get; }
 
+    System.Guid Mvid { get; }
+
     [NotNull] IAssembly Assembly { get; }
 
     /// <summary>True when the file is gone from the disk.</summary>
