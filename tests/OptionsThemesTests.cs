@@ -1,8 +1,10 @@
 using System;
 using System.Linq.Expressions;
+using JetBrains.Application.Environment;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.UI.Icons;
 using JetBrains.Application.UI.Theming;
@@ -16,6 +18,8 @@ using JetBrains.Application.UI.Options;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages;
+using JetBrains.DotPeek.Options.Pages.ViewModel;
+using JetBrains.DotPeek.SymbolServer;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.DotPeek.Theming;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
@@ -30,7 +34,16 @@ namespace JetBrains.DotPeek.Tests
 {
   public class OptionsThemesTests
   {
-    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
+    private static readonly SettingsStore ourStore = NewStore();
+
+    /// <summary>A store in a settings folder of its own: test runs of other processes share the user's.</summary>
+    private static SettingsStore NewStore()
+    {
+      var before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(ProgramRun.NewHome(), ".config"));
+      try { return new SettingsStore(new ProductSettingsLocation()); }
+      finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before); }
+    }
 
     /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
     private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
@@ -98,6 +111,45 @@ namespace JetBrains.DotPeek.Tests
           ourStore.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
         }
       });
+    }
+
+    [Fact]
+    public void SymbolServerPageStoresOnlyAPortTextThatFits()
+    {
+      Lifetimes.Using(lifetime =>
+      {
+        var page = new DotPeekSymbolServerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null, null);
+        var portText = page.CustomOptions.OfType<SymbolServerPortViewModel>().Single().PortString;
+        try
+        {
+          portText.Value = "8080";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+          portText.Value = "70000";
+          portText.Value = "port";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+        }
+        finally
+        {
+          ourStore.ResetValue((SymbolServerSettings x) => x.Port);
+        }
+      });
+    }
+
+    [Fact]
+    public void DumpOfActionsAndShortcutsIsWrittenThroughTheActionManager()
+    {
+      var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Dump", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
+        catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      var files = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)).ToList();
+      var dumps = files.Select(System.IO.File.ReadAllText).Where(t => t.StartsWith("Scheme: ")).ToList();
+      files.ForEach(System.IO.File.Delete);
+      Assert.Contains(dumps, t => t.Contains("Actions without shortcuts: ") && t.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\""));
     }
 
     private class ThemeFlags : IColorThemeManager

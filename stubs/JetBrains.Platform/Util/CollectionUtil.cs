@@ -21,6 +21,12 @@ namespace JetBrains.Util
 
     [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();
 
+    [NotNull] public static IEnumerable<TResult> SelectNotNull<T, TResult>([NotNull] this IEnumerable<T> items, [NotNull] Func<T, TResult> selector) where TResult : class
+      => items.Select(selector).Where(result => result != null);
+
+    /// <summary>The texts joined with the separator.</summary>
+    [NotNull] public static string AggregateString([NotNull] this IEnumerable<string> items, [NotNull] string separator) => string.Join(separator, items);
+
     public static void ForEach<T>([NotNull] this IEnumerable<T> items, [NotNull] Action<T> action)
     {
       foreach (var item in items) action(item);
@@ -39,5 +45,12 @@ namespace JetBrains.Util
     }
 
     [NotNull] public static IEnumerable<T> Concat<T>([NotNull] this IEnumerable<T> items, T item) => Enumerable.Concat(items, new[] { item });
+
+    [NotNull] public static T[] ToArray<T>([NotNull] this ICollection<T> collection)
+    {
+      var result = new T[collection.Count];
+      collection.CopyTo(result, 0);
+      return result;
+    }
   }
 }
