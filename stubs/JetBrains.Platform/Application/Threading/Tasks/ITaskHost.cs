@@ -16,5 +16,13 @@ namespace JetBrains.Application.Threading.Tasks
 
     /// <summary>The task of an asynchronous function is the one that ends when the function's own task ends.</summary>
     [NotNull] Task<T> Run<T>([NotNull] Lifetime lifetime, Scheduling scheduling, [NotNull] Func<Task<T>> func);
+
+    /// <summary>A task not yet started, cancelled when the lifetime ends.</summary>
+    [NotNull] Task<T> Create<T>([NotNull] Lifetime lifetime, [NotNull] Func<T> func);
+
+    [NotNull] Task<T> Start<T>([NotNull] Task<T> task);
+
+    /// <summary>A barrier whose disposal waits for the tasks given to it.</summary>
+    [NotNull] TaskBarrier CreateBarrier([NotNull] Lifetime lifetime);
   }
 }
