@@ -4,7 +4,7 @@ using JetBrains.Application.DataContext;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
-using JetBrains.Lifetimes;
+using JetBrains.Threading;
 using JetBrains.ReSharper.Feature.Services.ExternalSource;
 using JetBrains.ReSharper.Feature.Services.ExternalSources;
 

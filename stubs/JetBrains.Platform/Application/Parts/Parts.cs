@@ -11,13 +11,14 @@ namespace JetBrains.Application.Parts
     ContainerAsyncAnyThreadUnsafe,
     ContainerAsyncPrimaryThread,
     ContainerSyncPrimaryThread,
-    ContainerAsc = ContainerAsyncAnyThreadSafe,
     DemandAnyThread,
     DemandAnyThreadSafe,
     DemandAnyThreadUnsafe,
     DemandPrimaryThread,
     ActivatedInClient,
     LazyLight,
+    // Last, so that the members after it don't take the values of the container kinds.
+    ContainerAsc = ContainerAsyncAnyThreadSafe,
   }
 
   public static class InstantiationEx
