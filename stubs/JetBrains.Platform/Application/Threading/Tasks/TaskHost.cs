@@ -36,5 +36,20 @@ namespace JetBrains.Application.Threading.Tasks
       }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, scheduling == Scheduling.MainGuarded ? myLocks.Dispatcher.GetTaskScheduler() : TaskScheduler.Default);
 
     public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<Task<T>> func) => Run<Task<T>>(lifetime, scheduling, func).Unwrap();
+
+    public Task<T> Create<T>(Lifetime lifetime, Func<T> func)
+    {
+      var cancellation = new CancellationTokenSource();
+      lifetime.AddAction(cancellation.Cancel);
+      return new Task<T>(func, cancellation.Token);
+    }
+
+    public Task<T> Start<T>(Task<T> task)
+    {
+      task.Start(TaskScheduler.Default);
+      return task;
+    }
+
+    public TaskBarrier CreateBarrier(Lifetime lifetime) => new TaskBarrier(lifetime);
   }
 }
