@@ -17,7 +17,7 @@ namespace JetBrains.Application.Parts
     DemandPrimaryThread,
     ActivatedInClient,
     LazyLight,
-    // An alias last, so that it doesn't shift the values of the members after it.
+    // Last, so that the members after it don't take the values of the container kinds.
     ContainerAsc = ContainerAsyncAnyThreadSafe,
   }
 
