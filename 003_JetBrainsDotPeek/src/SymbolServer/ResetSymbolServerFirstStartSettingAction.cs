@@ -5,7 +5,6 @@ using JetBrains.Application.UI.Actions;
 using JetBrains.DotPeek.Resources;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 
 namespace JetBrains.DotPeek.SymbolServer
 {

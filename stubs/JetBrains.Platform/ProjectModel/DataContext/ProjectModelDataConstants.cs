@@ -1,0 +1,10 @@
+// Stand-in for the platform's data constants of the project model, by their other name.
+using JetBrains.Application.DataContext;
+
+namespace JetBrains.ProjectModel.DataContext
+{
+  public static class ProjectModelDataConstants
+  {
+    public static readonly DataConstant<ISolution> SOLUTION = DataConstants.SOLUTION;
+  }
+}
