@@ -12,6 +12,8 @@ using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.PropertiesWindow;
 using JetBrains.IDE.TreeBrowser;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.TreeModels;
@@ -21,8 +23,6 @@ using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;
 using JetBrains.ReSharper.ExternalSources.MetadataContent;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
-using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.Util;
 using Xunit;
 
@@ -40,18 +40,18 @@ namespace JetBrains.DotPeek.Tests
       }
 
       private readonly object myValue;
-      public SelectedNodes(object value) { myValue = value; }
+      private readonly ISolution mySolution;
+      public SelectedNodes(object value, ISolution solution) { myValue = value; mySolution = solution; }
 
       public T GetData<T>(DataConstant<T> constant) where T : class
-        => (object) constant == TreeModelBrowser.TREE_MODEL_NODES ? (T) (object) new List<TreeModelNode> { new Node(myValue) } : null;
+        => (object) constant == TreeModelBrowser.TREE_MODEL_NODES ? (T) (object) new List<TreeModelNode> { new Node(myValue) }
+          : (object) constant == ProjectModelDataConstants.SOLUTION ? (T) mySolution : null;
     }
 
-    [Fact]
-    public void PropertiesWindowDataOfARealAssemblyNode()
+    /// <summary>Runs the work on the main loop of the program's host, in this process, with a node of the assembly in its open solution; then ends the host.</summary>
+    private static void WithAssemblyNode(FileSystemPath path, Action<ISolution, AssemblyFileNode> work)
     {
-      var path = FileSystemPath.Parse(ProgramRun.ExePath);
-      PropertyDescriptorCollection properties = null;
-      object data = null;
+      Exception failure = null;
       ShellActionsTests.RunHost(locks =>
       {
         Action attempt = null;
@@ -62,15 +62,26 @@ namespace JetBrains.DotPeek.Tests
           try
           {
             using (solution.GetComponent<AssemblyCollection>().AddRef(path, "Test"))
-            {
-              var node = new AssemblyFileNode(path, new AssemblyExplorerModel(solution.GetLifetime(), solution), null);
-              data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(new SelectedNodes(node));
-              properties = TypeDescriptor.GetProperties(data);
-            }
+              work(solution, new AssemblyFileNode(path, new AssemblyExplorerModel(solution.GetLifetime(), solution), null));
           }
+          catch (Exception ex) { failure = ex; }
           finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
         };
         locks.Queue(Lifetime.Eternal, "Test", attempt);
+      });
+      if (failure != null) throw new Exception("Failed in the host", failure);
+    }
+
+    [Fact]
+    public void PropertiesWindowDataOfARealAssemblyNode()
+    {
+      var path = FileSystemPath.Parse(ProgramRun.ExePath);
+      PropertyDescriptorCollection properties = null;
+      object data = null;
+      WithAssemblyNode(path, (solution, node) =>
+      {
+        data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(new SelectedNodes(node, solution));
+        properties = TypeDescriptor.GetProperties(data);
       });
 
       Guid mvid;
@@ -100,20 +111,19 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void PdbContentIsDumpedAsXmlWithTheSignatureOfBothFiles()
+    public void PdbContentOfTheSelectedAssemblyIsDumpedAsXmlWithTheSignatureOfBothFiles()
     {
       var assembly = FileSystemPath.Parse(typeof(SymbolServerTests).Assembly.Location);
-      var pdb = assembly.ChangeExtension(".pdb");
-      var points = new PdbXmlNavigationProvider(new FileSystemPathNavigator()).CreateNavigationPoints(new PdbInfo(pdb, assembly)).ToList();
+      var xmlPath = Path.Combine(Path.GetTempPath(), "PdbXmlTemp", "JetBrains.DotPeek.Tests.xml");
+      File.Delete(xmlPath);
+      WithAssemblyNode(assembly, (solution, node) => new ShowPdbContentActionHandler().Execute(new SelectedNodes(node, solution), () => { }));
 
-      var xmlPath = ((FileSystemPathNavigator.FileNavigationPoint) Assert.Single(points)).Path;
-      Assert.Equal(Path.Combine(Path.GetTempPath(), "PdbXmlTemp", "JetBrains.DotPeek.Tests.xml"), xmlPath.FullPath);
-      var root = XDocument.Load(xmlPath.FullPath).Root;
+      var root = XDocument.Load(xmlPath).Root;
       Assert.Contains(root.Element("Documents").Elements("Document"), d => ((string) d.Attribute("Name")).EndsWith("SymbolServerTests.cs"));
       Assert.NotEmpty(root.Element("Methods").Elements("Method").Elements("SequencePoint"));
       var signature = root.Element("SignatureAndAge");
       Assert.StartsWith((string) signature.Attribute("Signature") + " ", (string) signature.Attribute("SignatureFromAssembly"));
-      Assert.Equal(pdb.FullPath, (string) root.Element("PdbFile"));
+      Assert.Equal(((string) root.Element("PdbFileFromAssembly")).Trim(), (string) root.Element("PdbFile"));
     }
   }
 }

@@ -1,4 +1,4 @@
-using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionsRevised;
@@ -8,7 +8,7 @@ using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb.Cache;
 using JetBrains.ReSharper.Feature.Services.Navigation;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using System.Linq;
 
 namespace JetBrains.DotPeek.Pdb
