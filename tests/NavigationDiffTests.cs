@@ -6,6 +6,16 @@ using System.Threading;
 using System.Xml.Linq;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
+using JetBrains.Application.Components;
+using JetBrains.Application.Threading;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.GotoAssembly;
+using JetBrains.DotPeek.GotoProviders;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
+using JetBrains.Text;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
 using JetBrains.DotPeek.ProcessExplorer.ETW;
@@ -79,6 +89,45 @@ namespace JetBrains.DotPeek.Tests
     {
       Assert.Equal(valid, DiffToolCommandLineArguments.IsValidDiffToolArguments(arguments, out var error));
       Assert.Equal(valid, error == null);
+    }
+
+    private class SolutionScope : INavigationScope
+    {
+      private readonly ISolution mySolution;
+      public SolutionScope(ISolution solution) { mySolution = solution; }
+      public ISolution GetSolution() => mySolution;
+    }
+
+    [Fact]
+    public void GotoAssemblyMatchesAssemblyNamesElseTheirFileNames()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      try
+      {
+        var locks = new ShellLocks();
+        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Goto.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
+        solution.Container.Register(typeof(AssemblyCollection));
+        solution.Container.Compose();
+        var platform = FileSystemPath.Parse(typeof(ShellLocks).Assembly.Location);
+        var collection = solution.GetComponent<AssemblyCollection>();
+        collection.AddRef(platform, "test");
+        collection.AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test");
+        var provider = new GotoAssemblyProvider(locks);
+        var scope = new SolutionScope(solution);
+
+        var byName = provider.FindMatchingInfos(new IdentifierMatcher("JBPlat"), scope, new GotoContext(), () => false).ToList();
+        Assert.Equal(new[] { "JetBrains.Platform" }, byName.Select(m => m.Identifier));
+        var byFile = provider.FindMatchingInfos(new IdentifierMatcher("Platdll"), scope, new GotoContext(), () => false).ToList();
+        Assert.Equal(new[] { "JetBrains.Platform.dll" }, byFile.Select(m => m.Identifier));
+        Assert.Empty(provider.FindMatchingInfos(new IdentifierMatcher("JBPlat"), scope, new GotoContext(), () => true));
+
+        var occurrence = Assert.IsType<ProjectAssemblyFileOccurrence>(Assert.Single(provider.GetOccurrencesByMatchingInfo(byFile[0], scope, new GotoContext(), () => false)));
+        Assert.Equal(platform, occurrence.AssemblyFile.Location);
+      }
+      finally
+      {
+        lifetime.Terminate();
+      }
     }
 
     [Fact]

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Application;
 using JetBrains.Application.Threading;
-using JetBrains.Application.UI.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Misc;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;

@@ -1,5 +1,6 @@
 // Stand-in for the platform's envoy of a project-model element.
 using JetBrains.Annotations;
+using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
 namespace JetBrains.ProjectModel
 {
@@ -8,6 +9,10 @@ namespace JetBrains.ProjectModel
     private readonly IProjectModelElement myElement;
 
     public ProjectModelElementEnvoy([NotNull] IProjectModelElement element) { myElement = element; }
+
+    public ProjectModelElementEnvoy([NotNull] IProjectModelElement element, [CanBeNull] TargetFrameworkId targetFrameworkId) : this(element) { }
+
+    public bool IsValid => myElement != null;
 
     [CanBeNull] public IProjectModelElement GetValidProjectElement() => myElement;
 

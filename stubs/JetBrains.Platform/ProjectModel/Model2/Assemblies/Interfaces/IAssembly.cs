@@ -6,7 +6,7 @@ using JetBrains.ReSharper.Psi;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssembly
+  public interface IAssembly : IProjectModelElement
   {
     [NotNull] AssemblyNameInfo AssemblyName { get; }
 

@@ -4,7 +4,7 @@ using JetBrains.Util;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssemblyFile
+  public interface IAssemblyFile : IProjectModelElement
   {
     [NotNull] FileSystemPath Location { get; }
 

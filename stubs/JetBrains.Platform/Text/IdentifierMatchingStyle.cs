@@ -1,0 +1,11 @@
+// Stand-in for the platform's ways of matching a filter against identifiers.
+namespace JetBrains.Text
+{
+  public enum IdentifierMatchingStyle
+  {
+    /// <summary>The filter's characters, in order, at the starts of the identifier's parts ("GAP" and "GoAsPr" match "GotoAssemblyProvider").</summary>
+    Algorithmic,
+    /// <summary>The filter anywhere in the identifier.</summary>
+    Substring,
+  }
+}
