@@ -21,7 +21,7 @@ using JetBrains.DotPeek.SymbolServer;
 using JetBrains.DotPeek.Utils;
 using JetBrains.DotPeekCommon.Resources;
 using JetBrains.IDE.ResultList;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;

@@ -1,4 +1,5 @@
 // Stand-in for the platform's data constants of the shell's UI.
+using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionSystem.Actions.CloseAll;
 
@@ -7,5 +8,7 @@ namespace JetBrains.UI
   public static class DataConstants
   {
     public static readonly DataConstant<ICloseAllItems> CloseAllItems = new DataConstant<ICloseAllItems>("CloseAllItems");
+
+    [CanBeNull] public static ICloseAllItems GetCloseAllItems([NotNull] this IDataContext context) => context.GetData(CloseAllItems);
   }
 }

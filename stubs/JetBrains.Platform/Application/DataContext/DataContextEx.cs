@@ -8,5 +8,8 @@ namespace JetBrains.Application.DataContext
   {
     [NotNull]
     public static T GetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.GetComponent<T>();
+
+    [CanBeNull]
+    public static T TryGetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.Components.TryGetComponent<T>();
   }
 }

@@ -6,5 +6,7 @@ namespace JetBrains.ProjectModel.DataContext
   public static class ProjectModelDataConstants
   {
     public static readonly DataConstant<ISolution> SOLUTION = DataConstants.SOLUTION;
+
+    public static readonly DataConstant<IProjectModelElement> PROJECT_MODEL_ELEMENT = new DataConstant<IProjectModelElement>("PROJECT_MODEL_ELEMENT");
   }
 }

@@ -15,6 +15,16 @@ namespace JetBrains.Application.UI.Icons.CommonThemedIcons
       public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Copy16x16");
     }
 
+    public sealed class Backward : CompiledIconClass
+    {
+      public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Backward");
+    }
+
+    public sealed class Forward : CompiledIconClass
+    {
+      public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Forward");
+    }
+
     public sealed class Question : CompiledIconClass
     {
       public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Question");

@@ -8,5 +8,9 @@ namespace JetBrains.Application.UI.Options.Options.ThemedIcons
     public sealed class ConnectionSettings : CompiledIconClass
     {
     }
+
+    public sealed class Options : CompiledIconClass
+    {
+    }
   }
 }

@@ -1,0 +1,8 @@
+// Stand-in for the platform's zone of the internal (diagnostic) features.
+namespace JetBrains.Application.BuildScript.Application.Zones
+{
+  [ZoneDefinition]
+  public interface IInternalVisibilityZone : IZone
+  {
+  }
+}
