@@ -15,6 +15,7 @@ using JetBrains.Platform.Test.Integration.FrameworkCommon.Server.Components;
 using JetBrains.UI.Application;
 using JetBrains.UI.ExceptionReport;
 using JetBrains.Util.Logging;
+using IgnoreException = NUnit.Framework.IgnoreException;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -27,6 +28,12 @@ namespace JetBrains.DotPeek.Tests
       public void Passes() { }
 
       public void Fails() { throw new InvalidOperationException("The fixture failed."); }
+
+      public void Ignored() { throw new IgnoreException("Not here."); }
+
+      public string Echo() => "";
+
+      public string Echo(string text) => text;
     }
 
     private class MainWindow : IMainWindow
@@ -82,11 +89,11 @@ namespace JetBrains.DotPeek.Tests
         }
 
         // As in the program, the runner's calls come on another thread than the one that made the server.
-        TaskResult Run(string method)
+        TaskResult Run(string method, params object[] parameters)
         {
           TaskResult result = null;
-          var thread = new Thread(() => result = ((IIntegrationTestsServer) server).RunTest("Fixture." + method, TestClassInfo.Build(typeof(Fixture)),
-            TestMethodInfo.Build(typeof(Fixture).GetMethod(method)), 0, TimeSpan.FromMinutes(1)));
+          var methodInfo = TestMethodInfo.Build(typeof(Fixture).GetMethod(method, Array.ConvertAll(parameters, p => p.GetType())), parameters);
+          var thread = new Thread(() => result = ((IIntegrationTestsServer) server).RunTest("Fixture." + method, TestClassInfo.Build(typeof(Fixture)), methodInfo, 0, TimeSpan.FromMinutes(1)));
           thread.Start();
           thread.Join();
           return result;
@@ -98,6 +105,9 @@ namespace JetBrains.DotPeek.Tests
         Assert.False(failed.IsSuccessful);
         Assert.Equal("The fixture failed.", failed.Message);
         Assert.Contains("Fixture.Fails", failed.Exceptions[0].StackTrace);
+        Assert.Throws<IgnoreException>(() => Run(nameof(Fixture.Ignored)).ThrowIfUnsuccessful());
+        // An overloaded name is bound by the runner's parameters, which the method is given; its result is the response.
+        Assert.Equal("runner's", Run(nameof(Fixture.Echo), "runner's").Response);
       });
     }
   }

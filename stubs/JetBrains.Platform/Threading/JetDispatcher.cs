@@ -25,6 +25,9 @@ namespace JetBrains.Threading
     /// <summary>The dispatcher of the calling thread; its work runs while the thread pumps it (<see cref="Run"/>).</summary>
     [NotNull] public static JetDispatcher CurrentDispatcher => ourCurrent ?? (ourCurrent = new JetDispatcher(Thread.CurrentThread));
 
+    /// <summary>Makes this the dispatcher of the calling thread.</summary>
+    internal void MakeCurrent() => ourCurrent = this;
+
     public bool CheckAccess() => myLocks?.IsOnMainThread() ?? Thread.CurrentThread == myThread;
 
     public void AssertAccess()

@@ -44,6 +44,8 @@ namespace JetBrains.Application.Threading
     {
       ReentrancyGuard = new ReentrancyGuard(this);
       Tasks = new TaskHost(this);
+      // The thread that makes the shell locks is the main thread: work for its dispatcher goes to their queue.
+      Dispatcher.MakeCurrent();
     }
 
     public JetDispatcher Dispatcher => ReentrancyGuard.Dispatcher;
