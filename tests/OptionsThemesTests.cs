@@ -16,6 +16,8 @@ using JetBrains.Application.UI.Options;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages;
+using JetBrains.DotPeek.Options.Pages.ViewModel;
+using JetBrains.DotPeek.SymbolServer;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.DotPeek.Theming;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
@@ -30,7 +32,16 @@ namespace JetBrains.DotPeek.Tests
 {
   public class OptionsThemesTests
   {
-    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
+    private static readonly SettingsStore ourStore = NewStore();
+
+    /// <summary>A store in a settings folder of its own: test runs of other processes share the user's.</summary>
+    private static SettingsStore NewStore()
+    {
+      var before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(ProgramRun.NewHome(), ".config"));
+      try { return new SettingsStore(new ProductSettingsLocation()); }
+      finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before); }
+    }
 
     /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
     private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
@@ -96,6 +107,28 @@ namespace JetBrains.DotPeek.Tests
         finally
         {
           ourStore.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
+        }
+      });
+    }
+
+    [Fact]
+    public void SymbolServerPageStoresOnlyAPortTextThatFits()
+    {
+      Lifetimes.Using(lifetime =>
+      {
+        var page = new DotPeekSymbolServerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null, null);
+        var portText = page.CustomOptions.OfType<SymbolServerPortViewModel>().Single().PortString;
+        try
+        {
+          portText.Value = "8080";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+          portText.Value = "70000";
+          portText.Value = "port";
+          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
+        }
+        finally
+        {
+          ourStore.ResetValue((SymbolServerSettings x) => x.Port);
         }
       });
     }
