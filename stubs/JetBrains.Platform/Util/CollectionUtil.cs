@@ -21,6 +21,9 @@ namespace JetBrains.Util
 
     [NotNull] public static T[] AsArray<T>([NotNull] this IEnumerable<T> items) => items as T[] ?? items.ToArray();
 
+    [NotNull] public static IEnumerable<TResult> SelectNotNull<T, TResult>([NotNull] this IEnumerable<T> items, [NotNull] Func<T, TResult> selector) where TResult : class
+      => items.Select(selector).Where(result => result != null);
+
     /// <summary>The texts joined with the separator.</summary>
     [NotNull] public static string AggregateString([NotNull] this IEnumerable<string> items, [NotNull] string separator) => string.Join(separator, items);
 
