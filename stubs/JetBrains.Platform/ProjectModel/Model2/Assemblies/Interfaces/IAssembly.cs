@@ -7,7 +7,7 @@ using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssembly
+  public interface IAssembly : IProjectModelElement
   {
     [NotNull] AssemblyNameInfo AssemblyName { get; }
 
