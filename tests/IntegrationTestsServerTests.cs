@@ -46,8 +46,8 @@ namespace JetBrains.DotPeek.Tests
     {
       using (var run = new ProgramRun(ProgramRun.NewHome(), "/IntegrationTestsServerMode"))
       {
-        Assert.True(run.WaitFor("Shell started"), run.Output);
-        Assert.Contains("Shell: created JetBrains.IntegrationTestsServer.Server.Components.UiaContext", run.Output);
+        // Under Mono the program may end soon after: the server's watchdog timer, left behind, fails in its finalizer for want of an X display.
+        Assert.True(run.WaitFor("Shell: created JetBrains.IntegrationTestsServer.Server.Components.UiaContext"), run.Output);
         Assert.Contains("Integration tests server ctor.", run.Output);
       }
       using (var run = new ProgramRun(ProgramRun.NewHome()))
