@@ -1,5 +1,6 @@
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
 using JetBrains.TextControl.Impl;

@@ -1,4 +1,5 @@
 using JetBrains.Application.BuildScript.Application.Zones;
+using JetBrains.Standalone.TabWell;
 using JetBrains.TextControl;
 
 namespace JetBrains.Standalone.TextControl.TextControl.TabWell

@@ -1,0 +1,16 @@
+// Stand-in for the platform's checks of the shell locks: work that must run guarded, on the main thread.
+using JetBrains.Annotations;
+using JetBrains.Util;
+using JetBrains.Util.Logging;
+
+namespace JetBrains.Application.Threading
+{
+  public static class ShellLocksEx
+  {
+    /// <summary>Logs an error when the caller is not on the main thread.</summary>
+    public static void LogAssertGuarded([NotNull] this IShellLocks locks)
+    {
+      if (!locks.IsOnMainThread()) Logger.LogError("Not guarded: the caller is not on the main thread");
+    }
+  }
+}
