@@ -30,5 +30,20 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
     {
       return node.Model.Solution.GetComponent<AssemblyCollection>().GetFileByLocation(node.Path);
     }
+
+    /// <summary>
+    /// The assembly file of the nearest assembly node at or above the node; null when there is none or it is not loaded.
+    /// </summary>
+    [CanBeNull]
+    public static IAssemblyFile TryGetAssemblyFile([NotNull] this IExplorerNode node)
+    {
+      for (var n = node; n != null; n = n.Parent)
+      {
+        var assemblyFileNode = n as IAssemblyFileNode;
+        if (assemblyFileNode != null)
+          return assemblyFileNode.GetAssemblyFile();
+      }
+      return null;
+    }
   }
 }

@@ -2,8 +2,7 @@ using System.ComponentModel;
 using JetBrains.Annotations;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.ReSharper.Psi;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {
