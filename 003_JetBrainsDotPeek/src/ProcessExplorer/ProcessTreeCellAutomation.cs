@@ -1,7 +1,7 @@
 using System;
 using JetBrains.Annotations;
 using JetBrains.UI.RichText;
-using JetBrains.UI.Wpf;
+using JetBrains.Application.UI.UIAutomation;
 using JetBrains.Util;
 using JetBrains.Util.Special;
 

@@ -32,7 +32,7 @@ namespace JetBrains.DataFlow
     bool Remove(T item);
   }
 
-  public class ListEvents<T> : IListEvents<T>
+  public class ListEvents<T> : IListEvents<T>, IList<T>
   {
     private readonly List<T> myItems = new List<T>();
 
@@ -43,7 +43,41 @@ namespace JetBrains.DataFlow
 
     public int Count { get { lock (myItems) return myItems.Count; } }
 
-    public T this[int index] { get { lock (myItems) return myItems[index]; } }
+    public T this[int index]
+    {
+      get { lock (myItems) return myItems[index]; }
+      set { RemoveAt(index); Insert(index, value); }
+    }
+
+    public bool IsReadOnly => false;
+
+    public int IndexOf(T item) { lock (myItems) return myItems.IndexOf(item); }
+
+    public bool Contains(T item) => IndexOf(item) >= 0;
+
+    public void CopyTo(T[] array, int arrayIndex) { lock (myItems) myItems.CopyTo(array, arrayIndex); }
+
+    public void Insert(int index, T item)
+    {
+      lock (myItems) myItems.Insert(index, item);
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index));
+    }
+
+    public void RemoveAt(int index)
+    {
+      T item;
+      lock (myItems)
+      {
+        item = myItems[index];
+        myItems.RemoveAt(index);
+      }
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index));
+    }
+
+    public void Clear()
+    {
+      while (Count > 0) RemoveAt(Count - 1);
+    }
 
     public void Add(T item)
     {

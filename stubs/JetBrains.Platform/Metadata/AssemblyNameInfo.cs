@@ -15,6 +15,9 @@ namespace JetBrains.Metadata.Utils
 
     [NotNull] public static AssemblyNameInfo Create([NotNull] AssemblyName name) => new AssemblyNameInfo(name);
 
+    /// <summary>The name with no parts.</summary>
+    [NotNull] public static readonly AssemblyNameInfo Empty = new AssemblyNameInfo(new AssemblyName());
+
     [NotNull] public static AssemblyNameInfo Parse([NotNull] string fullName) => new AssemblyNameInfo(new AssemblyName(fullName));
 
     [CanBeNull]
@@ -50,6 +53,9 @@ namespace JetBrains.Metadata.Utils
 
   public static class AssemblyNameInfoEx
   {
+    /// <summary>The name a full assembly name stands for; null for text that is none.</summary>
+    [CanBeNull] public static AssemblyNameInfo ParseAssemblyName([CanBeNull] this string fullName) => AssemblyNameInfo.TryParse(fullName);
+
     /// <summary>
     /// The candidate that the name chooses: among those that the comparer (by default: the same name, culture and public key token) matches,
     /// the same version, else the lowest higher one, else the highest; index -1 when none matches.

@@ -9,6 +9,10 @@ namespace JetBrains.UI.RichText
 
     public TextStyle(FontStyle fontStyle) { FontStyle = fontStyle; }
 
+    public TextStyle(FontStyle fontStyle, Color foregroundColor) : this(fontStyle) { ForegroundColor = foregroundColor; }
+
     public FontStyle FontStyle { get; }
+
+    public Color ForegroundColor { get; }
   }
 }

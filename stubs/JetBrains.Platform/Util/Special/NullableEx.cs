@@ -11,5 +11,10 @@ namespace JetBrains.Util.Special
     {
       if (value != null) action(value);
     }
+
+    /// <summary>The function of the value, or null for a null value.</summary>
+    [CanBeNull]
+    public static TResult IfNotNull<T, TResult>([CanBeNull] this T value, [NotNull] Func<T, TResult> func) where T : class where TResult : class
+      => value == null ? null : func(value);
   }
 }
