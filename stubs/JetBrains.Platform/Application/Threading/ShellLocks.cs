@@ -13,9 +13,6 @@ namespace JetBrains.Application.Threading
 {
   public interface IShellLocks : IThreading
   {
-    /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
-    void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
-
     /// <summary>Runs the action now when on the main thread, else queues it there.</summary>
     void ExecuteOrQueue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
 
@@ -34,7 +31,7 @@ namespace JetBrains.Application.Threading
     void AssertMainThread();
   }
 
-  public class ShellLocks : IShellLocks
+  public class ShellLocks : IShellLocks, IThreading
   {
     private readonly BlockingCollection<Action> myQueue = new BlockingCollection<Action>();
     private readonly ReaderWriterLockSlim myLock = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
