@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 using JetBrains.Application;
-using JetBrains.Application.Settings.Store.Implementation;
+using JetBrains.Application.Settings;
 using JetBrains.DataFlow;
 using JetBrains.TextControl.ErrorStripe;
 
