@@ -1,4 +1,5 @@
 using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.DataContext;
 using JetBrains.DotPeek.Utils;
 using JetBrains.Util;

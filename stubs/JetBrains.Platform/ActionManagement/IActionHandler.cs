@@ -1,13 +1,9 @@
-// Stand-in for the platform's action handler of the older action system: Update tells whether it can run here, Execute runs it.
-using JetBrains.Application.DataContext;
+// Stand-in for the platform's action handler of the older action system: an executable action under its older name, so the action manager registers it too.
 using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.ActionManagement
 {
-  public interface IActionHandler
+  public interface IActionHandler : IExecutableAction
   {
-    bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate);
-
-    void Execute(IDataContext context, DelegateExecute nextExecute);
   }
 }
