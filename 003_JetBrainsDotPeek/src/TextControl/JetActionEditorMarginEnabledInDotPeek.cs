@@ -4,7 +4,6 @@ using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.PopupLayout;
 using JetBrains.DataFlow;
-using JetBrains.Lifetimes;
 using JetBrains.TextControl.JetActionMargin;
 
 namespace JetBrains.DotPeek.TextControl

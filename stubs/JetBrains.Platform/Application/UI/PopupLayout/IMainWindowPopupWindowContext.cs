@@ -1,0 +1,7 @@
+// Stand-in for the platform's popup context of the main window: where popups of the main window open.
+namespace JetBrains.Application.UI.PopupLayout
+{
+  public interface IMainWindowPopupWindowContext
+  {
+  }
+}
