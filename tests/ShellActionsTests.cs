@@ -1,11 +1,25 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
+using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment;
+using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Environment.HostParameters;
+using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DataFlow;
+using JetBrains.DataStructures;
+using JetBrains.DotPeek.Actions.Internal;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.DataContext;
+using JetBrains.UI.ActionSystem.Actions.CloseAll;
+using JetBrains.Util;
+using JetBrains.DotPeek.License;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -24,15 +38,21 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>Runs the host on a thread of its own, runs the work on its main loop, and waits for the host to end.</summary>
     internal static Execution RunHost(Action<ShellLocks> work)
     {
-      Execution execution = null;
-      var engine = new Engine(new IJetHostMixin[0]);
-      var thread = new Thread(() => execution = engine.CreateAndRun());
-      thread.Start();
-      while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
-      work(engine.ShellContainer.GetComponent<ShellLocks>());
-      Assert.True(thread.Join(60000), "the host did not end");
-      return execution;
+      // One host at a time: the running one is the process's Engine.Current.
+      lock (ourHostLock)
+      {
+        Execution execution = null;
+        var engine = new Engine(new IJetHostMixin[0]);
+        var thread = new Thread(() => execution = engine.CreateAndRun());
+        thread.Start();
+        while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
+        work(engine.ShellContainer.GetComponent<ShellLocks>());
+        Assert.True(thread.Join(60000), "the host did not end");
+        return execution;
+      }
     }
+
+    private static readonly object ourHostLock = new object();
 
     [Fact]
     public void ExitRequestsShutdownThroughTheActionManager()
@@ -41,6 +61,58 @@ namespace JetBrains.DotPeek.Tests
       RunHost(locks => locks.Queue(Lifetime.Eternal, "Exit",
         () => executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
       Assert.True(executed);
+    }
+
+    /// <summary>
+    /// The gate's check, as the program makes it from its settings (the gate itself can't be made here: it needs WPF):
+    /// an acceptance counts only from the release licence version on.
+    /// </summary>
+    [Fact]
+    public void LicenseAgreementAcceptedOnlyFromTheReleaseVersionOn()
+    {
+      var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.License.DotPeekLicenseAgreement");
+      Func<bool> accepted = () =>
+      {
+        var gate = FormatterServices.GetUninitializedObject(type);
+        type.GetField("mySettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gate, new SettingsStore(new ProductSettingsLocation()));
+        return (bool) type.GetMethod("IsLicenseAccepted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gate, null);
+      };
+      var store = new SettingsStore(new ProductSettingsLocation());
+      Assert.False(accepted());
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
+      Assert.False(accepted());
+      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
+      Assert.True(accepted());
+    }
+
+    /// <summary>A document tab of a decompiled file, as the data context of an action run from it.</summary>
+    private class DocumentTab : IDataContext, IProjectItem, ICloseAllItems, ICloseAllItem
+    {
+      public DocumentTab(string file) { Location = FileSystemPath.Parse(file); }
+      public readonly List<ICloseAllItem> Closed = new List<ICloseAllItem>();
+      public FileSystemPath Location { get; }
+      public T GetData<T>(DataConstant<T> constant) where T : class
+        => (object) constant == ProjectModelDataConstants.PROJECT_MODEL_ELEMENT || (object) constant == UI.DataConstants.CloseAllItems ? this as T : null;
+      public IJetReadOnlyList<ICloseAllItem> Items => new ICloseAllItem[] { this }.ToImmutableArray();
+      public void QueryClose(IEnumerable<ICloseAllItem> items) => Closed.AddRange(items);
+      public string Title => Location.Name;
+      public bool CanClose => true;
+      bool ICloseAllItem.QueryClose => true;
+      public bool IsCurrentItem => true;
+      public bool IsPinned => false;
+    }
+
+    [Fact]
+    public void DeleteClosesTheCurrentTabThenRemovesTheDecompiledFile()
+    {
+      var tab = new DocumentTab(Path.GetTempFileName());
+      var delete = new DeleteDecompiledFileActionHandler();
+      Assert.True(delete.Update(tab, new ActionPresentation(), () => false));
+      delete.Execute(tab, () => { });
+      Assert.Same(tab, Assert.Single(tab.Closed));
+      Assert.False(tab.Location.ExistsFile);
+      Assert.False(delete.Update(tab, new ActionPresentation(), () => false));
     }
   }
 }
