@@ -22,6 +22,9 @@ namespace JetBrains.Util
 
     public bool IsAbsolute => !IsEmpty && Path.IsPathRooted(FullPath);
 
+    /// <summary>A network path: \\server\share\….</summary>
+    public bool IsUnc => FullPath.StartsWith(@"\\", StringComparison.Ordinal);
+
     [NotNull] public string Name => IsEmpty ? "" : Path.GetFileName(FullPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
 
     [NotNull] public string NameWithoutExtension => Path.GetFileNameWithoutExtension(Name);

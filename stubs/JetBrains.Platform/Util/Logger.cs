@@ -116,6 +116,14 @@ namespace JetBrains.Util.Logging
 
     public static void CatchSilent([NotNull] Action action) => Interface.CatchSilent(action);
 
+    /// <summary>The function's result; the default when it throws, which is logged.</summary>
+    public static T CatchSilent<T>([NotNull] Func<T> function)
+    {
+      var result = default(T);
+      Interface.CatchSilent(() => result = function());
+      return result;
+    }
+
     public static void CatchIgnore([NotNull] Action action)
     {
       try { action(); } catch { }

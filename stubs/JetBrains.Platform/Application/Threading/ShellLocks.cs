@@ -48,8 +48,10 @@ namespace JetBrains.Application.Threading
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
+    /// <summary>Work queued once the main loop has stopped, at shutdown, is dropped.</summary>
     public void Queue(Lifetime lifetime, string name, Action action)
     {
+      if (myQueue.IsAddingCompleted) return;
       myQueue.Add(() =>
       {
         if (lifetime.IsTerminated) return;
