@@ -21,7 +21,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>Runs the host on a thread of its own, runs the work on its main loop, and waits for the host to end.</summary>
-    private static Execution RunHost(Action<ShellLocks> work)
+    internal static Execution RunHost(Action<ShellLocks> work)
     {
       Execution execution = null;
       var engine = new Engine(new IJetHostMixin[0]);

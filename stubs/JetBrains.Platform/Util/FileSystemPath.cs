@@ -121,6 +121,20 @@ namespace JetBrains.Util
     }
 
     [NotNull]
+    public FileSystemPath[] GetChildFiles([NotNull] string mask, PathSearchFlags flags) => GetChildFiles(mask, flags == PathSearchFlags.RecurseIntoSubdirectories);
+
+    public void ReadBinaryStream([NotNull] Action<BinaryReader> read)
+    {
+      using (var reader = new BinaryReader(OpenFileForReading())) read(reader);
+    }
+
+    public void WriteBinaryStream([NotNull] Action<BinaryWriter> write)
+    {
+      Directory.CreateDirectory();
+      using (var writer = new BinaryWriter(OpenFileForWriting())) write(writer);
+    }
+
+    [NotNull]
     public FileSystemPath[] GetChildDirectories([NotNull] string mask = "*")
     {
       if (!ExistsDirectory) return new FileSystemPath[0];
@@ -159,6 +173,12 @@ namespace JetBrains.Util
     public static bool operator !=(FileSystemPath a, FileSystemPath b) => !(a == b);
 
     public override string ToString() => FullPath;
+  }
+
+  public enum PathSearchFlags
+  {
+    ExcludeDirectories,
+    RecurseIntoSubdirectories
   }
 
   public static class FileSystemPathEx

@@ -14,6 +14,12 @@ namespace JetBrains.DotPeek.AssemblyExplorer.Content
     private readonly ISolution mySolution;
     private readonly IAssemblyExplorerModel myModel;
 
+    public AssemblyExplorerTreeModel(ISolution solution, IAssemblyExplorerModel model)
+    {
+      mySolution = solution;
+      myModel = model;
+    }
+
     protected override bool HasChildren(TreeModelNode modelNode)
     {
       var node = modelNode.DataValue as IExplorerNode;

@@ -297,6 +297,7 @@ namespace JetBrains.Application.Components
       var type = parameter.ParameterType;
       var optional = parameter.IsOptional || parameter.IsDefined(typeof(OptionalAttribute), false) || parameter.HasDefaultValue;
       if (type == typeof(Lifetime)) return Lifetime;
+      if (type == typeof(ILogger)) return Logger.GetLogger(requester);
       if (type.IsArray) return ToArray(ResolveAll(type.GetElementType()), type.GetElementType());
       if (type.IsGenericType)
       {

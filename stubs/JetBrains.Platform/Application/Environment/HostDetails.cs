@@ -18,6 +18,12 @@ namespace JetBrains.Application.Environment.Components
     [NotNull] public static readonly ApplicationHostDetails NotTesting = Host;
   }
 
+  /// <summary>Which product's and version's folders are meant; the stand-in has one of each.</summary>
+  public enum ProductSettingsLocationFlag
+  {
+    ThisProductThisVersion
+  }
+
   [ShellComponent]
   public class ProductSettingsLocation
   {
@@ -29,6 +35,9 @@ namespace JetBrains.Application.Environment.Components
     [NotNull]
     public FileSystemPath GetUserSettingsNonRoamingDir([CanBeNull] ApplicationHostDetails host = null)
       => FileSystemPath.Parse(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.DoNotVerify), "JetBrains", ProductName));
+
+    [NotNull]
+    public FileSystemPath GetUserSettingsNonRoamingDir(ProductSettingsLocationFlag flag) => GetUserSettingsNonRoamingDir();
 
     /// <summary>&lt;application data&gt;/JetBrains/&lt;program&gt;.</summary>
     [NotNull]

@@ -78,9 +78,13 @@ namespace JetBrains.Application.Settings
     private readonly Dictionary<string, object> myDefaults = new Dictionary<string, object>();
     private readonly Signal<string> myChanged = new Signal<string>("SettingsStore.Changed");
 
-    public SettingsStore([NotNull] ProductSettingsLocation location)
+    public SettingsStore([NotNull] ProductSettingsLocation location) : this(Lifetime.Eternal, location, new IHaveDefaultSettingsStream[0]) { }
+
+    public SettingsStore([NotNull] Lifetime lifetime, [NotNull] ProductSettingsLocation location, [NotNull] IEnumerable<IHaveDefaultSettingsStream> defaultLayers)
     {
       FilePath = location.GetUserSettingsRoamingDir().Combine("GlobalSettingsStorage.xml");
+      foreach (var layer in defaultLayers)
+        ReadDefaultLayer(lifetime, layer);
       if (!FilePath.ExistsFile) return;
       try
       {
@@ -90,6 +94,22 @@ namespace JetBrains.Application.Settings
       catch (Exception ex)
       {
         Logger.LogException("Settings file " + FilePath + " could not be read", ex);
+      }
+    }
+
+    /// <summary>A layer of defaults that the program ships, in the form of the settings file; a layer that can't be read is left out.</summary>
+    private void ReadDefaultLayer(Lifetime lifetime, IHaveDefaultSettingsStream layer)
+    {
+      try
+      {
+        var stream = layer.GetDefaultSettingsStream(lifetime);
+        if (stream == null) return;
+        foreach (var element in XDocument.Load(stream).Root.Elements("Entry"))
+          myDefaults[(string) element.Attribute("Key")] = (string) element.Attribute("Value");
+      }
+      catch (Exception ex)
+      {
+        Logger.LogException("Settings layer " + layer.Name + " could not be read", ex);
       }
     }
 
@@ -118,7 +138,7 @@ namespace JetBrains.Application.Settings
           try { return (TValue) FromText(text, typeof(TValue)); }
           catch (Exception ex) { Logger.LogException("Setting " + info.Key + " has a bad value", ex); }
         }
-        if (myDefaults.TryGetValue(info.Key, out layerDefault)) return (TValue) layerDefault;
+        if (myDefaults.TryGetValue(info.Key, out layerDefault)) return layerDefault is string layerText && typeof(TValue) != typeof(string) ? (TValue) FromText(layerText, typeof(TValue)) : (TValue) layerDefault;
       }
       return (TValue) Convert(info.Attribute?.DefaultValue, typeof(TValue));
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.ProjectModel.model2.Assemblies.AssemblyToAssemblyResolvers;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -60,13 +61,26 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       }
     }
 
-    /// <summary>The assembly of the collection that the name chooses: the same name, the nearest version.</summary>
+    /// <summary>
+    /// The assembly that a reference of the owner resolves to: one of the collection that the name chooses, else the file that the solution's
+    /// resolve manager finds, added to the collection.
+    /// </summary>
     [CanBeNull]
-    public IAssembly Resolve([NotNull] AssemblyNameInfo name)
+    public IAssembly Resolve([NotNull] IAssembly owner, [NotNull] AssemblyNameInfo name)
     {
+      var manager = Solution.TryGetComponent<AssemblyToAssemblyReferencesResolveManager>();
       var all = GetAllAssemblies();
-      name.ChooseAssemblyName(all.Select(a => a.AssemblyName).ToArray(), out var index);
-      return index < 0 ? null : all[index];
+      var names = all.Select(a => a.AssemblyName).ToList();
+      var index = manager?.ChooseAssemblyName(name, names) ?? ChooseDefault(name, names);
+      if (index >= 0) return all[index];
+      var path = manager?.ResolveReference(owner.GetFiles().Select(f => f.Location).ToList(), name);
+      return path == null ? null : AddRef(path, "Reference of " + owner.Name)?.Assembly;
+    }
+
+    private static int ChooseDefault(AssemblyNameInfo name, IList<AssemblyNameInfo> candidates)
+    {
+      name.ChooseAssemblyName(candidates, out var index);
+      return index;
     }
 
     /// <summary>Drops the assemblies that no cookie holds.</summary>

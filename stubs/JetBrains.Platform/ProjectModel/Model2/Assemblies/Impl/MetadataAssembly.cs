@@ -63,7 +63,7 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
 
       public IAssembly Owner => myOwner;
       public AssemblyReferenceTarget ReferenceTarget { get; }
-      public IAssembly ResolveResult() => myOwner.myCollection.Resolve(ReferenceTarget.AssemblyName);
+      public IAssembly ResolveResult() => myOwner.myCollection.Resolve(myOwner, ReferenceTarget.AssemblyName);
 
       public override bool Equals(object obj) => obj is AssemblyReference other && other.myOwner == myOwner && other.ReferenceTarget.Equals(ReferenceTarget);
       public override int GetHashCode() => ReferenceTarget.GetHashCode();

@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Linq;
+using JetBrains.Application.Environment;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyToAssemblyResolvers;
+using JetBrains.DotPeek.ExplorerNodesModel;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes.PersistentNodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
+using JetBrains.DotPeek.OpenFromGac;
+using JetBrains.Metadata.Utils;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.Psi;
+using JetBrains.Util;
+using Xunit;
+using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class AssemblyExplorerTests
+  {
+    private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);
+
+    /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open; then ends the host.</summary>
+    private static void InSolution(Action<ISolution> work)
+    {
+      Exception failure = null;
+      ShellActionsTests.RunHost(locks =>
+      {
+        Action attempt = null;
+        attempt = () =>
+        {
+          var solution = Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
+          if (solution == null)
+          {
+            locks.Queue(Lifetime.Eternal, "Wait for the solution", attempt);
+            return;
+          }
+          try { work(solution); }
+          catch (Exception ex) { failure = ex; }
+          finally { Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+        };
+        locks.Queue(Lifetime.Eternal, "Test", attempt);
+      });
+      if (failure != null) throw new Exception("Failed in the host", failure);
+    }
+
+    /// <summary>A tree with the given files added to its root, loaded.</summary>
+    private static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
+    {
+      var model = new AssemblyExplorerModel(solution.GetLifetime(), solution);
+      foreach (var file in files)
+        solution.GetComponent<PersistentModelManager>().AddFileToPersistentModel(file, model.Root);
+      foreach (var load in solution.GetComponent<ExplorerModelManager>().CollectLoadActions(model))
+        load(NullProgressIndicator.Instance);
+      return model;
+    }
+
+    [Fact]
+    public void TreeOfARealAssemblyHoldsItsNamespacesReferencesAndResources()
+    {
+      InSolution(solution =>
+      {
+        var assemblyNode = NewModel(solution, ourProgram).Root.GetChildren().Single();
+        Assert.IsType<PersistentAssemblyFileNode>(assemblyNode);
+        var children = assemblyNode.GetChildren();
+
+        var namespaces = children.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Cast<INamespace>().Select(n => n.QualifiedName).ToList();
+        Assert.Contains("JetBrains.DotPeek.ExplorerNodesModel.Nodes", namespaces);
+
+        var references = children.OfType<AssemblyReferencesFolderNode>().Single().GetChildren().Cast<AssemblyReferenceNode>();
+        var platform = references.Single(r => r.Reference.ReferenceTarget.AssemblyName.Name == "JetBrains.Platform");
+        Assert.Equal("JetBrains.Platform", platform.Reference.ResolveResult().AssemblyName.Name);
+
+        var resources = children.OfType<ResourcesFolderNode>().Single().GetChildren().Cast<ResourceNode>();
+        Assert.Contains(resources, r => r.Disposition.ResourceName == "JetBrains.DotPeek.resources.PredefinedAssemblyExplorerSettings.xml");
+      });
+    }
+
+    [Fact]
+    public void AssemblyListIsSavedAndOpenedAgainLeavingOutWhatIsGone()
+    {
+      var gone = Path.Combine(ProgramRun.NewHome(), "Gone.dll");
+      File.Copy(ourProgram.FullPath, gone);
+      InSolution(solution =>
+      {
+        var persistence = solution.GetComponent<AssemblyExplorerPersistence>();
+        var saved = NewModel(solution, ourProgram, FileSystemPath.Parse(gone));
+        ((IUnloadablePersistentNode) saved.Root.PersistentChildren[0]).Loaded = false;
+        var list = new StringWriter();
+        persistence.SaveModelToTextWriter(saved, list);
+        File.Delete(gone);
+
+        var opened = new AssemblyExplorerModel(solution.GetLifetime(), solution);
+        persistence.LoadModelFromTextReader(opened, new StringReader(list.ToString()));
+        var node = (PersistentAssemblyFileNode) opened.Root.PersistentChildren.Single();
+        Assert.Equal(ourProgram, node.Path);
+        Assert.False(node.Loaded);
+      });
+    }
+
+    [Fact]
+    public void TreeIsKeptInTheSettingsAndRestored()
+    {
+      InSolution(solution =>
+      {
+        var persistence = solution.GetComponent<AssemblyExplorerPersistence>();
+        var first = new AssemblyExplorerModel(solution.GetLifetime(), solution);
+        persistence.RestoreAndKeepModel(solution.GetLifetime(), first);
+        Assert.Empty(first.Root.PersistentChildren); // the predefined layer holds an empty tree
+        solution.GetComponent<PersistentModelManager>().AddFileToPersistentModel(ourProgram, first.Root);
+
+        var second = new AssemblyExplorerModel(solution.GetLifetime(), solution);
+        persistence.RestoreAndKeepModel(solution.GetLifetime(), second);
+        Assert.Equal(ourProgram, ((IFileSystemPathNode) second.Root.PersistentChildren.Single()).Path);
+      });
+    }
+
+    [Fact]
+    public void GacScannerListsTheGacAndTheResolverFindsAReferenceThere()
+    {
+      InSolution(solution =>
+      {
+        var gac = solution.GetComponent<PlatformManager>().Gac40Path;
+        var xml = Shell.Instance.GetComponent<GacScanner>().GetItemsImmediate().First(item => item.Name == "System.Xml");
+        Assert.StartsWith(gac.FullPath, xml.Location);
+
+        var resolver = solution.GetComponent<DotPeekAssemblyToAssemblyReferencesResolver>();
+        Assert.Contains(FileSystemPath.Parse(xml.Location), resolver.ResolveReference(new[] { ourProgram }, AssemblyNameInfo.Parse("System.Xml")));
+
+        // A reference that no candidate matches in full is taken by its name alone.
+        Assert.Equal(FileSystemPath.Parse(xml.Location), solution.GetComponent<DotPeekAssemblyToAssemblyResolveManager>()
+          .ResolveReference(new[] { ourProgram }, AssemblyNameInfo.Parse("System.Xml, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0000000000000000")));
+      });
+    }
+
+    [Fact]
+    public void RegisterWritesAndUnregisterRemovesTheRegistryKeys()
+    {
+      var home = ProgramRun.NewHome();
+      var record = Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "classes", "applications", "jetbrains.dotpeek.exe");
+      var verbs = Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "classes", "dllfile", "shell");
+      var register = new ProgramRun(home, "/register", "/quiet");
+      try
+      {
+        Assert.True(register.WaitFor("Shutting down"), register.Output);
+        Assert.Contains(ProgramRun.ExePath, File.ReadAllText(Path.Combine(record, "shell", "open", "command", "values.xml")));
+        Assert.Single(Directory.GetDirectories(verbs));
+        using (var unregister = new ProgramRun(home, "/unregister", "/quiet"))
+        {
+          Assert.True(unregister.WaitFor("Shutting down"), unregister.Output);
+          Assert.False(Directory.Exists(record));
+          Assert.Empty(Directory.GetDirectories(verbs));
+        }
+      }
+      finally
+      {
+        register.Dispose();
+      }
+    }
+  }
+}
