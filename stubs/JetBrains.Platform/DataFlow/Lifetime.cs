@@ -54,6 +54,8 @@ namespace JetBrains.DataFlow
 
     public static void Using([NotNull] Action<Lifetime> action) => Lifetimes.Using(action);
 
+    public static T Using<T>([NotNull] Func<Lifetime, T> func) => Lifetimes.Using(func);
+
     internal void Terminate()
     {
       Action[] actions;
@@ -95,6 +97,17 @@ namespace JetBrains.DataFlow
       var definition = new LifetimeDefinition(id ?? "Nested");
       if (parent != Lifetime.Eternal)
         parent.AddAction(definition.Terminate);
+      return definition;
+    }
+
+    /// <summary>A lifetime of its own, ended by its definition only.</summary>
+    public static LifetimeDefinition Define() => Define(Lifetime.Eternal);
+
+    /// <summary>A nested lifetime; the action, when given, runs on it at once.</summary>
+    public static LifetimeDefinition Define([NotNull] Lifetime parent, string id, [CanBeNull] Action<LifetimeDefinition> atomicAction)
+    {
+      var definition = Define(parent, id);
+      atomicAction?.Invoke(definition);
       return definition;
     }
 

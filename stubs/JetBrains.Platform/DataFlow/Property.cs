@@ -73,7 +73,7 @@ namespace JetBrains.DataFlow
     [NotNull] ISignal<PropertyChangedEventArgs<T>> Change { get; }
   }
 
-  public class Property<T> : IProperty<T>
+  public class Property<T> : IProperty<T>, IDisposable
   {
     private T myValue;
     private bool myHasValue;
@@ -102,6 +102,9 @@ namespace JetBrains.DataFlow
         SetValueCore(value);
       }
     }
+
+    /// <summary>The stand-in's property holds nothing that must be released; its handlers end with their own lifetimes.</summary>
+    public void Dispose() { }
 
     internal void SetValueCore(T value)
     {
@@ -133,6 +136,45 @@ namespace JetBrains.DataFlow
 
     public static void Advise<T>([NotNull] this ISignal<T> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
       => signal.Advise(lifetime, _ => handler());
+
+    /// <summary>Calls the handler on each change that brings a new value.</summary>
+    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
+      => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
+
+    /// <summary>Logs each new value, in the category of the owner.</summary>
+    public static void LogChanges<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] object owner)
+    {
+      var logger = Util.Logging.Logger.GetLogger(owner.GetType());
+      property.Change.Advise_HasNew(lifetime, args => Util.ILoggerEx.Verbose(logger, "{0} = {1}", (property as Property<T>)?.Id, args.New));
+    }
+
+    /// <summary>Changes of the property are meant to come on the thread that calls this; the stand-in does not check it.</summary>
+    [NotNull]
+    public static IProperty<T> EnsureThisThread<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime) => property;
+
+    /// <summary>Each new value of the source is set on the target later, on the dispatcher's thread.</summary>
+    public static void FlowDeferredInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] Threading.JetDispatcher dispatcher, [NotNull] IProperty<T> target)
+      => source.Change.Advise_HasNew(lifetime, args => dispatcher.BeginInvoke(lifetime, "FlowDeferredInto", () => target.Value = args.New));
+
+    /// <summary>Each time the value turns true, the handler gets a lifetime that ends when it turns false.</summary>
+    public static void WhenTrue([NotNull] this IProperty<bool> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime> handler)
+    {
+      var sequence = new SequentialLifetimes(lifetime);
+      var last = false;
+      property.Advise(lifetime, value =>
+      {
+        if (value == last) return;
+        last = value;
+        if (value) handler(sequence.Next());
+        else sequence.TerminateCurrent();
+      });
+    }
+
+    /// <summary>The target takes the source's value now and on each change, while the lifetime lasts.</summary>
+    public static void FlowInto<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target)
+      => source.Advise(lifetime, value => target.Value = value);
+
+    public static void SetValue<T>([NotNull] this IProperty<T> property, T value) => property.Value = value;
 
     /// <summary>From now on the value changes only through SetValue with the token.</summary>
     [NotNull]
