@@ -21,6 +21,7 @@ using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
 
 namespace JetBrains.DotPeek.Tests
 {
+  [Collection("The program's host in this process")]
   public class AssemblyExplorerTests
   {
     private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);

@@ -11,6 +11,7 @@ using Xunit;
 namespace JetBrains.DotPeek.Tests
 {
   /// <summary>The shell's actions, run in this process on the program's own host with a settings folder of its own.</summary>
+  [Collection("The program's host in this process")]
   public class ShellActionsTests
   {
     static ShellActionsTests()
