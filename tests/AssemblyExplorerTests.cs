@@ -21,7 +21,7 @@ using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
 
 namespace JetBrains.DotPeek.Tests
 {
-  [Collection("The program's host in this process")]
+  [Collection("In-process host")]
   public class AssemblyExplorerTests
   {
     private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);

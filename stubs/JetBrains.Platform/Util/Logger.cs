@@ -111,6 +111,9 @@ namespace JetBrains.Util.Logging
 
     public static void LogError([NotNull] string message) => Interface.Log(LoggingLevel.ERROR, message);
 
+    [StringFormatMethod("message")]
+    public static void LogError([NotNull] string message, params object[] args) => LogMessage(LoggingLevel.ERROR, message, args);
+
     public static void LogException([NotNull] Exception exception) => Interface.LogException(exception);
 
     public static void LogException([NotNull] string message, [NotNull] Exception exception) => Interface.Log(LoggingLevel.ERROR, message, exception);
@@ -123,12 +126,11 @@ namespace JetBrains.Util.Logging
 
     public static void CatchSilent([NotNull] Action action) => Interface.CatchSilent(action);
 
-    /// <summary>The function's result; the default when it throws, which is logged.</summary>
-    public static T CatchSilent<T>([NotNull] Func<T> function)
+    /// <summary>The function's value; its default when it throws, which is logged quietly.</summary>
+    public static T CatchSilent<T>([NotNull] Func<T> func)
     {
-      var result = default(T);
-      Interface.CatchSilent(() => result = function());
-      return result;
+      try { return func(); }
+      catch (Exception ex) { Interface.LogExceptionSilently(ex); return default(T); }
     }
 
     public static void CatchIgnore([NotNull] Action action)

@@ -13,7 +13,7 @@ namespace JetBrains.Util
     public static RegistryKey InWin32([NotNull] RegistryKey hive)
       => RegistryKey.OpenBaseKey((RegistryHive) Enum.Parse(typeof(RegistryHive), hive.Name.Replace("HKEY_", "").Replace("_", ""), true), RegistryView.Registry32);
 
-    /// <summary>The string value of the key; null when the key or value is missing, or on error when errors are ignored.</summary>
+    /// <summary>The string value of the key; null when the key or value is missing, or on error when the choice is not to throw (its handler gets the exception).</summary>
     [CanBeNull]
     public static string GetStringValue([NotNull] this RegistryKey hive, [NotNull] string keyPath, [NotNull] string valueName, OnError onError)
     {
@@ -22,8 +22,9 @@ namespace JetBrains.Util
         using (var key = hive.OpenSubKey(keyPath))
           return key?.GetValue(valueName) as string;
       }
-      catch (Exception) when (onError == OnError.Ignore)
+      catch (Exception ex) when (!onError.Rethrow)
       {
+        onError.Handler?.Invoke(ex);
         return null;
       }
     }

@@ -50,6 +50,8 @@ namespace JetBrains.Application.Threading
 
     public ReentrancyGuard ReentrancyGuard { get; }
 
+    public GroupingEventHost GroupingEvents => new GroupingEventHost(this);
+
     public ITaskHost Tasks { get; }
 
     /// <summary>Work queued once the main loop has stopped, at shutdown, is dropped.</summary>
