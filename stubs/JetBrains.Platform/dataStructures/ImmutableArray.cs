@@ -28,7 +28,7 @@ namespace JetBrains.dataStructures
 
 namespace JetBrains.DataStructures
 {
-  public sealed class ImmutableArray<T> : IReadOnlyList<T>
+  public sealed class ImmutableArray<T> : IJetReadOnlyList<T>
   {
     private readonly T[] myItems;
 
@@ -38,10 +38,5 @@ namespace JetBrains.DataStructures
     public T this[int index] => myItems[index];
     public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>) myItems).GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-  }
-
-  public static class ImmutableArrayEx
-  {
-    [NotNull] public static ImmutableArray<T> ToImmutableArray<T>([NotNull] this IEnumerable<T> items) => new ImmutableArray<T>(items.ToArray());
   }
 }
