@@ -32,6 +32,7 @@ using Xunit;
 
 namespace JetBrains.DotPeek.Tests
 {
+  [Collection("In-process host")]
   public class OptionsThemesTests
   {
     private static readonly SettingsStore ourStore = NewStore();
