@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
+using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.ProjectModel.model2.Assemblies.AssemblyToAssemblyResolvers;
@@ -61,6 +62,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       }
     }
 
+    public IAssemblyCookie AddRef(FileSystemPath path, string reason, UniversalModuleReferenceContext context) => AddRef(path, reason);
+
     /// <summary>
     /// The assembly that a reference of the owner resolves to: one of the collection that the name chooses, else the file that the solution's
     /// resolve manager finds, added to the collection.
@@ -106,6 +109,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
       }
 
       public IAssembly Assembly { get; }
+
+      public IAssemblyFile AssemblyFile => ((MetadataAssembly) Assembly).File;
 
       public void Dispose()
       {
