@@ -170,19 +170,24 @@ namespace JetBrains.Application.Components
     public IEnumerable<Type> GetClasses([NotNull] Type baseType)
       => myClasses.Where(t => IsAssignableFrom(baseType, t) && IsInActiveZones(t));
 
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, bool> ourNotLoading = new System.Collections.Concurrent.ConcurrentDictionary<Type, bool>();
+
     /// <summary>False also for a class that does not load, as one built on WPF where WPF is missing.</summary>
     public static bool IsAssignableFrom([NotNull] Type baseType, [NotNull] Type type)
     {
+      if (ourNotLoading.ContainsKey(type)) return false;
       try { return baseType.IsAssignableFrom(type); }
       catch (Exception ex)
       {
+        // A class that does not load fails each time it is asked; it is asked once.
+        ourNotLoading[type] = true;
         Logger.LogMessage(ComponentFailure.NeedsWpf(ex, type) ? LoggingLevel.VERBOSE : LoggingLevel.WARN, "Catalog: {0} does not load: {1}", type.FullName, ex.Message);
         return false;
       }
     }
 
     public IEnumerable<Type> GetPartsWith(Type attributeType)
-      => myTypes.Where(t => HasAttribute(t, attributeType) && IsInActiveZones(t));
+      => myTypes.Where(t => attributeType.IsInstanceOfType(GetPartAttribute(t)) && IsInActiveZones(t));
 
     /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)
