@@ -1,6 +1,6 @@
-// Stand-in for the platform's product defines: the company and product names, from the running program's assembly.
+// Stand-in for the platform's product defines: the company and product names recorded in the running program's entry assembly.
 using System.Reflection;
-using JetBrains.Application.Environment.Components;
+using JetBrains.Annotations;
 
 namespace JetBrains.Application
 {
@@ -8,8 +8,10 @@ namespace JetBrains.Application
   {
     private static Assembly Program => Assembly.GetEntryAssembly() ?? typeof(Defines).Assembly;
 
-    public static string CompanyName => Program.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company ?? "";
+    [NotNull] public static string CompanyName => Program.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company ?? "";
 
-    public static string ProductName => Program.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? ProductSettingsLocation.ProductName;
+    [NotNull] public static string ProductName => Program.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? Program.GetName().Name;
+
+    [NotNull] public static string ProductFullName => (CompanyName + " " + ProductName).Trim();
   }
 }

@@ -10,14 +10,14 @@ using JetBrains.Util;
 namespace JetBrains.ProjectModel
 {
   [ShellComponent]
-  public class PlatformManager
+  public class PlatformManager : IPlatformManager
   {
     private static readonly bool ourIsMono = Type.GetType("Mono.Runtime") != null;
 
     /// <summary>The GAC of .NET 4 and later (under Mono, the runtime's own GAC).</summary>
     [NotNull]
     public FileSystemPath Gac40Path => ourIsMono
-      ? FileSystemPath.TryParse(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(RuntimeEnvironment.GetRuntimeDirectory().TrimEnd('/', '\\'))), "gac"))
+      ? FileSystemPath.TryParse(Path.Combine(Path.GetDirectoryName(RuntimeEnvironment.GetRuntimeDirectory().TrimEnd('/', '\\')), "gac"))
       : FileSystemPath.TryParse(Path.Combine(WindowsFolder, "Microsoft.NET", "assembly"));
 
     /// <summary>The GAC folder of .NET 2 and 3.5; the folder above it holds all of its kinds. Mono has none.</summary>

@@ -53,8 +53,10 @@ namespace JetBrains.Application.Threading
 
     public ITaskHost Tasks { get; }
 
+    /// <summary>Work queued once the main loop has stopped, at shutdown, is dropped.</summary>
     public void Queue(Lifetime lifetime, string name, Action action)
     {
+      if (myQueue.IsAddingCompleted) return;
       myQueue.Add(() =>
       {
         if (lifetime.IsTerminated) return;

@@ -1,5 +1,4 @@
-// Stand-in for the platform's Kernel32 helpers: the file of a module, the running program's for none.
-using System.Reflection;
+// Stand-in for the platform's kernel32 interop: the path of a module of the process.
 using JetBrains.Annotations;
 
 namespace JetBrains.Interop.WinApi
@@ -8,8 +7,10 @@ namespace JetBrains.Interop.WinApi
   {
     public static class Helpers
     {
+      /// <summary>For the null module, the running program's exe (not the runtime that hosts it).</summary>
       [NotNull]
-      public static unsafe string GetModulePath([CanBeNull] void* hModule) => (Assembly.GetEntryAssembly() ?? typeof(Helpers).Assembly).Location;
+      public static unsafe string GetModulePath([CanBeNull] void* module)
+        => (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(Kernel32Dll).Assembly).Location;
     }
   }
 }
