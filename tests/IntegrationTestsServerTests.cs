@@ -46,13 +46,15 @@ namespace JetBrains.DotPeek.Tests
     {
       using (var run = new ProgramRun(ProgramRun.NewHome(), "/IntegrationTestsServerMode"))
       {
-        // Under Mono the program may end soon after: the server's watchdog timer, left behind, fails in its finalizer for want of an X display.
-        Assert.True(run.WaitFor("Shell: created JetBrains.IntegrationTestsServer.Server.Components.UiaContext"), run.Output);
-        Assert.Contains("Integration tests server ctor.", run.Output);
+        // Under Mono the program may end soon after the server's constructor: its watchdog timer, left behind, fails in
+        // its finalizer for want of an X display. The constructor's first line comes before that.
+        Assert.True(run.WaitFor("Integration tests server ctor."), run.Output);
+        Assert.DoesNotContain("Zone IInTestServerZone is not active", run.Output);
       }
       using (var run = new ProgramRun(ProgramRun.NewHome()))
       {
         Assert.True(run.WaitFor("Shell started"), run.Output);
+        Assert.Contains("Zone IInTestServerZone is not active", run.Output);
         Assert.DoesNotContain("UiaContext", run.Output);
         Assert.DoesNotContain("Integration tests server", run.Output);
       }
