@@ -4,7 +4,7 @@
  */
 #region
 
-using JetBrains.Interop.WinApi;
+using ShlwapiDll = JetBrains.Interop.WinApi.ShlwapiDll;
 
 #endregion
 
