@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.IO;
+using JetBrains.Application.Hosting;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.CommandLine;
+using JetBrains.Util;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class CommandLineTests
+  {
+    /// <summary>The solution component over the command line the host registers for the process.</summary>
+    private static DotPeekCommandLine Create(string startupDirectory, params string[] arguments)
+      => new DotPeekCommandLine(new ProductCommandLine(arguments, FileSystemPath.Parse(startupDirectory)));
+
+    [Fact]
+    public void FilesToOpenResolveAgainstTheStartupDirectoryAndKeysAreRead()
+    {
+      var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cmdline-" + Path.GetRandomFileName())).FullName;
+      try
+      {
+        File.WriteAllText(Path.Combine(folder, "a.dll"), "");
+        var commandLine = Create(folder, "a.dll", "missing.dll", "/CLEAR", "/select=System.String");
+
+        Assert.Equal(new[] { Path.Combine(folder, "a.dll") }, System.Array.ConvertAll(commandLine.FilesToOpen, p => p.FullPath));
+        Assert.True(commandLine.ClearAssemblyList);
+        Assert.Equal("System.String", commandLine.SelectKey);
+        Assert.False(Create(folder).ClearAssemblyList);
+        Assert.Null(Create(folder).SelectKey);
+      }
+      finally { Directory.Delete(folder, true); }
+    }
+
+    [Fact]
+    public void ParametersOfALaterLaunchReachTheHandlerWhileTheLifetimeLasts()
+    {
+      var productCommandLine = new ProductCommandLine(new string[0], FileSystemPath.Parse(Path.GetTempPath()));
+      var added = new List<string>();
+      new DotPeekCommandLine(productCommandLine).AdviseParametersAdd(Lifetime.Eternal, e => added.Add(e.Value.ToString()));
+
+      productCommandLine.AddParameters(new[] { "/select=T" });
+
+      Assert.Equal(new[] { "/select=T" }, added);
+    }
+  }
+}
