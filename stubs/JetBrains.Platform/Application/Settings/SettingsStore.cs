@@ -175,8 +175,16 @@ namespace JetBrains.Application.Settings
     {
       var key = GetEntry(entry).Key;
       var property = new Property<TValue>(key, GetValue(entry));
-      property.Change.Advise(lifetime, args => { if (args.HasNew) SetValue(entry, args.New); });
-      myChanged.Advise(lifetime, changed => { if (changed == key) property.Value = GetValue(entry); });
+      // A value that comes from the store is not written back: a reset entry stays reset.
+      var fromStore = false;
+      property.Change.Advise(lifetime, args => { if (args.HasNew && !fromStore) SetValue(entry, args.New); });
+      myChanged.Advise(lifetime, changed =>
+      {
+        if (changed != key) return;
+        fromStore = true;
+        try { property.Value = GetValue(entry); }
+        finally { fromStore = false; }
+      });
       return property;
     }
 
