@@ -43,6 +43,9 @@ namespace JetBrains.DotPeek.Tests
       public string AttributeId => null;
       public TextAttributes Attributes => null;
       public int Layer => 0;
+      public bool IsValid => true;
+      public IGutterMark GutterMark => null;
+      public IGutterMarkInfo GutterMarkInfo => null;
     }
 
     private class ProjectFile : IProjectFile

@@ -13,6 +13,9 @@ using JetBrains.TextControl.ErrorStripe;
 using JetBrains.UI.RichText;
 using JetBrains.Util;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
+using JetBrains.Standalone.TextControl.TextControl;
+using JetBrains.Application.Threading;
+using JetBrains.Application.changes;
 
 namespace JetBrains.Standalone.TextControl
 {

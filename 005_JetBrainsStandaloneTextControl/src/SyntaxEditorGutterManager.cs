@@ -6,6 +6,7 @@ using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.Standalone.TextControl.Internal;
+using JetBrains.Standalone.TextControl.TextControl.Internal;
 using JetBrains.TextControl;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.Util;
@@ -13,6 +14,7 @@ using JetBrains.Util.Logging;
 using ActiproSoftware.Text;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Margins;
+using JetBrains.Standalone.TextControl.TextControl;
 
 namespace JetBrains.Standalone.TextControl
 {

@@ -17,8 +17,9 @@ using JetBrains.Threading;
 using JetBrains.UI.Avalon.Tooltips;
 using JetBrains.Util;
 using DataContexts = JetBrains.Application.DataContext.DataContexts;
-using PropertyValidatorFluent = JetBrains.DataFlow.PropertyValidatorFluent;
 using ReadonlyToken = JetBrains.DataFlow.StandardPreconditions.ReadonlyToken;
+using JetBrains.Standalone.TextControl.TextControl;
+using JetBrains.Application.Threading;
 
 namespace JetBrains.Standalone.TextControl
 {

@@ -17,6 +17,7 @@ using JetBrains.Util.Logging;
 using JetBrains.Util.Special;
 using JetBrains.Standalone.TextControl.TextControl;
 using Point = System.Windows.Point;
+using JetBrains.Application.UI.Actions.ActionManager;
 
 namespace JetBrains.Standalone.TextControl.ContextNotifications
 {

@@ -7,11 +7,13 @@ using ActiproSoftware.Windows.Controls.SyntaxEditor;
 using JetBrains.Application;
 using JetBrains.DataFlow;
 using JetBrains.DocumentModel;
-using JetBrains.Standalone.TextControl.TextControl.Services.Highlightings;
-using JetBrains.Standalone.TextControl.TextControl.Services.QuickInfo;
+using JetBrains.Standalone.TextControl.Services.Highlightings;
+using JetBrains.Standalone.TextControl.Services.QuickInfo;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.TextControl.Impl;
+using JetBrains.Standalone.TextControl.Services.Highlightings;
+using JetBrains.Application.Threading;
 
 namespace JetBrains.Standalone.TextControl.TextControl
 {

@@ -17,7 +17,6 @@ namespace JetBrains.Standalone.TextControl.TextControl
   using JetBrains.DataFlow;
   using JetBrains.DocumentModel;
   using JetBrains.DocumentModel.Impl;
-  using JetBrains.Platform.Windows.Threading;
   using JetBrains.Standalone.TextControl.TextControl.Internal;
   using JetBrains.Threading;
   using JetBrains.UI.ActionSystem.ActionBar;
@@ -30,7 +29,6 @@ namespace JetBrains.Standalone.TextControl.TextControl
   using JetBrains.Util.dataStructures.TypedIntrinsics;
   using JetBrains.Util.Logging;
   using JetBrains.ActionManagement;
-  using JetBrains.Platform.Notifications;
   using JetBrains.TextControl;
   using JetBrains.TextControl.Actions.Adapters;
   using JetBrains.TextControl.Coords;
@@ -38,6 +36,9 @@ namespace JetBrains.Standalone.TextControl.TextControl
   using JetBrains.TextControl.ErrorStripe;
   using JetBrains.TextControl.Impl;
   using Keys = System.Windows.Forms.Keys;
+  using JetBrains.Application.UI.Components;
+  using JetBrains.Application.UI.Actions.ActionManager;
+  using JetBrains.Annotations;
 
   public class SyntaxEditorTextControl : UserDataHolder, IWpfTextControl
   {

@@ -13,49 +13,45 @@ using JetBrains.Application.CommandProcessing;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Interop.NativeHook;
 using JetBrains.Application.Settings;
-using JetBrains.Application.Settings.Store.Implementation;
 using JetBrains.DataFlow;
 using JetBrains.DocumentModel;
 using JetBrains.DocumentModel.Impl;
-using JetBrains.Platform.Standalone.TabWell;
-using JetBrains.Platform.Standalone.TextControl.ActionManagement;
+using JetBrains.Standalone.TextControl.Internal;
 using JetBrains.Standalone.TextControl.TextControl.Internal;
-using JetBrains.Standalone.TextControl.TextControl.Services.Collapse;
-using JetBrains.Standalone.TextControl.TextControl.Services.HighlightCurrentLine;
-using JetBrains.Standalone.TextControl.TextControl.Services.Highlightings;
-using JetBrains.Standalone.TextControl.TextControl.Services.QuickInfo;
-using JetBrains.Standalone.TextControl.TextControl.Services.Syntax;
+using JetBrains.Standalone.TextControl.Services.Collapse;
+using JetBrains.Standalone.TextControl.Services.HighlightCurrentLine;
+using JetBrains.Standalone.TextControl.Services.Highlightings;
+using JetBrains.Standalone.TextControl.Services.QuickInfo;
+using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.Threading;
 using JetBrains.TextControl;
 using JetBrains.TextControl.Actions.Adapters;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.TextControl.Graphics;
-using JetBrains.TextControl.impl;
 using JetBrains.TextControl.Impl;
 using JetBrains.UI;
 using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.UI.ActionsRevised;
-using JetBrains.UI.ActionsRevised.Handlers;
 using JetBrains.UI.ActionsRevised.Loader;
 using JetBrains.UI.Application;
-using JetBrains.UI.Application.PatternManagement;
 using JetBrains.UI.BulbMenu;
 using JetBrains.UI.Icons;
-using JetBrains.UI.MainWindow.PopupWindowManager;
 using JetBrains.UI.PopupWindowManager;
 using JetBrains.UI.RichText;
 using JetBrains.UI.ToolWindowManagement;
-using JetBrains.UI.Sessions;
 using JetBrains.UI.Theming;
 using JetBrains.UI.WindowManagement;
-using JetBrains.UI.Application.Utility;
 using JetBrains.UI.Components.Fonts;
 using JetBrains.Util;
-using IShellLocks = JetBrains.Application.IShellLocks;
+using JetBrains.Application.Threading;
+using IShellLocks = JetBrains.Application.Threading.IShellLocks;
 using JetBrains.Util.dataStructures;
 using JetBrains.Application.BuildScript.Application.Zones;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Text;
+using JetBrains.Application.UI.Components;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.Actions.ActionManager;
 
 namespace JetBrains.Standalone.TextControl.TextControl
 {
@@ -90,7 +86,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
     [NotNull] private readonly ITheming myTheming;
     [NotNull] private readonly MainWindowPopupWindowContext myMainWindowPopupWindowContext;
     [NotNull] private readonly IUIApplication myEnvironment;
-    [NotNull] private readonly JetBrains.UI.Clipboard myClipboard;
+    [NotNull] private readonly JetBrains.Application.UI.Components.Clipboard myClipboard;
     [NotNull] private readonly ICommandProcessor myCommandProcessor;
     [NotNull] private readonly ActiproSyntaxLanguageProvider myActiproSyntaxLanguageProvider;
     [NotNull] private readonly BulbMenuComponent myBulbMenuComponent;
@@ -113,7 +109,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
                                           [NotNull] ISettingsStore settingsStore,
                                           [NotNull] IHighlightingAttributeRegistry highlightingAttributeRegistry, [NotNull] ITheming theming,
                                           [NotNull] MainWindowPopupWindowContext mainWindowPopupWindowContext, [NotNull] IUIApplication environment,
-                                          [NotNull] JetBrains.UI.Clipboard clipboard, [NotNull] ICommandProcessor commandProcessor,
+                                          [NotNull] JetBrains.Application.UI.Components.Clipboard clipboard, [NotNull] ICommandProcessor commandProcessor,
                                           [NotNull] ActiproSyntaxLanguageProvider actiproSyntaxLanguageProvider,
                                           [NotNull] BulbMenuComponent bulbMenuComponent)
     {

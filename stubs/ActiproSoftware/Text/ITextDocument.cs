@@ -6,5 +6,10 @@ namespace ActiproSoftware.Text
     ITextSnapshot CurrentSnapshot { get; }
 
     void SetText(string text);
+
+    bool IsReadOnly { get; set; }
+
+    /// <summary>What the document's users keep on it, by key.</summary>
+    Utility.PropertyDictionary Properties { get; }
   }
 }

@@ -16,5 +16,7 @@ namespace ActiproSoftware.Text
     public int StartOffset => TextRange.StartOffset;
 
     public int EndOffset => TextRange.EndOffset;
+
+    public TextPosition StartPosition => Snapshot.OffsetToPosition(StartOffset);
   }
 }

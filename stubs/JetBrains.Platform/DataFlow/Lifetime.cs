@@ -52,6 +52,8 @@ namespace JetBrains.DataFlow
 
     public static LifetimeDefinition Define([NotNull] Lifetime parent, string id = null) => Lifetimes.Define(parent, id);
 
+    [NotNull] public LifetimeDefinition Define(string id) => Lifetimes.Define(this, id);
+
     public static void Using([NotNull] Action<Lifetime> action) => Lifetimes.Using(action);
 
     public static T Using<T>([NotNull] Func<Lifetime, T> func) => Lifetimes.Using(func);
@@ -85,6 +87,9 @@ namespace JetBrains.DataFlow
     public bool IsTerminated => Lifetime.IsTerminated;
 
     public void Terminate() => Lifetime.Terminate();
+
+    /// <summary>The stand-in's definitions end with their parents, or when terminated; nothing more is needed.</summary>
+    [NotNull] public LifetimeDefinition EnsureEverTerminated_FreeThreaded(string id) => this;
 
     public void Dispose() => Terminate();
   }
@@ -124,6 +129,14 @@ namespace JetBrains.DataFlow
     }
 
     /// <summary>Ends when either of the two ends.</summary>
+    /// <summary>A definition whose lifetime ends when the first of the lifetimes ends.</summary>
+    public static LifetimeDefinition CreateIntersection2([NotNull] Lifetime[] lifetimes)
+    {
+      var definition = Define(Lifetime.Eternal, "Intersection");
+      foreach (var lifetime in lifetimes) lifetime.AddAction(definition.Terminate);
+      return definition;
+    }
+
     public static Lifetime CreateIntersection([NotNull] Lifetime a, [NotNull] Lifetime b)
     {
       var definition = Define(a, "Intersection");

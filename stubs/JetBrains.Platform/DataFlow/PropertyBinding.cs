@@ -16,6 +16,16 @@ namespace JetBrains.DataFlow
       update();
     }
 
+    /// <summary>Like Create2, for a read-only target written with its token.</summary>
+    public static void Create2<T1, T2, TResult>([NotNull] Lifetime lifetime, [NotNull] IProperty<T1> source1, [NotNull] IProperty<T2> source2,
+      [NotNull] IProperty<TResult> target, [NotNull] Func<T1, T2, TResult> compute, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      Action update = () => target.SetValue(compute(source1.Value, source2.Value), token);
+      source1.Change.Advise(lifetime, update);
+      source2.Change.Advise(lifetime, update);
+      update();
+    }
+
     /// <summary>Each takes the other's value on change; the second takes the first's value now.</summary>
     public static void CreateBidirectional<T>([NotNull] Lifetime lifetime, [NotNull] IProperty<T> first, [NotNull] IProperty<T> second)
     {

@@ -23,6 +23,19 @@ namespace JetBrains.DataFlow
     public static void FlowIntoGuarded_NoReplay<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] ReentrancyGuard guard)
       => source.Change.Advise(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.Value = args.New); });
 
+    /// <summary>Like FlowIntoGuarded_NoReplay, for a read-only target written with its token.</summary>
+    public static void FlowIntoGuarded_NoReplay<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] ReentrancyGuard guard,
+      [NotNull] StandardPreconditions.ReadonlyToken token, bool acknowledge)
+      => source.Change.Advise(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.SetValue(args.New, token)); });
+
+    /// <summary>Carries the current value and each later one into a read-only target written with its token.</summary>
+    public static void FlowIntoReadonly<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] StandardPreconditions.ReadonlyToken token)
+      => source.Advise(lifetime, value => target.SetValue(value, token));
+
+    /// <summary>The stand-in's properties are used on the main thread only; a guarded one is the same property.</summary>
+    [NotNull]
+    public static IProperty<T> EnsureGuarded<T>([NotNull] this IProperty<T> property, [NotNull] JetBrains.Application.Threading.IShellLocks locks) => property;
+
     /// <summary>A property of the pair of both values, kept up to date.</summary>
     [NotNull]
     public static IProperty<Pair<T1, T2>> Compose<T1, T2>([NotNull] this IProperty<T1> first, [NotNull] Lifetime lifetime, [NotNull] IProperty<T2> second)

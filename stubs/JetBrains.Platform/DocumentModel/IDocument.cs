@@ -6,5 +6,8 @@ namespace JetBrains.DocumentModel
     string GetText();
 
     int GetTextLength();
+
+    /// <summary>The name of the document in logs.</summary>
+    string Moniker { get; }
   }
 }

@@ -28,6 +28,9 @@ namespace JetBrains.Threading
     /// <summary>Makes this the dispatcher of the calling thread.</summary>
     internal void MakeCurrent() => ourCurrent = this;
 
+    /// <summary>The stand-in's dispatcher runs queued work asynchronously.</summary>
+    public bool IsAsyncBehaviorProhibited => false;
+
     public bool CheckAccess() => myLocks?.IsOnMainThread() ?? Thread.CurrentThread == myThread;
 
     public void AssertAccess()

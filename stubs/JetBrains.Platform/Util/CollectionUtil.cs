@@ -9,6 +9,14 @@ namespace JetBrains.Util
 {
   public static class CollectionUtil
   {
+    /// <summary>The first item that the predicate accepts, or null.</summary>
+    public static T? FirstOrNull<T>(this IEnumerable<T> items, Func<T, bool> predicate) where T : struct
+    {
+      foreach (var item in items)
+        if (predicate(item)) return item;
+      return null;
+    }
+
     public static bool IsEmpty<T>([NotNull] this IEnumerable<T> items) => !items.Any();
 
     public static bool IsNullOrEmpty<T>([CanBeNull] this ICollection<T> items) => items == null || items.Count == 0;

@@ -1,6 +1,7 @@
 using JetBrains.TextControl.Actions;
 using JetBrains.UI.ActionsRevised;
 using JetBrains.Standalone.TextControl.TextControl.Actions.Outlining;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions
 {

@@ -6,12 +6,13 @@ using JetBrains.DocumentModel;
 using JetBrains.TextControl;
 using JetBrains.TextControl.DataContext;
 using JetBrains.UI.ActionsRevised;
-using JetBrains.UI.Application;
+using JetBrains.Application.UI.Components;
 using JetBrains.UI.CommonDialogs;
 using JetBrains.UI.Validation;
 using JetBrains.Util;
 using JetBrains.Util.dataStructures.TypedIntrinsics;
 using JetBrains.Util.Logging;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions
 {

@@ -4,6 +4,7 @@ using JetBrains.Application.DataContext;
 using JetBrains.TextControl;
 using JetBrains.TextControl.DataContext;
 using JetBrains.UI.ActionsRevised;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions
 {

@@ -1,6 +1,7 @@
 using JetBrains.Application;
 using JetBrains.TextControl.Actions.Adapters;
-using JetBrains.UI.ActionsRevised.Shortcuts;
+using JetBrains.Application.UI.ActionsRevised.Shortcuts;
+using JetBrains.TextControl.Actions;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions
 {

@@ -12,8 +12,9 @@ using JetBrains.TextControl;
 using JetBrains.TextControl.Actions;
 using JetBrains.TextControl.Actions.Adapters;
 using JetBrains.TextControl.DataContext;
-using JetBrains.UI.ActionsRevised.Handlers;
 using JetBrains.Util.Logging;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionsRevised.Handlers;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions
 {

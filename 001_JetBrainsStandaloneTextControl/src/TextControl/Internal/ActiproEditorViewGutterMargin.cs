@@ -18,7 +18,11 @@ using JetBrains.UI.Avalon;
 using JetBrains.UI.BulbMenu;
 using JetBrains.UI.PopupMenu;
 using JetBrains.UI.PopupWindowManager;
+using JetBrains.Application.UI.PopupLayout;
+using JetBrains.Application.UI.Controls.JetPopupMenu;
 using JetBrains.Util.Logging;
+using JetBrains.Application.Threading;
+using JetBrains.Util;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Internal {
     /// <summary>

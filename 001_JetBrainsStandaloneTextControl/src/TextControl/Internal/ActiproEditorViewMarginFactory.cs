@@ -6,6 +6,7 @@ using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.UI.BulbMenu;
 using JetBrains.UI.PopupWindowManager;
+using JetBrains.Application.Threading;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Internal {
     /// <summary>

@@ -1,3 +1,5 @@
+using ActiproSoftware.Windows.Controls.SyntaxEditor;
+
 namespace JetBrains.Standalone.TextControl.Services.Collapse
 {
   /// <summary>
@@ -12,5 +14,13 @@ namespace JetBrains.Standalone.TextControl.Services.Collapse
     }
 
     public object Key { get; private set; }
+
+    /// <summary>
+    /// The editor's document keeps this provider under its key, so that the views of the editor find their tagger.
+    /// </summary>
+    public void AttachSyntaxEditor(SyntaxEditor syntaxEditor)
+    {
+      syntaxEditor.Document.Properties[Key] = this;
+    }
   }
 }

@@ -9,6 +9,10 @@ namespace ActiproSoftware.Text.Implementation
 
     public ITextSnapshot CurrentSnapshot { get; private set; }
 
+    public bool IsReadOnly { get; set; }
+
+    public Utility.PropertyDictionary Properties { get; } = new Utility.PropertyDictionary();
+
     public void SetText(string text) => CurrentSnapshot = new TextSnapshot(this, text ?? "");
   }
 }

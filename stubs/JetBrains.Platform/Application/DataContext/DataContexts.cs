@@ -24,6 +24,10 @@ namespace JetBrains.Application.DataContext
     [NotNull]
     public IDataContext CreateOnActiveControl([NotNull] Lifetime lifetime) => new RulesDataContext(this);
 
+    /// <summary>The stand-in has no selection either: the context holds what the data rules give.</summary>
+    [NotNull]
+    public IDataContext CreateOnSelection([NotNull] Lifetime lifetime) => new RulesDataContext(this);
+
     private class RulesDataContext : IDataContext
     {
       private readonly DataContexts myOwner;

@@ -1,5 +1,7 @@
 // Stand-in for the platform's checks of the shell locks: work that must run guarded, on the main thread.
+using System;
 using JetBrains.Annotations;
+using JetBrains.DataFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -12,5 +14,11 @@ namespace JetBrains.Application.Threading
     {
       if (!locks.IsOnMainThread()) Logger.LogError("Not guarded: the caller is not on the main thread");
     }
+
+    public static void ExecuteOrQueueReadLock([NotNull] this IShellLocks locks, [NotNull] string name, [NotNull] Action action)
+      => locks.ExecuteOrQueueReadLock(Lifetime.Eternal, name, action);
+
+    public static void ExecuteOrQueueReadLockEx([NotNull] this IShellLocks locks, [NotNull] string name, [NotNull] Action action)
+      => locks.ExecuteOrQueueReadLock(Lifetime.Eternal, name, action);
   }
 }

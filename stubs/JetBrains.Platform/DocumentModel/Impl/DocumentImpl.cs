@@ -10,5 +10,7 @@ namespace JetBrains.DocumentModel.Impl
     public string GetText() => myText;
 
     public int GetTextLength() => myText.Length;
+
+    public string Moniker => "Document " + GetHashCode();
   }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the platform's container of items with ranges in a document.
+using System;
 using System.Collections.Generic;
+using JetBrains.DocumentModel;
 using JetBrains.Util;
 
 namespace JetBrains.TextControl.Data
@@ -17,5 +19,14 @@ namespace JetBrains.TextControl.Data
 
     /// <summary>The items whose range meets the given range.</summary>
     IEnumerable<T> GetAllInRange(TextRange range);
+
+    /// <summary>Told before a change of the document's text.</summary>
+    void BeforeDocumentChange(DocumentChange change);
+
+    /// <summary>Told after a change of the document's text: the items whose range the change replaced are removed.</summary>
+    void OnDocumentChange(DocumentChange change);
+
+    /// <summary>An item removed by a change of the document's text.</summary>
+    event Action<T> RemovedOnDocumentChange;
   }
 }

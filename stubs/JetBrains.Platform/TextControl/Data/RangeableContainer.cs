@@ -23,6 +23,22 @@ namespace JetBrains.TextControl.Data
 
     public bool Contains(T item) => mySet.Contains(item);
 
+    public void BeforeDocumentChange(DocumentChange change) { }
+
+    /// <summary>An item is removed when the change replaced text inside its range; the item keeps its own range.</summary>
+    public void OnDocumentChange(DocumentChange change)
+    {
+      var changed = change.OldRange;
+      var removed = mySet.Where(item => changed.Length > 0 && item.Range.StartOffset < changed.EndOffset && item.Range.EndOffset > changed.StartOffset).ToList();
+      foreach (var item in removed)
+      {
+        mySet.Remove(item);
+        RemovedOnDocumentChange(item);
+      }
+    }
+
+    public event Action<T> RemovedOnDocumentChange = delegate { };
+
     public IEnumerable<T> GetAllOverRange(TextRange range) =>
       mySet.Where(item => item.Range.StartOffset <= range.StartOffset && item.Range.EndOffset >= range.EndOffset).ToList();
 

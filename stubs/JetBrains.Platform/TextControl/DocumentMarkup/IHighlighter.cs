@@ -16,5 +16,12 @@ namespace JetBrains.TextControl.DocumentMarkup
     TextAttributes Attributes { get; }
 
     int Layer { get; }
+
+    /// <summary>False once the highlighter is removed from its markup.</summary>
+    bool IsValid { get; }
+
+    IGutterMark GutterMark { get; }
+
+    IGutterMarkInfo GutterMarkInfo { get; }
   }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the platform's text attributes of a highlighter: colours and effect.
 using System.Drawing;
+using JetBrains.UI.Components.Fonts;
 
 namespace JetBrains.TextControl.DocumentMarkup
 {
@@ -11,6 +12,13 @@ namespace JetBrains.TextControl.DocumentMarkup
       BackgroundColor = backgroundColor;
       Effect = effect;
     }
+
+    public TextAttributes(FontAttributes fontAttributes, Color color, Color backgroundColor, Effect effect) : this(color, backgroundColor, effect)
+    {
+      FontAttributes = fontAttributes;
+    }
+
+    public FontAttributes FontAttributes { get; }
 
     public Color Color { get; }
 

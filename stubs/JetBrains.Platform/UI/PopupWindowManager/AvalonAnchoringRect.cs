@@ -6,7 +6,7 @@ using JetBrains.DataFlow;
 
 namespace JetBrains.UI.PopupWindowManager
 {
-  public class AvalonAnchoringRect
+  public class AvalonAnchoringRect : IAnchoringRect
   {
     public AvalonAnchoringRect([NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] IWindowsHookManager hookManager)
     {

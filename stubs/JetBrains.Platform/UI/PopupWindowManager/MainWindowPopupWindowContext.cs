@@ -7,5 +7,6 @@ namespace JetBrains.UI.PopupWindowManager
   [ShellComponent]
   public class MainWindowPopupWindowContext : IMainWindowPopupWindowContext
   {
+    public PopupWindowContext Create(JetBrains.DataFlow.Lifetime lifetime) => new PopupWindowContext();
   }
 }

@@ -4,6 +4,7 @@ using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.Standalone.Shell.ActionManagement;
 using JetBrains.UI.ActionsRevised;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Actions.Outlining
 {

@@ -2,9 +2,10 @@ using System;
 using System.Windows.Input;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
 using JetBrains.Application;
-using JetBrains.Standalone.TextControl.TextControl.Services.Syntax;
+using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.TextControl;
 using JetBrains.Util.Logging;
+using JetBrains.Standalone.TextControl.Services.Syntax;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Services.MouseInput
 {

@@ -18,12 +18,13 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   public class ActionManager : IActionManager
   {
     private readonly ComponentContainer myShell;
-    private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
+    private readonly ActionShortcuts myShortcuts;
     private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
-    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
+    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] ActionShortcuts shortcuts = null)
     {
       myShell = shell;
+      myShortcuts = shortcuts ?? new ActionShortcuts();
       var types = catalog.GetClasses(typeof(IAction)).ToArray();
       foreach (var type in types)
       {
@@ -41,6 +42,10 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     }
 
     public ActionDefs Defs { get; } = new ActionDefs();
+
+    public JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers => myHandlers ?? (myHandlers = new ActionHandlers(this));
+
+    private ActionHandlers myHandlers;
 
     public IActionShortcuts Shortcuts => myShortcuts;
 
@@ -71,7 +76,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
         checkable.Execute(context);
         return true;
       }
-      var executable = (IExecutableAction) action;
+      var executable = myHandlers?.TryGetHandler(def) ?? (IExecutableAction) action;
       if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
       executable.Execute(context, () => { });
       return true;

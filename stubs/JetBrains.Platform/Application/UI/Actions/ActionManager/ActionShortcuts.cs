@@ -7,6 +7,7 @@ using JetBrains.Util;
 
 namespace JetBrains.Application.UI.Actions.ActionManager
 {
+  [ShellComponent]
   public class ActionShortcuts : IActionShortcuts
   {
     private readonly Dictionary<string, List<Pair<ActionShortcut, ShortcutScope>>> myShortcuts = new Dictionary<string, List<Pair<ActionShortcut, ShortcutScope>>>();

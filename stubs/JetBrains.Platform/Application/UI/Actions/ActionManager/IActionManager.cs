@@ -9,6 +9,8 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   {
     [NotNull] ActionDefs Defs { get; }
 
+    [NotNull] JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers { get; }
+
     [NotNull] IActionShortcuts Shortcuts { get; }
 
     [NotNull] DataContexts DataContexts { get; }

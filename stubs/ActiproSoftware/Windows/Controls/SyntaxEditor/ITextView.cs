@@ -1,0 +1,7 @@
+// Stand-in for Actipro's view of a text.
+namespace ActiproSoftware.Windows.Controls.SyntaxEditor
+{
+  public interface ITextView
+  {
+  }
+}

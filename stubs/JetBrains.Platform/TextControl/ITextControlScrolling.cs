@@ -1,0 +1,7 @@
+// Stand-in for the platform's scrolling of a text control.
+namespace JetBrains.TextControl
+{
+  public interface ITextControlScrolling
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's rule that places a popup window.
+namespace JetBrains.UI.PopupWindowManager
+{
+  public abstract class PopupWindowLayouter
+  {
+  }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the platform's validators of form fields.
+using JetBrains.Application;
+
+namespace JetBrains.UI.Validation
+{
+  [ShellComponent]
+  public class FormValidators
+  {
+  }
+}
