@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using JetBrains.Application.Threading;
 using JetBrains.ProjectModel;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.UI.StdApplicationUI;
 using JetBrains.Util;
 using JetBrains.DataFlow;

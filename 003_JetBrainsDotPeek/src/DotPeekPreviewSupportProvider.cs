@@ -1,4 +1,4 @@
-using JetBrains.Application.UI.Controls.TreeView;
+using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Feature.Services.Tree.CodePreview;
 using JetBrains.Application;
 

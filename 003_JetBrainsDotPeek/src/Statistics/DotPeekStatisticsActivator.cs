@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using JetBrains.Application;
 using JetBrains.Application.Parts;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.UsageStatistics.FUS;
 
 namespace JetBrains.DotPeek.Statistics

@@ -5,7 +5,8 @@ using JetBrains.Annotations;
 
 namespace JetBrains.Application.Settings
 {
-  public class SettingsSchema
+  [ShellComponent]
+  public class SettingsSchema : ISettingsSchema
   {
     [NotNull]
     public SettingsIndexedEntry GetIndexedEntry<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry)

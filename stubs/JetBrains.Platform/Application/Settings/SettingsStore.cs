@@ -196,13 +196,13 @@ namespace JetBrains.Application.Settings
       lock (ourFileLock) document.Save(FilePath.FullPath);
     }
 
-    private class EntryInfo
+    internal class EntryInfo
     {
       public string Key;
       public SettingsEntryAttribute Attribute;
     }
 
-    private static EntryInfo GetEntry(LambdaExpression entry)
+    internal static EntryInfo GetEntry(LambdaExpression entry)
     {
       var body = entry.Body is UnaryExpression unary ? unary.Operand : entry.Body;
       var member = (body as MemberExpression)?.Member;
@@ -214,7 +214,7 @@ namespace JetBrains.Application.Settings
       };
     }
 
-    private static string ToText(object value)
+    internal static string ToText(object value)
     {
       if (value == null) return null;
       return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value);

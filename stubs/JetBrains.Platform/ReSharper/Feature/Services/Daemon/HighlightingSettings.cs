@@ -1,5 +1,6 @@
 // Stand-in for the platform's settings key of code highlighting.
 using JetBrains.Application.Settings;
+using JetBrains.ReSharper.Psi.ControlFlow;
 
 namespace JetBrains.ReSharper.Feature.Services.Daemon
 {
@@ -7,5 +8,6 @@ namespace JetBrains.ReSharper.Feature.Services.Daemon
   public class HighlightingSettings
   {
     [SettingsEntry(true, "Colour identifiers")] public bool IdentifierHighlightingEnabled;
+    [SettingsEntry(ValueAnalysisMode.OPTIMISTIC, "Value analysis")] public ValueAnalysisMode ValueAnalysisMode;
   }
 }

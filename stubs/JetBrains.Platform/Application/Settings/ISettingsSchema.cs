@@ -1,0 +1,7 @@
+// Stand-in for the platform's settings schema as the default-settings layers take it.
+namespace JetBrains.Application.Settings
+{
+  public interface ISettingsSchema
+  {
+  }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the platform's modes of value analysis.
+namespace JetBrains.ReSharper.Psi.ControlFlow
+{
+  public enum ValueAnalysisMode
+  {
+    OPTIMISTIC,
+    OFF
+  }
+}
