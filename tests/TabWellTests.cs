@@ -18,6 +18,9 @@ namespace JetBrains.DotPeek.Tests
         Assert.True(run.WaitFor("Shell started"), run.Output);
         Assert.Contains("Shell: created JetBrains.Standalone.Shell.ActionManagement.StandaloneShortcutManager", run.Output);
         Assert.Contains("Shell: created JetBrains.Standalone.TabWell.StdApplicationUI.Docking.ActiProLayoutSettingsManager", run.Output);
+        // The program supplies the main window's rows and its branding; the branding's icon method is typed on WPF.
+        Assert.Contains("Shell: created JetBrains.DotPeek.DotPeekApplicationTrait", run.Output);
+        Assert.Contains("component not created: JetBrains.DotPeek.DotPeekWindowBranding (needs WPF)", run.Output);
         foreach (var component in new[] { "MainWindow.WpfTabWellMainWindowComponent", "MainWindow.FillTabWellMainWindow", "MainWindow.WpfMainWindowBranding",
                    "Docking.ActiProDockingManager", "Docking.ActiProLayoutManager", "Docking.LayoutSettingsManager", "Theming.ActiproThemeManager" })
           Assert.Contains("component not created: JetBrains.Standalone.TabWell.StdApplicationUI." + component + " (needs WPF)", run.Output);
@@ -28,14 +31,17 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void TabContextMenuGroupHoldsThePathActionsThatLoadHere()
+    public void TabContextMenuGroupHoldsThePathAndDockingActions()
     {
       var catalog = new PartCatalog(new[] { typeof(PartCatalog).Assembly, typeof(CopyFullPathActionHandler).Assembly });
       var actions = new ActionManager(catalog, new ComponentContainer(Lifetime.Eternal, "Test"));
       var group = actions.Defs.GetActionDefById("TabbedWindowActionsActionGroup");
-      Assert.Equal(new[] { "CloseAllGroupActionGroup", "Separator", "CopyFullPath", "OpenContainingFolder", "Separator", "Separator" },
+      Assert.Equal(new[] { "CloseAllGroupActionGroup", "Separator", "CopyFullPath", "OpenContainingFolder", "Separator",
+          "Float", "Dock", "DockAsDocument", "AutoHide", "Separator", "NewHorizontalTabGroup", "NewVerticalTabGroup" },
         group.Children.Select(child => child.ActionId));
+      // The docking actions' base class is typed on WPF and does not load here: they are known by their attributes.
       Assert.True(actions.Defs.GetActionDefById("OpenContainingFolder").IsExecutable);
+      Assert.True(actions.Defs.GetActionDefById("Float").IsExecutable);
     }
   }
 }

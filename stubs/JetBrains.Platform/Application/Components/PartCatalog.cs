@@ -186,6 +186,11 @@ namespace JetBrains.Application.Components
       }
     }
 
+    /// <summary>The classes that carry the attribute, in the active zones, whether or not they load.</summary>
+    [NotNull]
+    public IEnumerable<Type> GetClassesWith([NotNull] Type attributeType)
+      => myClasses.Where(t => HasAttribute(t, attributeType) && IsInActiveZones(t));
+
     public IEnumerable<Type> GetPartsWith(Type attributeType)
       => myTypes.Where(t => attributeType.IsInstanceOfType(GetPartAttribute(t)) && IsInActiveZones(t));
 

@@ -35,7 +35,8 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     /// <summary>The items of a group, in order: its constructor's parameters, then what insert points put into it.</summary>
     [NotNull] public List<ActionDef> Children { get; } = new List<ActionDef>();
 
-    public bool IsExecutable => typeof(IExecutableAction).IsAssignableFrom(ActionType) || typeof(ICheckableAction).IsAssignableFrom(ActionType);
+    /// <summary>Read from the interfaces, which load also where the class's WPF base class does not.</summary>
+    public bool IsExecutable => ActionType.GetInterfaces().Any(i => i == typeof(IExecutableAction) || i == typeof(ICheckableAction));
 
     public override string ToString() => ActionId;
   }

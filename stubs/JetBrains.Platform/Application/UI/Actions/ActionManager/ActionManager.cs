@@ -24,14 +24,14 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
     {
       myShell = shell;
-      var types = catalog.GetClasses(typeof(IAction)).ToArray();
+      var types = catalog.GetClasses(typeof(IAction)).Concat(catalog.GetClassesWith(typeof(ActionAttribute)).Where(IsAction)).Distinct().ToArray();
       foreach (var type in types)
       {
         var def = Defs.GetOrAdd(type);
         myShortcuts.AddDefaults(def);
-        var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
+        var constructor = Constructors(type).OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
         foreach (var parameter in constructor?.GetParameters() ?? new System.Reflection.ParameterInfo[0])
-          if (PartCatalog.IsAssignableFrom(typeof(IAction), parameter.ParameterType))
+          if (IsAction(parameter.ParameterType))
             def.Children.Add(parameter.ParameterType == typeof(Separator) ? new ActionDef(typeof(Separator)) : Defs.GetOrAdd(parameter.ParameterType));
       }
       foreach (var type in types)
@@ -41,6 +41,20 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     }
 
     public ActionDefs Defs { get; } = new ActionDefs();
+
+    /// <summary>
+    /// An action class; one whose base class does not load (built on WPF where WPF is missing) is known by its
+    /// [Action] attribute and its interfaces, which load without it.
+    /// </summary>
+    private static System.Reflection.ConstructorInfo[] Constructors(Type type)
+    {
+      try { return type.GetConstructors(); }
+      catch (TypeLoadException) { return new System.Reflection.ConstructorInfo[0]; }
+    }
+
+    private static bool IsAction(Type type)
+      => PartCatalog.IsAssignableFrom(typeof(IAction), type)
+         || type.GetCustomAttributes(typeof(ActionAttribute), false).Length > 0 && type.GetInterfaces().Contains(typeof(IAction));
 
     public IActionShortcuts Shortcuts => myShortcuts;
 
