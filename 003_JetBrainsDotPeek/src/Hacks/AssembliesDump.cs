@@ -7,6 +7,7 @@ using System.IO;
 using JetBrains.Application.Infra;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.Application;
 using JetBrains.ReSharper.Resources.Shell;
 
 namespace JetBrains.DotPeek.Hacks

@@ -3,7 +3,6 @@
  * except in internal product mode, where it switches the base's fail-on-unresolved-symbols flag on
  * during construction. In any other mode the flag keeps whatever value the base gave it.
  */
-using JetBrains.Application.Environment.Helpers;
 using JetBrains.Application.Environment.RunsProducts;
 using JetBrains.DataFlow;
 using JetBrains.ProjectModel;

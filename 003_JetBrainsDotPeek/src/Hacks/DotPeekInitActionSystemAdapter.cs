@@ -1,5 +1,6 @@
 using JetBrains.ActionManagement;
 using JetBrains.Application;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.TextControl.Actions.Adapters;
 
 namespace JetBrains.DotPeek.Hacks

@@ -1,8 +1,9 @@
 using JetBrains.ActionManagement;
 using JetBrains.Application;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.DataContext;
-using JetBrains.UI.ActionsRevised;
-using JetBrains.UI.Resources;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.Icons.CommonThemedIcons;
 
 namespace JetBrains.DotPeek.Hacks
 {

@@ -7,11 +7,18 @@ using JetBrains.DataFlow;
 
 namespace JetBrains.Application.DataContext
 {
+  [ShellComponent]
   public class DataContexts
   {
     private readonly List<KeyValuePair<object, Func<IDataContext, object>>> myRules = new List<KeyValuePair<object, Func<IDataContext, object>>>();
 
-    [NotNull] public DataRulesFinder FindDataRules { get; } = new DataRulesFinder();
+    public DataContexts() { FindDataRules = new DataRulesFinder(this); }
+
+    [NotNull] public DataRulesFinder FindDataRules { get; }
+
+    /// <summary>The rules registered now.</summary>
+    [NotNull]
+    internal Func<IDataContext, object>[] Rules { get { lock (myRules) return myRules.Select(r => r.Value).ToArray(); } }
 
     public void RegisterDataRule<T>([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
     {

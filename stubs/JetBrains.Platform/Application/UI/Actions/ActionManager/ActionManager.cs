@@ -21,9 +21,10 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
     private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
-    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
+    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] DataContexts dataContexts = null)
     {
       myShell = shell;
+      DataContexts = dataContexts ?? new DataContexts();
       var types = catalog.GetClasses(typeof(IAction)).ToArray();
       foreach (var type in types)
       {
@@ -44,7 +45,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     public IActionShortcuts Shortcuts => myShortcuts;
 
-    public DataContexts DataContexts { get; } = new DataContexts();
+    public DataContexts DataContexts { get; }
 
     /// <summary>An insert point puts the action into a group: first, last, or beside an anchor (last when the anchor is not there).</summary>
     private void Insert(ActionDef def, Type insertPoint, Type[] arguments)

@@ -13,7 +13,7 @@ using JetBrains.Util.Logging;
 namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
 {
   [SolutionComponent]
-  public class AssemblyCollection : IAssemblyFactory
+  public class AssemblyCollection : IAssemblyFactory, IAssemblyCollection
   {
     private readonly object myLock = new object();
     private readonly Dictionary<FileSystemPath, MetadataAssembly> myAssemblies = new Dictionary<FileSystemPath, MetadataAssembly>();

@@ -15,6 +15,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 
     [NotNull] string FullAssemblyName { get; }
 
+    System.Guid Mvid { get; }
+
     [NotNull] TargetFrameworkId TargetFrameworkId { get; }
 
     [NotNull] IList<IAssemblyFile> GetFiles();

@@ -1,0 +1,11 @@
+// Stand-in for the platform's PSI files of a solution: the stand-in's documents are never edited, so each is always parsed as it is.
+using JetBrains.ProjectModel;
+
+namespace JetBrains.ReSharper.Psi.Files
+{
+  [SolutionComponent]
+  public class PsiFiles : IPsiFiles
+  {
+    public bool AllDocumentsAreCommitted => true;
+  }
+}
