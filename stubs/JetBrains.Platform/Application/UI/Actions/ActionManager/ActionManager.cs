@@ -21,18 +21,20 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     private readonly ActionShortcuts myShortcuts;
     private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
-    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] ActionShortcuts shortcuts = null)
+    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] DataContexts dataContexts = null,
+      [CanBeNull] ActionShortcuts shortcuts = null)
     {
       myShell = shell;
+      DataContexts = dataContexts ?? new DataContexts();
       myShortcuts = shortcuts ?? new ActionShortcuts();
-      var types = catalog.GetClasses(typeof(IAction)).ToArray();
+      var types = catalog.GetClasses(typeof(IAction)).Concat(catalog.GetClassesWith(typeof(ActionAttribute)).Where(IsAction)).Distinct().ToArray();
       foreach (var type in types)
       {
         var def = Defs.GetOrAdd(type);
         myShortcuts.AddDefaults(def);
-        var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
+        var constructor = Constructors(type).OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
         foreach (var parameter in constructor?.GetParameters() ?? new System.Reflection.ParameterInfo[0])
-          if (PartCatalog.IsAssignableFrom(typeof(IAction), parameter.ParameterType))
+          if (IsAction(parameter.ParameterType))
             def.Children.Add(parameter.ParameterType == typeof(Separator) ? new ActionDef(typeof(Separator)) : Defs.GetOrAdd(parameter.ParameterType));
       }
       foreach (var type in types)
@@ -47,9 +49,23 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     private ActionHandlers myHandlers;
 
+    /// <summary>
+    /// An action class; one whose base class does not load (built on WPF where WPF is missing) is known by its
+    /// [Action] attribute and its interfaces, which load without it.
+    /// </summary>
+    private static System.Reflection.ConstructorInfo[] Constructors(Type type)
+    {
+      try { return type.GetConstructors(); }
+      catch (TypeLoadException) { return new System.Reflection.ConstructorInfo[0]; }
+    }
+
+    private static bool IsAction(Type type)
+      => PartCatalog.IsAssignableFrom(typeof(IAction), type)
+         || type.GetCustomAttributes(typeof(ActionAttribute), false).Length > 0 && type.GetInterfaces().Contains(typeof(IAction));
+
     public IActionShortcuts Shortcuts => myShortcuts;
 
-    public DataContexts DataContexts { get; } = new DataContexts();
+    public DataContexts DataContexts { get; }
 
     /// <summary>An insert point puts the action into a group: first, last, or beside an anchor (last when the anchor is not there).</summary>
     private void Insert(ActionDef def, Type insertPoint, Type[] arguments)
