@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Threading;
 using System.Xml.Linq;
@@ -11,10 +13,16 @@ using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.GotoProviders;
+using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
+using JetBrains.ReSharper.Feature.Services.Occurrences;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.Psi;
+using JetBrains.ReSharper.Psi.Caches;
+using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Text;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
@@ -126,6 +134,42 @@ namespace JetBrains.DotPeek.Tests
       }
       finally
       {
+        lifetime.Terminate();
+      }
+    }
+
+    [Fact]
+    public void GotoTypeMatchesTypesOfTheModelByNameAndHidesCompilerGeneratedOnes()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      var store = new SettingsStore(new ProductSettingsLocation());
+      try
+      {
+        var locks = new ShellLocks();
+        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Goto.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
+        foreach (var type in new[] { typeof(AssemblyCollection), typeof(PsiServices), typeof(SymbolCache), typeof(DotPeekCacheScopeProvider) })
+          solution.Container.Register(type);
+        solution.Container.Compose();
+        solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test");
+        var provider = new DotPeekGotoTypeProvider(locks, lifetime.Lifetime, store);
+        var scope = new SolutionScope(solution);
+        IEnumerable<string> Find(string filter) => provider.FindMatchingInfos(new IdentifierMatcher(filter), scope, new GotoContext(), () => false).Select(m => m.Identifier);
+
+        var match = Assert.Single(provider.FindMatchingInfos(new IdentifierMatcher("ResxU"), scope, new GotoContext(), () => false));
+        Assert.Equal("ResxUtil", match.Identifier);
+        var occurrence = Assert.IsType<DeclaredElementOccurrence>(Assert.Single(provider.GetOccurrencesByMatchingInfo(match, scope, new GotoContext(), () => false)));
+        Assert.Equal(typeof(ResxUtil).FullName, ((ITypeElement) occurrence.GetDeclaredElement()).ClrName);
+        // A namespace of the name is no type; a compiler-generated type shows only with the setting.
+        Assert.Empty(Find("GotoProviders"));
+        var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>")).Name;
+        Assert.DoesNotContain(stateMachine, Find("Collect"));
+        store.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
+        Assert.Contains(stateMachine, Find("Collect"));
+        Assert.Throws<OperationCanceledException>(() => provider.FindMatchingInfos(new IdentifierMatcher("ResxU"), scope, new GotoContext(), () => true));
+      }
+      finally
+      {
+        store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
         lifetime.Terminate();
       }
     }

@@ -26,7 +26,7 @@ namespace JetBrains.DotPeek.GotoProviders
       : base(lifetime, settingsStore)
     {
       myShowCompilerGeneratedCode =
-        ReSharper.ExternalSources.Utils.DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime,
+        JetBrains.ReSharper.ExternalSources.Utils.DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime,
           settingsStore);
     }
 

@@ -31,7 +31,7 @@ namespace JetBrains.DotPeek.GotoProviders
     public DotPeekExternalSourcesFileMemberProvider([NotNull] Lifetime lifetime, ISettingsStore settingsStore)
     {
       myShowCompilerGeneratedCode =
-        ReSharper.ExternalSources.Utils.DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime,
+        JetBrains.ReSharper.ExternalSources.Utils.DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime,
           settingsStore);
     }
 

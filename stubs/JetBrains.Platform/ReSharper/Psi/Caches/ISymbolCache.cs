@@ -1,7 +1,10 @@
 // Stand-in for the platform's symbol cache of the code model.
+using JetBrains.Annotations;
+
 namespace JetBrains.ReSharper.Psi.Caches
 {
   public interface ISymbolCache
   {
+    [NotNull] ISymbolScope GetSymbolScope(LibrarySymbolScope libraryScope, bool caseSensitive);
   }
 }

@@ -1,10 +1,56 @@
-// Stand-in for the platform's symbol cache of the code model.
+// Stand-in for the platform's symbol cache of the code model: the scopes are read from the modules' metadata when asked.
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using JetBrains.ProjectModel;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.ReSharper.Psi.Modules;
 
 namespace JetBrains.ReSharper.Psi.Caches
 {
   [SolutionComponent]
   public class SymbolCache : ISymbolCache
   {
+    private readonly IPsiModules myModules;
+
+    public SymbolCache(IPsiModules modules)
+    {
+      myModules = modules;
+    }
+
+    /// <summary>Every module here is an assembly, a library: a scope narrower than FULL holds the projects' own modules, of which there are none.</summary>
+    public ISymbolScope GetSymbolScope(LibrarySymbolScope libraryScope, bool caseSensitive)
+      => new Scope(libraryScope == LibrarySymbolScope.FULL ? myModules.GetModules().OfType<AssemblyPsiModule>().ToList() : new List<AssemblyPsiModule>(),
+        caseSensitive ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase);
+
+    private class Scope : ISymbolScope
+    {
+      private readonly List<AssemblyPsiModule> myScopeModules;
+      private readonly StringComparer myComparer;
+
+      public Scope(List<AssemblyPsiModule> modules, StringComparer comparer)
+      {
+        myScopeModules = modules;
+        myComparer = comparer;
+      }
+
+      private IEnumerable<ITypeElement> Types => myScopeModules.SelectMany(m => m.TypeSystem.MainModule.TypeDefinitions.Select(m.Wrap));
+
+      private IEnumerable<INamespace> Namespaces => myScopeModules.SelectMany(m => AllNamespaces(m.GlobalNamespace, m)).Where(n => n.QualifiedName.Length > 0);
+
+      private static IEnumerable<INamespace> AllNamespaces(INamespace ns, AssemblyPsiModule module)
+        => new[] { ns }.Concat(ns.GetNestedNamespaces(module).SelectMany(child => AllNamespaces(child, module)));
+
+      public IEnumerable<string> GetAllShortNames() => Types.Select(t => t.ShortName).Concat(Namespaces.Select(n => n.ShortName)).Distinct(myComparer);
+
+      public IEnumerable<string> GetAllTypeMemberNames() => Types.SelectMany(t => t.GetMembers()).Where(m => !(m is ITypeElement)).Select(m => m.ShortName).Distinct(myComparer);
+
+      public IEnumerable<IClrDeclaredElement> GetElementsByShortName(string shortName)
+        => Types.Where(t => myComparer.Equals(t.ShortName, shortName)).Cast<IClrDeclaredElement>()
+          .Concat(Namespaces.Where(n => myComparer.Equals(n.ShortName, shortName)).OfType<IClrDeclaredElement>());
+
+      public IEnumerable<IClrDeclaredElement> GetTypeMembersByShortName(string shortName)
+        => Types.SelectMany(t => t.GetMembers()).Where(m => !(m is ITypeElement) && myComparer.Equals(m.ShortName, shortName));
+    }
   }
 }

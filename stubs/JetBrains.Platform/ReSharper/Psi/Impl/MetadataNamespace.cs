@@ -26,6 +26,11 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IEnumerable<ITypeElement> GetNestedTypeElements(IDeclarationsCache cache) => myNamespace.Types.Select(myModule.Wrap);
 
+    public IList<ITypeElement> GetNestedTypeElements(ISymbolScope scope) => myNamespace.Types.Select(myModule.Wrap).ToList();
+
+    public IPsiModule Module => myModule;
+    public ITypeElement GetContainingType() => null;
+
     public IEnumerable<INamespace> GetNestedNamespaces(IDeclarationsCache cache)
       => myNamespace.ChildNamespaces.Select(n => (INamespace) new MetadataNamespace(myModule, n));
 
