@@ -5,18 +5,14 @@ using JetBrains.Annotations;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
-using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 
 namespace JetBrains.ReSharper.Features.Navigation.Goto.GotoProviders
 {
-  public abstract class ClrGotoAllTypeMembersAndTypesProvider : ClrGotoProviderBase
+  public abstract class ClrGotoAllTypeMembersAndTypesProvider : ClrGotoSymbolProvider
   {
-    protected ClrGotoAllTypeMembersAndTypesProvider([NotNull] IShellLocks locks, [NotNull] Lifetime lifetime, [NotNull] ISettingsStore settingsStore) : base(locks) { }
+    protected ClrGotoAllTypeMembersAndTypesProvider([NotNull] IShellLocks locks, [NotNull] Lifetime lifetime, [NotNull] ISettingsStore settingsStore) : base(locks, lifetime, settingsStore) { }
 
     protected override IEnumerable<string> GetShortNamesFromCache(ISymbolScope cache) => cache.GetAllShortNames().Concat(cache.GetAllTypeMemberNames());
-
-    protected override IEnumerable<IClrDeclaredElement> GetElementsByShortName(ISymbolScope cache, string name)
-      => cache.GetElementsByShortName(name).Concat(cache.GetTypeMembersByShortName(name));
   }
 }
