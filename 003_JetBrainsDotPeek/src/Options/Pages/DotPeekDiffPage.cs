@@ -7,7 +7,6 @@ using JetBrains.DataFlow;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Resources;
-using JetBrains.Lifetimes;
 using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
 using JetBrains.Util;
 

@@ -10,9 +10,7 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Shortcuts;
-using JetBrains.Application.UI.ActionSystem.ShortcutManager;
 using JetBrains.Application.UI.Options;
-using JetBrains.Application.UI.Options.HelpPage;
 using JetBrains.Application.UI.Options.OptionsDialog;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.Application.UI.StdApplicationUI.StatusBar;
@@ -20,7 +18,7 @@ using JetBrains.Application.UI.Theming;
 using JetBrains.Application.UI.Utils;
 using JetBrains.ActionManagement;
 using JetBrains.DotPeek.Theming;
-using JetBrains.DotPeekCommon.ExplorerIntegration;
+using JetBrains.DotPeekCommon.Resources;
 using JetBrains.DataFlow;
 using JetBrains.ReSharper.Feature.Services.Editor;
 using JetBrains.Standalone.Shell.ActionManagement;
@@ -34,7 +32,7 @@ namespace JetBrains.DotPeek.Options.Pages
   public class DotPeekEnvironmentGeneralPage : SimpleOptionsPage
   {
     private readonly StandaloneShortcutManager myShortcutManager;
-    private readonly ExplorerIntegration myExplorerIntegration;
+    private readonly ExplorerIntegration.ExplorerIntegration myExplorerIntegration;
     /// <summary>
     /// Created only when Explorer integration is available; it stays null otherwise.
     /// </summary>
@@ -43,7 +41,7 @@ namespace JetBrains.DotPeek.Options.Pages
 
     private const string PID = "EnvironmentGeneral";
 
-    public DotPeekEnvironmentGeneralPage(Lifetime lifetime, OptionsSettingsSmartContext optionsSettingsSmartContext, StandaloneShortcutManager shortcutManager, ExplorerIntegration explorerIntegration)
+    public DotPeekEnvironmentGeneralPage(Lifetime lifetime, OptionsSettingsSmartContext optionsSettingsSmartContext, StandaloneShortcutManager shortcutManager, ExplorerIntegration.ExplorerIntegration explorerIntegration)
       : base(lifetime, optionsSettingsSmartContext)
     {
       myShortcutManager = shortcutManager;

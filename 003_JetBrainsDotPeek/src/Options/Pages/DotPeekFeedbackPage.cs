@@ -1,6 +1,6 @@
 using JetBrains.Application.Help;
 using JetBrains.Application.UI.Options;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.UI.Resources;
 using JetBrains.UI.SrcView.OptionPages.ActivityTracking;
 using JetBrains.UsageStatistics.Resources;

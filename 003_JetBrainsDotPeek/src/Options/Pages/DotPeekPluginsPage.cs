@@ -2,8 +2,9 @@ using JetBrains.Application.PluginSupport;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 using JetBrains.UI.Application;
+using JetBrains.Application.UI.Components;
 using JetBrains.UI.Application.PluginSupport;
-using JetBrains.UI.Resources.OptionsThemedIcons;
+using static JetBrains.Application.UI.Options.Options.ThemedIcons.OptionsThemedIcons;
 using JetBrains.DotPeek;
 
 namespace JetBrains.DotPeek.Options.Pages

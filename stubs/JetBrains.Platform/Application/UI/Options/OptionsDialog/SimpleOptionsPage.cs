@@ -3,9 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using JetBrains.Annotations;
+using JetBrains.Application.UI.Controls.FileSystem;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
 using JetBrains.DataFlow;
 using JetBrains.UI.RichText;
+using JetBrains.Util;
 
 namespace JetBrains.Application.UI.Options.OptionsDialog
 {
@@ -38,6 +40,15 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
     public OptionEntityValue<bool> AddBoolOption<TKey>([NotNull] Expression<Func<TKey, bool>> entry, [NotNull] RichText text, [CanBeNull] string toolTip = null)
       => AddValue(entry, text);
 
+    /// <summary>A row that edits a value of the page's own rather than a setting.</summary>
+    [NotNull]
+    public OptionEntityValue<bool> AddBoolOption([NotNull] IProperty<bool> property, [NotNull] RichText text, [CanBeNull] string toolTip = null)
+      => Add(new OptionEntityValue<bool>(text?.Text, property));
+
+    [NotNull]
+    public OptionEntityValue<TValue> AddComboOption<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] string text, [NotNull] params RadioOptionPoint[] points)
+      => AddValue(entry, text);
+
     [NotNull]
     public OptionEntityValue<TEnum> AddComboEnum<TKey, TEnum>([NotNull] Expression<Func<TKey, TEnum>> entry, [NotNull] string text)
       => AddValue(entry, text);
@@ -51,6 +62,18 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
     public OptionEntityValue<TValue> AddRadioOption<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] string caption, [CanBeNull] string toolTip,
       [CanBeNull] object offValue, [NotNull] params RadioOptionPoint[] points)
       => AddValue(entry, caption);
+
+    [NotNull]
+    public OptionEntityValue<string> AddStringOption<TKey>([NotNull] Expression<Func<TKey, string>> entry, [NotNull] string text)
+      => AddValue(entry, text);
+
+    /// <summary>A path chosen with a file dialog; the row edits the property.</summary>
+    [NotNull]
+    public OptionEntityValue<FileSystemPath> AddFileChooserOption([NotNull] IProperty<FileSystemPath> property, [CanBeNull] string toolTip, [CanBeNull] FileSystemPath initialDirectory,
+      [CanBeNull] ICommonFileDialogs commonFileDialogs = null)
+      => Add(new OptionEntityValue<FileSystemPath>(toolTip, property));
+
+    [NotNull] public OptionEntity AddSpacer() => Add(new OptionEntity(null));
 
     [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text));
 
