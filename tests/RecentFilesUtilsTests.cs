@@ -5,21 +5,52 @@ using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Utils;
 using JetBrains.DataFlow;
+using JetBrains.DocumentManagers.impl;
+using JetBrains.DotPeek.RecentFiles;
 using JetBrains.DotPeek.Settings;
 using JetBrains.DotPeek.Statistics;
 using JetBrains.DotPeek.Utils;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.Daemon;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
 using JetBrains.ReSharper.Feature.Services.ExternalSource;
+using JetBrains.ReSharper.Features.Navigation.Core.RecentFiles;
 using JetBrains.ReSharper.Psi.ControlFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
+using JetBrains.Application.Components;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
 {
   public class RecentFilesUtilsTests
   {
+    private class Tracker : DotPeekRecentFilesTracker
+    {
+      public Tracker(ISolution solution)
+        : base(Lifetime.Eternal, solution, null, null, null, null, null, new ProjectModelElementPointerManager(), null, null, new DocumentManagerOperations(), new IRecentFilesIgnoreProvider[0]) { }
+
+      public string Id(IProjectFile file) => GetId(new FileLocationInfo(file));
+
+      public IProjectFile File(string id) => GetProjectFile(id);
+    }
+
+    [Fact]
+    public void RecentFileIsNamedByItsPathAndFoundAgainByIt()
+    {
+      var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
+      System.IO.File.WriteAllText(path, "class A {}");
+      var solution = new SolutionImpl(Lifetimes.Define(Lifetime.Eternal, "solution"), FileSystemPath.Parse(path + ".sln"), new ComponentContainer(Lifetime.Eternal, "Shell"), null);
+      var tracker = new Tracker(solution);
+      var file = tracker.File(path);
+      Assert.Equal(path, file.Location.FullPath);
+      Assert.Equal(path, tracker.Id(file));
+      Assert.Null(tracker.File(path + ".gone"));
+      // A location without a file has the placeholder id.
+      Assert.Equal("<NULL>", tracker.Id(null));
+    }
+
     [Fact]
     public void SecondInstanceHandsItsArgumentsToTheFirst()
     {

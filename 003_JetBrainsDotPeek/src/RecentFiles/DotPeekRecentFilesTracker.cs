@@ -60,6 +60,8 @@ namespace JetBrains.DotPeek.RecentFiles
     protected override string GetId(FileLocationInfo location)
     {
       var projectFile = location.GetProjectFile(myProjectModelElementPointerManager);
+      // Locations without a project file all share this one placeholder id.
+      if (projectFile == null) return "<NULL>";
       // This full path is the same string that GetProjectFile later parses back.
       return projectFile.Location.FullPath;
     }

@@ -20,6 +20,9 @@ namespace JetBrains.ProjectModel
     [NotNull] Lifetime GetLifetime();
 
     [NotNull] IShellLocks Locks { get; }
+
+    /// <summary>The project of the files opened that belong to no project of the solution.</summary>
+    [NotNull] IProject MiscFilesProject { get; }
   }
 }
 
@@ -42,6 +45,7 @@ namespace JetBrains.ProjectModel.Impl
     public FileSystemPath SolutionFilePath { get; }
     public string Name => SolutionFilePath.NameWithoutExtension;
     public IShellLocks Locks { get; }
+    public IProject MiscFilesProject { get; } = new ProjectImpl("Miscellaneous Files");
     public Lifetime GetLifetime() => myLifetime.Lifetime;
 
     public T GetComponent<T>() where T : class => Container.GetComponent<T>();

@@ -1,0 +1,14 @@
+// Stand-in for the platform's start of a transaction on a solution's project model.
+using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.DocumentManagers.Transactions;
+
+namespace JetBrains.ProjectModel
+{
+  public static class SolutionTransactionsEx
+  {
+    [NotNull]
+    public static IProjectModelTransactionCookie CreateTransactionCookie([NotNull] this ISolution solution, DefaultAction defaultAction, [NotNull] string name)
+      => new ProjectModelTransactionCookie(defaultAction, name);
+  }
+}
