@@ -20,8 +20,12 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSource
       return containingType != null && IsBadCompilerGenerated(containingType);
     }
 
+    /// <summary>An occurrence of a declared element is bad when the element is.</summary>
+    public static bool IsBadCompilerGenerated([CanBeNull] IOccurrence occurrence)
+      => occurrence is DeclaredElementOccurrence d && d.GetDeclaredElement() is IDeclaredElement e && IsBadCompilerGenerated(e);
+
     [NotNull]
-    public static IEnumerable<IOccurrence> FilterBadCompilerGenerated([NotNull] IEnumerable<IOccurrence> occurrences)
-      => occurrences.Where(o => !(o is DeclaredElementOccurrence d && d.GetDeclaredElement() is IDeclaredElement e && IsBadCompilerGenerated(e)));
+    public static ICollection<IOccurrence> FilterBadCompilerGenerated([NotNull] IEnumerable<IOccurrence> occurrences)
+      => occurrences.Where(o => !IsBadCompilerGenerated(o)).ToList();
   }
 }

@@ -1,0 +1,14 @@
+// Stand-in for the platform's Find Usages of a parameter of a compiled method.
+using JetBrains.Annotations;
+using JetBrains.Application;
+using JetBrains.Application.DataContext;
+
+namespace JetBrains.ReSharper.Features.Navigation.Features.FindUsages
+{
+  [ShellFeaturePart]
+  public class FindCompiledParameterUsagesContextSearch
+  {
+    /// <summary>The context holds no declared element here: no editor or tree offers one.</summary>
+    public bool IsContextApplicable([NotNull] IDataContext dataContext) => false;
+  }
+}
