@@ -8,7 +8,9 @@ using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Features.Common.TreePsiBrowser;
 using JetBrains.TreeModels;
 using JetBrains.UI.CrossFramework;
-using JetBrains.Validation;
+using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.UI.ActionSystem.ActionBar;
 using System.Windows.Forms;
 
 namespace JetBrains.DotPeek.AssemblyExplorer
@@ -19,19 +21,20 @@ namespace JetBrains.DotPeek.AssemblyExplorer
   /// </summary>
   public class AssemblyExplorer
   {
-    private readonly MyTreeModelBrowserPanelPsiWPF myPanel;
+    private readonly ITreePanelActions myPanel;
 
     public AssemblyExplorer([NotNull] Lifetime lifetime, [NotNull] IShellLocks shellLocks,
       [NotNull] AssemblyExplorerDescriptor assemblyExplorerDescriptor, IActionBarManager actionBar,
       IActionManager actionManager)
     {
       Descriptor = assemblyExplorerDescriptor;
-      // The panel is stored through its base type; Actions relies on that base type implementing
-      // ITreePanelActions.
-      myPanel = new AssemblyExplorerPanel(lifetime, assemblyExplorerDescriptor, actionBar, shellLocks, actionManager);
+      // The panel is stored through its tree actions, so that this type loads where the panel's UI
+      // framework is missing.
+      var panel = new AssemblyExplorerPanel(lifetime, assemblyExplorerDescriptor, actionBar, shellLocks, actionManager);
+      myPanel = panel;
       // Control is read once at construction, so a control created later by the panel is not seen
       // here.
-      Control = myPanel.Control;
+      Control = panel.Control;
     }
 
     public AssemblyExplorerDescriptor Descriptor { get; private set; }

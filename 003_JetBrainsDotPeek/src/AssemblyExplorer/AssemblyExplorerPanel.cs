@@ -1,5 +1,8 @@
 using JetBrains.ActionManagement;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.DataFlow;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Features.Common.TreePsiBrowser;

@@ -15,6 +15,9 @@ namespace JetBrains.DotPeek.AssemblyExplorer
     /// </summary>
     void Open();
 
+    [CanBeNull]
+    AssemblyExplorer Opened { get; }
+
     /// <summary>
     /// Adds the files and folders to the root of the tree.
     /// </summary>

@@ -10,5 +10,7 @@ namespace JetBrains.CommonControls
     [CanBeNull] UI.RichText.RichText RichText { get; set; }
 
     [NotNull] IList<Image> Images { get; }
+
+    void Clear();
   }
 }

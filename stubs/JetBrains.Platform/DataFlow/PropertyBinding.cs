@@ -16,6 +16,10 @@ namespace JetBrains.DataFlow
       update();
     }
 
+    /// <summary>Sets the target to whether both sources are true, now and on each change of either.</summary>
+    public static void CreateAndMultibinding([NotNull] Lifetime lifetime, [NotNull] IProperty<bool> source1, [NotNull] IProperty<bool> source2, [NotNull] IProperty<bool> target)
+      => Create2(lifetime, source1, source2, target, (a, b) => a && b);
+
     /// <summary>Each takes the other's value on change; the second takes the first's value now.</summary>
     public static void CreateBidirectional<T>([NotNull] Lifetime lifetime, [NotNull] IProperty<T> first, [NotNull] IProperty<T> second)
     {

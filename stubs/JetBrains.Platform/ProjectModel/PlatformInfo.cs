@@ -15,5 +15,8 @@ namespace JetBrains.ProjectModel
 
     [NotNull] public IList<FileSystemPath> PlatformFolders { get; }
     [NotNull] public IList<FileSystemPath> AdditionalAssemblyFolders { get; }
+
+    /// <summary>The platform's mscorlib, in its first folder.</summary>
+    [NotNull] public FileSystemPath MscorlibPath => PlatformFolders[0].Combine("mscorlib.dll");
   }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the platform's manager of the installed .NET platforms: the framework folders and the GAC of the running runtime.
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -30,6 +31,10 @@ namespace JetBrains.ProjectModel
     {
       yield return new PlatformInfo(new[] { FileSystemPath.TryParse(RuntimeEnvironment.GetRuntimeDirectory()) }, new FileSystemPath[0]);
     }
+
+    /// <summary>The platform that the program runs on.</summary>
+    [NotNull]
+    public PlatformInfo GetDefaultPlatformInfo() => GetAllPlatformInfos().First();
 
     private static string WindowsFolder => Environment.GetFolderPath(Environment.SpecialFolder.Windows);
   }

@@ -21,6 +21,12 @@ namespace JetBrains.Threading
 
     public bool IsExecuting => myExecuting > 0;
 
+    /// <summary>Throws unless the caller runs under the guard.</summary>
+    public void AssertGuarded()
+    {
+      if (!IsExecuting) throw new InvalidOperationException("Not under the reentrancy guard");
+    }
+
     /// <summary>Runs the action under the guard: now when on the main thread, else on it, waiting until it is done.</summary>
     public void Execute(string name, Action action)
     {

@@ -8,6 +8,14 @@ namespace JetBrains.TreeModels
   {
     [NotNull] public abstract ICollection<TreeModelNode> Roots { get; }
 
+    /// <summary>Holds the model's change notices back while it lives; the stand-in sends none.</summary>
+    [NotNull] public TreeModelUpdateCookie UpdateCookie() => new TreeModelUpdateCookie();
+
+    public sealed class TreeModelUpdateCookie : System.IDisposable
+    {
+      public void Dispose() { }
+    }
+
     /// <summary>Forgets what was read of the tree, so that it is read again when asked.</summary>
     public abstract void Refresh();
   }

@@ -9,6 +9,10 @@ namespace JetBrains.Util
   public static class FileSystemDefinition
   {
     /// <summary>The characters that a Windows path can't hold: the control characters, quote, angle brackets and bar.</summary>
+    public const char DirectorySeparatorChar = '\\';
+
+    public const char AltDirectorySeparatorChar = '/';
+
     public static readonly char[] InvalidPathChars = Enumerable.Range(0, 32).Select(c => (char) c).Concat(new[] { '"', '<', '>', '|' }).ToArray();
 
     /// <summary>The system's temporary folder.</summary>

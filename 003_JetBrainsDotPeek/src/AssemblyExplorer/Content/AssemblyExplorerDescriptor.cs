@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using JetBrains.Application;
@@ -18,8 +19,11 @@ using JetBrains.ReSharper.Feature.Services.Occurences;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.Threading;
-using JetBrains.UI.Application.Progress;
-using JetBrains.UI.PopupWindowManager;
+using JetBrains.Application.changes;
+using JetBrains.DataFlow;
+using JetBrains.ReSharper.Resources.Shell;
+using JetBrains.Application.Threading;
+using JetBrains.Application.UI.PopupLayout;
 using JetBrains.UI.TreeView;
 using JetBrains.Util;
 using JetBrains.TreeModels;
@@ -38,6 +42,23 @@ namespace JetBrains.DotPeek.AssemblyExplorer.Content
     private readonly CacheManager myCacheManager;
     private readonly PersistentModelManager myPersistentModelManager;
     private readonly AssemblyExplorerModel myModel;
+
+    public AssemblyExplorerDescriptor(Lifetime lifetime, ISolution solution)
+      : base(solution)
+    {
+      myPsiModuleManager = solution.GetComponent<PsiModuleManager>();
+      myCacheManager = solution.GetComponent<CacheManager>();
+      myPersistentModelManager = solution.GetComponent<PersistentModelManager>();
+      myModel = new AssemblyExplorerModel(lifetime, solution);
+      myTreeModel = new AssemblyExplorerTreeModel(solution, myModel);
+      myPresenter = new AssemblyExplorerPresenter();
+      // Refreshes asked for in a burst are done once, half a second after the last.
+      myRefreshEvent = new GroupingEvent(lifetime, "AssemblyExplorerDescriptor.Refresh", solution.GetComponent<IShellLocks>(), TimeSpan.FromMilliseconds(500), DoRefresh);
+
+      var changeManager = Shell.Instance.GetComponent<ChangeManager>();
+      changeManager.RegisterChangeProvider(lifetime, this);
+      changeManager.AddDependency(lifetime, this, myPsiModuleManager);
+    }
 
     private void OnPhysicalPsiChanged(ITreeNode arg1, PsiChangedElementType arg2)
     {

@@ -5,9 +5,12 @@ namespace JetBrains.UI.CrossFramework
 {
   public class EitherControl
   {
-    public EitherControl(UIElement element) { Element = element; }
+    // Kept as an object, so that the classes that hold a control load where WPF is missing.
+    private readonly object myElement;
 
-    public UIElement Element { get; }
+    public EitherControl(UIElement element) { myElement = element; }
+
+    public UIElement Element => (UIElement) myElement;
 
     public static implicit operator EitherControl(UIElement element) => element == null ? null : new EitherControl(element);
 

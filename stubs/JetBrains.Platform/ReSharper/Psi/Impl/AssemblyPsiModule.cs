@@ -10,7 +10,7 @@ using Ts = ICSharpCode.Decompiler.TypeSystem;
 
 namespace JetBrains.ReSharper.Psi.Impl
 {
-  public class AssemblyPsiModule : IPsiModule, IDeclarationsCache
+  public class AssemblyPsiModule : IAssemblyPsiModule, IDeclarationsCache
   {
     private readonly Lazy<DecompilerTypeSystem> myTypeSystem;
 
@@ -29,6 +29,8 @@ namespace JetBrains.ReSharper.Psi.Impl
     public string Name => ContainingAssembly.Name;
 
     public IAssembly ContainingAssembly { get; }
+
+    public IAssembly Assembly => ContainingAssembly;
 
     /// <summary>The decompiler's view of the assembly, its references resolved where they are found.</summary>
     public DecompilerTypeSystem TypeSystem => myTypeSystem.Value;

@@ -5,6 +5,8 @@ using System.Windows.Input;
 
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
+using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.Application.DataContext;
 using JetBrains.DataFlow;
 using JetBrains.Threading;

@@ -4,7 +4,7 @@ using JetBrains.ProjectModel.Model2.References;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssemblyToAssemblyReference
+  public interface IAssemblyToAssemblyReference : IProjectModelElement
   {
     [NotNull] IAssembly Owner { get; }
 

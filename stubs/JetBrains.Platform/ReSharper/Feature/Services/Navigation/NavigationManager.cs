@@ -18,5 +18,8 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation
       var provider = mySolution.GetComponent<TProvider>();
       return provider.IsApplicable(data) && provider.CreateNavigationPoints(data).Any();
     }
+
+    /// <summary>A target that names no provider goes nowhere: there is no editor to open it in here.</summary>
+    public bool Navigate([NotNull] object target, [NotNull] NavigationOptions options) => false;
   }
 }

@@ -1,0 +1,5 @@
+// Stand-in for the DevExpress places of a caption.
+namespace DevExpress.Utils
+{
+  public enum Locations { Default, Left, Top, Right, Bottom }
+}
