@@ -13,9 +13,9 @@ using JetBrains.DotPeek.Resources;
 using JetBrains.Text;
 using JetBrains.Threading;
 using JetBrains.UI.ActionsRevised;
-using JetBrains.UI.ActionsRevised.Handlers;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.UI.ActionSystem.ActionBar;
-using JetBrains.UI.Application.SimpleToolWindowDescriptors;
+using JetBrains.DotPeekCommon.Resources;
 using JetBrains.UI.Avalon;
 using JetBrains.UI.Avalon.DataContext;
 using JetBrains.UI.Controls.Misc;
@@ -23,7 +23,7 @@ using JetBrains.UI.CrossFramework;
 using JetBrains.UI.TextHighlighting;
 using JetBrains.UI.ToolWindowManagement;
 using JetBrains.UI.TreeGrid;
-using JetBrains.UI.TreeModel;
+using JetBrains.UI.Avalon.Controls;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.ProcessExplorer
@@ -94,7 +94,7 @@ namespace JetBrains.DotPeek.ProcessExplorer
     /// </summary>
     public IEnumerable<IDataRule> GetDataRules()
     {
-      return DataRules
+      return new DataRules()
         .AddRule(
           "ProcessExplorerPanel->IProcessTreeItem",
           ProcessTreeCurrentItem,

@@ -7,6 +7,7 @@ using System.Windows.Data;
 using JetBrains.UI.Avalon;
 using JetBrains.UI.Avalon.Controls;
 using JetBrains.UI.TreeGrid;
+using JetBrains.UI.Controls.TreeListView;
 using JetBrains.Util;
 using JetBrains.UI.Icons;
 using JetBrains.Util.Special;

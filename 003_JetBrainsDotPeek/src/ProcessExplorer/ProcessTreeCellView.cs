@@ -4,7 +4,7 @@ using System.Windows.Media;
 using JetBrains.Annotations;
 using JetBrains.UI.Avalon.Controls;
 using JetBrains.UI.RichText;
-using JetBrains.UI.Wpf;
+using JetBrains.Application.UI.Automation;
 using JetBrains.DataFlow;
 
 namespace JetBrains.DotPeek.ProcessExplorer

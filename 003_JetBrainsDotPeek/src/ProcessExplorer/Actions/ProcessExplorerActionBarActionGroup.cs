@@ -1,3 +1,4 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.UI.ActionsRevised;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Actions

@@ -1,3 +1,4 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.UI.Resources.OptionsThemedIcons;
 using System;
 using System.Collections.Generic;

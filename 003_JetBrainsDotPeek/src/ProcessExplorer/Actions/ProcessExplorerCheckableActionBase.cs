@@ -1,3 +1,4 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.ActionManagement;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;

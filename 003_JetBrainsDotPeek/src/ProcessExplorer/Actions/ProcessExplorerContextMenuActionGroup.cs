@@ -1,3 +1,4 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.PropertiesWindow;
 using JetBrains.UI.ActionsRevised;
 

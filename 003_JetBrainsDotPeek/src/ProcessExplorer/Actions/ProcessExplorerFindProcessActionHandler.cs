@@ -1,7 +1,8 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionsRevised;
-using JetBrains.DotPeek.Resources.DotPeekThemedIcons;
+using static JetBrains.DotPeekCommon.Resources.DotPeekThemedIcons;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Actions
 {

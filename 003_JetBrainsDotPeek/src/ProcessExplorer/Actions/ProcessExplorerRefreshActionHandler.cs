@@ -1,7 +1,8 @@
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionsRevised;
-using JetBrains.UI.Resources.CommonThemedIcons;
+using static JetBrains.Application.UI.Icons.CommonThemedIcons.CommonThemedIcons;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Actions
 {

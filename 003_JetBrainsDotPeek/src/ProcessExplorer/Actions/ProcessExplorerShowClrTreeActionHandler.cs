@@ -1,4 +1,5 @@
-using JetBrains.DotPeek.Resources.DotPeekThemedIcons;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using static JetBrains.DotPeekCommon.Resources.DotPeekThemedIcons;
 using JetBrains.UI.ActionsRevised;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Actions

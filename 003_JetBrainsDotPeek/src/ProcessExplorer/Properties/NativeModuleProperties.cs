@@ -6,9 +6,9 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using JetBrains.UI.SrcView.ProcessExplorer;
-using JetBrains.UI.SrcView.ProcessExplorer.ETW;
-using JetBrains.UI.SrcView.ProcessExplorer.Utils;
+using JetBrains.DotPeek.ProcessExplorer;
+using JetBrains.DotPeek.ProcessExplorer.ETW;
+using JetBrains.DotPeek.ProcessExplorer.Utils;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Properties
 {

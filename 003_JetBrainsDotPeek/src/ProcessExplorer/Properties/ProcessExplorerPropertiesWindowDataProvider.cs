@@ -9,16 +9,16 @@ using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.DotPeek.ProcessExplorer.Properties;
 using JetBrains.DotPeek.PropertiesWindow;
-using JetBrains.UI.SrcView.ProcessExplorer;
-using JetBrains.UI.SrcView.ProcessExplorer.ETW;
-using JetBrains.UI.SrcView.ProcessExplorer.Utils;
+using JetBrains.DotPeek.ProcessExplorer;
+using JetBrains.DotPeek.ProcessExplorer.ETW;
+using JetBrains.DotPeek.ProcessExplorer.Utils;
 
 namespace JetBrains.DotPeek.ProcessExplorer.Properties
 {
   [ShellComponent]
   public class ProcessExplorerPropertiesWindowDataProvider : IPropertiesWindowDataProvider
   {
-    readonly JetBrains.UI.SrcView.ProcessExplorer.ProcessExplorer myProcessExplorer;
+    readonly JetBrains.DotPeek.ProcessExplorer.ProcessExplorer myProcessExplorer;
     /// <summary>
     /// The only data key that PresentData reads from the selection context.
     /// </summary>
@@ -27,7 +27,7 @@ namespace JetBrains.DotPeek.ProcessExplorer.Properties
       ProcessExplorerPanel.ProcessTreeCurrentItem,
     };
 
-    public ProcessExplorerPropertiesWindowDataProvider([NotNull] JetBrains.UI.SrcView.ProcessExplorer.ProcessExplorer processExplorer)
+    public ProcessExplorerPropertiesWindowDataProvider([NotNull] JetBrains.DotPeek.ProcessExplorer.ProcessExplorer processExplorer)
     {
       if (processExplorer == null) throw new ArgumentNullException("processExplorer");
       myProcessExplorer = processExplorer;

@@ -1,22 +1,47 @@
 // Stand-in for the platform's data rules: named ways to get a data constant's value, the first that gives one wins.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 
 namespace JetBrains.Application.DataContext
 {
-  public class DataRules : IDataContext
+  public class DataRules : IDataContext, IEnumerable<IDataRule>
   {
-    private readonly List<KeyValuePair<object, Func<IDataContext, object>>> myRules = new List<KeyValuePair<object, Func<IDataContext, object>>>();
+    private readonly List<IDataRule> myRules = new List<IDataRule>();
 
-    public void AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
-      => myRules.Add(new KeyValuePair<object, Func<IDataContext, object>>(constant, rule));
+    public DataRules AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
+    {
+      myRules.Add(new DataRule(constant, rule));
+      return this;
+    }
 
-    public void AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] T value) where T : class
+    public DataRules AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] T value) where T : class
       => AddRule(name, constant, context => value);
 
+    public void AddRange([NotNull] IEnumerable<IDataRule> rules) => myRules.AddRange(rules);
+
     public T GetData<T>(DataConstant<T> constant) where T : class
-      => myRules.Where(r => r.Key == constant).Select(r => r.Value(this) as T).FirstOrDefault(value => value != null);
+      => myRules.Where(r => r.Constant == constant).Select(r => r.Evaluate(this) as T).FirstOrDefault(value => value != null);
+
+    public IEnumerator<IDataRule> GetEnumerator() => myRules.GetEnumerator();
+
+    IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+    private class DataRule : IDataRule
+    {
+      private readonly Func<IDataContext, object> myRule;
+
+      public DataRule(IDataConstant constant, Func<IDataContext, object> rule)
+      {
+        Constant = constant;
+        myRule = rule;
+      }
+
+      public IDataConstant Constant { get; }
+
+      public object Evaluate(IDataContext context) => myRule(context);
+    }
   }
 }

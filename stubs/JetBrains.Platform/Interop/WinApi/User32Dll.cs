@@ -18,6 +18,12 @@ namespace JetBrains.Interop.WinApi
     [DllImport("user32.dll")]
     public static extern int SetForegroundWindow(void* hWnd);
 
+    [DllImport("user32.dll")]
+    public static extern void* WindowFromPoint(System.Drawing.Point point);
+
+    [DllImport("user32.dll")]
+    public static extern uint GetWindowThreadProcessId(void* hWnd, out uint lpdwProcessId);
+
     /// <summary>A Win32 BOOL as a bool.</summary>
     public static bool ToBool(this int value) => value != 0;
   }

@@ -14,10 +14,21 @@ namespace JetBrains.UI.RichText
     }
 
     [NotNull] public string Text { get; }
-    [NotNull] public TextStyle Style { get; }
+    [NotNull] public TextStyle Style { get; private set; }
+
+    /// <summary>Gives the whole text the style.</summary>
+    [NotNull]
+    public RichText SetStyle([NotNull] TextStyle style)
+    {
+      Style = style;
+      return this;
+    }
 
     public static implicit operator RichText(string text) => text == null ? null : new RichText(text);
 
     public override string ToString() => Text;
+
+    /// <summary>The text; with formatting, as the platform would mark its styles (plain here).</summary>
+    [NotNull] public string ToString(bool withFormatting) => Text;
   }
 }

@@ -21,6 +21,8 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
     private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
+    [NotNull] public JetBrains.Application.Threading.IShellLocks Locks => myShell.GetComponent<JetBrains.Application.Threading.IShellLocks>();
+
     public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell)
     {
       myShell = shell;

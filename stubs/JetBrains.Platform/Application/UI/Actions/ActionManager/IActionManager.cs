@@ -12,5 +12,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     [NotNull] IActionShortcuts Shortcuts { get; }
 
     [NotNull] DataContexts DataContexts { get; }
+
+    [NotNull] JetBrains.Application.Threading.IShellLocks Locks { get; }
   }
 }

@@ -10,6 +10,10 @@ namespace JetBrains.Application.UI.Icons.CommonThemedIcons
     {
     }
 
+    public sealed class Refresh : CompiledIconClass
+    {
+    }
+
     public sealed class Copy16x16 : CompiledIconClass
     {
       public static readonly IconId Id = new CompiledIconId("CommonThemedIcons", 0, "Copy16x16");

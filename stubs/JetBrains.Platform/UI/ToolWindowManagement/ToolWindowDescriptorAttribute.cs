@@ -1,0 +1,19 @@
+// Stand-in for the platform's attribute of a tool window descriptor: makes the descriptor a shell part and gives its title, icon, place and id.
+using System;
+using JetBrains.Application.Parts;
+
+namespace JetBrains.UI.ToolWindowManagement
+{
+  public class ToolWindowDescriptorAttribute : ShellPartAttribute
+  {
+    public ToolWindowDescriptorAttribute() { }
+    public ToolWindowDescriptorAttribute(Instantiation instantiation) : base(instantiation) { }
+
+    public string Id { get; set; }
+    public string ProductNeutralId { get; set; }
+    public string Text { get; set; }
+    public Type Icon { get; set; }
+    public ToolWindowType Type { get; set; }
+    public ToolWindowInitialDocking InitialDocking { get; set; }
+  }
+}
