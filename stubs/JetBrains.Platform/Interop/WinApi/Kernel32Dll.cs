@@ -1,4 +1,4 @@
-// Stand-in for the platform's kernel32 interop: the path of a module of the process, and the Toolhelp32, process and export calls that callers make.
+// Stand-in for the platform's kernel32 interop: the path of a module of the process, the native id of the current thread, and the Toolhelp32, process and export calls that callers make.
 using System.Runtime.InteropServices;
 using System.Text;
 using JetBrains.Annotations;
@@ -39,6 +39,9 @@ namespace JetBrains.Interop.WinApi
 
     [DllImport("kernel32.dll", SetLastError = true)]
     public static extern int IsWow64Process(void* hProcess, out int wow64Process);
+
+    [DllImport("kernel32.dll")]
+    public static extern uint GetCurrentThreadId();
 
     public static class Helpers
     {
