@@ -1,5 +1,5 @@
 using JetBrains.Application.UI.ActionsRevised.Menu;
-using JetBrains.UI.Resources.OptionsThemedIcons;
+using static JetBrains.Application.UI.Options.Options.ThemedIcons.OptionsThemedIcons;
 using System;
 using System.Collections.Generic;
 using JetBrains.ActionManagement;
@@ -8,7 +8,7 @@ using JetBrains.Application.DataContext;
 using JetBrains.UI.ActionsRevised;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.Util;
 using System.Linq;
 

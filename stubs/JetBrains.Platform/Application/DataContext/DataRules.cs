@@ -28,20 +28,5 @@ namespace JetBrains.Application.DataContext
     public IEnumerator<IDataRule> GetEnumerator() => myRules.GetEnumerator();
 
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-
-    private class DataRule : IDataRule
-    {
-      private readonly Func<IDataContext, object> myRule;
-
-      public DataRule(IDataConstant constant, Func<IDataContext, object> rule)
-      {
-        Constant = constant;
-        myRule = rule;
-      }
-
-      public IDataConstant Constant { get; }
-
-      public object Evaluate(IDataContext context) => myRule(context);
-    }
   }
 }

@@ -5,7 +5,7 @@ namespace JetBrains.Application.DataContext
 {
   public interface IDataRule
   {
-    [NotNull] IDataConstant Constant { get; }
+    [CanBeNull] IDataConstant Constant { get; }
 
     [CanBeNull] object Evaluate([NotNull] IDataContext context);
   }

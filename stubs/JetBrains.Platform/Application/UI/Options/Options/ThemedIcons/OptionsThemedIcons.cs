@@ -12,5 +12,9 @@ namespace JetBrains.Application.UI.Options.Options.ThemedIcons
     public sealed class Options : CompiledIconClass
     {
     }
+
+    public sealed class MountLayer : CompiledIconClass
+    {
+    }
   }
 }
