@@ -16,5 +16,9 @@ namespace JetBrains.Application.UI.Options.Options.ThemedIcons
     public sealed class MountLayer : CompiledIconClass
     {
     }
+
+    public sealed class Plugins : CompiledIconClass
+    {
+    }
   }
 }
