@@ -41,12 +41,12 @@ namespace JetBrains.UI.ToolWindowManagement
     }
 
     /// <summary>Shows the frame with the content of the first window of the class.</summary>
-    public void Show()
+    public void Show(bool activate = true)
     {
       EnsureFrame();
       if (Frame == null) return;
       if (myInstances.Count > 0) Frame.SetCurrentControl(myInstances[0].Content);
-      Frame.Show();
+      Frame.Show(activate);
     }
   }
 }

@@ -15,7 +15,8 @@ namespace JetBrains.UI.ToolWindowManagement
       if (attribute == null) return;
       Id = new ToolWindowId(host?.HostProductInfo.ProductTechnicalName, attribute.ProductNeutralId ?? attribute.Id);
       Text = attribute.Text;
-      Icon = attribute.Icon?.GetField("Id")?.GetValue(null) as IconId;
+      Icon = (attribute.Icon as System.Type)?.GetField("Id")?.GetValue(null) as IconId;
+      InitialWidth = attribute.InitialWidth;
       InitialDocking = attribute.InitialDocking;
     }
 

@@ -12,7 +12,10 @@ namespace JetBrains.UI.ToolWindowManagement
     public string Id { get; set; }
     public string ProductNeutralId { get; set; }
     public string Text { get; set; }
-    public Type Icon { get; set; }
+    /// <summary>An icon's type, or an image's name.</summary>
+    public object Icon { get; set; }
+    public string Guid { get; set; }
+    public int InitialWidth { get; set; }
     public ToolWindowType Type { get; set; }
     public ToolWindowInitialDocking InitialDocking { get; set; }
   }

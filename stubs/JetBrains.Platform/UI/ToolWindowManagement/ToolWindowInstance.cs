@@ -20,6 +20,9 @@ namespace JetBrains.UI.ToolWindowManagement
 
     [CanBeNull] public string Title { get; }
 
+    /// <summary>Whether the window has the focus.</summary>
+    [NotNull] public IProperty<bool> Active { get; } = new Property<bool>("ToolWindowInstance.Active", false);
+
     /// <summary>The content, made on first need.</summary>
     [CanBeNull] public EitherControl Content => myContent ?? (myContent = myContentFactory(myLifetime, this));
 
