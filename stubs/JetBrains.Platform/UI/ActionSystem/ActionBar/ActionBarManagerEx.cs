@@ -1,7 +1,7 @@
-// Stand-in for the platform's context menus of WPF elements, made of action groups.
+// Stand-in for the platform's popup menus attached to WPF elements.
 using System.Windows;
 using System.Windows.Input;
-using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Annotations;
 using JetBrains.DataFlow;
 using JetBrains.Threading;
 
@@ -9,12 +9,15 @@ namespace JetBrains.UI.ActionSystem.ActionBar
 {
   public static class ActionBarManagerEx
   {
-    /// <summary>While the lifetime lasts, a right click on the element shows the actions of the group of the id.</summary>
-    public static void AttachPopupMenuToAvalonElement(this IActionBarManager actionBarManager, Lifetime lifetime, UIElement element, string groupActionId, IThreading threading)
+    /// <summary>Like AttachPopupMenuToAvalonElement_AutomaticScoping.</summary>
+    public static void AttachPopupMenuToAvalonElement([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
+      => manager.AttachPopupMenuToAvalonElement_AutomaticScoping(lifetime, element, groupActionId, threading);
+
+    /// <summary>While the lifetime lasts, a right click on the element shows the group's actions, run in the data context of the element.</summary>
+    public static void AttachPopupMenuToAvalonElement_AutomaticScoping([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
     {
       MouseButtonEventHandler handler = (sender, args) =>
-        actionBarManager.ShowPopupMenu(lifetime, threading, actionBarManager.ActionManager.Defs.GetActionDefById(groupActionId),
-          () => actionBarManager.ActionManager.DataContexts.CreateOnActiveControl(lifetime), element.PointToScreen(args.GetPosition(element)));
+        manager.ShowPopupMenu(lifetime, threading, manager.ActionManager.Defs.GetActionDefById(groupActionId), () => manager.ActionManager.DataContexts.FindDataRules.FindDataRulesInControl(element), element.PointToScreen(args.GetPosition(element)));
       lifetime.AddBracket(() => element.MouseRightButtonUp += handler, () => element.MouseRightButtonUp -= handler);
     }
   }
