@@ -1,5 +1,6 @@
 using JetBrains.Application;
 using JetBrains.Application.Env.Components;
+using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.DataFlow;
 using JetBrains.ProjectModel;

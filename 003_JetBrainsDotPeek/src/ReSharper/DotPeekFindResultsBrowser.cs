@@ -7,12 +7,11 @@ using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.Components;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.Settings;
-using JetBrains.Application.UI.ToolWindowManagement;
+using JetBrains.UI.ToolWindowManagement;
 using JetBrains.DataFlow;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ProjectModel;
 using JetBrains.PsiFeatures.UIInteractive.Core.Presentation;
-using JetBrains.ReSharper.Feature.Services.Presentation;
 using JetBrains.ReSharper.Feature.Services.Tree;
 using JetBrains.ReSharper.Psi.Files;
 

@@ -11,6 +11,7 @@ using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.Resources;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
@@ -51,7 +52,7 @@ namespace JetBrains.DotPeek.ReSharper
         // returned.
         if (mySolution == null)
           return EmptySearchDomainContext.Instance.GetDefaultDomain(sourcesOnly);
-        return new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), "Loaded &assemblies");
+        return new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), Strings.LoadedAssemblies_Text);
       }
 
       public NamedSearchDomain[] GetUserSelectableVariants(bool sourcesOnly = false)
@@ -64,9 +65,9 @@ namespace JetBrains.DotPeek.ReSharper
         // current file or is empty; with sourcesOnly false and no file selected, it holds one
         // entry.
         if (!sourcesOnly)
-          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), "Loaded &assemblies"));
+          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), Strings.LoadedAssemblies_Text));
         if (myProjectFile != null)
-          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateSearchDomain(myProjectFile), "Current &file"));
+          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateSearchDomain(myProjectFile), Strings.CurrentFile_Text));
         return namedSearchDomainList.ToArray();
       }
     }

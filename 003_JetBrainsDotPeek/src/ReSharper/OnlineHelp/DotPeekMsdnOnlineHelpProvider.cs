@@ -5,7 +5,7 @@ using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.StdApplicationUI;
 using JetBrains.Application.UI.Help;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ReSharper.Feature.Services.OnlineHelp;
 using JetBrains.Util;
 using JetBrains.Util.Logging;

@@ -1,8 +1,10 @@
-// Stand-in for the platform's help topic ids: each id is its own name.
+// Stand-in for the platform's help topic ids: each id is its own name; a help id is also a type that help providers take.
 namespace JetBrains.Application.Help
 {
-  public static class HelpId
+  public sealed class HelpId
   {
+    private HelpId() { }
+
     public const string DotPeekOptions_Decompiler = nameof(DotPeekOptions_Decompiler);
     public const string DotPeek_EnvironmentOptions_TabsAndWindows = nameof(DotPeek_EnvironmentOptions_TabsAndWindows);
     public const string GeneralOptionsPage = nameof(GeneralOptionsPage);

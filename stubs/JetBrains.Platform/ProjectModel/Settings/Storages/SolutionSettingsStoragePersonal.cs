@@ -1,0 +1,8 @@
+// Stand-in for the platform's personal settings layer of a solution; the stand-in keeps the settings of the shell.
+namespace JetBrains.ProjectModel.Settings.Storages
+{
+  [SolutionComponent]
+  public class SolutionSettingsStoragePersonal
+  {
+  }
+}
