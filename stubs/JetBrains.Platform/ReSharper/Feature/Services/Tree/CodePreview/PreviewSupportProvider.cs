@@ -1,5 +1,5 @@
-// Stand-in for the platform's answer to whether tree views show a preview of the code of their nodes.
-using JetBrains.Application.UI.Controls.TreeView;
+// Stand-in for the platform's choice of code preview beside the tree views; a product's component says which.
+using JetBrains.IDE.TreeBrowser;
 
 namespace JetBrains.ReSharper.Feature.Services.Tree.CodePreview
 {
