@@ -1,9 +1,9 @@
-// Stand-in for the platform's project of a solution: known by its id.
+// Stand-in for the platform's project of a solution: it holds project files, and is known by its id.
 using System;
 
 namespace JetBrains.ProjectModel
 {
-  public interface IProject
+  public interface IProject : IProjectModelElement
   {
     Guid Guid { get; }
   }
