@@ -13,6 +13,7 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation
     }
 
     [NotNull] public ISearchDomain Domain { get; }
+    [NotNull] public ISearchDomain SearchDomain => Domain;
     [NotNull] public string Name { get; }
   }
 }

@@ -6,5 +6,9 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation
   public static class SearchDomainContextUtil
   {
     public static readonly DataConstant<ISearchDomainContext> SearchDomainContextDataConstant = new DataConstant<ISearchDomainContext>("SearchDomainContext");
+
+    /// <summary>The search scopes of the context; none when it offers none.</summary>
+    public static ISearchDomainContext GetSearchDomainContext(IDataContext dataContext)
+      => dataContext.GetData(SearchDomainContextDataConstant) ?? EmptySearchDomainContext.Instance;
   }
 }
