@@ -8,6 +8,7 @@ using JetBrains.DotPeek.About;
 using JetBrains.ReSharper.Resources.Shell;
 using JetBrains.UI.Application;
 using JetBrains.UI.ActionsRevised;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 
 #endregion
 

@@ -225,7 +225,7 @@ namespace JetBrains.Util
     public static bool IsNullOrEmpty([CanBeNull] this FileSystemPath path) => path == null || path.IsEmpty;
 
     /// <summary>The file the assembly was loaded from, before any shadow copy.</summary>
-    [NotNull] public static FileSystemPath GetPath([NotNull] System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
+    [NotNull] public static FileSystemPath GetPath([NotNull] this System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
   }
 
   public static class FileSystemPathOpenEx

@@ -11,6 +11,11 @@ namespace JetBrains.Util
 
     [NotNull] public string FullPath => myPath.FullPath;
 
+    public bool IsEmpty => myPath.IsEmpty;
+
+    /// <summary>The path of the text, or an empty path when the text is no path.</summary>
+    [NotNull] public static VirtualFileSystemPath TryParse([CanBeNull] string path, InteractionContext context) => new VirtualFileSystemPath(FileSystemPath.TryParse(path));
+
     [NotNull] public FileSystemPath ToNativeFileSystemPath() => myPath;
 
     public override string ToString() => FullPath;

@@ -14,7 +14,6 @@ using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Modules;
-using JetBrains.Util.dataStructures;
 
 namespace JetBrains.DotPeek.Actions.Internal
 {

@@ -9,6 +9,10 @@ namespace JetBrains.Application.DataContext
     [NotNull]
     public static T GetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.GetComponent<T>();
 
+    /// <summary>True when the context has a value for the constant.</summary>
+    public static bool CheckAllNotNull<T>([NotNull] this IDataContext context, [NotNull] DataConstant<T> constant) where T : class
+      => context.GetData(constant) != null;
+
     [CanBeNull]
     public static T TryGetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.Components.TryGetComponent<T>();
   }

@@ -19,5 +19,8 @@ namespace JetBrains.Application.Infra
         try { return AssemblyNameInfo.Create(System.Reflection.AssemblyName.GetAssemblyName(p.FullPath)); }
         catch (System.Exception) { return null; }
       });
+
+    /// <summary>True for a file whose metadata holds no assembly (a native module, or no PE file at all).</summary>
+    public bool AssemblyIsBroken([NotNull] VirtualFileSystemPath path) => GetAssemblyName(path.ToNativeFileSystemPath()) == null;
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's checks of the shell locks: work that must run guarded, on the main thread.
+// Stand-in for the platform's helpers on the shell locks: checks that work runs guarded on the main thread, and queuing.
 using JetBrains.Annotations;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
@@ -12,5 +12,9 @@ namespace JetBrains.Application.Threading
     {
       if (!locks.IsOnMainThread()) Logger.LogError("Not guarded: the caller is not on the main thread");
     }
+
+    /// <summary>Queues the action on the main thread under the read lock, for as long as the program runs.</summary>
+    public static void QueueReadLock([NotNull] this IShellLocks locks, [NotNull] string name, [NotNull] System.Action action)
+      => locks.QueueReadLock(JetBrains.DataFlow.Lifetime.Eternal, name, action);
   }
 }

@@ -17,7 +17,7 @@ namespace JetBrains.Metadata.Debug.Pdb
   {
     /// <summary>The debug directory entries of the assembly; empty when it is no PE file.</summary>
     [NotNull]
-    public static IList<DebugInfo7> GetDebugInfos([NotNull] FileSystemPath assemblyPath)
+    public static IList<DebugInfo7> GetDebugInfos([NotNull] this FileSystemPath assemblyPath)
     {
       var result = new List<DebugInfo7>();
       try
