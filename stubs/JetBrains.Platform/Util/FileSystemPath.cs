@@ -101,6 +101,9 @@ namespace JetBrains.Util
 
     [NotNull] public byte[] ReadAllBytes() => File.ReadAllBytes(FullPath);
 
+    /// <summary>Copies the file to the destination; an existing destination is replaced only when asked.</summary>
+    public void CopyFile([NotNull] FileSystemPath destination, bool overwrite = false) => File.Copy(FullPath, destination.FullPath, overwrite);
+
     public void DeleteFile()
     {
       if (ExistsFile) File.Delete(FullPath);

@@ -7,6 +7,7 @@ namespace JetBrains.Application.Help
     public const string DotPeek_EnvironmentOptions_TabsAndWindows = nameof(DotPeek_EnvironmentOptions_TabsAndWindows);
     public const string DotPeekOptions_Diff = nameof(DotPeekOptions_Diff);
     public const string Options_CollectData = nameof(Options_CollectData);
+    public const string Keymap = nameof(Keymap);
     public const string GeneralOptionsPage = nameof(GeneralOptionsPage);
     public const string DotPeek_SymbolServer = nameof(DotPeek_SymbolServer);
     public const string IntellijDebugging = nameof(IntellijDebugging);

@@ -5,6 +5,6 @@ namespace JetBrains.Application.I18n
 {
   public static class LocalizedStringExtensions
   {
-    [NotNull] public static string NON_LOCALIZABLE([NotNull] string text) => text;
+    [NotNull] public static string NON_LOCALIZABLE([NotNull] this string text) => text;
   }
 }

@@ -16,7 +16,10 @@ namespace JetBrains.Application.UI.Help
     public void ShowHelp([NotNull] string topic, HelpKind kind) => Logger.LogMessage(LoggingLevel.INFO, "Help topic: {0}", topic);
 
     /// <summary>Shows the product's page of the help id; false when there is none.</summary>
-    public bool ShowProductHelp([NotNull] string helpId)
+    public bool ShowProductHelp([NotNull] string helpId) => ShowProductHelp(helpId, "");
+
+    /// <summary>Shows the product's page of the help id, at the anchor when one is given; false when there is none.</summary>
+    public bool ShowProductHelp([NotNull] string helpId, [NotNull] string anchor)
     {
       Logger.LogMessage(LoggingLevel.INFO, "Help topic: {0}", helpId);
       return true;

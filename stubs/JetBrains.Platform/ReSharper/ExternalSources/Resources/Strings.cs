@@ -4,5 +4,6 @@ namespace JetBrains.ReSharper.ExternalSources.Resources
   public static class Strings
   {
     public static string AdvancedSymbolsOptions_Button_Text => nameof(AdvancedSymbolsOptions_Button_Text);
+    public static string AllFiles__Text => nameof(AllFiles__Text);
   }
 }
