@@ -13,6 +13,7 @@ using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
 using JetBrains.ReSharper.Features.Navigation.Core.Navigation.GoToRelated;
 using JetBrains.ReSharper.Features.Navigation.Features.Goto.GoToRelated;
+using JetBrains.UI.PopupMenu;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.GotoProviders

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using JetBrains.Application.DataContext;
-using JetBrains.ReSharper.Feature.Services;
-using JetBrains.ReSharper.Feature.Services.ContextNavigation;
+using JetBrains.Application;
+using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
 using JetBrains.ReSharper.Features.Finding.LocateIn;
 using JetBrains.Util;
 namespace JetBrains.DotPeek.GotoProviders
