@@ -45,7 +45,7 @@ namespace JetBrains.ProjectModel.Impl
     public FileSystemPath SolutionFilePath { get; }
     public string Name => SolutionFilePath.NameWithoutExtension;
     public IShellLocks Locks { get; }
-    public IProject MiscFilesProject { get; } = new ProjectImpl("Miscellaneous Files");
+    public IProject MiscFilesProject { get; } = new ProjectImpl("Miscellaneous Files", SolutionElement.MiscellaneousFilesProjectGuid);
     public Lifetime GetLifetime() => myLifetime.Lifetime;
 
     public T GetComponent<T>() where T : class => Container.GetComponent<T>();
