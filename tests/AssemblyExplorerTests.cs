@@ -4,6 +4,7 @@ using System.Linq;
 using JetBrains.Application.Environment;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.AssemblyToAssemblyResolvers;
 using JetBrains.DotPeek.ExplorerNodesModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
@@ -118,6 +119,39 @@ namespace JetBrains.DotPeek.Tests
         var second = new AssemblyExplorerModel(solution.GetLifetime(), solution);
         persistence.RestoreAndKeepModel(solution.GetLifetime(), second);
         Assert.Equal(ourProgram, ((IFileSystemPathNode) second.Root.PersistentChildren.Single()).Path);
+      });
+    }
+
+    [Fact]
+    public void ManagerMadeAtStartKeepsTheItemsAddedToItsTreeInTheSettings()
+    {
+      InSolution(solution =>
+      {
+        solution.GetComponent<IAssemblyExplorerManager>().AddItemsByPath(ourProgram);
+
+        var restored = new AssemblyExplorerModel(solution.GetLifetime(), solution);
+        solution.GetComponent<AssemblyExplorerPersistence>().RestoreAndKeepModel(solution.GetLifetime(), restored);
+        Assert.Equal(ourProgram, ((IFileSystemPathNode) restored.Root.PersistentChildren.Single()).Path);
+        restored.Root.Clear(); // the settings outlive this host
+      });
+    }
+
+    [Fact]
+    public void TypesHoldMembersAndBaseTypesAndLocateFindsAMembersNode()
+    {
+      InSolution(solution =>
+      {
+        var model = NewModel(solution, ourProgram);
+        var ns = model.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+        var type = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerManager");
+        var typeChildren = type.GetChildren();
+        Assert.Contains(typeChildren, n => n is BaseTypesNode);
+        var member = typeChildren.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).OfType<ITypeMember>().Single(m => m.ShortName == "ResetVisibleAssemblies");
+
+        var treeModel = new AssemblyExplorerTreeModel(solution, model);
+        var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, treeModel).Single();
+        Assert.Equal(member, ((DeclaredElementNode) located.DataValue).Envoy.GetValidDeclaredElement());
       });
     }
 

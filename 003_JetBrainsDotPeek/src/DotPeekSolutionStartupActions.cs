@@ -9,12 +9,14 @@ using JetBrains.DotPeek.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer;
-using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer.Navigation;
+using JetBrains.Application.Threading;
+using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer.Navigation;
+using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Threading;
 using JetBrains.UI.Avalon;
+using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
 using JetBrains.UI.Standalone.Docking;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
@@ -135,10 +137,9 @@ namespace JetBrains.DotPeek
       if (commandLine.IsKeyDefined("clear"))
         assemblyExplorerModel.Root.Clear();
 
-      // Skip(1) drops the executable path. Relative paths are joined to the working directory, and
-      // missing files are dropped without an error.
+      // Relative paths are joined to the working directory, and missing files are dropped without an
+      // error.
       var assemblyPaths = commandLine.NonKeyedParameters
-        .Skip(1)
         .SelectNotNull(FileSystemPath.TryParse)
         .Select(workingDirectory.Combine)
         .Where(x => x.ExistsFile)
@@ -173,7 +174,7 @@ namespace JetBrains.DotPeek
 
         // Only type members are navigated to; any other resolved element is left unselected.
         if (element is ITypeMember)
-          AssemblyExplorerNavigationUtil.LocateAndNavigateToNode(element, element.GetSolution());
+          NavigationUtil.LocateAndNavigateToNode(element, element.GetSolution());
       }
 
       return libraryPaths.Any() || !string.IsNullOrEmpty(selectPointer);

@@ -8,10 +8,16 @@ namespace JetBrains.DataFlow
 {
   public class AddRemoveIndexEventArgs<T>
   {
-    public AddRemoveIndexEventArgs(bool isAdding, T value, int index)
+    public AddRemoveIndexEventArgs(bool isAdding, T value, int index, [CanBeNull] IEnumerable<T> collection = null)
     {
-      IsAdding = isAdding; Value = value; Index = index;
+      IsAdding = isAdding; Value = value; Index = index; Collection = collection;
     }
+
+    /// <summary>The list the item was added to or removed from.</summary>
+    [CanBeNull] public IEnumerable<T> Collection { get; }
+
+    /// <summary>True for an item that was there before the handler came, told again on advising; the stand-in tells only what changes.</summary>
+    public bool IsAcknowledging => false;
 
     public bool IsAdding { get; }
     public bool IsRemoving => !IsAdding;
@@ -60,7 +66,7 @@ namespace JetBrains.DataFlow
     public void Insert(int index, T item)
     {
       lock (myItems) myItems.Insert(index, item);
-      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index));
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index, this));
     }
 
     public void RemoveAt(int index)
@@ -71,7 +77,7 @@ namespace JetBrains.DataFlow
         item = myItems[index];
         myItems.RemoveAt(index);
       }
-      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index));
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index, this));
     }
 
     public void Clear()
@@ -87,7 +93,7 @@ namespace JetBrains.DataFlow
         index = myItems.Count;
         myItems.Add(item);
       }
-      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index));
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(true, item, index, this));
     }
 
     public bool Remove(T item)
@@ -99,7 +105,7 @@ namespace JetBrains.DataFlow
         if (index < 0) return false;
         myItems.RemoveAt(index);
       }
-      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index));
+      AddRemove.Fire(new AddRemoveIndexEventArgs<T>(false, item, index, this));
       return true;
     }
 

@@ -141,6 +141,11 @@ namespace JetBrains.Util
       using (var writer = new BinaryWriter(OpenFileForWriting())) write(writer);
     }
 
+    public void ReadTextStream([NotNull] Action<StreamReader> read)
+    {
+      using (var reader = new StreamReader(OpenFileForReading())) read(reader);
+    }
+
     public void WriteTextStream([NotNull] Action<StreamWriter> write)
     {
       Directory.CreateDirectory();

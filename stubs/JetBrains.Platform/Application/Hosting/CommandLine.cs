@@ -52,6 +52,9 @@ namespace JetBrains.Util
 
     [NotNull] IList<string> NonKeyedParameters { get; }
 
+    /// <summary>The keys given, without their slashes and values.</summary>
+    [NotNull] IList<string> Keys { get; }
+
     [NotNull] FileSystemPath StartupDirectory { get; }
 
     [NotNull] IListEvents<CommandLineParameter> Parameters { get; }
@@ -87,6 +90,8 @@ namespace JetBrains.Application.Hosting
     public IListEvents<CommandLineParameter> Parameters => myParameters;
 
     public IList<string> NonKeyedParameters => myParameters.Where(p => !p.IsKeyed).Select(p => p.Value).ToList();
+
+    public IList<string> Keys => myParameters.Where(p => p.IsKeyed).Select(p => p.Key).ToList();
 
     private CommandLineParameter Find(string key, bool caseSensitive)
       => myParameters.LastOrDefault(p => p.IsKeyed && string.Equals(p.Key, key, caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase));
