@@ -101,6 +101,9 @@ namespace JetBrains.Util
 
     [NotNull] public byte[] ReadAllBytes() => File.ReadAllBytes(FullPath);
 
+    /// <summary>Copies the file to the destination; an existing destination is replaced only when asked.</summary>
+    public void CopyFile([NotNull] FileSystemPath destination, bool overwrite = false) => File.Copy(FullPath, destination.FullPath, overwrite);
+
     public void DeleteFile()
     {
       if (ExistsFile) File.Delete(FullPath);
@@ -230,7 +233,7 @@ namespace JetBrains.Util
     public static bool IsNullOrEmpty([CanBeNull] this FileSystemPath path) => path == null || path.IsEmpty;
 
     /// <summary>The file the assembly was loaded from, before any shadow copy.</summary>
-    [NotNull] public static FileSystemPath GetPath([NotNull] System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
+    [NotNull] public static FileSystemPath GetPath([NotNull] this System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
   }
 
   public static class FileSystemPathOpenEx
