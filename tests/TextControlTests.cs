@@ -127,6 +127,34 @@ namespace JetBrains.DotPeek.Tests
       Assert.True(after);
     }
   
+    /// <summary>
+    /// The text control's actions in their groups as the program registers them at start (the outlining handlers don't
+    /// load here: their routed commands are WPF's); without a text control in the context Go to Line refuses.
+    /// </summary>
+    [Fact]
+    public void TextControlActionsAreRegisteredAtStartInTheirGroupsAndWaitForATextControl()
+    {
+      string[] outlining = null, contextMenu = null;
+      var gotoLine = true;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "TextControlActions", () =>
+      {
+        try
+        {
+          var actions = Shell.Instance.GetComponent<IActionManager>();
+          outlining = actions.Defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
+          contextMenu = actions.Defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
+          gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
+        }
+        finally
+        {
+          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
+        }
+      }));
+      Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
+      Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, contextMenu);
+      Assert.False(gotoLine);
+    }
+
     [Fact]
     public void FileOfAnOpenSolutionGetsTheLanguageOfItsFileTypeOtherDocumentsTheCommonOne()
     {

@@ -10,6 +10,8 @@ namespace JetBrains.Util
 
     public static void ShowError([NotNull] string text) => Logger.LogMessage(LoggingLevel.ERROR, "{0}", text);
 
+    public static void ShowInfo([NotNull] string text) => Logger.LogMessage(LoggingLevel.INFO, "{0}", text);
+
     public static void ShowInfo([NotNull] string text, [NotNull] string caption) => Logger.LogMessage(LoggingLevel.INFO, "{0}: {1}", caption, text);
   }
 }

@@ -12,6 +12,9 @@ namespace JetBrains.UI.CrossFramework
 
     public UIElement Element => (UIElement) myElement;
 
+    /// <summary>The stand-in's control holds nothing that its lifetime must release.</summary>
+    public EitherControl BindToLifetime(JetBrains.DataFlow.Lifetime lifetime) => this;
+
     public static implicit operator EitherControl(UIElement element) => element == null ? null : new EitherControl(element);
 
     public static explicit operator UIElement(EitherControl control) => control?.Element;

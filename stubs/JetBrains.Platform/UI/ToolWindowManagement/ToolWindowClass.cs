@@ -35,10 +35,15 @@ namespace JetBrains.UI.ToolWindowManagement
     [NotNull]
     public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [CanBeNull] IconId icon, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
     {
-      var instance = new ToolWindowInstance(lifetime, title, contentFactory);
+      var instance = new ToolWindowInstance(lifetime, title, contentFactory) { Class = this };
       lifetime.AddBracket(() => myInstances.Add(instance), () => myInstances.Remove(instance));
       return instance;
     }
+
+    /// <summary>Like RegisterInstance, with no title or icon of its own.</summary>
+    [NotNull]
+    public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> control)
+      => RegisterInstance(lifetime, null, null, control);
 
     /// <summary>Shows the frame with the content of the first window of the class.</summary>
     public void Show(bool activate = true)

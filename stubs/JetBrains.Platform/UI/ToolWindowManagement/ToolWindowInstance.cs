@@ -27,5 +27,14 @@ namespace JetBrains.UI.ToolWindowManagement
     [CanBeNull] public EitherControl Content => myContent ?? (myContent = myContentFactory(myLifetime, this));
 
     private EitherControl myContent;
+
+    /// <summary>The class that the window was registered with.</summary>
+    [CanBeNull] internal ToolWindowClass Class { get; set; }
+
+    public void EnsureControlCreated() => myContent = Content;
+
+    public void Show(bool give_focus) => Class?.Show(give_focus);
+
+    public void Close() => Class?.Frame?.Close();
   }
 }
