@@ -13,6 +13,8 @@ using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.GotoProviders;
+using JetBrains.DotPeek.Hierarchies.ProjectHierarchy;
+using JetBrains.ReSharper.Features.Browsing.ProjectHierarchy;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
@@ -54,6 +56,36 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal("42", (string) data["Count"].Element("value"));
       Assert.StartsWith("System.Resources.ResXFileRef,", (string) data["Blob"].Attribute("type"));
       Assert.Equal("Blob;ResourceTypeCode.Stream", (string) data["Blob"].Element("value"));
+    }
+
+    [Fact]
+    public void ReferencesHierarchyGoesDownTheReferencesAndUsagesHierarchyUpToTheUsers()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      try
+      {
+        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Hierarchy.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), new ShellLocks());
+        solution.Container.Register(typeof(AssemblyCollection));
+        solution.Container.Register(typeof(DotPeekProjectHierarchyModelFactory));
+        solution.Container.Compose();
+        var collection = solution.GetComponent<AssemblyCollection>();
+        var program = collection.AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test").Assembly;
+        var platform = collection.AddRef(FileSystemPath.Parse(typeof(ShellLocks).Assembly.Location), "test").Assembly;
+        var factory = solution.GetComponent<DotPeekProjectHierarchyModelFactory>();
+
+        var references = factory.CreateModel(ProjectHierarchyViewStyle.References, new ProjectModelElementEnvoy(program));
+        var root = Assert.Single(references.Roots);
+        Assert.Equal(new ProjectModelElementEnvoy(platform), Assert.Single(root.Children).DataValue);
+
+        var usages = factory.CreateModel(ProjectHierarchyViewStyle.Usages, new ProjectModelElementEnvoy(platform));
+        var user = Assert.Single(Assert.Single(usages.Roots).Children);
+        Assert.Equal(new ProjectModelElementEnvoy(program), user.DataValue);
+        Assert.Empty(user.Children);
+      }
+      finally
+      {
+        lifetime.Terminate();
+      }
     }
 
     [Fact]

@@ -18,5 +18,6 @@ namespace JetBrains.ProjectModel
 
     public override bool Equals(object obj) => obj is ProjectModelElementEnvoy other && Equals(other.myElement, myElement);
     public override int GetHashCode() => myElement.GetHashCode();
+    public override string ToString() => myElement?.ToString();
   }
 }

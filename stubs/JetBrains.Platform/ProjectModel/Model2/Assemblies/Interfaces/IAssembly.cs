@@ -7,7 +7,7 @@ using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssembly : IProjectModelElement
+  public interface IAssembly : IModule
   {
     [NotNull] AssemblyNameInfo AssemblyName { get; }
 
