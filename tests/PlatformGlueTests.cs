@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JetBrains.Application.Components;
+using JetBrains.Application.Threading;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.Hacks;
+using JetBrains.DotPeek.ReSharper;
+using JetBrains.DotPeek.Resources;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.DataContext;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
+using JetBrains.ReSharper.Psi;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.ReSharper.Psi.Search;
+using JetBrains.Util;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  /// <summary>The platform glue of Hacks/ and ReSharper/: created at start, and the rules of its own code.</summary>
+  public class PlatformGlueTests
+  {
+    [Fact]
+    public void StartCreatesThePlatformGlue()
+    {
+      using (var run = new ProgramRun(ProgramRun.NewHome()))
+      {
+        Assert.True(run.WaitFor("Solution: created JetBrains.DotPeek.Hacks.DummySolutionAnalysisIndicator"), run.Output);
+        foreach (var component in new[] { "Hacks.DotPeekInitActionSystemAdapter", "Hacks.NavigateBackwardIconProvider", "ReSharper.DotPeekSearchDomainContext",
+                   "ReSharper.DotPeekActionsAsyncAvailability", "ReSharper.DotPeekNetPlatformsProvider", "ReSharper.DotPeekMiscFilesProjectPsiSourceFilePropertiesProvider" })
+          Assert.Contains("Shell: created JetBrains.DotPeek." + component, run.Output);
+        foreach (var component in new[] { "Hacks.DotPeekPsiModules", "Hacks.DotPeekDeclaredElementBinderService", "Hacks.AssembliesDump",
+                   "ReSharper.DotPeekCaches", "ReSharper.DotPeekCachesConfiguration", "ReSharper.DotPeekPsiConfiguration" })
+          Assert.Contains("Solution: created JetBrains.DotPeek." + component, run.Output);
+        Assert.DoesNotContain("|E|", run.Output);
+      }
+    }
+
+    private static SolutionImpl Solution(LifetimeDefinition lifetime)
+    {
+      var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Glue.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), new ShellLocks());
+      solution.Container.Register(typeof(AssemblyCollection));
+      solution.Container.Register(typeof(PsiServices));
+      solution.Container.Compose();
+      solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(ShellLocks).Assembly.Location), "test");
+      return solution;
+    }
+
+    [Fact]
+    public void AssembliesDumpListsEachAssemblyWithItsMvidThenItsFiles()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      try
+      {
+        var collection = Solution(lifetime).GetComponent<AssemblyCollection>();
+        var assembly = collection.GetAllAssemblies().Single();
+        var text = new StringWriter();
+        new AssembliesDump(collection).Dump(text);
+        Assert.Equal(new[] { "* " + assembly.FullAssemblyName + " " + assembly.Mvid, "  - " + typeof(ShellLocks).Assembly.Location },
+          text.ToString().TrimEnd().Split('\n').Select(l => l.TrimEnd('\r')));
+      }
+      finally
+      {
+        lifetime.Terminate();
+      }
+    }
+
+    [Fact]
+    public void SearchScopesAreTheLoadedAssembliesAndNoSourcesWithoutACurrentFile()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      try
+      {
+        var solution = Solution(lifetime);
+        var actions = new ActionManager(new PartCatalog(new[] { typeof(PartCatalog).Assembly }), new ComponentContainer(lifetime.Lifetime, "Test"));
+        new DotPeekSearchDomainContext(lifetime.Lifetime, actions, new SearchDomainFactory());
+        var context = actions.DataContexts.CreateOnActiveControl(lifetime.Lifetime);
+        Assert.Same(EmptySearchDomainContext.Instance.GetDefaultDomain(), context.GetData(SearchDomainContextUtil.SearchDomainContextDataConstant).GetDefaultDomain());
+
+        actions.DataContexts.RegisterDataRule(lifetime.Lifetime, "Solution", ProjectModelDataConstants.SOLUTION, c => (ISolution) solution);
+        var scopes = context.GetData(SearchDomainContextUtil.SearchDomainContextDataConstant);
+        var loaded = scopes.GetDefaultDomain();
+        Assert.Equal(Strings.LoadedAssemblies_Text, loaded.Name);
+        Assert.Equal(solution.GetComponent<AssemblyCollection>().GetAllAssemblies().Select(a => a.PsiModule), loaded.Domain.Modules);
+        Assert.Equal(new[] { Strings.LoadedAssemblies_Text }, scopes.GetUserSelectableVariants().Select(d => d.Name));
+        Assert.Empty(scopes.GetUserSelectableVariants(sourcesOnly: true));
+      }
+      finally
+      {
+        lifetime.Terminate();
+      }
+    }
+
+    private class Properties : IPsiSourceFileProperties
+    {
+      public bool ShouldBuildPsi { get; set; } = true;
+      public bool ProvidesCodeModel => true;
+      public bool IsGeneratedFile => true;
+      public bool IsICacheParticipant => true;
+      public bool IsNonUserFile => true;
+      public IEnumerable<string> GetPreImportedNamespaces() => new[] { "System" };
+      public string GetDefaultNamespace() => "Glue";
+      public ICollection<PreProcessingDirective> GetDefines() => new PreProcessingDirective[0];
+    }
+
+    [Fact]
+    public void MiscFilesGetNoCodeModelAndOtherFilesKeepTheirProperties()
+    {
+      var provider = new DotPeekMiscFilesProjectPsiSourceFilePropertiesProvider();
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      try
+      {
+        var misc = Solution(lifetime).MiscFilesProject;
+        var other = new ProjectImpl("Other", System.Guid.NewGuid());
+        var properties = new Properties();
+
+        var wrapped = provider.GetPsiProperties(properties, misc, null, null);
+        Assert.False(wrapped.ShouldBuildPsi);
+        Assert.False(wrapped.ProvidesCodeModel);
+        Assert.True(wrapped.IsGeneratedFile && wrapped.IsNonUserFile && wrapped.IsICacheParticipant);
+        Assert.Equal("Glue", wrapped.GetDefaultNamespace());
+        Assert.Same(properties, provider.GetPsiProperties(properties, other, null, null));
+        var notBuilt = new Properties { ShouldBuildPsi = false };
+        Assert.Same(notBuilt, provider.GetPsiProperties(notBuilt, misc, null, null));
+        Assert.Null(provider.GetPsiProperties(null, misc, null, null));
+      }
+      finally
+      {
+        lifetime.Terminate();
+      }
+    }
+  }
+}
