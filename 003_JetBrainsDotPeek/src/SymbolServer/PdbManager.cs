@@ -8,6 +8,7 @@ using JetBrains.Application;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Debug.Pdb;

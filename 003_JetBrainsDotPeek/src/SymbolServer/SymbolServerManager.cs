@@ -7,6 +7,7 @@
  * DoStop are the only places that create or dispose the server, and a status-bar indicator exists
  * only while the running-state setting is true.
  */
+using System.Runtime.InteropServices;
 using JetBrains.Application.Settings;
 using JetBrains.Application.StdApplicationUI.StatusBars;
 using JetBrains.Application.Threading;
@@ -48,7 +49,7 @@ namespace JetBrains.DotPeek.SymbolServer
 			PdbManager pdbManager,
 			IShellLocks locks,
 			ISettingsStore settingsStore,
-			IMainWindow mainWindow,
+			[Optional] IMainWindow mainWindow,
 			IStatusBar statusBar,
 			GenerationWindowManager generationWindowManager,
 			GenerationManager generationManager,

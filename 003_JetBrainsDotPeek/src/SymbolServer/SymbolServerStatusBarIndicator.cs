@@ -15,7 +15,7 @@ using JetBrains.Application.UI.Controls.JetPopupMenu;
 using JetBrains.Application.UI.Icons.CommonThemedIcons;
 using JetBrains.Application.UI.UIAutomation;
 using JetBrains.DataFlow;
-using JetBrains.DotPeek.Resources;
+using JetBrains.DotPeekCommon.Resources;
 using JetBrains.ReSharper.ExternalSources.Resources;
 using JetBrains.UI.Icons;
 using JetBrains.UI.RichText;

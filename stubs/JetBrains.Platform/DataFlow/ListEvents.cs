@@ -119,5 +119,9 @@ namespace JetBrains.DataFlow
     /// <summary>The handler gets each item added from now on.</summary>
     public static void Advise_Add<T>([NotNull] this ISignal<AddRemoveIndexEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<AddRemoveIndexEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.IsAdding) handler(args); });
+
+    /// <summary>The item is in the list while the lifetime lasts.</summary>
+    public static void Add<T>([NotNull] this IListEvents<T> list, [NotNull] Lifetime lifetime, T item)
+      => lifetime.AddBracket(() => list.Add(item), () => list.Remove(item));
   }
 }

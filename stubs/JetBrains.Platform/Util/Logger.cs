@@ -33,6 +33,8 @@ namespace JetBrains.Util
 
     public static void LogException([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.Log(LoggingLevel.ERROR, exception.Message, exception);
 
+    public static void LogException([NotNull] this ILogger logger, LoggingLevel level, [NotNull] Exception exception, [NotNull] string message) => logger.Log(level, message, exception);
+
     public static void Error([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.LogException(exception);
 
     public static void LogExceptionSilently([NotNull] this ILogger logger, [NotNull] Exception exception) => logger.Log(LoggingLevel.WARN, exception.Message, exception);
