@@ -18,5 +18,10 @@ namespace JetBrains.DataFlow
       result.Change.Advise(lifetime, args => { if (args.HasNew && !Equals(target.GetValue(property), args.New)) target.SetValue(property, args.New); });
       return result;
     }
+
+    /// <summary>The dependency property takes the converted value of the source whenever it changes, while the lifetime lasts.</summary>
+    public static void FlowInto<TSource, TValue>([NotNull] IProperty<TSource> source, [NotNull] Lifetime lifetime, [NotNull] DependencyObject target,
+      [NotNull] DependencyProperty property, [NotNull] System.Func<TSource, TValue> convert)
+      => source.ForEachValue(lifetime, (lt, value) => target.SetValue(property, convert(value)));
   }
 }

@@ -1,11 +1,17 @@
 // Stand-in for the platform's tool window class: the windows of one descriptor, and their frame.
+using System;
+using System.Collections.Generic;
 using JetBrains.Annotations;
+using JetBrains.DataFlow;
+using JetBrains.UI.CrossFramework;
+using JetBrains.UI.Icons;
 
 namespace JetBrains.UI.ToolWindowManagement
 {
   public class ToolWindowClass
   {
     private readonly ToolWindowManager myManager;
+    private readonly List<ToolWindowInstance> myInstances = new List<ToolWindowInstance>();
 
     public ToolWindowClass([NotNull] ToolWindowManager manager, [NotNull] ToolWindowDescriptor descriptor)
     {
@@ -15,7 +21,7 @@ namespace JetBrains.UI.ToolWindowManagement
 
     [NotNull] public ToolWindowDescriptor Descriptor { get; }
 
-    [NotNull] public object[] Instances { get; } = new object[0];
+    [NotNull] public object[] Instances => myInstances.ToArray();
 
     /// <summary>The frame of the tool windows of this class, made by the frame factory on first need.</summary>
     [CanBeNull] public TopLevelToolWindowFrameBase Frame { get; private set; }
@@ -23,6 +29,24 @@ namespace JetBrains.UI.ToolWindowManagement
     public void EnsureFrame()
     {
       if (Frame == null) Frame = myManager.CreateFrame(Descriptor);
+    }
+
+    /// <summary>A window of this class while the lifetime lasts; the factory makes its content when it is first shown.</summary>
+    [NotNull]
+    public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [CanBeNull] IconId icon, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
+    {
+      var instance = new ToolWindowInstance(lifetime, title, contentFactory);
+      lifetime.AddBracket(() => myInstances.Add(instance), () => myInstances.Remove(instance));
+      return instance;
+    }
+
+    /// <summary>Shows the frame with the content of the first window of the class.</summary>
+    public void Show(bool activate = true)
+    {
+      EnsureFrame();
+      if (Frame == null) return;
+      if (myInstances.Count > 0) Frame.SetCurrentControl(myInstances[0].Content);
+      Frame.Show(activate);
     }
   }
 }

@@ -1,11 +1,27 @@
-// Stand-in for the platform's tool window descriptor: the id, icon and first size and place of a kind of tool window.
+// Stand-in for the platform's tool window descriptor: the id, title, icon and first size and place of a kind of tool window, read from its attribute.
+using System.Linq;
+using JetBrains.Application;
 using JetBrains.UI.Icons;
 
 namespace JetBrains.UI.ToolWindowManagement
 {
   public abstract class ToolWindowDescriptor
   {
+    protected ToolWindowDescriptor() : this(null) { }
+
+    protected ToolWindowDescriptor(IApplicationHost host)
+    {
+      var attribute = GetType().GetCustomAttributes(typeof(ToolWindowDescriptorAttribute), false).OfType<ToolWindowDescriptorAttribute>().FirstOrDefault();
+      if (attribute == null) return;
+      Id = new ToolWindowId(host?.HostProductInfo.ProductTechnicalName, attribute.ProductNeutralId ?? attribute.Id);
+      Text = attribute.Text;
+      Icon = (attribute.Icon as System.Type)?.GetField("Id")?.GetValue(null) as IconId;
+      InitialWidth = attribute.InitialWidth;
+      InitialDocking = attribute.InitialDocking;
+    }
+
     public ToolWindowId Id { get; protected set; }
+    public string Text { get; protected set; }
     public IconId Icon { get; protected set; }
     public int InitialWidth { get; protected set; }
     public int InitialHeight { get; protected set; }

@@ -31,6 +31,8 @@ namespace JetBrains.UI.ToolWindowManagement
       public ToolWindowClasses([NotNull] IList<ToolWindowClass> classes) { Classes = classes; }
 
       [NotNull] public IList<ToolWindowClass> Classes { get; }
+
+      [NotNull] public ToolWindowClass this[[NotNull] ToolWindowDescriptor descriptor] => Classes.First(c => c.Descriptor == descriptor);
     }
   }
 }

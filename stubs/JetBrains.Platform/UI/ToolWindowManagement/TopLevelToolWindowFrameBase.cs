@@ -20,6 +20,8 @@ namespace JetBrains.UI.ToolWindowManagement
 
     public abstract void Show(bool activate = true);
 
+    internal void SetCurrentControl([CanBeNull] EitherControl control) => myCurrentControl.Value = control;
+
     public abstract void Close();
 
     public virtual void DumpState([NotNull] IndentedTextWriter tw)

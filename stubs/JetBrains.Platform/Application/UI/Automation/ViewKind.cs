@@ -4,6 +4,7 @@ namespace JetBrains.Application.UI.Automation
   public enum ViewKind
   {
     AutomationItemPresentation,
+    Control,
     ALL
   }
 }

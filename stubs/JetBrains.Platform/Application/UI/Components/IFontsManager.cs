@@ -6,5 +6,7 @@ namespace JetBrains.Application.UI.Components
   public interface IFontsManager
   {
     IProperty<JetFont> DefaultCodeFont { get; }
+
+    IProperty<JetFont> DialogFont { get; }
   }
 }
