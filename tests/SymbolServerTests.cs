@@ -3,11 +3,16 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
 using System.Xml.Linq;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment;
+using JetBrains.Application.Environment.Components;
+using JetBrains.Application.Settings;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.PropertiesWindow;
@@ -19,6 +24,7 @@ using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.TreeModels;
 using JetBrains.DotPeek.AssemblyProperties.Pages;
 using JetBrains.DotPeek.Pdb;
+using JetBrains.DotPeek.SymbolServer;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;
@@ -124,6 +130,112 @@ namespace JetBrains.DotPeek.Tests
       var signature = root.Element("SignatureAndAge");
       Assert.StartsWith((string) signature.Attribute("Signature") + " ", (string) signature.Attribute("SignatureFromAssembly"));
       Assert.Equal(((string) root.Element("PdbFileFromAssembly")).Trim(), (string) root.Element("PdbFile"));
+    }
+    private static ushort FreePort()
+    {
+      var listener = new TcpListener(IPAddress.Loopback, 0);
+      listener.Start();
+      var port = (ushort) ((IPEndPoint) listener.LocalEndpoint).Port;
+      listener.Stop();
+      return port;
+    }
+
+    /// <summary>The status of a GET on loopback (0 when nothing listens there), with its body.</summary>
+    private static int Get(string url, out byte[] body)
+    {
+      body = null;
+      try
+      {
+        using (var client = new WebClient()) body = client.DownloadData(url);
+        return 200;
+      }
+      catch (WebException ex) when (ex.Response is HttpWebResponse response)
+      {
+        using (response) return (int) response.StatusCode;
+      }
+      catch (WebException) { return 0; }
+    }
+
+    private static bool Answers(ushort port, int status, out byte[] body, string path = "x")
+    {
+      var until = DateTime.UtcNow.AddSeconds(20);
+      while (Get("http://localhost:" + port + "/" + path, out body) != status)
+      {
+        if (DateTime.UtcNow > until) return false;
+        Thread.Sleep(100);
+      }
+      return true;
+    }
+
+    /// <summary>
+    /// The program started with the server's running state on serves, on its port, a PDB that it has in its cache of generated
+    /// PDBs (here the one built with this assembly, under the assembly's signature), and answers another path with 404.
+    /// </summary>
+    [Fact]
+    public void ServerStartedWithTheProgramServesAPdbOfTheAssemblyAndA404Otherwise()
+    {
+      var assembly = typeof(SymbolServerTests).Assembly.Location;
+      string signature;
+      using (var reader = new PEReader(File.OpenRead(assembly)))
+      {
+        var codeView = reader.ReadCodeViewDebugDirectoryData(reader.ReadDebugDirectory().First(e => e.Type == DebugDirectoryEntryType.CodeView));
+        signature = codeView.Guid.ToString("N").ToUpperInvariant() + codeView.Age.ToString("X");
+      }
+      var port = FreePort();
+      var home = ProgramRun.NewHome();
+      var settings = Directory.CreateDirectory(Path.Combine(home, ".config", "JetBrains", "JetBrains.DotPeek")).FullName;
+      Func<string, object, XElement> entry = (name, value) => new XElement("Entry", new XAttribute("Key", typeof(SymbolServerSettings).FullName + "." + name), new XAttribute("Value", value));
+      new XDocument(new XElement("Settings", entry("RunningState", true), entry("Port", port))).Save(Path.Combine(settings, "GlobalSettingsStorage.xml"));
+      using (var run = new ProgramRun(home))
+      {
+        var pdb = "JetBrains.DotPeek.Tests.pdb/" + signature + "/JetBrains.DotPeek.Tests.pdb";
+        var cached = Path.Combine(run.SettingsFolder, "SymbolCache", pdb);
+        Directory.CreateDirectory(Path.GetDirectoryName(cached));
+        File.Copy(Path.ChangeExtension(assembly, ".pdb"), cached);
+        Assert.True(Answers(port, 200, out var body, pdb), run.Output);
+        Assert.Equal(File.ReadAllBytes(cached), body);
+        Assert.True(Answers(port, 404, out body), run.Output);
+      }
+    }
+
+    [Fact]
+    public void APortChangeMovesTheRunningServer()
+    {
+      ushort before = FreePort(), after;
+      while ((after = FreePort()) == before) { }
+      ShellActionsTests.RunHost(locks =>
+      {
+        IContextBoundSettingsStore settings = null;
+        Action<Action> onMainLoop = work =>
+        {
+          var done = new ManualResetEvent(false);
+          locks.Queue(Lifetime.Eternal, "Test", () => { try { work(); } finally { done.Set(); } });
+          done.WaitOne();
+        };
+        try
+        {
+          onMainLoop(() => settings = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide));
+          while (global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value == null) Thread.Sleep(50);
+          onMainLoop(() =>
+          {
+            settings.SetValue((SymbolServerSettings s) => s.RunningState, true);
+            settings.SetValue((SymbolServerSettings s) => s.Port, before);
+          });
+          Assert.True(Answers(before, 404, out _));
+          onMainLoop(() => settings.SetValue((SymbolServerSettings s) => s.Port, after));
+          Assert.True(Answers(after, 404, out _));
+          Assert.Equal(0, Get("http://localhost:" + before + "/x", out _));
+        }
+        finally
+        {
+          onMainLoop(() =>
+          {
+            settings?.ResetValue((SymbolServerSettings s) => s.RunningState);
+            settings?.ResetValue((SymbolServerSettings s) => s.Port);
+            global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
+          });
+        }
+      });
     }
   }
 }
