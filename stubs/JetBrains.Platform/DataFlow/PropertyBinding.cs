@@ -16,6 +16,16 @@ namespace JetBrains.DataFlow
       update();
     }
 
+    /// <summary>Like Create2, for a read-only target written with its token.</summary>
+    public static void Create2<T1, T2, TResult>([NotNull] Lifetime lifetime, [NotNull] IProperty<T1> source1, [NotNull] IProperty<T2> source2,
+      [NotNull] IProperty<TResult> target, [NotNull] Func<T1, T2, TResult> compute, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      Action update = () => target.SetValue(compute(source1.Value, source2.Value), token);
+      source1.Change.Advise(lifetime, update);
+      source2.Change.Advise(lifetime, update);
+      update();
+    }
+
     /// <summary>Sets the target to whether both sources are true, now and on each change of either.</summary>
     public static void CreateAndMultibinding([NotNull] Lifetime lifetime, [NotNull] IProperty<bool> source1, [NotNull] IProperty<bool> source2, [NotNull] IProperty<bool> target)
       => Create2(lifetime, source1, source2, target, (a, b) => a && b);

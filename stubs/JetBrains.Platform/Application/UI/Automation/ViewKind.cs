@@ -5,6 +5,7 @@ namespace JetBrains.Application.UI.Automation
   {
     AutomationItemPresentation,
     Control,
-    ALL
+    ALL,
+    SmartFixed
   }
 }

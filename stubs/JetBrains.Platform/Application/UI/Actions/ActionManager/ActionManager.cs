@@ -18,13 +18,17 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   public class ActionManager : IActionManager
   {
     private readonly ComponentContainer myShell;
-    private readonly ActionShortcuts myShortcuts = new ActionShortcuts();
+    private readonly ActionShortcuts myShortcuts;
     private readonly Dictionary<ActionDef, IAction> myInstances = new Dictionary<ActionDef, IAction>();
 
-    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] DataContexts dataContexts = null)
+    [NotNull] public JetBrains.Application.Threading.IShellLocks Locks => myShell.GetComponent<JetBrains.Application.Threading.IShellLocks>();
+
+    public ActionManager([NotNull] PartCatalog catalog, [NotNull] ComponentContainer shell, [CanBeNull] DataContexts dataContexts = null,
+      [CanBeNull] ActionShortcuts shortcuts = null)
     {
       myShell = shell;
       DataContexts = dataContexts ?? new DataContexts();
+      myShortcuts = shortcuts ?? new ActionShortcuts();
       var types = catalog.GetClasses(typeof(IAction)).Concat(catalog.GetClassesWith(typeof(ActionAttribute)).Where(IsAction)).Distinct().ToArray();
       foreach (var type in types)
       {
@@ -42,6 +46,10 @@ namespace JetBrains.Application.UI.Actions.ActionManager
     }
 
     public ActionDefs Defs { get; } = new ActionDefs();
+
+    public JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers => myHandlers ?? (myHandlers = new ActionHandlers(this));
+
+    private ActionHandlers myHandlers;
 
     /// <summary>
     /// An action class; one whose base class does not load (built on WPF where WPF is missing) is known by its
@@ -86,7 +94,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
         checkable.Execute(context);
         return true;
       }
-      var executable = (IExecutableAction) action;
+      var executable = myHandlers?.TryGetHandler(def) ?? (IExecutableAction) action;
       if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
       executable.Execute(context, () => { });
       return true;

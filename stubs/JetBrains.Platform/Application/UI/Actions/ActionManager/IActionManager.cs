@@ -9,8 +9,12 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   {
     [NotNull] ActionDefs Defs { get; }
 
+    [NotNull] JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers { get; }
+
     [NotNull] IActionShortcuts Shortcuts { get; }
 
     [NotNull] DataContexts DataContexts { get; }
+
+    [NotNull] JetBrains.Application.Threading.IShellLocks Locks { get; }
   }
 }

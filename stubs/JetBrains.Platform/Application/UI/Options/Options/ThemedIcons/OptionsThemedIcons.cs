@@ -13,6 +13,10 @@ namespace JetBrains.Application.UI.Options.Options.ThemedIcons
     {
     }
 
+    public sealed class MountLayer : CompiledIconClass
+    {
+    }
+
     public sealed class Plugins : CompiledIconClass
     {
     }
