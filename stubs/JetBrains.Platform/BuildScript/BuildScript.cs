@@ -111,6 +111,19 @@ namespace JetBrains.Application.BuildScript.Solution
     public SubplatformOnSources([NotNull] SubplatformName name) : base(name) { }
   }
 
+  /// <summary>The subplatforms of a build on its sources, under the product's home folder.</summary>
+  public class AllAssembliesOnSources
+  {
+    public AllAssembliesOnSources([NotNull] FileSystemPath productHomeDir, [NotNull] SubplatformOnSources[] subplatforms)
+    {
+      ProductHomeDir = productHomeDir;
+      Subplatforms = subplatforms;
+    }
+
+    [NotNull] public FileSystemPath ProductHomeDir { get; }
+    [NotNull] public SubplatformOnSources[] Subplatforms { get; }
+  }
+
   /// <summary>The subplatforms of a build.</summary>
   public class AllAssembliesOnEverything
   {
@@ -205,6 +218,13 @@ namespace JetBrains.Application.BuildScript.Install.Launcher
     public LauncherSubsystem Subsystem { get; protected set; }
     public IArtifact Product { get; protected set; }
     public AssemblyQualifiedTypeMemberName MainMethod { get; protected set; }
+  }
+
+  /// <summary>The launcher packed with the program's assemblies into one executable.</summary>
+  public class SingleExeStandaloneLauncherHostArtifact : IArtifact
+  {
+    public SingleExeStandaloneLauncherHostArtifact([NotNull] StandaloneLauncherHostArtifact launcher) { Launcher = launcher; }
+    [NotNull] public StandaloneLauncherHostArtifact Launcher { get; }
   }
 
   public class StandaloneLauncherHostInPackageArtifact : StandaloneLauncherHostArtifact

@@ -165,6 +165,11 @@ namespace JetBrains.Util
       using (var stream = OpenFileForReading()) read(stream);
     }
 
+    public T ReadStream<T>([NotNull] Func<Stream, T> read)
+    {
+      using (var stream = OpenFileForReading()) return read(stream);
+    }
+
     [NotNull]
     public Stream OpenStream(FileMode mode, FileAccess access, FileShare share) => new FileStream(FullPath, mode, access, share);
 
@@ -191,6 +196,8 @@ namespace JetBrains.Util
     public static bool operator !=(FileSystemPath a, FileSystemPath b) => !(a == b);
 
     [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] string relative) => path.Combine(relative);
+
+    [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] RelativePath relative) => path.Combine(relative.ToString());
 
     public override string ToString() => FullPath;
   }

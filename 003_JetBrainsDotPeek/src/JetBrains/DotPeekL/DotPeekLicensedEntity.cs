@@ -5,7 +5,7 @@ using JetBrains.Application.BuildScript.Application.Zones;
 using JetBrains.Application.Environment;
 using JetBrains.Application.License2;
 using JetBrains.Application.Environment.LicenseCheck;
-using JetBrains.DotPeek.Resources.DotPeekThemedIcons;
+using static JetBrains.DotPeekCommon.Resources.DotPeekThemedIcons;
 using JetBrains.DotPeekCommon.BuildScript;
 using JetBrains.Util;
 
