@@ -37,6 +37,18 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
+    public void StartCreatesTheSolutionManagerSettingsLayersRecentFilesAndLicensedEntity()
+    {
+      using (var run = new ProgramRun(ProgramRun.NewHome()))
+      {
+        Assert.True(run.WaitFor("Solution: created JetBrains.DotPeek.RecentFiles.DotPeekRecentFilesTracker"), run.Output);
+        foreach (var component in new[] { "DotPeek.Initialization.DotPeekSolutionManager", "DotPeek.Settings.DotPeekDefaultSettings+VsIcons",
+                   "DotPeek.Statistics.DotPeekStatisticsActivator", "DotPeek.DotPeekPreviewSupportProvider", "DotPeekL.DotPeekLicensedEntity" })
+          Assert.Contains("Shell: created JetBrains." + component, run.Output);
+      }
+    }
+
+    [Fact]
     public void RecentFileIsNamedByItsPathAndFoundAgainByIt()
     {
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");

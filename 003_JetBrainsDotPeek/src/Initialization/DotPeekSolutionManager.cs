@@ -1,4 +1,5 @@
 using JetBrains.Application;
+using JetBrains.Application.Catalogs;
 using JetBrains.Application.Components;
 using JetBrains.Application.Environment;
 using JetBrains.Application.Parts;
@@ -7,7 +8,7 @@ using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.Application.changes;
 using JetBrains.Interop.WinApi;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Platforms;

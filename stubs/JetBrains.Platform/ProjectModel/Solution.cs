@@ -5,6 +5,12 @@ using JetBrains.Application;
 using JetBrains.Application.Threading;
 using JetBrains.Application.Components;
 using JetBrains.Application.Parts;
+using JetBrains.Application.Catalogs;
+using JetBrains.Application.SynchronizationPoint;
+using JetBrains.Application.changes;
+using JetBrains.ProjectModel.Platforms;
+using JetBrains.ProjectModel.Standalone;
+using JetBrains.ProjectModel.Tasks;
 using JetBrains.DataFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
@@ -72,6 +78,20 @@ namespace JetBrains.ProjectModel.Impl
       myCatalog = catalog;
       myLocks = locks;
     }
+
+    /// <summary>The platform's form of the constructor, as a product's manager calls it: the shell's container holds the catalogue.</summary>
+    public SolutionManagerImpl([NotNull] Lifetime lifetime, ShellPartCatalogSet catalogueSet, [NotNull] IComponentContainer componentContainer,
+      SynchronizationPoints syncPoints, ChangeManager changeManager, IProjectImporter projectImporter, [NotNull] IShellLocks locks,
+      IPlatformManager platformManager, IProjectFileExtensions projectFileExtensions, ISolutionLoadTasksSchedulerProvider schedulerProvider,
+      IImmutableEnumerable<IQuerySolutionCloseHandler> querySolutionCloseHandlers,
+      IImmutableEnumerable<ISolutionInstanceComponentContainerExtender> solutionInstanceComponentContainerExtenders,
+      IImmutableEnumerable<ISolutionComponentContainerExtender> solutionComponentContainerExtenders, ILogger logger, IAsyncComposeManager asyncComposeManager)
+      : this(lifetime, (ComponentContainer) componentContainer, componentContainer.GetComponent<PartCatalog>(), locks)
+    {
+    }
+
+    /// <summary>Whether a product lets solutions load in steps; the stand-in opens a solution in one step either way.</summary>
+    protected virtual bool AllowAsyncInitializationStrategy => false;
 
     [NotNull] public IProperty<ISolution> CurrentSolution { get; } = new Property<ISolution>("SolutionManager.CurrentSolution");
 

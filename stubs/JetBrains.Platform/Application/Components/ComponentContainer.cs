@@ -339,6 +339,8 @@ namespace JetBrains.Application.Components
         if (definition == typeof(IEnumerable<>) || definition == typeof(IReadOnlyCollection<>) || definition == typeof(IReadOnlyList<>)
             || definition == typeof(ICollection<>) || definition == typeof(IList<>))
           return ResolveAll(argument);
+        if (definition == typeof(IImmutableEnumerable<>))
+          return Activator.CreateInstance(typeof(ImmutableEnumerable<>).MakeGenericType(argument), ResolveAll(argument));
         if (definition == typeof(Lazy<>) || definition == typeof(ILazy<>))
           return Activator.CreateInstance(typeof(LazyComponent<>).MakeGenericType(argument), this, requester.FullName);
         if (definition == typeof(IViewable<>))
@@ -358,6 +360,11 @@ namespace JetBrains.Application.Components
       var array = Array.CreateInstance(elementType, list.Count);
       list.CopyTo(array, 0);
       return array;
+    }
+
+    private class ImmutableEnumerable<T> : List<T>, IImmutableEnumerable<T>
+    {
+      public ImmutableEnumerable(IList items) : base(items.Cast<T>()) { }
     }
 
     private class LazyComponent<T> : Lazy<T>, ILazy<T> where T : class
