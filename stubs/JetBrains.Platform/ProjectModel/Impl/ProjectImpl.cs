@@ -1,4 +1,4 @@
-// Stand-in for the platform's project: its files, by location.
+// Stand-in for the platform's project: its files, by location, and its id.
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using JetBrains.Util;
@@ -9,9 +9,15 @@ namespace JetBrains.ProjectModel.Impl
   {
     internal readonly Dictionary<FileSystemPath, IProjectFile> Files = new Dictionary<FileSystemPath, IProjectFile>();
 
-    public ProjectImpl([NotNull] string name) { Name = name; }
+    public ProjectImpl([NotNull] string name, System.Guid guid)
+    {
+      Name = name;
+      Guid = guid;
+    }
 
     [NotNull] public string Name { get; }
+
+    public System.Guid Guid { get; }
 
     public override string ToString() => "Project " + Name;
   }
