@@ -9,6 +9,10 @@ namespace JetBrains.UI.ActionSystem.ActionBar
 {
   public static class ActionBarManagerEx
   {
+    /// <summary>Like AttachPopupMenuToAvalonElement_AutomaticScoping.</summary>
+    public static void AttachPopupMenuToAvalonElement([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
+      => manager.AttachPopupMenuToAvalonElement_AutomaticScoping(lifetime, element, groupActionId, threading);
+
     /// <summary>While the lifetime lasts, a right click on the element shows the group's actions, run in the data context of the element.</summary>
     public static void AttachPopupMenuToAvalonElement_AutomaticScoping([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
     {
