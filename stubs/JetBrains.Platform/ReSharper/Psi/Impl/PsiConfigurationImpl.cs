@@ -7,7 +7,7 @@ using JetBrains.ReSharper.Psi.EditorConfig;
 
 namespace JetBrains.ReSharper.Psi.Impl
 {
-  public class PsiConfigurationImpl
+  public class PsiConfigurationImpl : IPsiConfiguration
   {
     public PsiConfigurationImpl([NotNull] ISolution solution, [NotNull] ISolutionCaches solutionCaches, [NotNull] ShellCaches shellCaches,
       [NotNull] DocumentLineEndingsDetector documentLineEndingsDetector) { }
