@@ -1,4 +1,6 @@
 using System;
+using JetBrains.Application.Hosting;
+using JetBrains.DotPeek.Utils;
 using JetBrains.Standalone.TabWell.Shell.Host;
 using JetBrains.Util;
 
@@ -13,7 +15,15 @@ namespace JetBrains.DotPeek
     [STAThread]
     public static int Main(string[] args)
     {
-      return LauncherTabWell.Main(0uL);
+      // A later instance hands its arguments to the first one and ends; the first one adds them to its command line.
+      using (var singleInstance = new SingleInstanceController(typeof(Mainframe).FullName))
+      {
+        if (!singleInstance.IsFirstInstance && singleInstance.PassArgumentsToFirstInstance(args))
+          return 0;
+        singleInstance.ArgumentsReceived += (sender, e) => ProductCommandLine.FromProcess().AddParameters(e.Args, FileSystemPath.TryParse(e.WorkingDirectory));
+        singleInstance.ListenForArgumentsFromSuccessiveInstances();
+        return LauncherTabWell.Main(0uL);
+      }
     }
   }
 }

@@ -80,10 +80,12 @@ namespace JetBrains.Application.Hosting
         myParameters.Add(CommandLineParameter.Parse(argument));
     }
 
-    /// <summary>The command line of this process, less the program's own path.</summary>
+    private static ProductCommandLine ourProcessCommandLine;
+
+    /// <summary>The command line of this process, less the program's own path; one per process, so that later parameters reach the host's.</summary>
     [NotNull]
     public static ProductCommandLine FromProcess()
-      => new ProductCommandLine(System.Environment.GetCommandLineArgs().Skip(1), FileSystemPath.Parse(System.Environment.CurrentDirectory));
+      => ourProcessCommandLine ?? (ourProcessCommandLine = new ProductCommandLine(System.Environment.GetCommandLineArgs().Skip(1), FileSystemPath.Parse(System.Environment.CurrentDirectory)));
 
     public FileSystemPath StartupDirectory { get; private set; }
 
