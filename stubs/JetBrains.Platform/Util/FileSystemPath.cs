@@ -101,6 +101,9 @@ namespace JetBrains.Util
 
     [NotNull] public byte[] ReadAllBytes() => File.ReadAllBytes(FullPath);
 
+    /// <summary>Copies the file to the destination; an existing destination is replaced only when asked.</summary>
+    public void CopyFile([NotNull] FileSystemPath destination, bool overwrite = false) => File.Copy(FullPath, destination.FullPath, overwrite);
+
     public void DeleteFile()
     {
       if (ExistsFile) File.Delete(FullPath);
@@ -141,6 +144,11 @@ namespace JetBrains.Util
       using (var writer = new BinaryWriter(OpenFileForWriting())) write(writer);
     }
 
+    public void ReadTextStream([NotNull] Action<StreamReader> read)
+    {
+      using (var reader = new StreamReader(OpenFileForReading())) read(reader);
+    }
+
     public void WriteTextStream([NotNull] Action<StreamWriter> write)
     {
       Directory.CreateDirectory();
@@ -163,6 +171,11 @@ namespace JetBrains.Util
     public void ReadStream([NotNull] Action<Stream> read)
     {
       using (var stream = OpenFileForReading()) read(stream);
+    }
+
+    public T ReadStream<T>([NotNull] Func<Stream, T> read)
+    {
+      using (var stream = OpenFileForReading()) return read(stream);
     }
 
     [NotNull]
@@ -191,6 +204,8 @@ namespace JetBrains.Util
     public static bool operator !=(FileSystemPath a, FileSystemPath b) => !(a == b);
 
     [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] string relative) => path.Combine(relative);
+
+    [NotNull] public static FileSystemPath operator /([NotNull] FileSystemPath path, [NotNull] RelativePath relative) => path.Combine(relative.ToString());
 
     public override string ToString() => FullPath;
   }
@@ -225,7 +240,7 @@ namespace JetBrains.Util
     public static bool IsNullOrEmpty([CanBeNull] this FileSystemPath path) => path == null || path.IsEmpty;
 
     /// <summary>The file the assembly was loaded from, before any shadow copy.</summary>
-    [NotNull] public static FileSystemPath GetPath([NotNull] System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
+    [NotNull] public static FileSystemPath GetPath([NotNull] this System.Reflection.Assembly assembly) => FileSystemPath.Parse(new Uri(assembly.CodeBase).LocalPath);
   }
 
   public static class FileSystemPathOpenEx

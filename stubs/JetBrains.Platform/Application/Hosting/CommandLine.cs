@@ -52,6 +52,9 @@ namespace JetBrains.Util
 
     [NotNull] IList<string> NonKeyedParameters { get; }
 
+    /// <summary>The keys given, without their slashes and values.</summary>
+    [NotNull] IList<string> Keys { get; }
+
     [NotNull] FileSystemPath StartupDirectory { get; }
 
     [NotNull] IListEvents<CommandLineParameter> Parameters { get; }
@@ -77,16 +80,20 @@ namespace JetBrains.Application.Hosting
         myParameters.Add(CommandLineParameter.Parse(argument));
     }
 
-    /// <summary>The command line of this process, less the program's own path.</summary>
+    private static ProductCommandLine ourProcessCommandLine;
+
+    /// <summary>The command line of this process, less the program's own path; one per process, so that later parameters reach the host's.</summary>
     [NotNull]
     public static ProductCommandLine FromProcess()
-      => new ProductCommandLine(System.Environment.GetCommandLineArgs().Skip(1), FileSystemPath.Parse(System.Environment.CurrentDirectory));
+      => ourProcessCommandLine ?? (ourProcessCommandLine = new ProductCommandLine(System.Environment.GetCommandLineArgs().Skip(1), FileSystemPath.Parse(System.Environment.CurrentDirectory)));
 
     public FileSystemPath StartupDirectory { get; private set; }
 
     public IListEvents<CommandLineParameter> Parameters => myParameters;
 
     public IList<string> NonKeyedParameters => myParameters.Where(p => !p.IsKeyed).Select(p => p.Value).ToList();
+
+    public IList<string> Keys => myParameters.Where(p => p.IsKeyed).Select(p => p.Key).ToList();
 
     private CommandLineParameter Find(string key, bool caseSensitive)
       => myParameters.LastOrDefault(p => p.IsKeyed && string.Equals(p.Key, key, caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase));
