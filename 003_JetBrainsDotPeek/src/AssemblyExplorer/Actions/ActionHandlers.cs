@@ -1,6 +1,7 @@
 using System.Linq;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.AssemblyExplorer.Navigation;
 using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
@@ -67,7 +68,7 @@ namespace JetBrains.DotPeek.AssemblyExplorer.Actions
     public void Execute(IDataContext context, DelegateExecute nextExecute)
     {
       // Any type member is taken here, compiled or not, since Update already gated availability.
-      var element = context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER) as ReSharper.Psi.ITypeMember;
+      var element = context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER) as JetBrains.ReSharper.Psi.ITypeMember;
       if (element != null)
       {
         var solution = element.GetSolution();

@@ -1,6 +1,7 @@
 using System.Linq;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.IDE.TreeBrowser;

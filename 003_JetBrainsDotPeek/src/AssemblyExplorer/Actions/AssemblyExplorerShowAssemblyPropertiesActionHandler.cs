@@ -1,5 +1,6 @@
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 

@@ -1,6 +1,7 @@
 using System.Linq;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Persistence;
 using JetBrains.TreeModels;

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ProjectModel;

@@ -6,5 +6,7 @@ namespace JetBrains.ProjectModel.DataContext
   public static class DataConstants
   {
     public static readonly DataConstant<ISolution> SOLUTION = new DataConstant<ISolution>("SOLUTION");
+
+    public static readonly DataConstant<IProjectModelElement[]> PROJECT_MODEL_ELEMENTS = new DataConstant<IProjectModelElement[]>("PROJECT_MODEL_ELEMENTS");
   }
 }

@@ -5,7 +5,7 @@ using Ts = ICSharpCode.Decompiler.TypeSystem;
 
 namespace JetBrains.ReSharper.Psi.Impl
 {
-  public abstract class MetadataTypeMember : ITypeMember
+  public abstract class MetadataTypeMember : ITypeMember, ICompiledElement
   {
     protected readonly AssemblyPsiModule myModule;
 

@@ -1,0 +1,13 @@
+// Stand-in for the platform's tie of a file made from a compiled assembly to that assembly.
+using JetBrains.Annotations;
+using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+
+namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
+{
+  public class ExternalSourcesMapping
+  {
+    public ExternalSourcesMapping([NotNull] IAssembly assembly) { Assembly = assembly; }
+
+    [NotNull] public IAssembly Assembly { get; }
+  }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the platform's data constants of code elements.
+using JetBrains.Application.DataContext;
+
+namespace JetBrains.ReSharper.Psi.Services
+{
+  public static class DataConstants
+  {
+    public static readonly DataConstant<IDeclaredElement> TYPE_OR_TYPE_MEMBER = new DataConstant<IDeclaredElement>("TYPE_OR_TYPE_MEMBER");
+  }
+}
