@@ -87,7 +87,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>A document tab of a decompiled file, as the data context of an action run from it.</summary>
-    private class DocumentTab : IDataContext, IProjectItem, ICloseAllItems, ICloseAllItem
+    internal class DocumentTab : IDataContext, IProjectItem, ICloseAllItems, ICloseAllItem
     {
       public DocumentTab(string file) { Location = FileSystemPath.Parse(file); }
       public readonly List<ICloseAllItem> Closed = new List<ICloseAllItem>();

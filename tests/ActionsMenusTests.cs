@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using JetBrains.Application.Environment;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.Actions;
+using JetBrains.Standalone.TabWell.resources;
+using JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  /// <summary>The program's menus as the action manager builds them at start, and the actions they hold.</summary>
+  [Collection("In-process host")]
+  public class ActionsMenusTests
+  {
+    [Fact]
+    public void SaveAsFollowsOpenContainingFolderInTheTabMenuAndShowsOnlyForAFile()
+    {
+      List<Type> tabMenu = null, toolbar = null, inserted = null;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try
+        {
+          var defs = shell.GetComponent<IActionManager>().Defs;
+          tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionType).ToList();
+          toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
+          inserted = defs.GetActionDef<InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup>().Children.Select(c => c.ActionType).ToList();
+        }
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      Assert.Contains(typeof(OpenContainingFolderActionHandler), tabMenu);
+      // Save As (in the inserting group, whose items show in place) and Delete Decompiled File both stand right after the anchor.
+      var anchor = tabMenu.IndexOf(typeof(OpenContainingFolderActionHandler));
+      Assert.Contains(typeof(InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup), tabMenu.Skip(anchor + 1).Take(2));
+      Assert.Contains(typeof(JetBrains.DotPeek.Actions.Internal.DeleteDecompiledFileActionHandler), tabMenu.Skip(anchor + 1).Take(2));
+      Assert.Equal(new[] { typeof(SaveDocumentAsActionHandler) }, inserted);
+      Assert.Equal(new[]
+      {
+        typeof(DotPeekNavigateBackwardAction), typeof(DotPeekNavigateForwardAction), typeof(Separator), typeof(ShowCompilerGeneratedCodeActionHandler),
+        typeof(ShowMetadataTokenValuesActionHandler), typeof(SwitchSymbolServerActionHandler), typeof(Separator)
+      }, toolbar);
+
+      var saveAs = new SaveDocumentAsActionHandler();
+      var presentation = new ActionPresentation();
+      Assert.False(saveAs.Update(new ShellActionsTests.DocumentTab(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cs")), presentation, () => false));
+      Assert.False(presentation.Visible);
+      var file = Path.GetTempFileName();
+      try { Assert.True(saveAs.Update(new ShellActionsTests.DocumentTab(file), presentation, () => false)); }
+      finally { File.Delete(file); }
+    }
+  }
+}
