@@ -43,7 +43,8 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(new[]
       {
         typeof(DotPeekNavigateBackwardAction), typeof(DotPeekNavigateForwardAction), typeof(Separator), typeof(ShowCompilerGeneratedCodeActionHandler),
-        typeof(ShowMetadataTokenValuesActionHandler), typeof(SwitchSymbolServerActionHandler), typeof(Separator)
+        typeof(ShowMetadataTokenValuesActionHandler), typeof(SwitchSymbolServerActionHandler), typeof(Separator),
+        typeof(JetBrains.DotPeek.Actions.Internal.ShowIlCodeInCommentsActionHandler)
       }, toolbar);
 
       var saveAs = new SaveDocumentAsActionHandler();
