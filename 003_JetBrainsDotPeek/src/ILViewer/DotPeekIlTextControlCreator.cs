@@ -1,19 +1,20 @@
 using System.Linq;
 using JetBrains.Application;
+using JetBrains.Application.Threading;
 using JetBrains.DocumentManagers;
 using JetBrains.DocumentManagers.Transactions;
 using JetBrains.DocumentModel;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.ILViewer;
-using JetBrains.Standalone.Ide.Ide.Editors;
+using JetBrains.Standalone.Ide.Editors;
 using JetBrains.Standalone.TextControl.TextControl;
 using JetBrains.TextControl;
 using JetBrains.Threading;
 using JetBrains.UI.WindowManagement;
 using JetBrains.Util;
 using DataFlow_Lifetime = JetBrains.DataFlow.Lifetime;
-using NullProgressIndicator = JetBrains.Application.Progress.NullProgressIndicator;
+using NullProgressIndicator = JetBrains.Util.NullProgressIndicator;
 
 namespace JetBrains.DotPeek.ILViewer
 {

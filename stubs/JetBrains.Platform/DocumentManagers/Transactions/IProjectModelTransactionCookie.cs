@@ -1,6 +1,7 @@
 // Stand-in for the platform's transaction on the project model: files added in it stay when it commits and go when it rolls back.
 using System;
 using JetBrains.Annotations;
+using JetBrains.Application.Progress;
 using JetBrains.ProjectModel;
 using JetBrains.Util;
 
@@ -12,5 +13,7 @@ namespace JetBrains.DocumentManagers.Transactions
     [NotNull] IProjectFile AddFile([NotNull] IProject project, [NotNull] FileSystemPath path);
 
     void Commit();
+
+    void Commit([NotNull] IProgressIndicator progress);
   }
 }

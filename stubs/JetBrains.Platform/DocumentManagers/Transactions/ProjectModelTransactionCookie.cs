@@ -1,6 +1,7 @@
 // Stand-in for the platform's transaction on the project model: it remembers the files it added, and takes them out again on rollback.
 using System.Collections.Generic;
 using JetBrains.Application;
+using JetBrains.Application.Progress;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.Util;
@@ -28,6 +29,8 @@ namespace JetBrains.DocumentManagers.Transactions
     }
 
     public void Commit() => myEnded = true;
+
+    public void Commit(IProgressIndicator progress) => Commit();
 
     public void Dispose()
     {

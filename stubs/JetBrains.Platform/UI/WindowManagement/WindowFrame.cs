@@ -12,6 +12,9 @@ namespace JetBrains.UI.WindowManagement
 
     public WindowFrame([NotNull] IThreading threading) { }
 
+    /// <summary>A frame for an editor hosted outside any window.</summary>
+    [NotNull] public static WindowFrame CreateDummyFrame([NotNull] IThreading threading) => new WindowFrame(threading);
+
     [NotNull] public ISimpleSignal SwitchToFrameRequested { get; } = new SimpleSignal("WindowFrame.SwitchToFrameRequested");
 
     [NotNull] public IProperty<bool> IsVisibleOnScreen { get; } = new Property<bool>("WindowFrame.IsVisibleOnScreen", false);
