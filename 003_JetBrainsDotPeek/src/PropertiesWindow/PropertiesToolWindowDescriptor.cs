@@ -4,7 +4,7 @@
  * host to its base.
  */
 using JetBrains.Application;
-using JetBrains.Application.UI.ToolWindowManagement;
+using JetBrains.UI.ToolWindowManagement;
 using JetBrains.ReSharper.Psi.Resources;
 
 namespace JetBrains.DotPeek.PropertiesWindow

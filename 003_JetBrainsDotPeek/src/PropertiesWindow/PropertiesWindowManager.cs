@@ -8,7 +8,7 @@
  * view.
  */
 using JetBrains.Application.DataContext;
-using JetBrains.Application.UI.ToolWindowManagement;
+using JetBrains.UI.ToolWindowManagement;
 using JetBrains.Application.changes;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
@@ -194,11 +194,11 @@ namespace JetBrains.DotPeek.PropertiesWindow
     public bool IsEmpty => myValues.IsEmpty();
 
     /// <summary>
-    /// Not supported, so the context cannot be extended past the update that created it.
+    /// The new context shares the same values; only the lifetime differs.
     /// </summary>
     public IDataContext Prolongate(Lifetime lifetime)
     {
-      throw new NotSupportedException();
+      return new SelectionDataContext(lifetime, myValues);
     }
   }
 }

@@ -122,6 +122,13 @@ namespace JetBrains.DataFlow
         action(definition.Lifetime);
     }
 
+    /// <summary>A lifetime nested in the parent for the time of the action.</summary>
+    public static void Using([NotNull] Lifetime parent, [NotNull] Action<Lifetime> action)
+    {
+      using (var definition = Define(parent, "Using"))
+        action(definition.Lifetime);
+    }
+
     public static T Using<T>([NotNull] Func<Lifetime, T> func)
     {
       using (var definition = Define(Lifetime.Eternal, "Using"))

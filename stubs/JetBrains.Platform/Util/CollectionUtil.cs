@@ -17,6 +17,13 @@ namespace JetBrains.Util
       return null;
     }
 
+    [NotNull] public static JetHashSet<T> ToJetHashSet<T>([NotNull] this IEnumerable<T> items)
+    {
+      var set = new JetHashSet<T>();
+      set.UnionWith(items);
+      return set;
+    }
+
     public static bool IsEmpty<T>([NotNull] this IEnumerable<T> items) => !items.Any();
 
     public static bool IsNullOrEmpty<T>([CanBeNull] this ICollection<T> items) => items == null || items.Count == 0;

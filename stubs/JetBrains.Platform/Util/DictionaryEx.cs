@@ -8,5 +8,8 @@ namespace JetBrains.Util
   {
     public static TValue TryGetValue<TKey, TValue>([NotNull] this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue)
       => dictionary.TryGetValue(key, out var value) ? value : defaultValue;
+
+    public static TValue TryGetValue<TKey, TValue>([NotNull] this IDictionary<TKey, TValue> dictionary, TKey key)
+      => dictionary.TryGetValue(key, default(TValue));
   }
 }

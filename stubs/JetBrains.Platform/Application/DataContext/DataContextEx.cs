@@ -13,6 +13,15 @@ namespace JetBrains.Application.DataContext
     public static bool CheckAllNotNull<T>([NotNull] this IDataContext context, [NotNull] DataConstant<T> constant) where T : class
       => context.GetData(constant) != null;
 
+    /// <summary>The context's value for a constant of any type.</summary>
+    [CanBeNull]
+    public static object GetRawData([NotNull] this IDataContext context, [NotNull] IDataConstant constant)
+    {
+      var type = constant.GetType();
+      while (!type.IsGenericType || type.GetGenericTypeDefinition() != typeof(DataConstant<>)) type = type.BaseType;
+      return typeof(IDataContext).GetMethod(nameof(IDataContext.GetData)).MakeGenericMethod(type.GetGenericArguments()[0]).Invoke(context, new object[] { constant });
+    }
+
     [CanBeNull]
     public static T TryGetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.Components.TryGetComponent<T>();
   }

@@ -22,6 +22,9 @@ namespace JetBrains.Application.Threading
 
     void ExecuteWithReadLock([NotNull] Action action);
 
+    /// <summary>Queues the action on the main thread at each interval while the lifetime lasts.</summary>
+    void QueueRecurring([NotNull] Lifetime lifetime, [NotNull] string name, TimeSpan interval, [NotNull] Action action);
+
     [NotNull] IDisposable UsingReadLock();
 
     [NotNull] IDisposable UsingWriteLock();
@@ -54,6 +57,12 @@ namespace JetBrains.Application.Threading
     public ITaskHost Tasks { get; }
 
     /// <summary>Work queued once the main loop has stopped, at shutdown, is dropped.</summary>
+    public void QueueRecurring(Lifetime lifetime, string name, TimeSpan interval, Action action)
+    {
+      var timer = new System.Threading.Timer(_ => Queue(lifetime, name, action), null, interval, interval);
+      lifetime.AddAction(timer.Dispose);
+    }
+
     public void Queue(Lifetime lifetime, string name, Action action)
     {
       if (myQueue.IsAddingCompleted) return;

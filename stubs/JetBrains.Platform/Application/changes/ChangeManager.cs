@@ -1,5 +1,6 @@
 // Stand-in for the platform's change manager: a change of a provider reaches each provider registered as depending on it, whose own change goes on in turn.
 using System.Collections.Generic;
+using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.DataFlow;
 
@@ -31,7 +32,11 @@ namespace JetBrains.Application.changes
       var map = new ChangeMap();
       map.Changes[provider] = change;
       Propagate(map, provider);
+      Changed2.Fire(map);
     }
+
+    /// <summary>Each round of changes, after it has reached every dependent.</summary>
+    [NotNull] public Signal<IChangeMap> Changed2 { get; } = new Signal<IChangeMap>("ChangeManager.Changed2");
 
     private void Propagate(ChangeMap map, IChangeProvider changed)
     {

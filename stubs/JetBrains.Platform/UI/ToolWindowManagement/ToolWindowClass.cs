@@ -35,7 +35,7 @@ namespace JetBrains.UI.ToolWindowManagement
     [NotNull]
     public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [CanBeNull] IconId icon, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
     {
-      var instance = new ToolWindowInstance(lifetime, title, contentFactory);
+      var instance = new ToolWindowInstance(lifetime, title, contentFactory, this);
       lifetime.AddBracket(() => myInstances.Add(instance), () => myInstances.Remove(instance));
       return instance;
     }

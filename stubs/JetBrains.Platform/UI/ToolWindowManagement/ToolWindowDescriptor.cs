@@ -17,6 +17,7 @@ namespace JetBrains.UI.ToolWindowManagement
       Text = attribute.Text;
       Icon = (attribute.Icon as System.Type)?.GetField("Id")?.GetValue(null) as IconId;
       InitialWidth = attribute.InitialWidth;
+      InitialHeight = attribute.InitialHeight;
       InitialDocking = attribute.InitialDocking;
     }
 

@@ -19,6 +19,7 @@ namespace JetBrains.UI.ToolWindowManagement
     public object Icon { get; set; }
     public string Guid { get; set; }
     public int InitialWidth { get; set; }
+    public int InitialHeight { get; set; }
     public ToolWindowType Type { get; set; }
     public ToolWindowInitialDocking InitialDocking { get; set; }
     /// <summary>The automation of the first window's content.</summary>

@@ -11,8 +11,11 @@ namespace JetBrains.UI.ToolWindowManagement
     private readonly Lifetime myLifetime;
     private readonly Func<Lifetime, ToolWindowInstance, EitherControl> myContentFactory;
 
-    public ToolWindowInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
+    [CanBeNull] private readonly ToolWindowClass myClass;
+
+    public ToolWindowInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory, [CanBeNull] ToolWindowClass toolWindowClass = null)
     {
+      myClass = toolWindowClass;
       myLifetime = lifetime;
       Title = title;
       myContentFactory = contentFactory;
@@ -27,5 +30,11 @@ namespace JetBrains.UI.ToolWindowManagement
     [CanBeNull] public EitherControl Content => myContent ?? (myContent = myContentFactory(myLifetime, this));
 
     private EitherControl myContent;
+
+    /// <summary>Makes the content now, if it is not made yet.</summary>
+    public void EnsureControlCreated() => GC.KeepAlive(Content);
+
+    /// <summary>Shows the window of its class.</summary>
+    public void Show() => myClass?.Show();
   }
 }

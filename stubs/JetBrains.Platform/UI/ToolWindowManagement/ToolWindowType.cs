@@ -1,5 +1,5 @@
 // Stand-in for the platform's kind of tool window.
 namespace JetBrains.UI.ToolWindowManagement
 {
-  public enum ToolWindowType { Normal, Tool, Document, FullLanguageAgnostic }
+  public enum ToolWindowType { Normal, Tool, Document, FullLanguageAgnostic, MultiInstanceToolWindow }
 }
