@@ -11,11 +11,8 @@ namespace JetBrains.UI.ToolWindowManagement
     private readonly Lifetime myLifetime;
     private readonly Func<Lifetime, ToolWindowInstance, EitherControl> myContentFactory;
 
-    [CanBeNull] private readonly ToolWindowClass myClass;
-
-    public ToolWindowInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory, [CanBeNull] ToolWindowClass toolWindowClass = null)
+    public ToolWindowInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
     {
-      myClass = toolWindowClass;
       myLifetime = lifetime;
       Title = title;
       myContentFactory = contentFactory;
@@ -31,10 +28,15 @@ namespace JetBrains.UI.ToolWindowManagement
 
     private EitherControl myContent;
 
-    /// <summary>Makes the content now, if it is not made yet.</summary>
-    public void EnsureControlCreated() => GC.KeepAlive(Content);
+    /// <summary>The class that the window was registered with.</summary>
+    [CanBeNull] internal ToolWindowClass Class { get; set; }
 
-    /// <summary>Shows the window of its class.</summary>
-    public void Show() => myClass?.Show();
+    public void EnsureControlCreated() => myContent = Content;
+
+    public void Show(bool give_focus) => Class?.Show(give_focus);
+
+    public void Show() => Show(true);
+
+    public void Close() => Class?.Frame?.Close();
   }
 }
