@@ -13,7 +13,7 @@ namespace JetBrains.UI.RichText
       Style = style;
     }
 
-    [NotNull] public string Text { get; }
+    [NotNull] public string Text { get; private set; }
     [NotNull] public TextStyle Style { get; private set; }
 
     /// <summary>Gives the whole text the style.</summary>
@@ -21,6 +21,14 @@ namespace JetBrains.UI.RichText
     public RichText SetStyle([NotNull] TextStyle style)
     {
       Style = style;
+      return this;
+    }
+
+    /// <summary>Puts the text before this one, in this one's style.</summary>
+    [NotNull]
+    public RichText Prepend([NotNull] string text)
+    {
+      Text = text + Text;
       return this;
     }
 

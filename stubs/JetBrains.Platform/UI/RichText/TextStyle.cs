@@ -1,5 +1,6 @@
 // Stand-in for the platform's text style.
 using System.Drawing;
+using JetBrains.Annotations;
 
 namespace JetBrains.UI.RichText
 {
@@ -10,6 +11,8 @@ namespace JetBrains.UI.RichText
     public TextStyle(FontStyle fontStyle) { FontStyle = fontStyle; }
 
     public TextStyle(FontStyle fontStyle, Color foregroundColor) : this(fontStyle) { ForegroundColor = foregroundColor; }
+
+    [NotNull] public static TextStyle FromForeColor(Color foregroundColor) => new TextStyle(FontStyle.Regular, foregroundColor);
 
     public FontStyle FontStyle { get; }
 
