@@ -35,6 +35,8 @@ namespace JetBrains.UI.ToolWindowManagement
 
     public void Show(bool give_focus) => Class?.Show(give_focus);
 
+    public void Show() => Show(true);
+
     public void Close() => Class?.Frame?.Close();
   }
 }
