@@ -20,7 +20,8 @@ namespace JetBrains.DotPeek
       {
         if (!singleInstance.IsFirstInstance && singleInstance.PassArgumentsToFirstInstance(args))
           return 0;
-        singleInstance.ArgumentsReceived += (sender, e) => ProductCommandLine.FromProcess().AddParameters(e.Args, FileSystemPath.TryParse(e.WorkingDirectory));
+        var commandLine = ProductCommandLine.FromProcess();
+        singleInstance.ArgumentsReceived += (sender, e) => commandLine.AddParameters(e.Args, FileSystemPath.TryParse(e.WorkingDirectory));
         singleInstance.ListenForArgumentsFromSuccessiveInstances();
         return LauncherTabWell.Main(0uL);
       }
