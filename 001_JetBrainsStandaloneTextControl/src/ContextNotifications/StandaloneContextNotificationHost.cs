@@ -1,7 +1,6 @@
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
 using JetBrains.Annotations;
 using JetBrains.Application;
-using JetBrains.Application.ComponentModel;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Settings;
 using JetBrains.DataFlow;

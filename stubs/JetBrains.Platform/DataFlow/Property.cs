@@ -185,6 +185,17 @@ namespace JetBrains.DataFlow
       return property;
     }
 
+    [NotNull]
+    public static Property<T> EnsureReadonly<T>([NotNull] this Property<T> property, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      property.ReadonlyToken = token;
+      return property;
+    }
+
+    /// <summary>Each non-null value gets a lifetime that ends when the value changes.</summary>
+    public static void WhenNotNull<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler) where T : class
+      => property.ForEachValue(lifetime, (valueLifetime, value) => { if (value != null) handler(valueLifetime, value); });
+
     public static void SetValue<T>([NotNull] this IProperty<T> property, T value, [NotNull] StandardPreconditions.ReadonlyToken token)
     {
       var target = (Property<T>) property;

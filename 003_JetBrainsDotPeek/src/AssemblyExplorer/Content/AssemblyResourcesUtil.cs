@@ -1,13 +1,8 @@
 using System;
-using JetBrains.DotPeek.Common.Model;
-using JetBrains.DotPeek.Common.Navigation;
-using JetBrains.IDE.SystemIcons.GenericResourceIcons;
-using JetBrains.Metadata.Access;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils.PE;
 using JetBrains.Metadata.Utils.PE.Directories;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ProjectModel.ResolveContext;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 using JetBrains.Metadata.Utils;

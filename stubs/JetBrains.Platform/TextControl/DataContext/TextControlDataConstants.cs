@@ -6,5 +6,7 @@ namespace JetBrains.TextControl.DataContext
   public static class TextControlDataConstants
   {
     public static readonly DataConstant<ITextControl> TEXT_CONTROL = new DataConstant<ITextControl>("TEXT_CONTROL");
+
+    public static ITextControl TextControl(this IDataContext context) => context.GetData(TEXT_CONTROL);
   }
 }

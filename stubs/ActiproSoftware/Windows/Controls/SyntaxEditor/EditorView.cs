@@ -12,6 +12,7 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
   internal class EditorView : IEditorView
   {
     private List<IEditorViewMargin> myMargins;
+    private readonly Dictionary<string, Adornments.IAdornmentLayer> myAdornmentLayers = new Dictionary<string, Adornments.IAdornmentLayer>();
 
     public EditorView(SyntaxEditor syntaxEditor)
     {
@@ -50,6 +51,17 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
       return text.Substring(start, end - start);
     }
 
+    public Rect TextAreaViewportBounds => new Rect(0, 0, SyntaxEditor.ActualWidth, SyntaxEditor.ActualHeight);
+
+    public Adornments.IAdornmentLayer GetAdornmentLayer(Adornments.AdornmentLayerDefinition definition)
+    {
+      Adornments.IAdornmentLayer layer;
+      if (!myAdornmentLayers.TryGetValue(definition.Key, out layer))
+        myAdornmentLayers[definition.Key] = layer = new Adornments.AdornmentLayer();
+      return layer;
+    }
+
+    public event EventHandler Closed = delegate { };
     public event EventHandler MarginsDestroyed = delegate { };
     public event EventHandler<TextViewTextAreaLayoutEventArgs> TextAreaLayout = delegate { };
 

@@ -39,6 +39,12 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
 
     IEditorViewSearcher Searcher { get; }
 
+    Rect TextAreaViewportBounds { get; }
+
+    Adornments.IAdornmentLayer GetAdornmentLayer(Adornments.AdornmentLayerDefinition definition);
+
+    event EventHandler Closed;
+
     event EventHandler MarginsDestroyed;
 
     event EventHandler<TextViewTextAreaLayoutEventArgs> TextAreaLayout;

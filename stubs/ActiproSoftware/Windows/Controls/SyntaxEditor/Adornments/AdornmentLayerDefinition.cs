@@ -3,7 +3,7 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor.Adornments
 {
   public class AdornmentLayerDefinition
   {
-    public AdornmentLayerDefinition(string key) { Key = key; }
+    public AdornmentLayerDefinition(string key, params Text.Utility.Ordering[] orderings) { Key = key; }
 
     public string Key { get; }
   }

@@ -8,6 +8,8 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor.Adornments
   {
     IAdornment AddAdornment(UIElement element, Point location, object tag, Action<IAdornment> removedCallback);
 
+    IAdornment AddAdornment(UIElement element, Point location, object tag);
+
     void RemoveAllAdornments();
   }
 }
