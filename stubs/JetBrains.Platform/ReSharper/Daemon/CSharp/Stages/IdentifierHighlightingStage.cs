@@ -1,0 +1,7 @@
+// Stand-in for the platform's C# stage that colours identifiers; other stages are ordered against it.
+namespace JetBrains.ReSharper.Daemon.CSharp.Stages
+{
+  public class IdentifierHighlightingStage
+  {
+  }
+}

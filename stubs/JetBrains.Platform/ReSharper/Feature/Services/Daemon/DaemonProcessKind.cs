@@ -1,0 +1,7 @@
+// Stand-in for the platform's kind of daemon run (visible document, solution analysis, ...).
+namespace JetBrains.ReSharper.Feature.Services.Daemon
+{
+  public enum DaemonProcessKind
+  {
+  }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the platform's provider of the tooltips of a kind of highlighter.
+namespace JetBrains.TextControl.DocumentMarkup
+{
+  public interface IHighlighterTooltipProvider
+  {
+  }
+}
