@@ -99,6 +99,32 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(".NETFramework v4.8", properties["Platform"].GetValue(data));
     }
 
+    [Fact]
+    public void PropertiesWindowDataOfTheReferencesFolderAndOfAReference()
+    {
+      var path = FileSystemPath.Parse(ProgramRun.ExePath);
+      object folderName = null, reference = null, token = null;
+      WithAssemblyNode(path, (solution, node) =>
+      {
+        var provider = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>();
+        var folder = new AssemblyReferencesFolderNode(node.Model, node);
+        var folderData = provider.PresentData(new SelectedNodes(folder, solution));
+        folderName = TypeDescriptor.GetProperties(folderData)["Name"].GetValue(folderData);
+        var referenceNode = new AssemblyReferenceNode(node.GetAssemblyFile().Assembly.GetReferences()[0], node.Model, folder);
+        var data = provider.PresentData(new SelectedNodes(referenceNode, solution));
+        reference = TypeDescriptor.GetProperties(data)["Assembly"].GetValue(data);
+        token = TypeDescriptor.GetProperties(data)["Token"].GetValue(data);
+      });
+
+      using (var reader = new PEReader(File.OpenRead(path.FullPath)))
+      {
+        var metadata = reader.GetMetadataReader();
+        Assert.Equal(metadata.GetAssemblyDefinition().GetAssemblyName().FullName, folderName);
+        Assert.Equal(metadata.GetAssemblyReference(metadata.AssemblyReferences.First()).GetAssemblyName().FullName, reference);
+      }
+      Assert.Equal("23000001", token);
+    }
+
     /// <summary>The rows as the header pages make them (the pages themselves are WPF controls, which Mono can't load).</summary>
     private static BinaryStructRowObject[] Rows(BinaryStruct binaryStruct) => binaryStruct.Rows.Select(r => new BinaryStructRowObject(r)).ToArray();
 

@@ -12,7 +12,7 @@ using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.AssemblyExplorer;
 using JetBrains.ReSharper.Psi.Resources;
-using JetBrains.UI.SrcView.ProcessExplorer.Actions;
+using JetBrains.DotPeek.ProcessExplorer.Actions;
 
 namespace JetBrains.DotPeek.PropertiesWindow
 {

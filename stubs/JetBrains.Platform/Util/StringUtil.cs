@@ -12,6 +12,6 @@ namespace JetBrains.Util
     /// <summary>The text in quotes when it holds a space or is empty.</summary>
     [NotNull] public static string QuoteIfNeeded([CanBeNull] this string text) => string.IsNullOrEmpty(text) || text.IndexOf(' ') >= 0 ? "\"" + text + "\"" : text;
 
-    public static bool IsNullOrWhitespace([CanBeNull] string text) => string.IsNullOrWhiteSpace(text);
+    public static bool IsNullOrWhitespace([CanBeNull] this string text) => string.IsNullOrWhiteSpace(text);
   }
 }

@@ -7,7 +7,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
   /// <summary>
   /// One referenced assembly under a references folder.
   /// </summary>
-  public sealed class AssemblyReferenceNode : ExplorerNode
+  public sealed class AssemblyReferenceNode : ExplorerNode, IAssemblyReferenceNode
   {
     private readonly IAssemblyToAssemblyReference myReference;
 
@@ -22,6 +22,16 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
     public IAssemblyToAssemblyReference Reference
     {
       get { return myReference; }
+    }
+
+    public Metadata.Utils.AssemblyNameInfo TargetAssemblyName
+    {
+      get { return myReference.ReferenceTarget.AssemblyName; }
+    }
+
+    public Metadata.Access.MetadataToken AssemblyReferenceToken
+    {
+      get { return myReference.Token; }
     }
 
     public override bool Equals(object obj)

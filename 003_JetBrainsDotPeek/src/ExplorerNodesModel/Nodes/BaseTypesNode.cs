@@ -5,7 +5,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
   /// <summary>
   /// The group of the basetypes of the type of its parent node.
   /// </summary>
-  public sealed class BaseTypesNode : ExplorerNode
+  public sealed class BaseTypesNode : ExplorerNode, IRecursionCauseNode
   {
     private readonly IDeclaredElementEnvoy myEnvoy;
 

@@ -5,7 +5,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
   /// <summary>
   /// The group of the inheritors of the type of its parent node.
   /// </summary>
-  public sealed class InheritorsNode : ExplorerNode
+  public sealed class InheritorsNode : ExplorerNode, IRecursionCauseNode
   {
     private readonly IDeclaredElementEnvoy myEnvoy;
 

@@ -1,4 +1,5 @@
 using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.DotPeek.PropertiesWindow;
 using JetBrains.UI.ActionsRevised;
 

@@ -1,16 +1,15 @@
 using System.ComponentModel;
 using System.Linq;
 
-using JetBrains.ComponentModel;
 using JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Assemblies.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Feature.Services.Util;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Resources.Shell;
+using JetBrains.Application;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {

@@ -4,8 +4,7 @@ using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.ReSharper.Psi.Files;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {

@@ -1,9 +1,8 @@
 using JetBrains.Annotations;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Files;
-using IThreading = JetBrains.Application.Threading.IThreading;
+using IThreading = JetBrains.Threading.IThreading;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {

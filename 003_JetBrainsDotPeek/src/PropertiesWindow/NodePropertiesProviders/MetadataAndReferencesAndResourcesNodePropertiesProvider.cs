@@ -1,6 +1,5 @@
 using JetBrains.ReSharper.Psi;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {

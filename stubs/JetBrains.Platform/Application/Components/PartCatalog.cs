@@ -151,12 +151,15 @@ namespace JetBrains.Application.Components
       }
     }
 
-    /// <summary>The part classes that the given container creates, in the active zones; a part whose subclass is a part too is left to the subclass.</summary>
+    /// <summary>
+    /// The part classes that the given container creates, in the active zones; a part whose subclass in another assembly is
+    /// a part too is left to the subclass (it takes the part's place), while a subclass in the same assembly is a part of its own.
+    /// </summary>
     [NotNull]
     public IEnumerable<Type> GetParts(PartScope scope)
     {
       var parts = myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
-      return parts.Where(t => !parts.Any(other => IsSubclass(other, t)));
+      return parts.Where(t => !parts.Any(other => IsSubclass(other, t) && other.Assembly != t.Assembly));
     }
 
     private static bool IsSubclass(Type type, Type baseType)

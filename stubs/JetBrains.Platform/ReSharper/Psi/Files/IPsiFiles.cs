@@ -4,5 +4,7 @@ namespace JetBrains.ReSharper.Psi.Files
   public interface IPsiFiles
   {
     bool AllDocumentsAreCommitted { get; }
+
+    void AssertAllDocumentAreCommitted();
   }
 }

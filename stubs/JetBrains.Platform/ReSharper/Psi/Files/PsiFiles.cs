@@ -7,5 +7,10 @@ namespace JetBrains.ReSharper.Psi.Files
   public class PsiFiles : IPsiFiles
   {
     public bool AllDocumentsAreCommitted => true;
+
+    public void AssertAllDocumentAreCommitted()
+    {
+      if (!AllDocumentsAreCommitted) JetBrains.Util.Assertion.Fail("All documents should be committed");
+    }
   }
 }

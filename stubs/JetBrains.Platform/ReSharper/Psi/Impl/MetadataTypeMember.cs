@@ -5,7 +5,7 @@ using Ts = ICSharpCode.Decompiler.TypeSystem;
 
 namespace JetBrains.ReSharper.Psi.Impl
 {
-  public abstract class MetadataTypeMember : ITypeMember, ICompiledElement
+  public abstract class MetadataTypeMember : ITypeMember, ICompiledElement, IMetadataTokenOwner
   {
     protected readonly AssemblyPsiModule myModule;
 
@@ -29,6 +29,8 @@ namespace JetBrains.ReSharper.Psi.Impl
         default: return new Field(module, member);
       }
     }
+
+    public uint Token => (uint) System.Reflection.Metadata.Ecma335.MetadataTokens.GetToken(Entity.MetadataToken);
 
     public virtual string ShortName => Entity.Name;
     public IPsiModule Module => myModule;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
 using System.Reflection.PortableExecutable;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
@@ -32,7 +33,7 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
         Mvid = reader.GetGuid(reader.GetModuleDefinition().Mvid);
         TargetFrameworkId = TargetFrameworkId.Create(ICSharpCode.Decompiler.Metadata.DotNetCorePathFinderExtensions.DetectTargetFrameworkId(new ICSharpCode.Decompiler.Metadata.PEFile(location.FullPath, pe)));
         myReferences = reader.AssemblyReferences
-          .Select(h => (IAssemblyToAssemblyReference) new AssemblyReference(this, AssemblyNameInfo.Create(reader.GetAssemblyReference(h).GetAssemblyName())))
+          .Select(h => (IAssemblyToAssemblyReference) new AssemblyReference(this, AssemblyNameInfo.Create(reader.GetAssemblyReference(h).GetAssemblyName()), (uint) MetadataTokens.GetToken(h)))
           .ToList();
       }
       PsiModule = new AssemblyPsiModule(this);
@@ -51,6 +52,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
 
     public ISolution GetSolution() => myCollection.Solution;
 
+    public bool IsValid() => myCollection.GetAllAssemblies().Contains(this);
+
     public IList<IAssemblyFile> GetFiles() => new IAssemblyFile[] { this };
 
     public IList<IAssemblyToAssemblyReference> GetReferences() => myReferences;
@@ -61,15 +64,18 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Impl
     {
       private readonly MetadataAssembly myOwner;
 
-      public AssemblyReference(MetadataAssembly owner, AssemblyNameInfo name)
+      public AssemblyReference(MetadataAssembly owner, AssemblyNameInfo name, uint token)
       {
         myOwner = owner;
         ReferenceTarget = new AssemblyReferenceTarget(name);
+        Token = new JetBrains.Metadata.Access.MetadataToken(token);
       }
 
       public IAssembly Owner => myOwner;
       public AssemblyReferenceTarget ReferenceTarget { get; }
       public IAssembly ResolveResult() => myOwner.myCollection.Resolve(myOwner, ReferenceTarget.AssemblyName);
+      public JetBrains.Metadata.Access.MetadataToken Token { get; }
+      public bool IsValid() => myOwner.IsValid();
 
       public override bool Equals(object obj) => obj is AssemblyReference other && other.myOwner == myOwner && other.ReferenceTarget.Equals(ReferenceTarget);
       public override int GetHashCode() => ReferenceTarget.GetHashCode();

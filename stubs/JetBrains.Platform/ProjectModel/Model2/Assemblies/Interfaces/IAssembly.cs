@@ -24,5 +24,8 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
     [NotNull] IList<IAssemblyToAssemblyReference> GetReferences();
 
     [NotNull] IPsiModule PsiModule { get; }
+
+    /// <summary>True while the assembly is among the assemblies of the solution.</summary>
+    bool IsValid();
   }
 }

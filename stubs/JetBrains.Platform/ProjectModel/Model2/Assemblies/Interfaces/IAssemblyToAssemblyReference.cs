@@ -11,5 +11,11 @@ namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
     [NotNull] AssemblyReferenceTarget ReferenceTarget { get; }
 
     [CanBeNull] IAssembly ResolveResult();
+
+    /// <summary>The row of the reference in its owner's metadata.</summary>
+    Metadata.Access.MetadataToken Token { get; }
+
+    /// <summary>True while its owner is among the assemblies of the solution.</summary>
+    bool IsValid();
   }
 }

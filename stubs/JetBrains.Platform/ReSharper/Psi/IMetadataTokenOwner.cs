@@ -1,0 +1,8 @@
+// Stand-in for the platform's compiled element that knows its metadata token.
+namespace JetBrains.ReSharper.Psi
+{
+  public interface IMetadataTokenOwner
+  {
+    uint Token { get; }
+  }
+}
