@@ -142,6 +142,9 @@ namespace JetBrains.DataFlow
     public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
 
+    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
+      => signal.Advise_HasNew(lifetime, (PropertyChangedEventArgs<T> _) => handler());
+
     /// <summary>Logs each new value, in the category of the owner.</summary>
     public static void LogChanges<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] object owner)
     {

@@ -18,5 +18,8 @@ namespace JetBrains.Threading
 
     /// <summary>Runs the action later on the main thread, unless the lifetime has ended by then.</summary>
     void Queue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
+
+    /// <summary>Runs the action now when on the main thread, else queues it there.</summary>
+    void ExecuteOrQueue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
   }
 }

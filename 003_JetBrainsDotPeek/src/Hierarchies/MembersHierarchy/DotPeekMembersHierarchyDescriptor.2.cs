@@ -1,7 +1,6 @@
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.IDE.TreeBrowser;
-using JetBrains.Lifetimes;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.Utils;
 using JetBrains.ReSharper.Feature.Services.ExternalSource;
@@ -10,7 +9,7 @@ using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Files;
-using JetBrains.Rider.Model;
+using JetBrains.Threading;
 using JetBrains.Application.Settings;
 
 namespace JetBrains.DotPeek.Hierarchies.MembersHierarchy;

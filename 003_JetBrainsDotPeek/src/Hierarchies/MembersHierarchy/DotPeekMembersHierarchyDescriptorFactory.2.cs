@@ -2,13 +2,12 @@ using JetBrains.Application;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Threading;
 using JetBrains.Application.Settings;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy;
 using JetBrains.ReSharper.Psi;
-using JetBrains.Rider.Model;
-using JetBrains.Rider.Model.UIAutomation;
+using JetBrains.Threading;
 
 namespace JetBrains.DotPeek.Hierarchies.MembersHierarchy;
 

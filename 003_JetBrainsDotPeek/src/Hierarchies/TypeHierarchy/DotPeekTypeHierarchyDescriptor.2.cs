@@ -1,7 +1,6 @@
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
-using JetBrains.Lifetimes;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.ExternalSource;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
@@ -9,7 +8,6 @@ using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
 using JetBrains.ReSharper.ExternalSources.Utils;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Files;
-using JetBrains.Rider.Model;
 using JetBrains.Util.Concurrency;
 
 namespace JetBrains.DotPeek.Hierarchies.TypeHierarchy;

@@ -6,8 +6,6 @@ using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.TypeHierarchy;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ProjectModel;
-using JetBrains.Rider.Model;
-using JetBrains.Rider.Model.UIAutomation;
 
 namespace JetBrains.DotPeek.Hierarchies.TypeHierarchy;
 

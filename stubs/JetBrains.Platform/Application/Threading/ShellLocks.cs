@@ -13,9 +13,6 @@ namespace JetBrains.Application.Threading
 {
   public interface IShellLocks : IThreading
   {
-    /// <summary>Runs the action now when on the main thread, else queues it there.</summary>
-    void ExecuteOrQueue([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
-
     void QueueReadLock([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);
 
     void ExecuteOrQueueReadLock([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] Action action);

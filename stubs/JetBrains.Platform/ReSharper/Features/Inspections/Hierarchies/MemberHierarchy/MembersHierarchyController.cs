@@ -1,0 +1,38 @@
+// Stand-in for the platform's controller of a members hierarchy: the members a member overrides or implements, and those
+// that override or implement it in the inheritors of its type, as the decompiler's type system relates them.
+using System.Collections.Generic;
+using System.Linq;
+using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
+using JetBrains.ReSharper.Psi;
+using JetBrains.ReSharper.Psi.Impl;
+
+namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
+{
+  public class MembersHierarchyController : IHierarchyController<IDeclaredElementEnvoy>
+  {
+    private readonly TypeHierarchyController myTypes = new TypeHierarchyController();
+
+    public IEnumerable<IDeclaredElementEnvoy> GetSuperElements(IDeclaredElementEnvoy element)
+      => element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember entity
+        ? InheritanceHelper.GetBaseMembers(entity, true).Select(m => Envoy(member, m))
+        : new IDeclaredElementEnvoy[0];
+
+    public IEnumerable<IDeclaredElementEnvoy> GetSubElements(IDeclaredElementEnvoy element)
+    {
+      if (!(element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember entity && member.GetContainingType() != null))
+        return new IDeclaredElementEnvoy[0];
+      return myTypes.GetSubElements(new DeclaredElementEnvoy<ITypeElement>(member.GetContainingType()))
+        .Select(t => InheritanceHelper.GetDerivedMember(entity, (ITypeDefinition) ((MetadataTypeMember) t.GetValidDeclaredElement()).Entity))
+        .Where(m => m != null).Select(m => Envoy(member, m)).ToList();
+    }
+
+    /// <summary>A member of a type outside the solution's own code is external.</summary>
+    public bool IsExternal(IDeclaredElementEnvoy element)
+      => element.GetValidDeclaredElement() is ITypeMember member && member.GetContainingType() is ITypeElement type
+         && myTypes.IsExternal(new DeclaredElementEnvoy<ITypeElement>(type));
+
+    private static IDeclaredElementEnvoy Envoy(MetadataTypeMember of, IMember member)
+      => new DeclaredElementEnvoy<ITypeMember>(((AssemblyPsiModule) of.Module).Wrap(member));
+  }
+}

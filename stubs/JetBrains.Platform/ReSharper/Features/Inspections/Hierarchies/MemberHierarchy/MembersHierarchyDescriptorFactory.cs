@@ -1,0 +1,19 @@
+// Stand-in for the platform's factory of members hierarchy views: a controller and a descriptor for a member.
+using JetBrains.Annotations;
+using JetBrains.ProjectModel;
+using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
+using JetBrains.ReSharper.Psi;
+
+namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
+{
+  public abstract class MembersHierarchyDescriptorFactory
+  {
+    [NotNull]
+    protected abstract HierarchyDescriptorBase CreateDescriptor(MembersHierarchyController controller, DeclaredElementEnvoy<ITypeMember> declaredElementEnvoy,
+      TypeHierarchyViewStyle viewStyle, bool filterExternalElements, ISolution solution);
+
+    [NotNull]
+    public HierarchyDescriptorBase Create([NotNull] ITypeMember member, TypeHierarchyViewStyle viewStyle, bool excludeExternalElements)
+      => CreateDescriptor(new MembersHierarchyController(), new DeclaredElementEnvoy<ITypeMember>(member), viewStyle, excludeExternalElements, member.GetSolution());
+  }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.Application.Components;
+using JetBrains.Application.Settings;
+using JetBrains.Application.Threading;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.Hierarchies.TypeHierarchy;
+using JetBrains.DotPeek.OpenFromGac;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Impl;
+using JetBrains.Application.Environment.Components;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
+using JetBrains.ReSharper.Psi.Caches;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.ReSharper.Psi.Search;
+using JetBrains.Util;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  public class HierarchiesTests
+  {
+    [Fact]
+    public void TypeHierarchyShowsExternalBasesAndHidesCompilerGeneratedInheritorsUntilTheSettingShowsThem()
+    {
+      var lifetime = Lifetimes.Define(Lifetime.Eternal);
+      var store = new SettingsStore(new ProductSettingsLocation());
+      try
+      {
+        var locks = new ShellLocks();
+        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Hierarchy.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
+        foreach (var type in new[] { typeof(AssemblyCollection), typeof(PsiServices), typeof(SymbolCache), typeof(SearchDomainFactory), typeof(DotPeekTypeHierarchyOptions) })
+          solution.Container.Register(type);
+        solution.Container.Compose();
+        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(GacScanner).Assembly.Location), "test").Assembly.PsiModule;
+        var enumerable = module.Wrap(module.TypeSystem.FindType(KnownTypeCode.IEnumerableOfT).GetDefinition());
+        var factory = new DotPeekTypeHierarchyDescriptorFactory(locks, store);
+        IEnumerable<string> Below(TypeHierarchyDescriptor d) => Assert.Single(d.Model.Roots).Children.Select(n => n.DataValue.ToString());
+
+        // IEnumerable is in no assembly of the solution: the program's options keep such elements even when asked to leave them out.
+        Assert.Contains("System.Collections.IEnumerable", Below(factory.Create(enumerable, TypeHierarchyViewStyle.Supertypes, true)));
+        var subtypes = factory.Create(enumerable, TypeHierarchyViewStyle.Subtypes, true);
+        Assert.Empty(Below(subtypes));
+        store.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
+        var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>"));
+        Assert.Contains(stateMachine.FullName, Below(subtypes));
+      }
+      finally
+      {
+        store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
+        lifetime.Terminate();
+      }
+    }
+  }
+}
