@@ -4,12 +4,13 @@
  * file's full path, and, when there is one, a name/version/platform suffix in parentheses in the
  * additional-info style.
  */
-using JetBrains.Application.UI.Controls.TreeView;
-using JetBrains.Application.UI.Controls.Utils;
-using JetBrains.Application.UI.TreeModels;
+using JetBrains.UI.TreeView;
+using JetBrains.CommonControls;
+using JetBrains.TreeModels;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Tree;
 using JetBrains.ReSharper.Feature.Services.Util;
+using JetBrains.ReSharper.Features.Shared.TreePsiBrowser;
 using JetBrains.ReSharper.Resources.Shell;
 using JetBrains.UI.RichText;
 

@@ -19,8 +19,8 @@ namespace JetBrains.DotPeek.GotoAssembly
     public override GotoFileBrowserDescriptor CreateGotoFileBrowserDescriptor(
       [NotNull] ISolution solution,
       string pattern,
-      IEnumerable<ReSharper.Feature.Services.Occurrences.IOccurrence> occurrences,
-      Func<IEnumerable<ReSharper.Feature.Services.Occurrences.IOccurrence>> restoreFunc)
+      IEnumerable<JetBrains.ReSharper.Feature.Services.Occurrences.IOccurrence> occurrences,
+      Func<IEnumerable<JetBrains.ReSharper.Feature.Services.Occurrences.IOccurrence>> restoreFunc)
     {
       return new GotoAssemblyBrowserDescriptor(solution, "assembly", pattern, occurrences, restoreFunc);
     }

@@ -5,7 +5,7 @@
  */
 using System.Collections.Generic;
 using JetBrains.Application;
-using JetBrains.Application.UI.TreeModels;
+using JetBrains.TreeModels;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.Goto.GoToFile;

@@ -6,7 +6,7 @@
  */
 using System.Drawing;
 using JetBrains.Application.UI.Controls.JetPopupMenu;
-using JetBrains.Application.UI.Controls.JetPopupMenu.MenuItem;
+using JetBrains.ReSharper.Feature.Services.Goto;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Misc;
 using JetBrains.ReSharper.Feature.Services.Occurrences;

@@ -7,6 +7,8 @@ namespace JetBrains.ProjectModel
   [Application.ShellComponent]
   public class ProjectModelIcons
   {
+    public Image AssemblyIcon => ImageLoader.GetImage("Assembly", null);
+
     public Image MissingFileIcon => ImageLoader.GetImage("MissingFile", null);
   }
 }

@@ -32,6 +32,14 @@ namespace JetBrains.UI.RichText
       return this;
     }
 
+    /// <summary>Puts the text after this one; the stand-in keeps one style for the whole text.</summary>
+    [NotNull]
+    public RichText Append([NotNull] string text, [NotNull] TextStyle style)
+    {
+      Text = Text + text;
+      return this;
+    }
+
     public static implicit operator RichText(string text) => text == null ? null : new RichText(text);
 
     public override string ToString() => Text;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
 using JetBrains.Annotations;
+using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.Util;
 using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
@@ -34,6 +35,16 @@ namespace JetBrains.ReSharper.Feature.Services.Util
       {
         return "-";
       }
+    }
+
+    /// <summary>"name, version, platform" of the assembly file, e.g. "mscorlib, 4.0.0.0, Any CPU"; empty when the file can't be read.</summary>
+    [NotNull]
+    public static string PresentNameVersionPlatform([NotNull] IAssemblyFile assemblyFile)
+    {
+      var runtime = GetRuntime(assemblyFile.Location, out var isDetected);
+      if (!isDetected) return "";
+      var name = assemblyFile.Assembly.AssemblyName;
+      return name.Name + ", " + name.Version + ", " + runtime.Substring(runtime.IndexOf(" / ", StringComparison.Ordinal) + 3);
     }
 
     [NotNull]

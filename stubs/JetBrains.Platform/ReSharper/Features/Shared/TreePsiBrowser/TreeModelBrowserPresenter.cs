@@ -13,6 +13,8 @@ namespace JetBrains.ReSharper.Features.Shared.TreePsiBrowser
     private readonly List<KeyValuePair<Type, Action<object, IPresentableItem, TreeModelNode, PresentationState>>> myPresenters =
       new List<KeyValuePair<Type, Action<object, IPresentableItem, TreeModelNode, PresentationState>>>();
 
+    [NotNull] public static readonly UI.RichText.TextStyle AdditionalInfoTextStyle = UI.RichText.TextStyle.FromForeColor(System.Drawing.SystemColors.GrayText);
+
     public bool DrawElementExtensions { get; set; }
 
     protected void Present<T>([NotNull] Action<T, IPresentableItem, TreeModelNode, PresentationState> presenter)

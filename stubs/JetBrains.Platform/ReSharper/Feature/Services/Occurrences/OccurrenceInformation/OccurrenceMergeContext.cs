@@ -8,5 +8,8 @@ namespace JetBrains.ReSharper.Feature.Services.Occurrences.OccurrenceInformation
     public OccurrenceMergeContext([NotNull] object key) { Key = key; }
 
     [NotNull] public object Key { get; }
+
+    /// <summary>The context of an occurrence that merges with none.</summary>
+    [NotNull] public static readonly OccurrenceMergeContext Empty = new OccurrenceMergeContext(new object());
   }
 }
