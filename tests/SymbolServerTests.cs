@@ -125,6 +125,31 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal("23000001", token);
     }
 
+    [Fact]
+    public void PropertiesWindowDataOfANuGetPackage()
+    {
+      var builder = new NuGet.PackageBuilder { Id = "Sample.Package", Version = new NuGet.SemanticVersion("1.2.3"), Description = "A sample" };
+      builder.Authors.Add("Ann");
+      builder.Authors.Add("Bob");
+      builder.Files.Add(new NuGet.PhysicalPackageFile { SourcePath = typeof(SymbolServerTests).Assembly.Location, TargetPath = @"lib\net48\Sample.dll" });
+      var nupkg = FileSystemPath.Parse(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".nupkg"));
+      using (var stream = File.Create(nupkg.FullPath))
+        builder.Save(stream);
+      var values = new Dictionary<string, object>();
+      WithAssemblyNode(FileSystemPath.Parse(ProgramRun.ExePath), (solution, node) =>
+      {
+        var data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(new SelectedNodes(new ZipFileNode(nupkg, node.Model, null), solution));
+        foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(data))
+          values[property.Name] = property.GetValue(data);
+      });
+      nupkg.DeleteFile();
+
+      Assert.Equal("Sample.Package", values["Id"]);
+      Assert.Equal("1.2.3", values["Version"]);
+      Assert.Equal("Ann,Bob", values["Authors"]);
+      Assert.Equal(nupkg.FullPath, values["FullPath"]);
+    }
+
     /// <summary>The rows as the header pages make them (the pages themselves are WPF controls, which Mono can't load).</summary>
     private static BinaryStructRowObject[] Rows(BinaryStruct binaryStruct) => binaryStruct.Rows.Select(r => new BinaryStructRowObject(r)).ToArray();
 

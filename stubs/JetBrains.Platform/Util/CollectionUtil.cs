@@ -40,6 +40,8 @@ namespace JetBrains.Util
       => items.Select(selector).Where(result => result != null);
 
     /// <summary>The texts joined with the separator.</summary>
+    [NotNull] public static string Join([NotNull] this IEnumerable<string> items, [NotNull] string separator) => string.Join(separator, items);
+
     [NotNull] public static string AggregateString([NotNull] this IEnumerable<string> items, [NotNull] string separator) => string.Join(separator, items);
 
     public static void ForEach<T>([NotNull] this IEnumerable<T> items, [NotNull] Action<T> action)

@@ -45,5 +45,13 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
       }
       return null;
     }
+
+    /// <summary>
+    /// True for the archive of a NuGet package (.nupkg).
+    /// </summary>
+    public static bool IsNuGetPackage([NotNull] this IZipFileNode node)
+    {
+      return string.Equals(node.Path.ExtensionWithDot, ".nupkg", System.StringComparison.OrdinalIgnoreCase);
+    }
   }
 }

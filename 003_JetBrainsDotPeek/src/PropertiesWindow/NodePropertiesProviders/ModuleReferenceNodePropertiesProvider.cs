@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Psi;
 

@@ -2,12 +2,13 @@ using System.ComponentModel;
 using System.Linq;
 
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExportedProject.ProjFileModel;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExportedProject.ProjFileNodes;
 using JetBrains.ReSharper.Feature.Services.Util;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Resources.Shell;
+using JetBrains.Application;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
 {

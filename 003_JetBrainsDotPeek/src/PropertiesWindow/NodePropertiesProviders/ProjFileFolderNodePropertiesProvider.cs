@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExportedProject.ProjFileNodes;
 using JetBrains.ReSharper.Psi;
 

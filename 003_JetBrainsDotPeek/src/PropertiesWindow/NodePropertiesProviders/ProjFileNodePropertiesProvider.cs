@@ -1,8 +1,8 @@
 using System.ComponentModel;
 using JetBrains.Annotations;
 using JetBrains.ReSharper.Psi;
-using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.AssemblyExport.ProjFileModel;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Core;
+using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer.ExplorerNodesModel.Nodes.ProjFileNodes;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExportedProject.ProjFileNodes;
 
 namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders

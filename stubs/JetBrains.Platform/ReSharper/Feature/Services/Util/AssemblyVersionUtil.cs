@@ -11,6 +11,9 @@ namespace JetBrains.ReSharper.Feature.Services.Util
 {
   public static class AssemblyVersionUtil
   {
+    [NotNull]
+    public static string GetRuntime([NotNull] JetBrains.ProjectModel.Model2.Assemblies.Interfaces.IAssemblyFile file) => GetRuntime(file.Location, out _);
+
     /// <summary>The metadata version the assembly was built for, e.g. "v4.0.30319", and its bitness.</summary>
     [NotNull]
     public static string GetRuntime([NotNull] FileSystemPath path, out bool isDetected)
