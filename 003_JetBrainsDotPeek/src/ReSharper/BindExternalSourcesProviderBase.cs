@@ -1,5 +1,6 @@
 using JetBrains.Annotations;
 using JetBrains.Application.Progress;
+using System.Collections.Generic;
 using JetBrains.DataStructures;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core.Impl;

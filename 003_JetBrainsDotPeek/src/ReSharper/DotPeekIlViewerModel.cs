@@ -1,7 +1,7 @@
 using JetBrains.Application.Components;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Threading;
-using JetBrains.Application.UI.ToolWindowManagement;
+using JetBrains.UI.ToolWindowManagement;
 using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
 using JetBrains.ProjectModel;

@@ -2,7 +2,7 @@ using JetBrains.Application.Components;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Tooltips;
-using JetBrains.Lifetimes;
+using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.Pdb;
 using JetBrains.ReSharper.ExternalSources.Pdb.Navigation;

@@ -34,6 +34,8 @@ namespace JetBrains.DataStructures
 
     internal ImmutableArray(T[] items) { myItems = items; }
 
+    public static readonly ImmutableArray<T> Empty = new ImmutableArray<T>(new T[0]);
+
     public int Count => myItems.Length;
     public T this[int index] => myItems[index];
     public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>) myItems).GetEnumerator();

@@ -53,6 +53,7 @@ namespace JetBrains.ReSharper.Psi.Impl
     {
       var entity = TypeSystem.MainModule.TypeDefinitions
         .SelectMany(t => new IEntity[] { t }.Concat(t.Members))
+        .Where(e => !e.MetadataToken.IsNil) // members that the type system makes up have no id
         .FirstOrDefault(e => ICSharpCode.Decompiler.Documentation.IdStringProvider.GetIdString(e) == id);
       return entity == null ? null : Wrap(entity);
     }

@@ -12,10 +12,32 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
   public class DecompilationCache : IDecompilationCache
   {
     private readonly FileSystemPath myRoot;
+    private readonly Dictionary<FileSystemPath, DecompilationCacheItem> myItems = new Dictionary<FileSystemPath, DecompilationCacheItem>();
 
     public DecompilationCache([NotNull] ProductSettingsLocation productSettingsLocation)
+      : this(new Impl.DecompilationCacheStructure(productSettingsLocation, additionalStructureDepth: false))
     {
-      myRoot = productSettingsLocation.GetUserSettingsNonRoamingDir().Combine("DecompilerCache");
+    }
+
+    protected DecompilationCache([NotNull] Impl.DecompilationCacheStructure structure)
+    {
+      myRoot = structure.Root;
+    }
+
+    /// <summary>The entry of a file that this cache has handed out; null for other files and for one that is gone.</summary>
+    public DecompilationCacheItem GetCacheItem(FileSystemPath file)
+    {
+      DecompilationCacheItem item;
+      lock (myItems)
+        myItems.TryGetValue(file, out item);
+      return item != null && file.ExistsFile ? item : null;
+    }
+
+    private DecompilationCacheItem Remember(DecompilationCacheItem item)
+    {
+      lock (myItems)
+        myItems[item.Location] = item;
+      return item;
     }
 
     private FileSystemPath GetLocation(string decompilerId, IAssembly assembly, string moniker, string name)
@@ -24,7 +46,7 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
     public DecompilationCacheItem GetCacheItem(string decompilerId, IAssembly assembly, string moniker, string name)
     {
       var location = GetLocation(decompilerId, assembly, moniker, name);
-      return location.ExistsFile ? new DecompilationCacheItem(decompilerId, assembly, location) : null;
+      return location.ExistsFile ? Remember(new DecompilationCacheItem(decompilerId, assembly, location)) : null;
     }
 
     public DecompilationCacheItem PutCacheItem(string decompilerId, IAssembly assembly, string moniker, string name, Dictionary<string, string> properties, string content)
@@ -32,7 +54,7 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
       var location = GetLocation(decompilerId, assembly, moniker, name);
       location.Directory.CreateDirectory();
       location.WriteAllText(content);
-      return new DecompilationCacheItem(decompilerId, assembly, location);
+      return Remember(new DecompilationCacheItem(decompilerId, assembly, location));
     }
   }
 }

@@ -8,6 +8,8 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
   {
     public ExternalSourcesMapping([NotNull] IAssembly assembly) { Assembly = assembly; }
 
+    public ExternalSourcesMapping([NotNull] IAssembly assembly, [NotNull] JetBrains.Util.FileSystemPath file, [NotNull] IExternalSourcesProvider provider, bool isTransient) : this(assembly) { }
+
     [NotNull] public IAssembly Assembly { get; }
   }
 }

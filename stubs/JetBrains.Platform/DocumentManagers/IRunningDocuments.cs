@@ -1,0 +1,7 @@
+// Stand-in for the platform's list of the documents open in editors.
+namespace JetBrains.DocumentManagers
+{
+  public interface IRunningDocuments
+  {
+  }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the platform's cache of the files made for navigation, laid out by the structure it is given.
+using JetBrains.Annotations;
+using JetBrains.Application.Threading;
+using JetBrains.DocumentManagers;
+using JetBrains.DocumentManagers.impl;
+using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ProjectModel.Model2.Transaction;
+
+namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core.Impl
+{
+  public class NavigationDecompilationCache : DecompilationCache
+  {
+    public NavigationDecompilationCache([NotNull] ISolution solution, [NotNull] InfoFileContentGenerationService infoFileContentGenerationService,
+      [NotNull] AssemblyCollection assemblyCollection, [NotNull] DocumentManager documentManager, [NotNull] DocumentManagerOperations documentOperations,
+      [NotNull] IShellLocks shellLocks, [NotNull] DecompilationCacheStructure structure, [NotNull] EnsureWritableHandler handler)
+      : base(structure)
+    {
+    }
+  }
+}
