@@ -92,6 +92,7 @@ namespace JetBrains.DotPeek.Tests
       var pages = new DotPeekOptionPagesList(catalog, configurations).GetOptionPages().Select(p => p.Attribute.Id).ToList();
       Assert.Contains("Decompiler", pages);
       Assert.Contains("EnvironmentTabsAndWindows", pages);
+      Assert.Contains("EnvironmentEditor", pages);
       Assert.DoesNotContain("Internal", pages);
 
       Lifetimes.Using(lifetime =>

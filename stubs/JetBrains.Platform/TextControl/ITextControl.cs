@@ -18,5 +18,7 @@ namespace JetBrains.TextControl
     ITextControlCoords Coords { get; }
 
     ErrorStripeIndicatorState ErrorStripeIndicatorState { get; set; }
+
+    TextControlScheme Scheme { get; set; }
   }
 }

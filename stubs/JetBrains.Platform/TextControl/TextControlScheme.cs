@@ -14,11 +14,13 @@ namespace JetBrains.TextControl
       IsCaretBlinking = isCaretBlinking;
     }
 
-    public TextAttributes Attributes { get; }
+    public TextAttributes Attributes { get; set; }
     public Color CaretColor { get; }
     public int TabSize { get; }
     public bool IsCaretBlinking { get; }
     public bool HighlightCurrentLine { get; set; }
     public bool ReadOnly { get; set; }
+
+    public TextControlScheme Copy() => new TextControlScheme(Attributes, CaretColor, TabSize, IsCaretBlinking) { HighlightCurrentLine = HighlightCurrentLine, ReadOnly = ReadOnly };
   }
 }

@@ -8,27 +8,23 @@ using System.Windows.Media;
 using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.Settings;
-using JetBrains.Application.Settings.Store;
-using JetBrains.Application.Settings.Store.Blocks;
+using JetBrains.Application.UI.Options;
 using JetBrains.DataFlow;
-using JetBrains.ReSharper.Feature.Services.ContextHighlighters;
+using JetBrains.ReSharper.Feature.Services.MatchingBrace;
 using JetBrains.TextControl;
-using JetBrains.TextControl.Markup;
+using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.UI.Avalon;
-using JetBrains.UI.Avalon.Converters;
-using JetBrains.UI.CommonControls.Fonts;
 using JetBrains.UI.Components.Fonts;
 using JetBrains.UI.CrossFramework;
 using JetBrains.UI.Icons;
 using JetBrains.UI.Options;
 using JetBrains.UI.PopupMenu;
-using JetBrains.UI.Standalone.Components.Fonts;
-using FontStyle = JetBrains.UI.RichText.FontStyle;
+using JetBrains.Standalone.Shell.Components.Fonts;
 using Image = System.Drawing.Image;
 
 namespace JetBrains.DotPeek.Options.Pages
 {
-  [DotPeekOptionsPage(PID, "Editor", "OptionPages.environmentEditor", ParentId = "Environment")]
+  [DotPeekOptionsPage(PID, "Editor", null, ParentId = "Environment")]
   public partial class DotPeekEditorPage : UI.Options.Helpers.AOptionsPage
   {
     /// <summary>
@@ -71,7 +67,7 @@ namespace JetBrains.DotPeek.Options.Pages
     private void InitFontControls(OptionsSettingsSmartContext ctx, StackPanel stack)
     {
       // Falls back to the manager's default code font when no font has been stored in settings.
-      EitherFont font = FontSettingsUtil.GetValue<CodeFontSettings>(ctx) ?? myFontsManager.DefaultCodeFont;
+      EitherFont font = FontSettingsUtil.GetValue<CodeFontSettings>(ctx) ?? myFontsManager.DefaultCodeFont.Value;
 
       // Sorted case-insensitively by current culture so the family list reads alphabetically
       // regardless of casing.
@@ -123,12 +119,12 @@ namespace JetBrains.DotPeek.Options.Pages
       // sides.
       var position = ctx.GetValue((MatchingBraceHighlightingSettings settings) => settings.Position);
       control.HighlightMatchingDelimiters.IsChecked = position != BraceMatchingPosition.None;
-      control.HighlightMatchingDelimitersAtBothSides.IsChecked = position != BraceMatchingPosition.Outer;
-      control.HighlightMatchingDelimitersAtOuterSide.IsChecked = position == BraceMatchingPosition.Outer;
+      control.HighlightMatchingDelimitersAtBothSides.IsChecked = position != BraceMatchingPosition.External;
+      control.HighlightMatchingDelimitersAtOuterSide.IsChecked = position == BraceMatchingPosition.External;
 
       var style = ctx.GetValue((MatchingBraceHighlightingSettings settings) => settings.Style);
-      control.BraceMatchingStyleColor.IsChecked = style == BraceMatchingStyle.Color;
-      control.BraceMatchingStyleOutline.IsChecked = style == BraceMatchingStyle.Outline;
+      control.BraceMatchingStyleColor.IsChecked = style == BraceMatchingStyle.FontStyle;
+      control.BraceMatchingStyleOutline.IsChecked = style == BraceMatchingStyle.Rectangle;
 
       stack.AddChild(control);
 
@@ -138,12 +134,12 @@ namespace JetBrains.DotPeek.Options.Pages
             // Both sides wins over outer only when its radio is checked; an unchecked main box
             // always stores None.
             var newPosition = control.HighlightMatchingDelimiters.IsChecked == true
-              ? (control.HighlightMatchingDelimitersAtBothSides.IsChecked == true ? BraceMatchingPosition.Both : BraceMatchingPosition.Outer)
+              ? (control.HighlightMatchingDelimitersAtBothSides.IsChecked == true ? BraceMatchingPosition.Both : BraceMatchingPosition.External)
               : BraceMatchingPosition.None;
             ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Position, newPosition);
             // Style is Color only when that radio is checked; every other state is stored as
             // Outline.
-            ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Style, control.BraceMatchingStyleColor.IsChecked == true ? BraceMatchingStyle.Color : BraceMatchingStyle.Outline);
+            ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Style, control.BraceMatchingStyleColor.IsChecked == true ? BraceMatchingStyle.FontStyle : BraceMatchingStyle.Rectangle);
           });
     }
   }

@@ -25,6 +25,7 @@ namespace JetBrains.TextControl.Impl
       IActionManager actionManager, IWindowsHookManager windowsHookManager, object tag)
     {
       Document = document;
+      Scheme = scheme;
     }
 
     public ITextControlWindow Window => null;
@@ -33,6 +34,7 @@ namespace JetBrains.TextControl.Impl
     public ITextControlCaret Caret => null;
     public ITextControlCoords Coords => null;
     public ErrorStripeIndicatorState ErrorStripeIndicatorState { get; set; }
+    public TextControlScheme Scheme { get; set; }
 
     public object Execute(IChangeMap changeMap) => null;
   }

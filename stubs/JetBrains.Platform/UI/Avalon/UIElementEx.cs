@@ -1,6 +1,7 @@
 // Stand-in for the platform's WPF element helpers.
 using System;
 using System.Windows;
+using System.Windows.Controls;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 
@@ -15,5 +16,8 @@ namespace JetBrains.UI.Avalon
     /// <summary>The point in the element's coordinates, or null when the element is not shown.</summary>
     public static Point? TryPointFromScreen([NotNull] this UIElement element, Point screen)
       => PresentationSource.FromVisual(element) == null ? (Point?) null : element.PointFromScreen(screen);
+
+    /// <summary>Adds the element as the panel's last child.</summary>
+    public static void AddChild([NotNull] this Panel panel, [NotNull] UIElement child) => panel.Children.Add(child);
   }
 }

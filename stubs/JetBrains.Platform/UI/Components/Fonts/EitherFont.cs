@@ -1,6 +1,7 @@
 // Stand-in for the platform's font usable in WinForms and WPF.
 using System.Drawing;
 using System.Windows.Controls;
+using JetBrains.Application.UI.Components;
 
 namespace JetBrains.UI.Components.Fonts
 {
@@ -17,6 +18,14 @@ namespace JetBrains.UI.Components.Fonts
     /// <summary>In points.</summary>
     public float Size { get; }
     public FontStyle Style { get; }
+
+    public AvalonFont AvalonFont => new AvalonFont(Family, Size * 96.0 / 72.0, System.Windows.FontWeights.Normal, System.Windows.FontStyles.Normal);
+
+    public static implicit operator EitherFont(AvalonFont font) => new EitherFont(font.FontFamilyName, (float) (font.Size * 72.0 / 96.0), FontStyle.Regular);
+
+    public static implicit operator EitherFont(JetFont font) => font == null ? null : new EitherFont(font.FontFamilyName, (float) (font.EmSizeInDip * 72.0 / 96.0), (FontStyle) font.Style);
+
+    public static implicit operator JetFont(EitherFont font) => font == null ? null : new JetFont(font.Family, font.Size * 96.0 / 72.0, (JetFontStyles) font.Style);
 
     public void ApplyTo(Control control)
     {
