@@ -11,6 +11,8 @@ namespace JetBrains.UI
     private static readonly Lazy<Image> ourBlank = new Lazy<Image>(() => new Bitmap(16, 16));
 
     /// <summary>A blank 16x16 image stands for every named image.</summary>
+    [NotNull] public static Image Placeholder => ourBlank.Value;
+
     [NotNull] public static Image GetImage([NotNull] string name, [CanBeNull] Assembly assembly) => ourBlank.Value;
   }
 }

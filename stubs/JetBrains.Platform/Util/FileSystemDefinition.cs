@@ -15,6 +15,9 @@ namespace JetBrains.Util
 
     public static readonly char[] InvalidPathChars = Enumerable.Range(0, 32).Select(c => (char) c).Concat(new[] { '"', '<', '>', '|' }).ToArray();
 
+    /// <summary>The characters that a Windows file name can't hold: those of a path, the separators, colon, star and question mark.</summary>
+    public static readonly char[] InvalidFileNameChars = InvalidPathChars.Concat(new[] { ':', '*', '?', DirectorySeparatorChar, AltDirectorySeparatorChar }).ToArray();
+
     /// <summary>The system's temporary folder.</summary>
     [NotNull]
     public static FileSystemPath GetTempPath() => FileSystemPath.Parse(Path.GetTempPath());

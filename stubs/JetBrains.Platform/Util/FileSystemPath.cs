@@ -168,6 +168,13 @@ namespace JetBrains.Util
     [NotNull]
     public Stream OpenFileForWriting() => File.Create(FullPath);
 
+    /// <summary>Writes the file anew, let to no other reader or writer meanwhile.</summary>
+    public void WriteStreamExclusive([NotNull] Action<Stream> write)
+    {
+      Directory.CreateDirectory();
+      using (var stream = new FileStream(FullPath, FileMode.Create, FileAccess.Write, FileShare.None)) write(stream);
+    }
+
     public void ReadStream([NotNull] Action<Stream> read)
     {
       using (var stream = OpenFileForReading()) read(stream);

@@ -1,5 +1,6 @@
 using JetBrains.ActionManagement;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.UI;

@@ -5,7 +5,6 @@ using JetBrains.DataFlow;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
-using JetBrains.ReSharper.Psi.ExternalSources;
 using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.UI.RichText;

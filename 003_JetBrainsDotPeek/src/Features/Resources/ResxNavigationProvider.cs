@@ -3,10 +3,10 @@ using System.IO;
 using System.Collections.Generic;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
-using JetBrains.ReSharper.Psi.ExternalSources;
 using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.Util;
+using JetBrains.Util.Logging;
 
 namespace JetBrains.DotPeek.Features.Resources
 {

@@ -1,4 +1,5 @@
-// Stand-in for the platform's navigation manager: the solution's provider of the data gives the places to go to; there is no editor to open them in here.
+// Stand-in for the platform's navigation manager: the solution's providers of the data or target give the places to go to, and the first place is gone to.
+using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.ProjectModel;
@@ -19,7 +20,25 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation
       return provider.IsApplicable(data) && provider.CreateNavigationPoints(data).Any();
     }
 
-    /// <summary>A target that names no provider goes nowhere: there is no editor to open it in here.</summary>
-    public bool Navigate([NotNull] object target, [NotNull] NavigationOptions options) => false;
+    /// <summary>True when the target leads somewhere and the first of its places is gone to.</summary>
+    public bool Navigate([NotNull] object target, [NotNull] NavigationOptions options)
+    {
+      var point = GetNavigationPoints(target).FirstOrDefault();
+      return point != null && point.Navigate(options);
+    }
+
+    /// <summary>
+    /// The places of the target: the providers of its type, in ascending priority, each given the places of those before
+    /// it, which it may keep or replace.
+    /// </summary>
+    [NotNull]
+    public IList<INavigationPoint> GetNavigationPoints([NotNull] object target)
+    {
+      IEnumerable<INavigationPoint> points = new INavigationPoint[0];
+      foreach (var provider in mySolution.GetComponents<INavigationProvider>()
+                 .Where(p => p.GetSupportedTargetTypes().Any(t => t.IsInstanceOfType(target))).OrderBy(p => p.Priority))
+        points = provider.CreateNavigationPoints(target, points.ToList());
+      return points.ToList();
+    }
   }
 }

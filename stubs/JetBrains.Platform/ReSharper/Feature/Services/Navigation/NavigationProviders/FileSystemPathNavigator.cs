@@ -22,6 +22,9 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders
 
       [NotNull] public FileSystemPath Path { get; }
       public TextRange Range { get; }
+
+      /// <summary>There is no editor to open the file in here.</summary>
+      public bool Navigate(NavigationOptions options) => false;
     }
   }
 }
