@@ -99,6 +99,57 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(".NETFramework v4.8", properties["Platform"].GetValue(data));
     }
 
+    [Fact]
+    public void PropertiesWindowDataOfTheReferencesFolderAndOfAReference()
+    {
+      var path = FileSystemPath.Parse(ProgramRun.ExePath);
+      object folderName = null, reference = null, token = null;
+      WithAssemblyNode(path, (solution, node) =>
+      {
+        var provider = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>();
+        var folder = new AssemblyReferencesFolderNode(node.Model, node);
+        var folderData = provider.PresentData(new SelectedNodes(folder, solution));
+        folderName = TypeDescriptor.GetProperties(folderData)["Name"].GetValue(folderData);
+        var referenceNode = new AssemblyReferenceNode(node.GetAssemblyFile().Assembly.GetReferences()[0], node.Model, folder);
+        var data = provider.PresentData(new SelectedNodes(referenceNode, solution));
+        reference = TypeDescriptor.GetProperties(data)["Assembly"].GetValue(data);
+        token = TypeDescriptor.GetProperties(data)["Token"].GetValue(data);
+      });
+
+      using (var reader = new PEReader(File.OpenRead(path.FullPath)))
+      {
+        var metadata = reader.GetMetadataReader();
+        Assert.Equal(metadata.GetAssemblyDefinition().GetAssemblyName().FullName, folderName);
+        Assert.Equal(metadata.GetAssemblyReference(metadata.AssemblyReferences.First()).GetAssemblyName().FullName, reference);
+      }
+      Assert.Equal("23000001", token);
+    }
+
+    [Fact]
+    public void PropertiesWindowDataOfANuGetPackage()
+    {
+      var builder = new NuGet.PackageBuilder { Id = "Sample.Package", Version = new NuGet.SemanticVersion("1.2.3"), Description = "A sample" };
+      builder.Authors.Add("Ann");
+      builder.Authors.Add("Bob");
+      builder.Files.Add(new NuGet.PhysicalPackageFile { SourcePath = typeof(SymbolServerTests).Assembly.Location, TargetPath = @"lib\net48\Sample.dll" });
+      var nupkg = FileSystemPath.Parse(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".nupkg"));
+      using (var stream = File.Create(nupkg.FullPath))
+        builder.Save(stream);
+      var values = new Dictionary<string, object>();
+      WithAssemblyNode(FileSystemPath.Parse(ProgramRun.ExePath), (solution, node) =>
+      {
+        var data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(new SelectedNodes(new ZipFileNode(nupkg, node.Model, null), solution));
+        foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(data))
+          values[property.Name] = property.GetValue(data);
+      });
+      nupkg.DeleteFile();
+
+      Assert.Equal("Sample.Package", values["Id"]);
+      Assert.Equal("1.2.3", values["Version"]);
+      Assert.Equal("Ann,Bob", values["Authors"]);
+      Assert.Equal(nupkg.FullPath, values["FullPath"]);
+    }
+
     /// <summary>The rows as the header pages make them (the pages themselves are WPF controls, which Mono can't load).</summary>
     private static BinaryStructRowObject[] Rows(BinaryStruct binaryStruct) => binaryStruct.Rows.Select(r => new BinaryStructRowObject(r)).ToArray();
 

@@ -142,6 +142,9 @@ namespace JetBrains.DataFlow
     public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
       => signal.Advise(lifetime, args => { if (args.HasNew) handler(args); });
 
+    public static void Advise_HasNew<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
+      => signal.Advise_HasNew(lifetime, (PropertyChangedEventArgs<T> _) => handler());
+
     /// <summary>Logs each new value, in the category of the owner.</summary>
     public static void LogChanges<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] object owner)
     {
@@ -184,6 +187,17 @@ namespace JetBrains.DataFlow
       ((Property<T>) property).ReadonlyToken = token;
       return property;
     }
+
+    [NotNull]
+    public static Property<T> EnsureReadonly<T>([NotNull] this Property<T> property, [NotNull] StandardPreconditions.ReadonlyToken token)
+    {
+      property.ReadonlyToken = token;
+      return property;
+    }
+
+    /// <summary>Each non-null value gets a lifetime that ends when the value changes.</summary>
+    public static void WhenNotNull<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<Lifetime, T> handler) where T : class
+      => property.ForEachValue(lifetime, (valueLifetime, value) => { if (value != null) handler(valueLifetime, value); });
 
     public static void SetValue<T>([NotNull] this IProperty<T> property, T value, [NotNull] StandardPreconditions.ReadonlyToken token)
     {
