@@ -19,6 +19,6 @@ namespace JetBrains.DotPeek.Actions
       Separator sep, FindUsagesContextualGroup findUsagesContext,
       Separator sep1, BrowseTypeHierarchyAction browseTypeHierarchyAction,
       ViewIlCodeActionHandler viewIlCodeActionHandler, Separator sep2,
-      TextControlClipboardActionsActionGroup textControlClipboardActionsActionGroup) {}
+      ContextMenuTextControlActionsActionGroup textControlClipboardActionsActionGroup) {}
   }
 }

@@ -2,7 +2,7 @@ using JetBrains.Application.Notifications;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.ActionSystem.Actions;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
-using JetBrains.Application.UI.PropertiesWindow;
+using JetBrains.DotPeek.PropertiesWindow;
 using JetBrains.DotPeek.PdbLog;
 using JetBrains.IDE.ResultList.Actions;
 using JetBrains.PsiFeatures.UIInteractive.Core.QuickDoc;
@@ -39,11 +39,13 @@ using JetBrains.ReSharper.Features.Navigation.Features.LocateIn;
 using JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere;
 using JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere.ExtensionMethods;
 using JetBrains.ReSharper.Features.Navigation.Features.ShowUsages;
-using JetBrains.Standalone.Shell.ActionManagement.Actions;
+using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer.Actions;
+using JetBrains.DotPeek.Pdb;
 using JetBrains.Standalone.TextControl.TextControl.Actions;
 using JetBrains.TextControl.Actions;
 using JetBrains.UI.ActionSystem.Actions;
-using JetBrains.UI.Features.ProcessExplorer;
+using JetBrains.DotPeek.ProcessExplorer;
 using JetBrains.UI.StdApplicationUI;
 using JetBrains.UI.Updates;
 
@@ -81,8 +83,8 @@ namespace JetBrains.DotPeek.Actions
       AssemblyDiffExplorerCompareActionHandler assemblyDiffExplorerCompareActionHandler,
       AssemblyExplorerExportToProjectActionHandler assemblyExplorerExportToProjectActionHandler,
       GeneratePdbActionHandler generatePdbActionHandler, Separator sep5,
-      TextControlPrintAction textControlPrintAction,
-      TextControlPrintPreviewAction textControlPrintPreviewAction, Separator sep6,
+      TextControlPrintActionHandler textControlPrintAction,
+      TextControlPrintPreviewActionHandler textControlPrintPreviewAction, Separator sep6,
       ApplicationExitActionHandler applicationExitActionHandler) {}
   }
 
@@ -94,10 +96,10 @@ namespace JetBrains.DotPeek.Actions
     /// </summary>
     public DotPeekViewActionGroup(
       TextControl_Copy copyActionHandler, CopyFqnAction copyFqnActionHandler, Separator sep,
-      TextControl_SelectAll selectAllActionHandler, Separator sep1, TextControlFindAction textControlFindAction,
+      TextControl_SelectAll selectAllActionHandler, Separator sep1, QuickFindActionHandler textControlFindAction,
       TextControlFindNextAction textControlFindNextAction, TextControlFindPreviousAction textControlFindPreviousAction,
-      TextControlGotoLineAction textControlGotoLineAction, Separator sep2,
-      TextControlOutliningActionGroup textControlOutliningActionGroup,
+      GotoLineActionHandler textControlGotoLineAction, Separator sep2,
+      OutliningActionGroup textControlOutliningActionGroup,
       TextControlOptionsActionGroup textControlOptionsActionGroup, Separator sep3,
       DotPeekViewParameterInfoPlaceholderActionGroup parameterInfoAction,
       ShowQuickDocAction showQuickDocAction, Separator sep4,

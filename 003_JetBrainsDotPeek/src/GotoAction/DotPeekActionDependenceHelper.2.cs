@@ -5,7 +5,6 @@ namespace JetBrains.DotPeek.GotoAction
   using JetBrains.Application.Environment.RunsProducts;
   using JetBrains.Application.Parts;
   using JetBrains.Application.UI.Actions.ActionManager;
-  using JetBrains.Application.UI.ActionsRevised.Loader;
   using JetBrains.ReSharper.Feature.Services.Util;
   using JetBrains.DotPeek.Actions;
 

@@ -5,8 +5,7 @@
 using JetBrains.Application;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.Actions.Utils;
-using JetBrains.Application.UI.ActionsRevised.Loader;
-using JetBrains.DotPeek.resources;
+using JetBrains.DotPeek.Actions;
 
 namespace JetBrains.DotPeek.GotoAction
 {
@@ -18,7 +17,7 @@ namespace JetBrains.DotPeek.GotoAction
     {
     }
 
-    protected override IActionDefWithId GetMainMenuDef() => this.myActionManager.Defs.GetActionDef<MainMenuActionGroup>();
+    protected override IActionDefWithId GetMainMenuDef() => this.myActionManager.Defs.GetActionDef<DotPeekMainMenuActionGroup>();
 
     protected override bool ShouldBeExcluded(IActionDefWithId actionDef) => actionDef == this.myMainMenuDef;
   }

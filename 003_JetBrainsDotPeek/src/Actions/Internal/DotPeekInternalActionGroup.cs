@@ -1,6 +1,7 @@
 using JetBrains.Application.Diagnostics;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.Application.UI.Options;
+using JetBrains.DotPeek.Hacks;
 using JetBrains.DotPeek.PeekFx;
 using JetBrains.DotPeek.SymbolServer;
 using JetBrains.Platform.UIInteractive.Text.TextControl.Diagnostics.TextControlDebugMonitor;
@@ -29,7 +30,7 @@ namespace JetBrains.DotPeek.Actions.Internal
       SettingsStoreViewAction settingsStoreViewAction, UpdatesInternalMenuGroup updates, 
       FusIntoInternalActionsMenu fus, ResetSymbolServerFirstStartSettingAction resetSymbolServerFirstStartSettingAction, 
       Separator sep2, FocusMonitorAction focusMonitorAction, TextControlDebugMonitor_ShowAction showActionHandler, 
-      ShowAccentColorsAction showAccentColorsAction, DumpDotPeekActionsAndShortcutsAction dumpDotPeekActionsAndShortcutsAction, 
+      ShowAccentColorsAction showAccentColorsAction, DumpDotPeekActionsAndShortcutsActionHandler dumpDotPeekActionsAndShortcutsAction, 
       ThrowExceptionAction throwExceptionActionHandler, OpenManyTabsAction openManyTabsAction, Separator sep3, 
       ShowExternalSourcesSupportInformationAction showExternalSourcesSupportInformationAction, 
       ShowAllLoadedAssembliesAction showAllLoadedAssembliesAction, DumpComponentContainersStatisticsAction dumpComponentContainersStatisticsAction, 

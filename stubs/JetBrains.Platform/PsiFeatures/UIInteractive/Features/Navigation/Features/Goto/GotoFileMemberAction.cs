@@ -1,0 +1,11 @@
+// Stand-in for the platform's "Go to File Member" action: an item of the program's menus.
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+
+namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
+{
+  [Action("Go to File Member")]
+  public class GotoFileMemberAction : IAction
+  {
+  }
+}

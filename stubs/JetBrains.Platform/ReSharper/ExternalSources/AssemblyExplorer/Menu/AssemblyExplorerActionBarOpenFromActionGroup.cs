@@ -1,0 +1,10 @@
+// Stand-in for the platform's "Open From" group: a menu of the program's menus.
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+
+namespace JetBrains.ReSharper.ExternalSources.AssemblyExplorer.Menu
+{
+  [ActionGroup("Open From", ActionGroupInsertStyles.Submenu)]
+  public class AssemblyExplorerActionBarOpenFromActionGroup : IAction
+  {
+  }
+}

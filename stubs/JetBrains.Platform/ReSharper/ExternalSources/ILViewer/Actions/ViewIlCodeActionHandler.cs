@@ -1,0 +1,11 @@
+// Stand-in for the platform's "IL Code" action: an item of the program's menus.
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+
+namespace JetBrains.ReSharper.ExternalSources.ILViewer.Actions
+{
+  [Action("IL Code")]
+  public class ViewIlCodeActionHandler : IAction
+  {
+  }
+}

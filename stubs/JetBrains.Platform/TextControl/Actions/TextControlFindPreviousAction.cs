@@ -1,0 +1,11 @@
+// Stand-in for the platform's "Find Previous" action: an item of the program's menus.
+using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+
+namespace JetBrains.TextControl.Actions
+{
+  [Action("Find Previous")]
+  public class TextControlFindPreviousAction : IAction
+  {
+  }
+}
