@@ -4,13 +4,14 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.Parts;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.Actions.Utils;
 using JetBrains.ReSharper.Feature.Services.Util;
 
 namespace JetBrains.ReSharper.Feature.Services.Navigation.Goto.Providers
 {
-  [ShellComponent]
+  [ShellComponent(Instantiation.DemandAnyThreadSafe)]
   public class GotoActionProvider
   {
     private readonly PsiActionDependenceHelper myDependenceHelper;
