@@ -8,6 +8,8 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.Actions;
+using JetBrains.ReSharper.Feature.Services.Menu;
+using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Providers;
 using JetBrains.Standalone.TabWell.resources;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions;
 using Xunit;
@@ -54,6 +56,56 @@ namespace JetBrains.DotPeek.Tests
       var file = Path.GetTempFileName();
       try { Assert.True(saveAs.Update(new ShellActionsTests.DocumentTab(file), presentation, () => false)); }
       finally { File.Delete(file); }
+    }
+
+    [Fact]
+    public void MainMenuBuiltAtStartHoldsTheProgramsMenusAndTheEditorMenuItsInsertion()
+    {
+      List<Type> menu = null, file = null, editorMenu = null;
+      string mainMenuId = null;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try
+        {
+          var defs = shell.GetComponent<IActionManager>().Defs;
+          mainMenuId = shell.GetComponent<DotPeekApplicationTrait>().MainMenuActionID;
+          menu = defs.GetActionDef<DotPeekMainMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+          file = defs.GetActionDef<DotPeekFileActionGroup>().Children.Select(c => c.ActionType).ToList();
+          editorMenu = defs.GetActionDef<SyntaxEditorContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+        }
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      Assert.Equal("DotPeekMainMenuActionGroup", mainMenuId);
+      Assert.Equal(new[]
+      {
+        typeof(DotPeekFileActionGroup), typeof(DotPeekViewActionGroup), typeof(DotPeekNavigateActionGroup), typeof(DotPeekInspectActionGroup),
+        typeof(DotPeekToolsActionGroup), typeof(DotPeekWindowsActionGroup), typeof(DotPeekHelpActionGroup)
+      }, menu);
+      Assert.Equal(typeof(ApplicationExitActionHandler), file.Last());
+      Assert.Equal(new[] { typeof(DotPeekEditorContextMenuActionGroup) }, editorMenu);
+    }
+
+    /// <summary>Go to Action offers the items of the program's menus whose text holds the words typed, and no action of no menu.</summary>
+    [Fact]
+    public void GotoActionMatchesTheMenusActionsByName()
+    {
+      List<string> exit = null, symbolServer = null, introduction = null;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Goto action", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try
+        {
+          var provider = shell.GetComponent<GotoActionProvider>();
+          exit = provider.FindMatches("exit").Select(m => m.Key.ActionId + ": " + m.Value).ToList();
+          symbolServer = provider.FindMatches("symbol server").Select(m => m.Key.ActionId).ToList();
+          introduction = provider.FindMatches("introduction").Select(m => m.Key.ActionId).ToList();
+        }
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      Assert.Equal(new[] { "ApplicationExit: Exit" }, exit);
+      Assert.Equal(new[] { "SwitchSymbolServer" }, symbolServer);
+      Assert.Empty(introduction);
     }
   }
 }
