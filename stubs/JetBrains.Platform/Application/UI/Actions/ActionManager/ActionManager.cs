@@ -69,10 +69,14 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     public DataContexts DataContexts { get; }
 
-    /// <summary>An insert point puts the action into a group: first, last, or beside an anchor (last when the anchor is not there).</summary>
+    /// <summary>
+    /// An insert point puts the action into a group: first, last, or beside an anchor (last when the anchor is not there);
+    /// an action that the group lists already stays where the group lists it.
+    /// </summary>
     private void Insert(ActionDef def, Type insertPoint, Type[] arguments)
     {
       var children = Defs.GetOrAdd(arguments[0]).Children;
+      if (children.Contains(def)) return;
       var anchor = arguments.Length > 1 ? children.FindIndex(c => c.ActionType == arguments[1]) : -1;
       if (insertPoint == typeof(IInsertFirst<>)) children.Insert(0, def);
       else if (insertPoint == typeof(IInsertLast<>)) children.Add(def);

@@ -1,7 +1,7 @@
-// Stand-in for the platform's marker of an action whose Update runs on the main thread.
+// Stand-in for the platform's marker of an executable action whose Update runs on the main thread.
 namespace JetBrains.Application.UI.ActionsRevised.Menu
 {
-  public interface INeedMainThreadToUpdateAction
+  public interface INeedMainThreadToUpdateAction : IExecutableAction
   {
   }
 }

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JetBrains.Application.Environment;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.DataFlow;
+using JetBrains.DotPeek.ProcessExplorer.Actions;
+using JetBrains.DotPeek.PropertiesWindow;
+using Xunit;
+
+namespace JetBrains.DotPeek.Tests
+{
+  [Collection("In-process host")]
+  public class ProcessExplorerTests
+  {
+    /// <summary>The group lists the Properties action, which also inserts itself last into the group: it shows once.</summary>
+    [Fact]
+    public void TheContextMenuEndsWithPropertiesOnce()
+    {
+      List<Type> menu = null;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        try { menu = shell.GetComponent<IActionManager>().Defs.GetActionDef<ProcessExplorerContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList(); }
+        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+      }));
+      Assert.Equal(new[]
+      {
+        typeof(ProcessExplorerAssemblyAddActionHandler), typeof(ProcessExplorerLocateItemInFileExplorerActionHandler),
+        typeof(ProcessExplorerCopyItemFullPathActionHandler), typeof(ShowPropertiesWindowAction)
+      }, menu);
+    }
+  }
+}
