@@ -4,10 +4,8 @@ using JetBrains.Util;
 
 namespace JetBrains.ProjectModel.Model2.Assemblies.Interfaces
 {
-  public interface IAssemblyFile : IProjectModelElement
+  public interface IAssemblyFile : IProjectModelElement, IAssemblyFileData
   {
-    [NotNull] FileSystemPath Location { get; }
-
     [NotNull] string Name { get; }
 
     System.Guid Mvid { get; }
