@@ -1,9 +1,10 @@
 using System.Linq;
 using JetBrains.ActionManagement;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.DataContext;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
-using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer;
 
 namespace JetBrains.DotPeek.OpenFromGac
 {

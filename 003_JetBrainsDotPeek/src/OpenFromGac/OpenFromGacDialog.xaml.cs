@@ -54,7 +54,7 @@ namespace JetBrains.DotPeek.OpenFromGac
           myBusyIndicator.Visibility = active ? Visibility.Visible : Visibility.Hidden;
           if (active is false)
             if (myDataGrid.SelectedItem == null)
-              myDataGrid.SelectedItem = myDataGrid.ItemsSource.Cast<object>().FirstOrDefault();
+              myDataGrid.SelectedItem = myDataGrid.ItemsSource?.Cast<object>().FirstOrDefault();
         });
       });
 

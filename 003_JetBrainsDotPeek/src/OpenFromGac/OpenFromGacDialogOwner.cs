@@ -3,7 +3,7 @@ using JetBrains.Application;
 using JetBrains.Application.Settings;
 using JetBrains.DataFlow;
 using JetBrains.UI.Settings;
-using JetBrains.UI.Standalone.StdApplicationUI.MainWindow;
+using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
 using JetBrains.Util;
 
 namespace JetBrains.DotPeek.OpenFromGac

@@ -20,6 +20,8 @@ namespace JetBrains.Text
     {
       if (myStyle == IdentifierMatchingStyle.Substring)
         return identifier.IndexOf(Filter, StringComparison.OrdinalIgnoreCase) >= 0;
+      if (myStyle == IdentifierMatchingStyle.Namespace)
+        return identifier.Equals(Filter, StringComparison.OrdinalIgnoreCase) || identifier.StartsWith(Filter + ".", StringComparison.OrdinalIgnoreCase);
       return Filter.Length == 0 || MatchesFrom(identifier, 0, 0);
     }
 

@@ -7,5 +7,9 @@ namespace JetBrains.Text
     Algorithmic,
     /// <summary>The filter anywhere in the identifier.</summary>
     Substring,
+    /// <summary>As Algorithmic.</summary>
+    SearchPattern,
+    /// <summary>The filter is the dotted name or one it lies under ("System" matches "System" and "System.Xml").</summary>
+    Namespace,
   }
 }

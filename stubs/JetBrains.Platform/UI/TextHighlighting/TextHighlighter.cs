@@ -9,6 +9,8 @@ namespace JetBrains.UI.TextHighlighting
   {
     public TextHighlighter([NotNull] Lifetime lifetime, [NotNull] FrameworkElement root) { }
 
+    public TextHighlighter([NotNull] FrameworkElement root) { }
+
     public void Highlight([NotNull] IdentifierMatcherHighlightingProvider provider) { }
 
     public void Undo() { }
