@@ -59,7 +59,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void MainMenuBuiltAtStartHoldsTheProgramsMenusAndTheEditorMenuItsInsertion()
+    public void MainMenuBuiltAtStartHoldsTheProgramsMenusTheInternalOneBeforeHelp()
     {
       List<Type> menu = null, file = null, editorMenu = null;
       string mainMenuId = null;
@@ -80,7 +80,8 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(new[]
       {
         typeof(DotPeekFileActionGroup), typeof(DotPeekViewActionGroup), typeof(DotPeekNavigateActionGroup), typeof(DotPeekInspectActionGroup),
-        typeof(DotPeekToolsActionGroup), typeof(DotPeekWindowsActionGroup), typeof(DotPeekHelpActionGroup)
+        typeof(DotPeekToolsActionGroup), typeof(DotPeekWindowsActionGroup), typeof(JetBrains.DotPeek.Actions.Internal.DotPeekInternalActionGroup),
+        typeof(DotPeekHelpActionGroup)
       }, menu);
       Assert.Equal(typeof(ApplicationExitActionHandler), file.Last());
       Assert.Equal(new[] { typeof(DotPeekEditorContextMenuActionGroup) }, editorMenu);
@@ -104,7 +105,7 @@ namespace JetBrains.DotPeek.Tests
         finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
       }));
       Assert.Equal(new[] { "ApplicationExit: Exit" }, exit);
-      Assert.Equal(new[] { "SwitchSymbolServer" }, symbolServer);
+      Assert.Equal(new[] { "SwitchSymbolServer", "ResetSymbolServerFirstStartSetting" }, symbolServer);
       Assert.Empty(introduction);
     }
   }

@@ -5,5 +5,6 @@ namespace JetBrains.IDE
   {
     Default,
     ForceNewTab,
+    AlwaysNewTab,
   }
 }

@@ -25,6 +25,8 @@ namespace JetBrains.ProjectModel
 
     [NotNull] Lifetime GetLifetime();
 
+    [NotNull] SolutionLifetimes GetSolutionLifetimes();
+
     [NotNull] IShellLocks Locks { get; }
 
     /// <summary>The project of the files opened that belong to no project of the solution.</summary>
@@ -53,6 +55,7 @@ namespace JetBrains.ProjectModel.Impl
     public IShellLocks Locks { get; }
     public IProject MiscFilesProject { get; } = new ProjectImpl("Miscellaneous Files", SolutionElement.MiscellaneousFilesProjectGuid);
     public Lifetime GetLifetime() => myLifetime.Lifetime;
+    public SolutionLifetimes GetSolutionLifetimes() => new SolutionLifetimes(myLifetime.Lifetime);
 
     public T GetComponent<T>() where T : class => Container.GetComponent<T>();
     public T TryGetComponent<T>() where T : class => Container.TryGetComponent<T>();
@@ -107,12 +110,23 @@ namespace JetBrains.ProjectModel.Impl
         path.FullPath, solution.Container.CreatedCount, solution.Container.Failures.Count);
     }
 
+    /// <summary>The later platform's form: the solution opened is returned.</summary>
+    [NotNull]
+    public ISolution OpenExistingSolution([NotNull] VirtualFileSystemPath path)
+    {
+      OpenExistingSolution(path.ToNativeFileSystemPath());
+      return CurrentSolution.Value;
+    }
+
     [NotNull]
     public Task OpenExistingSolutionAsync([NotNull] FileSystemPath path)
     {
       OpenExistingSolution(path);
       return Task.FromResult(true);
     }
+
+    /// <summary>The later platform's form, which passes the solution to close: the manager's current one.</summary>
+    public void CloseSolution([NotNull] IProperty<ISolution> currentSolution) => CloseSolution();
 
     public void CloseSolution()
     {

@@ -40,6 +40,8 @@ namespace JetBrains.Util
 
     [NotNull] public FileSystemPath Parent => Directory;
 
+    [NotNull] public VirtualFileSystemPath ToVirtualFileSystemPath() => new VirtualFileSystemPath(this);
+
     /// <summary>An unparseable string gives <see cref="Empty"/>.</summary>
     [NotNull]
     public static FileSystemPath TryParse([CanBeNull] string path)

@@ -5,7 +5,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.Resources;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
-using JetBrains.ReSharper.ExternalSources.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.ReSharper.Resources.Shell;
 using JetBrains.Util;
 using Microsoft.Win32;

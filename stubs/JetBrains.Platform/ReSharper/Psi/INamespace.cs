@@ -16,5 +16,7 @@ namespace JetBrains.ReSharper.Psi
     [NotNull] IList<ITypeElement> GetNestedTypeElements([NotNull] ISymbolScope scope);
 
     [NotNull] IEnumerable<INamespace> GetNestedNamespaces([NotNull] IDeclarationsCache cache);
+
+    [NotNull] IEnumerable<INamespace> GetNestedNamespaces([NotNull] ISymbolScope scope);
   }
 }

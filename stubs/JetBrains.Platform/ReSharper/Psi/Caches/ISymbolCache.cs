@@ -6,5 +6,8 @@ namespace JetBrains.ReSharper.Psi.Caches
   public interface ISymbolCache
   {
     [NotNull] ISymbolScope GetSymbolScope(LibrarySymbolScope libraryScope, bool caseSensitive);
+
+    /// <summary>The scope of one module; the stand-in does not follow its references.</summary>
+    [NotNull] ISymbolScope GetSymbolScope([NotNull] IPsiModule module, bool withReferences, bool caseSensitive);
   }
 }

@@ -6,6 +6,8 @@ namespace JetBrains.ReSharper.Psi.Caches
 {
   public interface ISymbolScope
   {
+    [NotNull] INamespace GlobalNamespace { get; }
+
     /// <summary>The short names of the types and namespaces.</summary>
     [NotNull] IEnumerable<string> GetAllShortNames();
 

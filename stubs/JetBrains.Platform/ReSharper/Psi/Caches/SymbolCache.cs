@@ -23,6 +23,10 @@ namespace JetBrains.ReSharper.Psi.Caches
       => new Scope(libraryScope == LibrarySymbolScope.FULL ? myModules.GetModules().OfType<AssemblyPsiModule>().ToList() : new List<AssemblyPsiModule>(),
         caseSensitive ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase);
 
+    public ISymbolScope GetSymbolScope(IPsiModule module, bool withReferences, bool caseSensitive)
+      => new Scope(module is AssemblyPsiModule one ? new List<AssemblyPsiModule> { one } : new List<AssemblyPsiModule>(),
+        caseSensitive ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase);
+
     private class Scope : ISymbolScope
     {
       private readonly List<AssemblyPsiModule> myScopeModules;
@@ -40,6 +44,10 @@ namespace JetBrains.ReSharper.Psi.Caches
 
       private static IEnumerable<INamespace> AllNamespaces(INamespace ns, AssemblyPsiModule module)
         => new[] { ns }.Concat(ns.GetNestedNamespaces(module).SelectMany(child => AllNamespaces(child, module)));
+
+      /// <summary>The global namespace of the scope's one module; the stand-in does not merge namespaces across modules.</summary>
+      public INamespace GlobalNamespace => myScopeModules.Count == 1 ? myScopeModules[0].GlobalNamespace
+        : throw new NotSupportedException("The global namespace of a scope of " + myScopeModules.Count + " modules");
 
       public IEnumerable<string> GetAllShortNames() => Types.Select(t => t.ShortName).Concat(Namespaces.Select(n => n.ShortName)).Distinct(myComparer);
 

@@ -34,6 +34,8 @@ namespace JetBrains.ReSharper.Psi.Impl
     public IEnumerable<INamespace> GetNestedNamespaces(IDeclarationsCache cache)
       => myNamespace.ChildNamespaces.Select(n => (INamespace) new MetadataNamespace(myModule, n));
 
+    public IEnumerable<INamespace> GetNestedNamespaces(ISymbolScope scope) => GetNestedNamespaces((IDeclarationsCache) null);
+
     public override bool Equals(object obj) => obj is MetadataNamespace other && other.myModule == myModule && other.QualifiedName == QualifiedName;
     public override int GetHashCode() => QualifiedName.GetHashCode();
     public override string ToString() => "namespace " + QualifiedName;
