@@ -46,7 +46,7 @@ namespace JetBrains.Standalone.Shell.ActionManagement
       if (key == Keys.ControlKey || key == Keys.ShiftKey || key == Keys.Menu)
         return false;
 
-      var stroke = GetStrokeText(Control.ModifierKeys, key);
+      var stroke = ActionManagerEx.GetStrokeText(Control.ModifierKeys | key);
       var chord = myPendingChord == null ? stroke : myPendingChord + " " + stroke;
       myPendingChord = null;
 
@@ -62,18 +62,6 @@ namespace JetBrains.Standalone.Shell.ActionManagement
         return true;
       }
       return false;
-    }
-
-    /// <summary>
-    /// The text of a stroke as shortcuts are written: "Control+Alt+Shift+F".
-    /// </summary>
-    private static string GetStrokeText(Keys modifiers, Keys key)
-    {
-      var text = "";
-      if ((modifiers & Keys.Control) != 0) text += "Control+";
-      if ((modifiers & Keys.Alt) != 0) text += "Alt+";
-      if ((modifiers & Keys.Shift) != 0) text += "Shift+";
-      return text + key;
     }
   }
 }

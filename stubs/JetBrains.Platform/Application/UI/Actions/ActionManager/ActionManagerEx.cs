@@ -1,5 +1,4 @@
 // Stand-in for the platform's action manager helpers.
-using System;
 using System.Linq;
 using System.Windows.Forms;
 using JetBrains.Annotations;
@@ -25,24 +24,19 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       var shortcuts = actionManager.Shortcuts as ActionShortcuts;
       if (manager == null || shortcuts == null) return false;
       var def = actionManager.Defs.GetAllActionDefs().OfType<ActionDef>()
-        .FirstOrDefault(d => shortcuts.GetShortcutsWithScopes(d).Any(pair => ParseKeys(pair.First.Text) == keys));
+        .FirstOrDefault(d => shortcuts.GetShortcutsWithScopes(d).Any(pair => pair.First.Text == GetStrokeText(keys)));
       return def != null && manager.ExecuteActionIfAvailable(def, actionManager.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
     }
 
-    /// <summary>"Control+Shift+F" as keys; null for a chord of two keys ("Control+M O") or a name that is no key.</summary>
-    private static Keys? ParseKeys([NotNull] string text)
+    /// <summary>The text of a stroke as shortcuts are written: "Control+Alt+Shift+F".</summary>
+    [NotNull]
+    public static string GetStrokeText(Keys keys)
     {
-      if (text.Contains(" ")) return null;
-      var keys = Keys.None;
-      foreach (var part in text.Split('+'))
-      {
-        if (part == "Control") keys |= Keys.Control;
-        else if (part == "Shift") keys |= Keys.Shift;
-        else if (part == "Alt") keys |= Keys.Alt;
-        else if (Enum.TryParse(part, true, out Keys key)) keys |= key;
-        else return null;
-      }
-      return keys;
+      var text = "";
+      if ((keys & Keys.Control) != 0) text += "Control+";
+      if ((keys & Keys.Alt) != 0) text += "Alt+";
+      if ((keys & Keys.Shift) != 0) text += "Shift+";
+      return text + (keys & Keys.KeyCode);
     }
   }
 }
