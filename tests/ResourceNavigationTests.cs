@@ -32,7 +32,7 @@ namespace JetBrains.DotPeek.Tests
         shell.Compose();
         var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Resources.sln"), shell, new ShellLocks());
         foreach (var type in new[] { typeof(AssemblyCollection), typeof(NavigationManager), typeof(DecompilationCache), typeof(FileSystemPathNavigator),
-                   typeof(ExternalSourcesNavigator), typeof(ResxNavigationProvider), typeof(ResourceNavigationProvider) })
+                   typeof(ExternalSourcesNavigator), typeof(ResxNavigationProvider), typeof(ResourceNavigationProvider), typeof(ResxExternalSourcesProvider), typeof(ResourceExternalSourcesProvider) })
           solution.Container.Register(type);
         solution.Container.Compose();
         var collection = solution.GetComponent<AssemblyCollection>();
@@ -53,6 +53,10 @@ namespace JetBrains.DotPeek.Tests
         var embedded = new MemoryStream();
         typeof(ResxUtil).Assembly.GetManifestResourceStream("JetBrains.DotPeek.resources.PredefinedAssemblyExplorerSettings.xml").CopyTo(embedded);
         Assert.Equal(embedded.ToArray(), File.ReadAllBytes(xml.FullPath));
+        // The files are known again as made from their assemblies, each by the provider of its decompiler.
+        Assert.Equal("System.Reflection.Metadata", solution.GetComponent<ResxExternalSourcesProvider>().MapFileToAssembly(resx).Assembly.Name);
+        Assert.Null(solution.GetComponent<ResourceExternalSourcesProvider>().MapFileToAssembly(resx));
+        Assert.Equal("JetBrains.DotPeek", solution.GetComponent<ResourceExternalSourcesProvider>().MapFileToAssembly(xml).Assembly.Name);
         resx.Delete();
         xml.Delete();
       }

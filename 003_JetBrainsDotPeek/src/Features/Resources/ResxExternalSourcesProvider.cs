@@ -1,4 +1,3 @@
-using JetBrains.ReSharper.Psi.ExternalSources;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
