@@ -2,14 +2,14 @@ using System;
 using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.Settings;
-using JetBrains.Application.UI.CrossFramework;
 using JetBrains.Application.UI.PopupLayout;
 using JetBrains.DataFlow;
 using JetBrains.Interop.WinApi;
-using JetBrains.Standalone.TextControl.TextControl;
+using JetBrains.Standalone.TextControl;
 using JetBrains.TextControl.Coords;
 using JetBrains.TextControl.GutterMargin;
 using JetBrains.UI.Extensions;
+using JetBrains.UI.PopupWindowManager;
 using JetBrains.UI.SrcView.Controls.JetPopupMenu.Impl;
 using JetBrains.UI.Utils;
 
@@ -87,7 +87,7 @@ namespace JetBrains.DotPeek.TextControl
             TransformedAnchoringRect transformedAnchoringRect = anchoringRect.Transform(layouterLifetime, -shadowOffset);
 
             // Docks the popup's top-left corner to the shifted anchor.
-            return new DockingLayouter(layouterLifetime, transformedAnchoringRect, new[] { UI.Anchoring2D.TopLeft }, 0, true);
+            return new DockingLayouter(layouterLifetime, transformedAnchoringRect, new[] { Anchoring2D.TopLeft }, 0, true);
           });
     }
   }

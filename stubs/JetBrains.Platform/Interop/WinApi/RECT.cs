@@ -10,5 +10,8 @@ namespace JetBrains.Interop.WinApi
     public int top;
     public int right;
     public int bottom;
+
+    public static explicit operator RECT(System.Windows.Rect rect)
+      => new RECT { left = (int) rect.Left, top = (int) rect.Top, right = (int) rect.Right, bottom = (int) rect.Bottom };
   }
 }

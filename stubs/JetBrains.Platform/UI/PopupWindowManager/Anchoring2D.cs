@@ -3,6 +3,9 @@ namespace JetBrains.UI.PopupWindowManager
 {
   public struct Anchoring2D
   {
+    /// <summary>The popup's top-left corner on the anchor's top-left corner.</summary>
+    public static readonly Anchoring2D TopLeft = new Anchoring2D(Anchoring.Same_Flush, Anchoring.Same_Flush);
+
     public Anchoring2D(Anchoring horizontal, Anchoring vertical)
     {
       Horizontal = horizontal;

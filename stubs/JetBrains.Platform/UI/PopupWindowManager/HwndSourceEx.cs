@@ -5,7 +5,7 @@ namespace JetBrains.UI.PopupWindowManager
 {
   public static class HwndSourceEx
   {
-    public static Rect GetElementBoundsInScreenPixels(UIElement element)
+    public static Rect GetElementBoundsInScreenPixels(this UIElement element)
       => new Rect(element.PointToScreen(new Point()), element.RenderSize);
   }
 }

@@ -12,5 +12,7 @@ namespace JetBrains.UI.PopupWindowManager
     }
 
     public IProperty<Rect> Rectangle { get; }
+
+    public TransformedAnchoringRect Transform(Lifetime lifetime, Vector offset) => new TransformedAnchoringRect(lifetime, this, offset);
   }
 }

@@ -3,5 +3,6 @@ namespace JetBrains.Application.UI.PopupLayout
 {
   public interface IMainWindowPopupWindowContext
   {
+    JetBrains.UI.PopupWindowManager.PopupWindowContext Create(JetBrains.DataFlow.Lifetime lifetime);
   }
 }
