@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using JetBrains.ActionManagement;
+using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.DataFlow;
-using JetBrains.UI.Application;
+using JetBrains.Application.UI.Components;
 using JetBrains.UI.ToolWindowManagement;
 using JetBrains.UI.Wpf;
 

@@ -1,11 +1,11 @@
 using System;
-using JetBrains.ActionManagement;
+using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.Application;
 using JetBrains.DataFlow;
-using JetBrains.UI.Application;
-using JetBrains.UI.Options.Helpers.Controls;
+using JetBrains.Application.UI.Components;
+using System.Threading;
 using JetBrains.UI.Standalone.Docking;
-using JetBrains.UI.Standalone.StdApplicationUI.MainWindow;
+using JetBrains.Standalone.TabWell.StdApplicationUI.MainWindow;
 using JetBrains.UI.ToolWindowManagement;
 using JetBrains.UI.Wpf;
 

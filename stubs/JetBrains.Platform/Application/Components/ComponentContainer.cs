@@ -131,6 +131,8 @@ namespace JetBrains.Application.Components
       public bool Creating;
       public Exception Failure;
       public bool FailedForWantOfWpf;
+      /// <summary>The subclass that takes this part's place unless it fails for want of WPF.</summary>
+      public Type StandsInFor;
     }
 
     private readonly object myLock = new object();
@@ -181,6 +183,14 @@ namespace JetBrains.Application.Components
           myEntries.Add(new Entry { Type = type, OnDemand = onDemand });
     }
 
+    /// <summary>Registers a part that its subclass replaces: a candidate only once the subclass failed for want of WPF.</summary>
+    internal void RegisterStandIn([NotNull] Type type, [NotNull] Type subclass)
+    {
+      lock (myLock)
+        if (myEntries.All(e => e.Type != type))
+          myEntries.Add(new Entry { Type = type, OnDemand = true, StandsInFor = subclass });
+    }
+
     /// <summary>Creates every component that is not on demand. One that fails is reported and the rest go on.</summary>
     [NotNull]
     public ComponentContainer Compose()
@@ -225,6 +235,11 @@ namespace JetBrains.Application.Components
         var instance = TryCreate(entry);
         if (instance != null) return instance;
       }
+      foreach (var entry in Candidates(type).Except(candidates))
+      {
+        var instance = TryCreate(entry);
+        if (instance != null) return instance;
+      }
       return myParent?.TryResolve(type);
     }
 
@@ -249,7 +264,7 @@ namespace JetBrains.Application.Components
       try { type.IsAssignableFrom(typeof(object)); }
       catch (Exception ex) { throw new ComponentResolutionException(type.FullName + " does not load", ex); }
       Entry[] entries;
-      lock (myLock) entries = myEntries.Where(e => e.Failure == null).ToArray();
+      lock (myLock) entries = myEntries.Where(e => e.Failure == null && (e.StandsInFor == null || myEntries.Any(f => f.Type == e.StandsInFor && f.FailedForWantOfWpf))).ToArray();
       return entries.Where(e =>
       {
         try { return type.IsAssignableFrom(e.Type); }

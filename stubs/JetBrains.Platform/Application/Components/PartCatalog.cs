@@ -158,9 +158,11 @@ namespace JetBrains.Application.Components
     [NotNull]
     public IEnumerable<Type> GetParts(PartScope scope)
     {
-      var parts = myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
+      var parts = AllParts(scope);
       return parts.Where(t => !parts.Any(other => IsSubclass(other, t) && other.Assembly != t.Assembly));
     }
+
+    private List<Type> AllParts(PartScope scope) => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
 
     private static bool IsSubclass(Type type, Type baseType)
     {
@@ -202,6 +204,10 @@ namespace JetBrains.Application.Components
     {
       foreach (var type in GetParts(scope))
         container.Register(type, GetPartAttribute(type).Instantiation.IsOnDemand());
+      // A part left to its subclass stands in for it where the subclass can't be made for want of WPF (so under Mono).
+      var all = AllParts(scope);
+      foreach (var type in all.Except(GetParts(scope)))
+        container.RegisterStandIn(type, all.First(other => IsSubclass(other, type) && other.Assembly != type.Assembly));
     }
   }
 }

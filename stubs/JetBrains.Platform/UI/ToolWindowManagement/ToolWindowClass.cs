@@ -10,12 +10,12 @@ namespace JetBrains.UI.ToolWindowManagement
 {
   public class ToolWindowClass
   {
-    private readonly ToolWindowManager myManager;
+    private readonly Func<TopLevelToolWindowFrameBase> myCreateFrame;
     private readonly List<ToolWindowInstance> myInstances = new List<ToolWindowInstance>();
 
-    public ToolWindowClass([NotNull] ToolWindowManager manager, [NotNull] ToolWindowDescriptor descriptor)
+    public ToolWindowClass([NotNull] ToolWindowDescriptor descriptor, [NotNull] Func<TopLevelToolWindowFrameBase> createFrame)
     {
-      myManager = manager;
+      myCreateFrame = createFrame;
       Descriptor = descriptor;
     }
 
@@ -28,7 +28,7 @@ namespace JetBrains.UI.ToolWindowManagement
 
     public void EnsureFrame()
     {
-      if (Frame == null) Frame = myManager.CreateFrame(Descriptor);
+      if (Frame == null) Frame = myCreateFrame();
     }
 
     /// <summary>A window of this class while the lifetime lasts; the factory makes its content when it is first shown.</summary>

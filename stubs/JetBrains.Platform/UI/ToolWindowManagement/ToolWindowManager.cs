@@ -3,36 +3,35 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Application;
+using JetBrains.Application.UI.Components;
 using JetBrains.DataFlow;
+using JetBrains.UI.ActionSystem.ActionBar;
+using JetBrains.UI.Wpf;
 
 namespace JetBrains.UI.ToolWindowManagement
 {
   [ShellComponent]
   public class ToolWindowManager
   {
-    private readonly Lifetime myLifetime;
-    private readonly IEnumerable<TopLevelToolWindowFrameFactory> myFrameFactories;
-
     public ToolWindowManager([NotNull] Lifetime lifetime, [NotNull] IEnumerable<ToolWindowDescriptor> descriptors, [NotNull] IEnumerable<TopLevelToolWindowFrameFactory> frameFactories)
     {
-      myLifetime = lifetime;
-      myFrameFactories = frameFactories;
-      Classes = new ToolWindowClasses(descriptors.Select(d => new ToolWindowClass(this, d)).ToList());
+      Classes = new ToolWindowClasses(descriptors.Select(d => new ToolWindowClass(d, () => frameFactories.FirstOrDefault()?.CreateTopLevelFrame(lifetime, d))).ToList());
+    }
+
+    /// <summary>For a manager of the program's own, which makes its classes in <see cref="CreateToolWindows"/>.</summary>
+    protected ToolWindowManager([NotNull] Lifetime lifetime, [NotNull] IViewable<ToolWindowDescriptor> descriptors, [NotNull] TopLevelToolWindowFrameFactory topLevelToolWindowFrameFactory,
+      [NotNull] IActionBarManager actionBarManager, [CanBeNull] TabRenamePrompt tabRenamePrompt, [NotNull] TabbedToolWindowOptions options,
+      [NotNull] IUIApplication environment, [NotNull] IPlatformResourceDictionary platformResourceDictionary)
+    {
+      Classes = CreateToolWindows(lifetime, descriptors, topLevelToolWindowFrameFactory, actionBarManager, tabRenamePrompt, options, environment, platformResourceDictionary);
     }
 
     [NotNull] public ToolWindowClasses Classes { get; }
 
-    [CanBeNull]
-    internal TopLevelToolWindowFrameBase CreateFrame([NotNull] ToolWindowDescriptor descriptor)
-      => myFrameFactories.FirstOrDefault()?.CreateTopLevelFrame(myLifetime, descriptor);
-
-    public class ToolWindowClasses
-    {
-      public ToolWindowClasses([NotNull] IList<ToolWindowClass> classes) { Classes = classes; }
-
-      [NotNull] public IList<ToolWindowClass> Classes { get; }
-
-      [NotNull] public ToolWindowClass this[[NotNull] ToolWindowDescriptor descriptor] => Classes.First(c => c.Descriptor == descriptor);
-    }
+    [NotNull]
+    protected virtual ToolWindowClasses CreateToolWindows([NotNull] Lifetime lifetime, [NotNull] IViewable<ToolWindowDescriptor> descriptors,
+      [NotNull] TopLevelToolWindowFrameFactory topLevelToolWindowFrameFactory, [NotNull] IActionBarManager actionBarManager, [CanBeNull] TabRenamePrompt tabRenamePrompt,
+      [NotNull] TabbedToolWindowOptions options, [NotNull] IUIApplication environment, [NotNull] IPlatformResourceDictionary platformResourceDictionary)
+      => new ToolWindowClasses(lifetime, descriptors, topLevelToolWindowFrameFactory, tabRenamePrompt, options, actionBarManager, environment, platformResourceDictionary);
   }
 }
