@@ -6,9 +6,6 @@
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.PopupLayout;
-using JetBrains.Application.UI.TabsEx;
-using JetBrains.Application.UI.TabsEx.WindowManagerBuilders;
-using JetBrains.Application.UI.TabsEx.WindowManagers;
 using JetBrains.IDE;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;

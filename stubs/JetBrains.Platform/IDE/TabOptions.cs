@@ -5,5 +5,7 @@ namespace JetBrains.IDE
   {
     Default,
     ForceNewTab,
+    /// <summary>A preview tab that the next such navigation reuses, kept once edited.</summary>
+    FreezableVeryTemp,
   }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the platform's code-model module: one per assembly of the solution.
 using JetBrains.Annotations;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
+using JetBrains.Util.Dotnet.TargetFrameworkIds;
 
 namespace JetBrains.ReSharper.Psi
 {
@@ -9,6 +10,8 @@ namespace JetBrains.ReSharper.Psi
     [NotNull] string Name { get; }
 
     [NotNull] IAssembly ContainingAssembly { get; }
+
+    [NotNull] TargetFrameworkId TargetFrameworkId { get; }
 
     [NotNull] INamespace GlobalNamespace { get; }
 

@@ -8,5 +8,7 @@ namespace JetBrains.UI.PopupWindowManager
   public class MainWindowPopupWindowContext : IMainWindowPopupWindowContext
   {
     public PopupWindowContext Create(JetBrains.DataFlow.Lifetime lifetime) => new PopupWindowContext();
+
+    public PopupWindowContextSource Source => new PopupWindowContextSource(Create);
   }
 }

@@ -3,5 +3,9 @@ namespace JetBrains.Application.UI.PopupLayout
 {
   public interface IMainWindowPopupWindowContext
   {
+    JetBrains.UI.PopupWindowManager.PopupWindowContext Create(JetBrains.DataFlow.Lifetime lifetime);
+
+    /// <summary>Makes the context for each popup that asks.</summary>
+    PopupWindowContextSource Source { get; }
   }
 }

@@ -32,6 +32,8 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IAssembly Assembly => ContainingAssembly;
 
+    public JetBrains.Util.Dotnet.TargetFrameworkIds.TargetFrameworkId TargetFrameworkId => ContainingAssembly.TargetFrameworkId;
+
     /// <summary>The decompiler's view of the assembly, its references resolved where they are found.</summary>
     public DecompilerTypeSystem TypeSystem => myTypeSystem.Value;
 
