@@ -40,6 +40,8 @@ namespace JetBrains.Util
 
     [NotNull] public FileSystemPath Parent => Directory;
 
+    [NotNull] public VirtualFileSystemPath ToVirtualFileSystemPath() => new VirtualFileSystemPath(this);
+
     /// <summary>An unparseable string gives <see cref="Empty"/>.</summary>
     [NotNull]
     public static FileSystemPath TryParse([CanBeNull] string path)
@@ -167,6 +169,13 @@ namespace JetBrains.Util
 
     [NotNull]
     public Stream OpenFileForWriting() => File.Create(FullPath);
+
+    /// <summary>Writes the file anew, let to no other reader or writer meanwhile.</summary>
+    public void WriteStreamExclusive([NotNull] Action<Stream> write)
+    {
+      Directory.CreateDirectory();
+      using (var stream = new FileStream(FullPath, FileMode.Create, FileAccess.Write, FileShare.None)) write(stream);
+    }
 
     public void ReadStream([NotNull] Action<Stream> read)
     {
