@@ -32,6 +32,8 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IAssembly Assembly => ContainingAssembly;
 
+    public JetBrains.Util.Dotnet.TargetFrameworkIds.TargetFrameworkId TargetFrameworkId => ContainingAssembly.TargetFrameworkId;
+
     /// <summary>The decompiler's view of the assembly, its references resolved where they are found.</summary>
     public DecompilerTypeSystem TypeSystem => myTypeSystem.Value;
 
@@ -53,6 +55,7 @@ namespace JetBrains.ReSharper.Psi.Impl
     {
       var entity = TypeSystem.MainModule.TypeDefinitions
         .SelectMany(t => new IEntity[] { t }.Concat(t.Members))
+        .Where(e => !e.MetadataToken.IsNil) // members that the type system makes up have no id
         .FirstOrDefault(e => ICSharpCode.Decompiler.Documentation.IdStringProvider.GetIdString(e) == id);
       return entity == null ? null : Wrap(entity);
     }
