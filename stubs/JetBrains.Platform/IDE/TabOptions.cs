@@ -6,5 +6,7 @@ namespace JetBrains.IDE
     Default,
     ForceNewTab,
     AlwaysNewTab,
+    /// <summary>A preview tab that the next such navigation reuses, kept once edited.</summary>
+    FreezableVeryTemp,
   }
 }
