@@ -49,7 +49,7 @@ namespace JetBrains.DotPeek.Tests
     public void HardcodedOptionsChooseTheVsSchemeAndBindTheBrowsingShortcuts()
     {
       var actions = new ActionManager(new PartCatalog(new[] { typeof(PartCatalog).Assembly, typeof(DotPeekHardcodedOptions).Assembly }), new ComponentContainer(Lifetime.Eternal, "Test"));
-      new DotPeekHardcodedOptions(Lifetime.Eternal, actions, new StandaloneMouseActions(actions));
+      new DotPeekHardcodedOptions(Lifetime.Eternal, actions, new StandaloneMouseActions());
       Assert.Equal(ShortcutScheme.VS, actions.Shortcuts.CurrentScheme);
       string[] Keys<T>() where T : IAction => actions.Shortcuts.GetShortcutsWithScopes(actions.Defs.GetActionDef<T>()).Select(p => p.First.Text).ToArray();
       Assert.Contains("Control+Shift+O", Keys<OpenFromGacActionHandler>());

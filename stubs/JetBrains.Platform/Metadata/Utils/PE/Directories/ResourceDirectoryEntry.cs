@@ -1,6 +1,5 @@
-// Stand-in for the platform's entry of a Win32 resource directory: a name or an id, and a subdirectory or the data.
+// Stand-in for the platform's entry of a Win32 resource directory: its id, and a subdirectory or the data.
 using System;
-using System.Text;
 using JetBrains.Annotations;
 
 namespace JetBrains.Metadata.Utils.PE.Directories
@@ -18,18 +17,10 @@ namespace JetBrains.Metadata.Utils.PE.Directories
       mySectionOffset = sectionOffset;
       var nameOrId = BitConverter.ToUInt32(bytes, offset);
       myOffsetToData = BitConverter.ToUInt32(bytes, offset + 4);
+      // A named entry holds the offset of its name instead.
       if ((nameOrId & HighBit) == 0)
         Id = (int) nameOrId;
-      else
-      {
-        // A length-prefixed UTF-16 string, at an offset from the root directory.
-        var nameOffset = sectionOffset + (int) (nameOrId & ~HighBit);
-        Name = Encoding.Unicode.GetString(bytes, nameOffset + 2, 2 * BitConverter.ToUInt16(bytes, nameOffset));
-      }
     }
-
-    /// <summary>The name of a named entry; null for one known by its id.</summary>
-    [CanBeNull] public string Name { get; }
 
     /// <summary>The id (at the top level the resource type, e.g. 16 for version information); 0 for a named entry.</summary>
     public int Id { get; }
