@@ -25,6 +25,9 @@ namespace JetBrains.DotPeek.Tests
       info.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(Home, ".local", "share");
       info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(Home, ".config");
       info.EnvironmentVariables["JETLOGLEVEL"] = "VERBOSE";
+      // Mono keeps a named pipe as a socket in the temp folder, and its named mutex is not shared between processes, so
+      // each run listens for later instances in a temp folder of its own.
+      info.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(Home, "tmp")).FullName;
       myProcess = Process.Start(info);
       myProcess.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (myLines) myLines.Add(e.Data); };
       myProcess.OutputDataReceived += (s, e) => { if (e.Data != null) lock (myLines) myLines.Add(e.Data); };
