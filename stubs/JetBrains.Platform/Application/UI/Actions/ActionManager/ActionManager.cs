@@ -84,9 +84,11 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       else if (insertPoint == typeof(IInsertAfter<,>)) children.Insert(anchor < 0 ? children.Count : anchor + 1, def);
     }
 
-    /// <summary>Runs the action when its Update allows it; false when it is no executable action or Update refuses.</summary>
+    /// <summary>Runs the action when its Update allows it; false when neither it nor a handler of its id is executable, or Update refuses.</summary>
     public bool ExecuteActionIfAvailable([NotNull] ActionDef def, [NotNull] IDataContext context)
     {
+      // An item that the platform leaves to a handler runs the older API's handler of its id (the handler's class name).
+      if (!def.IsExecutable) def = Defs.GetAllActionDefs().OfType<ActionDef>().FirstOrDefault(d => d.IsExecutable && d.ActionId == def.ActionId) ?? def;
       if (!def.IsExecutable) return false;
       IAction action;
       lock (myInstances)
