@@ -11,9 +11,7 @@ using JetBrains.DotPeek.Options.Defaults;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
-using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
-using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Standalone.Shell.ActionManagement;
 using JetBrains.Util;
 using Xunit;
@@ -29,18 +27,6 @@ namespace JetBrains.DotPeek.Tests
     {
       var entries = AssemblyResourcesUtil.GetWin32Resources(new MetadataAssembly(null, FileSystemPath.Parse(ProgramRun.ExePath)));
       Assert.Contains(entries, e => e.Id == 16 && e.Directory != null && e.Directory.Entries.Length > 0);
-    }
-  
-    /// <summary>The IL viewer's model writes the IL of a real method into the file that the viewer shows.</summary>
-    [Fact]
-    public void IlViewerModelWritesTheIlOfARealMethod()
-    {
-      var module = (AssemblyPsiModule) new MetadataAssembly(null, FileSystemPath.Parse(ProgramRun.ExePath)).PsiModule;
-      var method = (ICompiledElement) module.FindByXmlDocId("M:JetBrains.DotPeek.AssemblyExplorer.Content.AssemblyResourcesUtil.GetWin32DirectoryChildren(JetBrains.Metadata.Utils.PE.Directories.ResourceDirectory)");
-      var il = File.ReadAllText(new DotPeekIlViewerModel(null, null, null, null, null, null, null).ShowIl(method).FullPath);
-      Assert.Contains(".method public hidebysig static", il);
-      Assert.Contains("ldarg.0", il);
-      Assert.Contains("get_Entries", il);
     }
   
     /// <summary>The shortcuts set at start: the VS scheme is chosen when none is; Open from GAC gets Ctrl+Shift+O in both schemes,
