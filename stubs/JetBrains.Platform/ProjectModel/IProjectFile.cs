@@ -1,12 +1,8 @@
 // Stand-in for the platform's file of a project: where it is and its kind.
-using JetBrains.Util;
-
 namespace JetBrains.ProjectModel
 {
-  public interface IProjectFile
+  public interface IProjectFile : IProjectItem
   {
-    FileSystemPath Location { get; }
-
     string Name { get; }
 
     ProjectFileType LanguageType { get; }

@@ -1,11 +1,12 @@
 // Stand-in for the platform's text control: an editor of a document.
+using System;
 using JetBrains.Application.changes;
 using JetBrains.DataFlow;
 using JetBrains.DocumentModel;
 
 namespace JetBrains.TextControl
 {
-  public interface ITextControl : IChangeProvider
+  public interface ITextControl : IChangeProvider, IDisposable
   {
     ITextControlWindow Window { get; }
 

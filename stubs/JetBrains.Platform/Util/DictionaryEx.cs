@@ -1,6 +1,7 @@
 // Stand-in for the platform's dictionary helpers.
 using System.Collections.Generic;
 using JetBrains.Annotations;
+using JetBrains.DataFlow;
 
 namespace JetBrains.Util
 {
@@ -11,5 +12,12 @@ namespace JetBrains.Util
 
     public static TValue TryGetValue<TKey, TValue>([NotNull] this IDictionary<TKey, TValue> dictionary, TKey key)
       => dictionary.TryGetValue(key, default(TValue));
+
+    /// <summary>Adds the entry for as long as the lifetime lasts.</summary>
+    public static void Add<TKey, TValue>([NotNull] this IDictionary<TKey, TValue> dictionary, [NotNull] Lifetime lifetime, TKey key, TValue value)
+    {
+      dictionary.Add(key, value);
+      lifetime.AddAction(() => dictionary.Remove(key));
+    }
   }
 }

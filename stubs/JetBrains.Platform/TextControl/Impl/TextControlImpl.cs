@@ -30,12 +30,16 @@ namespace JetBrains.TextControl.Impl
 
     public ITextControlWindow Window => null;
     public IDocument Document { get; }
-    public Lifetime Lifetime { get; } = Lifetime.Eternal;
+    private readonly LifetimeDefinition myLifetime = Lifetime.Define(Lifetime.Eternal);
+    public Lifetime Lifetime => myLifetime.Lifetime;
     public ITextControlCaret Caret => null;
     public ITextControlCoords Coords => null;
     public ErrorStripeIndicatorState ErrorStripeIndicatorState { get; set; }
     public TextControlScheme Scheme { get; set; }
 
     public object Execute(IChangeMap changeMap) => null;
+
+    /// <summary>Ends the text control's lifetime.</summary>
+    public void Dispose() => myLifetime.Terminate();
   }
 }

@@ -20,6 +20,9 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
     public bool? CanClose { get; set; }
 
+    /// <summary>The colour the window's tab is tinted with.</summary>
+    public Color TabTintColor { get; set; }
+
     public Guid UniqueId { get; } = Guid.NewGuid();
 
     public DockingWindowState State { get; set; }

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Controls;
+using System.Windows.Media;
 using ActiproSoftware.Windows.Controls.Docking;
 using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.Extensibility;
 using JetBrains.Application.Progress;
 using JetBrains.DataFlow;
-using JetBrains.DataFlow.PropertyBindings;
+using JetBrains.Application.Threading;
 using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
 using JetBrains.IDE;
@@ -23,13 +23,13 @@ using JetBrains.Util;
 namespace JetBrains.Standalone.Ide.Editors
 {
   [SolutionComponent]
-  public class WpfEditorManager : EditorManager
+  public class StandaloneEditorManager : EditorManager
   {
     private readonly Lifetime myLifetime;
     private readonly DocumentManager myDocumentManager;
     private readonly IShellLocks myLocks;
     private readonly ISolution mySolution;
-    private readonly IActiProDockingManager myDockingManager;
+    private readonly ITabWellDockingManager myDockingManager;
     private readonly ProjectModelElementPresentationService myProjectModelElementPresentationService;
     private readonly TextControlManager myTextControlManager;
     private readonly EditorFactoryManager myEditorFactoryManager;
@@ -38,8 +38,8 @@ namespace JetBrains.Standalone.Ide.Editors
     private readonly Dictionary<string, FramedDocumentWindow> myCustomEditors = new Dictionary<string, FramedDocumentWindow>(StringComparer.Ordinal);
     private readonly Dictionary<FileSystemPath, FramedDocumentWindow> myProjectFileEditors = new Dictionary<FileSystemPath, FramedDocumentWindow>();
 
-    public WpfEditorManager(Lifetime lifetime, DocumentManager documentManager, IShellLocks locks,
-      ISolution solution, IActiProDockingManager dockingManager, ProjectModelElementPresentationService projectModelElementPresentationService,
+    public StandaloneEditorManager(Lifetime lifetime, DocumentManager documentManager, IShellLocks locks,
+      ISolution solution, ITabWellDockingManager dockingManager, ProjectModelElementPresentationService projectModelElementPresentationService,
       TextControlManager textControlManager, EditorFactoryManager editorFactoryManager, IFrameFocusHelper focusHelper, IThemedIconManager themedIconManager)
     {
       myLifetime = lifetime;
@@ -87,14 +87,21 @@ namespace JetBrains.Standalone.Ide.Editors
     {
       var projectFile = mySolution.FindProjectItemsByLocation(fileName).OfType<IProjectFile>().FirstOrDefault();
       if (projectFile == null)
-      {
-        using (var cookie = mySolution.CreateTransactionCookie(DefaultAction.Rollback, "AddNewFile"))
-        {
-          projectFile = cookie.AddFile(mySolution.MiscFilesProject, fileName);
-          cookie.Commit();
-        }
-      }
+        projectFile = AddFile(fileName);
       return OpenProjectFile(projectFile, activate, tabOptions);
+    }
+
+    /// <summary>
+    /// Adds a file that no project holds to the misc files project.
+    /// </summary>
+    protected virtual IProjectFile AddFile(FileSystemPath fileName)
+    {
+      using (var cookie = mySolution.CreateTransactionCookie(DefaultAction.Rollback, "AddNewFile"))
+      {
+        var projectFile = cookie.AddFile(mySolution.MiscFilesProject, fileName);
+        cookie.Commit();
+        return projectFile;
+      }
     }
 
     public override ITextControl OpenProjectFile(IProjectFile projectFile, bool activate, FileView fileViewPrimary, TabOptions tabOptions = TabOptions.Default)
@@ -113,6 +120,9 @@ namespace JetBrains.Standalone.Ide.Editors
       var iconId = myProjectModelElementPresentationService.GetIcon(projectFile);
       framedDocumentWindow.Window.ToolTip = GetProjectFileTooltip(projectFile);
       myThemedIconManager.Icons[iconId].LiveImageSource.FlowInto(framedDocumentWindow.Lifetime, framedDocumentWindow.Window, DockingWindow.ImageSourceProperty);
+      var tintColor = GetProjectFileTabTintColor(projectFile);
+      if (tintColor != null)
+        framedDocumentWindow.Window.TabTintColor = tintColor.Value;
             
       EitherControl editor;
       try
@@ -149,6 +159,15 @@ namespace JetBrains.Standalone.Ide.Editors
     protected virtual object GetProjectFileTooltip(IProjectFile projectFile)
     {
       return projectFile.Location.FullPath;
+    }
+
+    /// <summary>
+    /// Null leaves the tab untinted.
+    /// </summary>
+    [CanBeNull]
+    protected virtual Color? GetProjectFileTabTintColor(IProjectFile projectFile)
+    {
+      return null;
     }
 
     public override ITextControl OpenProjectFile(IProjectFile projectFile, bool activate, TabOptions tabOptions = TabOptions.Default)
