@@ -19,7 +19,7 @@ using JetBrains.Application.UI.UIAutomation;
 using JetBrains.DataFlow;
 using JetBrains.Extension;
 using JetBrains.ProjectModel;
-using JetBrains.Standalone.Ide.Ide.Editors;
+using JetBrains.Standalone.Ide.Editors;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
 using JetBrains.UI.Controls.TreeListView;
 using JetBrains.Util;

@@ -1,17 +1,22 @@
 using System;
 using System.Text;
+using System.Windows.Media;
 
 using JetBrains.Annotations;
-using JetBrains.Application.Icons;
+using JetBrains.UI.Icons;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DocumentManagers;
 using JetBrains.DocumentManagers.impl;
 using JetBrains.ProjectModel;
-using JetBrains.Standalone.Ide.Ide.Editors;
+using JetBrains.Standalone.Ide.Editors;
 using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
+using JetBrains.TextControl;
 using JetBrains.Util;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.ExternalSources.Pdb;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
-using JetBrains.Application.UI.WindowManagement;
+using JetBrains.UI.WindowManagement;
 
 namespace JetBrains.DotPeek.Hacks {
   [SolutionComponent]
@@ -25,6 +30,8 @@ namespace JetBrains.DotPeek.Hacks {
       [NotNull] Lifetime lifetime,
       [NotNull] IShellLocks locks, 
       [NotNull] ISolution solution,
+      [NotNull] TextControlManager textControlManager,
+      [NotNull] DocumentManager documentManager,
       [NotNull] ITabWellDockingManager dockingManager,
       [NotNull] ProjectModelElementPresentationService projectModelElementPresentationService,
       [NotNull] IExternalSourcesService externalSourcesService,
@@ -33,7 +40,7 @@ namespace JetBrains.DotPeek.Hacks {
       [NotNull] EditorFactoryManager editorFactoryManager,
       [NotNull] IFrameFocusHelper focusHelper,
       [NotNull] IThemedIconManager themedIcnosManager)
-        : base(lifetime, locks, solution, dockingManager, projectModelElementPresentationService, editorFactoryManager, focusHelper, themedIcnosManager)
+        : base(lifetime, documentManager, locks, solution, dockingManager, projectModelElementPresentationService, textControlManager, editorFactoryManager, focusHelper, themedIcnosManager)
     {
       myExternalSourcesService = externalSourcesService;
       myNavigationDecompilationCache = navigationDecompilationCache;
@@ -76,6 +83,29 @@ namespace JetBrains.DotPeek.Hacks {
         }
       }
       return tooltip.ToString();
+    }
+
+    /// <summary>
+    /// Null means no tint, both for unmapped files and for providers other than the two listed.
+    /// </summary>
+    [CanBeNull]
+    protected override Color? GetProjectFileTabTintColor(IProjectFile projectFile)
+    {
+      var externalSourcesMapping =
+        myExternalSourcesService.TryGetMapping(projectFile.Location);
+      if (externalSourcesMapping != null)
+      {
+        // PDB sources get a brown tint and metadata-viewer sources a green tint; any other
+        // provider gets none.
+        var color = externalSourcesMapping.Provider is PdbExternalSourcesProvider
+          ? Color.FromRgb(160, 90, 50)
+          : externalSourcesMapping.Provider is MetadataViewerExternalSourcesProvider
+            ? Color.FromRgb(90, 180, 110)
+            : (Color?) null;
+        return color;
+      }
+
+      return null;
     }
 
     /// <summary>

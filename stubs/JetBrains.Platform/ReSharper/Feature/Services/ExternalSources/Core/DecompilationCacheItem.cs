@@ -8,8 +8,9 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
 {
   public class DecompilationCacheItem
   {
-    public DecompilationCacheItem([NotNull] string decompilerId, [NotNull] IAssembly assembly, [NotNull] FileSystemPath location)
+    public DecompilationCacheItem([NotNull] string decompilerId, [NotNull] IAssembly assembly, [NotNull] FileSystemPath location, [NotNull] string moniker)
     {
+      Moniker = moniker;
       DecompilerId = decompilerId;
       Assembly = assembly;
       Location = location;
@@ -18,6 +19,8 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
     [NotNull] public string DecompilerId { get; }
     [NotNull] public IAssembly Assembly { get; }
     [NotNull] public FileSystemPath Location { get; }
+    /// <summary>What the file shows, e.g. "t." and a type's full name.</summary>
+    [NotNull] public string Moniker { get; }
 
     /// <summary>True when the assembly's file changed after the entry was written.</summary>
     public bool Expired

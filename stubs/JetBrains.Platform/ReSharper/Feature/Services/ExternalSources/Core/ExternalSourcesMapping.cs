@@ -8,8 +8,11 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
   {
     public ExternalSourcesMapping([NotNull] IAssembly assembly) { Assembly = assembly; }
 
-    public ExternalSourcesMapping([NotNull] IAssembly assembly, [NotNull] JetBrains.Util.FileSystemPath file, [NotNull] IExternalSourcesProvider provider, bool isTransient) : this(assembly) { }
+    public ExternalSourcesMapping([NotNull] IAssembly assembly, [NotNull] JetBrains.Util.FileSystemPath file, [NotNull] IExternalSourcesProvider provider, bool isTransient) : this(assembly) { Provider = provider; }
 
     [NotNull] public IAssembly Assembly { get; }
+
+    /// <summary>The provider that made the tie; null where none is named.</summary>
+    [CanBeNull] public IExternalSourcesProvider Provider { get; }
   }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.ProjectModel;
+using JetBrains.Util;
 
 namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
 {
@@ -16,7 +17,9 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
       myProviders = providers;
     }
 
-    public ExternalSourcesMapping GetMapping(IProjectFile projectFile)
-      => myProviders.Select(provider => provider.MapFileToAssembly(projectFile.Location)).FirstOrDefault(mapping => mapping != null);
+    public ExternalSourcesMapping GetMapping(IProjectFile projectFile) => TryGetMapping(projectFile.Location);
+
+    public ExternalSourcesMapping TryGetMapping(FileSystemPath file)
+      => myProviders.Select(provider => provider.MapFileToAssembly(file)).FirstOrDefault(mapping => mapping != null);
   }
 }

@@ -6,6 +6,8 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
 {
   public interface IExternalSourcesProvider
   {
+    [NotNull] string PresentableShortName { get; }
+
     [CanBeNull] ExternalSourcesMapping MapFileToAssembly([NotNull] FileSystemPath file);
   }
 }

@@ -9,7 +9,7 @@ using JetBrains.ProjectModel.Model2.Transaction;
 
 namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core.Impl
 {
-  public class NavigationDecompilationCache : DecompilationCache
+  public class NavigationDecompilationCache : DecompilationCache, INavigationDecompilationCache
   {
     public NavigationDecompilationCache([NotNull] ISolution solution, [NotNull] InfoFileContentGenerationService infoFileContentGenerationService,
       [NotNull] AssemblyCollection assemblyCollection, [NotNull] DocumentManager documentManager, [NotNull] DocumentManagerOperations documentOperations,
