@@ -2,12 +2,15 @@ using System.Windows;
 using System.Windows.Controls;
 using JetBrains.Annotations;
 using JetBrains.Application;
-using JetBrains.Application.Env.RunsProducts;
+using JetBrains.Application.Environment.RunsProducts;
+using JetBrains.Application.Env.Components;
 using JetBrains.Application.PluginSupport;
 using JetBrains.DataFlow;
 using JetBrains.UI.About;
 using JetBrains.UI.Application;
-using JetBrains.UI.CommonControls.Fonts;
+using JetBrains.Application.UI.Components;
+using JetBrains.Application.StdApplicationUI.About;
+using JetBrains.UI.Components.Fonts;
 
 namespace JetBrains.DotPeek.About
 {

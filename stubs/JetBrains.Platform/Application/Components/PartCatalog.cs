@@ -48,7 +48,7 @@ namespace JetBrains.Application.Components
               myZoneRequirements[type.Namespace ?? ""] = zones = new List<Type>();
             zones.AddRange(RequiredZones(type));
           }
-          if (!type.IsAbstract && type.IsClass && HasAttribute(type, typeof(PartAttribute)))
+          if (!type.IsAbstract && type.IsClass && GetPartAttribute(type) != null)
             myTypes.Add(type);
           if (!type.IsAbstract && type.IsClass && !type.ContainsGenericParameters)
             myClasses.Add(type);
@@ -67,7 +67,9 @@ namespace JetBrains.Application.Components
     [CanBeNull]
     public static PartAttribute GetPartAttribute([NotNull] Type type)
     {
-      try { return type.GetCustomAttributes(typeof(PartAttribute), false).OfType<PartAttribute>().FirstOrDefault(); }
+      // A class of the program that derives from a platform part without a part attribute of its own takes the part's.
+      try { return type.GetCustomAttributes(typeof(PartAttribute), false).OfType<PartAttribute>().FirstOrDefault()
+                   ?? (!type.IsAbstract && type.BaseType != null && type.BaseType.Assembly != type.Assembly ? GetPartAttribute(type.BaseType) : null); }
       catch (Exception) { return null; }
     }
 

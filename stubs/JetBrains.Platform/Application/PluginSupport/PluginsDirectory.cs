@@ -1,6 +1,7 @@
 // Stand-in for the platform's folder of installed plug-ins.
 namespace JetBrains.Application.PluginSupport
 {
+  [ShellComponent]
   public class PluginsDirectory
   {
   }

@@ -1,0 +1,7 @@
+// Stand-in for the platform's editions of a product.
+namespace JetBrains.UI.About
+{
+  public enum ProductEdition
+  {
+  }
+}
