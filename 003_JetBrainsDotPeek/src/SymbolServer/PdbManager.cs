@@ -21,6 +21,7 @@ using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb.Cache;
 using JetBrains.DotPeek.ExplorerNodesModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Features.Browsing.AssemblyExplorer.ExplorerNodesModel.Nodes.ProjFileNodes;
+using JetBrains.ReSharper.ExternalSources.NuGet;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.Threading;
 using JetBrains.Util;
@@ -47,6 +48,7 @@ namespace JetBrains.DotPeek.SymbolServer
     private readonly IShellLocks myLocks;
     private readonly IPsiCaches myPsiCaches;
     private readonly InMemoryAssemblyPathCache myInMemoryAssemblyPathCache;
+    private readonly NuGetPackagesCacheStructure myNuGetPackagesCacheStructure;
 
     private readonly IGeneratedPdbCache myPdbCache;
 
@@ -73,7 +75,8 @@ namespace JetBrains.DotPeek.SymbolServer
                       IShellLocks locks,
                       IPsiCaches psiCaches,
                       ISettingsStore settingsStore,
-                      InMemoryAssemblyPathCache inMemoryAssemblyPathCache)
+                      InMemoryAssemblyPathCache inMemoryAssemblyPathCache,
+                      NuGetPackagesCacheStructure nuGetPackagesCacheStructure)
     {
       myPdbGenerationManager = pdbGenerationManager;
       myGenerationManager = generationManager;
@@ -86,6 +89,7 @@ namespace JetBrains.DotPeek.SymbolServer
       myLocks = locks;
       myPsiCaches = psiCaches;
       myInMemoryAssemblyPathCache = inMemoryAssemblyPathCache;
+      myNuGetPackagesCacheStructure = nuGetPackagesCacheStructure;
       Lifetime = lifetime;
 
       // Live binding, so a changed filter applies to the next request without restarting.
@@ -305,6 +309,16 @@ namespace JetBrains.DotPeek.SymbolServer
             var path = gacAssemblyFileNames.First();
 
             ShowInfoItem(string.Format("Pdb has not been generated because assembly {0} with pdb signature {1} is located in GAC", assemblyName, pdbSignature), path);
+            return null;
+          }
+          break;
+        }
+        case SymbolServerAssemblyFilter.ExceptNuGetCache:
+        {
+          var path = allAssemblies.FirstOrDefault(p => myNuGetPackagesCacheStructure.CacheFolder.IsPrefixOf(p));
+          if (path != null)
+          {
+            ShowInfoItem(string.Format("Pdb has not been generated because assembly {0} with pdb signature {1} is located in NuGet packages cache", assemblyName, pdbSignature), path);
             return null;
           }
           break;

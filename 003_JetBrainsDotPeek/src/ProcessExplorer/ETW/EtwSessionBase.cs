@@ -98,7 +98,8 @@ namespace JetBrains.DotPeek.ProcessExplorer.ETW
         try
         {
           this.myTraceHandle = Advapi32Dll.OpenTraceW(buffer);
-          EtwSessionBase.ThrowIfError(Marshal.GetLastWin32Error());
+          if (this.myTraceHandle == -1) // INVALID_PROCESSTRACE_HANDLE
+            EtwSessionBase.ThrowIfError(Marshal.GetLastWin32Error());
         }
         finally
         {

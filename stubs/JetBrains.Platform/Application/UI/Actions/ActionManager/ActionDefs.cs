@@ -24,10 +24,11 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     [NotNull] public ActionDef GetActionDef<T>() where T : IAction => GetOrAdd(typeof(T));
 
+    /// <summary>A group is also found by its id without the "ActionGroup" ending (a tree's context menu "AssemblyExplorerContextMenu").</summary>
     [CanBeNull]
     public ActionDef TryGetActionDefById([NotNull] string actionId)
     {
-      lock (myDefs) return myDefs.Values.FirstOrDefault(d => d.ActionId == actionId);
+      lock (myDefs) return myDefs.Values.FirstOrDefault(d => d.ActionId == actionId) ?? myDefs.Values.FirstOrDefault(d => d.ActionId == actionId + "ActionGroup");
     }
 
     [NotNull]
