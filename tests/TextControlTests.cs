@@ -6,7 +6,9 @@ using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
 using JetBrains.Application.Environment;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
+using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DataFlow;
 using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
@@ -17,6 +19,7 @@ using JetBrains.Standalone.Ide.Syntax;
 using JetBrains.Standalone.Ide.Syntax.LanguageHighlighting;
 using JetBrains.Standalone.TextControl;
 using JetBrains.Standalone.TextControl.Services.Syntax;
+using JetBrains.Standalone.TextControl.TextControl;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.Util;
@@ -153,6 +156,43 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
       Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, contextMenu);
       Assert.False(gotoLine);
+    }
+
+    private class NextWordAction : IExecutableAction
+    {
+      public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => true;
+      public void Execute(IDataContext context, DelegateExecute nextExecute) => throw new InvalidOperationException("replaced");
+    }
+
+    private class WordNextAction : IExecutableAction
+    {
+      public static int Executed;
+      public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => true;
+      public void Execute(IDataContext context, DelegateExecute nextExecute) => Executed++;
+    }
+
+    /// <summary>The creator chains Next Word to the editor's word move: the base action then runs the chained one.</summary>
+    [Fact]
+    public void ChainedActionRunsInPlaceOfTheBaseAction()
+    {
+      var executed = false;
+      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "ChainedAction", () =>
+      {
+        try
+        {
+          var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
+          var chained = typeof(SyntaxEditorTextControlCreator).GetNestedType("ChainedActionHandler", System.Reflection.BindingFlags.NonPublic);
+          var baseDef = actions.Defs.GetActionDef<NextWordAction>();
+          actions.Handlers.AddHandler(Lifetime.Eternal, baseDef, (IExecutableAction) Activator.CreateInstance(chained, actions.Defs.GetActionDef<WordNextAction>(), actions));
+          executed = actions.ExecuteActionIfAvailable(baseDef, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
+        }
+        finally
+        {
+          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
+        }
+      }));
+      Assert.True(executed);
+      Assert.Equal(1, WordNextAction.Executed);
     }
 
     [Fact]

@@ -411,8 +411,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
 
     public bool IsReadOnly
     {
-      // Always false here, whatever the scheme's ReadOnly flag is.
-      get { return false; }
+      get { return SyntaxEditor.Document.IsReadOnly; }
     }
 
     public TextControlScheme Scheme

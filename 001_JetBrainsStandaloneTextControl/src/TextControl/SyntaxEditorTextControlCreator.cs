@@ -376,12 +376,9 @@ namespace JetBrains.Standalone.TextControl.TextControl
         myActionManager = actionManager;
       }
 
-      /// <summary>
-      /// This always returns false, and nextUpdate is never invoked.
-      /// </summary>
       public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate)
       {
-        return false;
+        return true;
       }
 
       public void Execute(IDataContext context, DelegateExecute nextExecute)
