@@ -51,6 +51,9 @@ namespace JetBrains.Threading
       else myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
     }
 
+    /// <summary>Runs the action under the guard later on the main thread.</summary>
+    public void Queue(string name, Action action) => myLocks.Queue(Lifetime.Eternal, name, () => Execute(name, action));
+
     public void ExecuteOrQueueEx(string name, Action action) => ExecuteOrQueue(name, action);
 
     /// <summary>Runs the action when on the main thread and not already inside the guard; false when it did not run.</summary>

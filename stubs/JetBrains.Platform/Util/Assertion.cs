@@ -7,5 +7,7 @@ namespace JetBrains.Util
   public static class Assertion
   {
     public static void Fail([NotNull] string message) => Logger.LogError("Assertion failed: " + message);
+
+    public static void Fail([NotNull] string format, params object[] args) => Fail(string.Format(format, args));
   }
 }
