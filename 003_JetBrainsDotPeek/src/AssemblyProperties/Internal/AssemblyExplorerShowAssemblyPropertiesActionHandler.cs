@@ -6,13 +6,16 @@
  */
 using System.Collections.Generic;
 using System.Linq;
+using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
-using JetBrains.Application.UI.TreeBrowser;
-using JetBrains.Application.UI.TreeModels;
+using JetBrains.IDE.TreeBrowser;
+using JetBrains.TreeModels;
 using JetBrains.DocumentModel;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.Metadata.Reader.API;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Feature.Services.AssemblyExplorer;
 using JetBrains.ReSharper.Resources.Shell;
@@ -61,7 +64,7 @@ namespace JetBrains.DotPeek.AssemblyProperties.Internal
       using (ReadLockCookie.Create())
       {
         foreach (var file in files)
-          assemblyPropertiesManager.OpenAssemblyProperties(file);
+          assemblyPropertiesManager.OpenAssemblyProperties(file.ToAssemblyLocation());
       }
     }
 
