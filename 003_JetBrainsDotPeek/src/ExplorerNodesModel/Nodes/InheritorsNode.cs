@@ -5,30 +5,11 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
   /// <summary>
   /// The group of the inheritors of the type of its parent node.
   /// </summary>
-  public sealed class InheritorsNode : ExplorerNode, IRecursionCauseNode
+  public sealed class InheritorsNode : RelatedTypesNode
   {
-    private readonly IDeclaredElementEnvoy myEnvoy;
-
     public InheritorsNode(IDeclaredElementEnvoy envoy, IAssemblyExplorerModel model, DeclaredElementNode parent)
-      : base(model, parent)
+      : base(envoy, model, parent)
     {
-      myEnvoy = envoy;
-    }
-
-    public new DeclaredElementNode Parent
-    {
-      get { return (DeclaredElementNode) base.Parent; }
-    }
-
-    public override bool Equals(object obj)
-    {
-      var other = obj as InheritorsNode;
-      return other != null && Equals(myEnvoy, other.myEnvoy) && Equals(other.Parent, Parent);
-    }
-
-    public override int GetHashCode()
-    {
-      return myEnvoy.GetHashCode();
     }
   }
 }

@@ -7,30 +7,11 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes.PersistentNodes
   /// <summary>
   /// An assembly file that the user put in the tree; saved with the tree.
   /// </summary>
-  public sealed class PersistentAssemblyFileNode : UnloadablePersistentExplorerNode, IAssemblyFileNode
+  public sealed class PersistentAssemblyFileNode : PersistentFileSystemNode, IAssemblyFileNode
   {
-    private readonly FileSystemPath myPath;
-
     public PersistentAssemblyFileNode(Lifetime lifetime, FileSystemPath path, IAssemblyExplorerModel model, IPersistentNode parent, bool loaded)
-      : base(lifetime, model, parent, loaded)
+      : base(lifetime, path, model, parent, loaded)
     {
-      myPath = path;
-    }
-
-    public FileSystemPath Path
-    {
-      get { return myPath; }
-    }
-
-    public override bool Equals(object obj)
-    {
-      var other = obj as PersistentAssemblyFileNode;
-      return other != null && myPath == other.myPath && Equals(other.Parent, Parent);
-    }
-
-    public override int GetHashCode()
-    {
-      return myPath.GetHashCode();
     }
   }
 }
