@@ -4,8 +4,8 @@ using JetBrains.Util;
 namespace JetBrains.DotPeek.ExplorerNodesModel.Nodes
 {
   /// <summary>
-  /// A file or folder found in a folder of the tree; it is not saved, the folder is. Two are one node when they are
-  /// of one kind, with one path under one parent.
+  /// A file, folder or archive found below a saved node of the tree; it is not saved itself. Two are one node when
+  /// they are of one kind, with one path under one parent.
   /// </summary>
   public abstract class FileSystemNode : ExplorerNode, IFileSystemPathNode
   {
