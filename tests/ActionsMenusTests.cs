@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using JetBrains.Application.Environment;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
-using JetBrains.DataFlow;
 using JetBrains.DotPeek.Actions;
 using JetBrains.ReSharper.Feature.Services.Menu;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Providers;
@@ -24,18 +22,14 @@ namespace JetBrains.DotPeek.Tests
     public void SaveAsFollowsOpenContainingFolderInTheTabMenuAndShowsOnlyForAFile()
     {
       List<Type> tabMenu = null, toolbar = null, inserted = null;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        try
-        {
-          var defs = shell.GetComponent<IActionManager>().Defs;
-          tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionType).ToList();
-          toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
-          inserted = defs.GetActionDef<InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup>().Children.Select(c => c.ActionType).ToList();
-        }
-        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-      }));
+        var defs = shell.GetComponent<IActionManager>().Defs;
+        tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionType).ToList();
+        toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
+        inserted = defs.GetActionDef<InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup>().Children.Select(c => c.ActionType).ToList();
+      });
       Assert.Contains(typeof(OpenContainingFolderActionHandler), tabMenu);
       // Save As (in the inserting group, whose items show in place) and Delete Decompiled File both stand right after the anchor.
       var anchor = tabMenu.IndexOf(typeof(OpenContainingFolderActionHandler));
@@ -63,19 +57,15 @@ namespace JetBrains.DotPeek.Tests
     {
       List<Type> menu = null, file = null, editorMenu = null;
       string mainMenuId = null;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        try
-        {
-          var defs = shell.GetComponent<IActionManager>().Defs;
-          mainMenuId = shell.GetComponent<DotPeekApplicationTrait>().MainMenuActionID;
-          menu = defs.GetActionDef<DotPeekMainMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
-          file = defs.GetActionDef<DotPeekFileActionGroup>().Children.Select(c => c.ActionType).ToList();
-          editorMenu = defs.GetActionDef<SyntaxEditorContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
-        }
-        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-      }));
+        var defs = shell.GetComponent<IActionManager>().Defs;
+        mainMenuId = shell.GetComponent<DotPeekApplicationTrait>().MainMenuActionID;
+        menu = defs.GetActionDef<DotPeekMainMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+        file = defs.GetActionDef<DotPeekFileActionGroup>().Children.Select(c => c.ActionType).ToList();
+        editorMenu = defs.GetActionDef<SyntaxEditorContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+      });
       Assert.Equal("DotPeekMainMenuActionGroup", mainMenuId);
       Assert.Equal(new[]
       {
@@ -92,18 +82,14 @@ namespace JetBrains.DotPeek.Tests
     public void GotoActionMatchesTheMenusActionsByName()
     {
       List<string> exit = null, symbolServer = null, introduction = null;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Goto action", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        try
-        {
-          var provider = shell.GetComponent<GotoActionProvider>();
-          exit = provider.FindMatches("exit").Select(m => m.Key.ActionId + ": " + m.Value).ToList();
-          symbolServer = provider.FindMatches("symbol server").Select(m => m.Key.ActionId).ToList();
-          introduction = provider.FindMatches("introduction").Select(m => m.Key.ActionId).ToList();
-        }
-        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-      }));
+        var provider = shell.GetComponent<GotoActionProvider>();
+        exit = provider.FindMatches("exit").Select(m => m.Key.ActionId + ": " + m.Value).ToList();
+        symbolServer = provider.FindMatches("symbol server").Select(m => m.Key.ActionId).ToList();
+        introduction = provider.FindMatches("introduction").Select(m => m.Key.ActionId).ToList();
+      });
       Assert.Equal(new[] { "ApplicationExit: Exit" }, exit);
       Assert.Equal(new[] { "SwitchSymbolServer", "ResetSymbolServerFirstStartSetting" }, symbolServer);
       Assert.Empty(introduction);

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using JetBrains.Application.Components;
-using JetBrains.Application.Environment;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
@@ -30,27 +29,10 @@ namespace JetBrains.DotPeek.Tests
     private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);
 
     /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open; then ends the host.</summary>
-    private static void InSolution(Action<ISolution> work)
+    internal static void InSolution(Action<ISolution> work)
     {
-      Exception failure = null;
-      ShellActionsTests.RunHost(locks =>
-      {
-        Action attempt = null;
-        attempt = () =>
-        {
-          var solution = Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
-          if (solution == null)
-          {
-            locks.Queue(Lifetime.Eternal, "Wait for the solution", attempt);
-            return;
-          }
-          try { work(solution); }
-          catch (Exception ex) { failure = ex; }
-          finally { Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-        };
-        locks.Queue(Lifetime.Eternal, "Test", attempt);
-      });
-      if (failure != null) throw new Exception("Failed in the host", failure);
+      Func<ISolution> solution = () => Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
+      ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null);
     }
 
     /// <summary>A tree with the given files added to its root, loaded.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using JetBrains.Application.Environment;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
@@ -141,13 +140,12 @@ namespace JetBrains.DotPeek.Tests
     public void DumpOfActionsAndShortcutsIsWrittenThroughTheActionManager()
     {
       var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Dump", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
         try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
         catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
-        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-      }));
+      });
       var files = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)).ToList();
       var dumps = files.Select(System.IO.File.ReadAllText).Where(t => t.StartsWith("Scheme: ")).ToList();
       files.ForEach(System.IO.File.Delete);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JetBrains.Application.Environment;
 using JetBrains.Application.UI.Actions.ActionManager;
-using JetBrains.DataFlow;
 using JetBrains.DotPeek.ProcessExplorer.Actions;
 using JetBrains.DotPeek.PropertiesWindow;
 using Xunit;
@@ -18,12 +16,11 @@ namespace JetBrains.DotPeek.Tests
     public void TheContextMenuEndsWithPropertiesOnce()
     {
       List<Type> menu = null;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "Menus", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        try { menu = shell.GetComponent<IActionManager>().Defs.GetActionDef<ProcessExplorerContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList(); }
-        finally { shell.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-      }));
+        menu = shell.GetComponent<IActionManager>().Defs.GetActionDef<ProcessExplorerContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+      });
       Assert.Equal(new[]
       {
         typeof(ProcessExplorerAssemblyAddActionHandler), typeof(ProcessExplorerLocateItemInFileExplorerActionHandler),

@@ -54,6 +54,32 @@ namespace JetBrains.DotPeek.Tests
 
     private static readonly object ourHostLock = new object();
 
+    /// <summary>
+    /// Runs the work on the main loop of the program's host, in this process, once <paramref name="ready"/> holds (asked
+    /// again on each turn of the loop until then), then ends the host; a failure of the work fails the caller.
+    /// </summary>
+    internal static void OnMainLoop(Action work, Func<bool> ready = null)
+    {
+      Exception failure = null;
+      RunHost(locks =>
+      {
+        Action attempt = null;
+        attempt = () =>
+        {
+          if (ready != null && !ready())
+          {
+            locks.Queue(Lifetime.Eternal, "Wait", attempt);
+            return;
+          }
+          try { work(); }
+          catch (Exception ex) { failure = ex; }
+          finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
+        };
+        locks.Queue(Lifetime.Eternal, "Test", attempt);
+      });
+      if (failure != null) throw new Exception("Failed in the host", failure);
+    }
+
     [Fact]
     public void ExitRequestsShutdownThroughTheActionManager()
     {

@@ -57,25 +57,11 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>Runs the work on the main loop of the program's host, in this process, with a node of the assembly in its open solution; then ends the host.</summary>
     private static void WithAssemblyNode(FileSystemPath path, Action<ISolution, AssemblyFileNode> work)
     {
-      Exception failure = null;
-      ShellActionsTests.RunHost(locks =>
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        Action attempt = null;
-        attempt = () =>
-        {
-          var solution = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
-          if (solution == null) { locks.Queue(Lifetime.Eternal, "Wait for the solution", attempt); return; }
-          try
-          {
-            using (solution.GetComponent<AssemblyCollection>().AddRef(path, "Test"))
-              work(solution, new AssemblyFileNode(path, new AssemblyExplorerModel(solution.GetLifetime(), solution), null));
-          }
-          catch (Exception ex) { failure = ex; }
-          finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
-        };
-        locks.Queue(Lifetime.Eternal, "Test", attempt);
+        using (solution.GetComponent<AssemblyCollection>().AddRef(path, "Test"))
+          work(solution, new AssemblyFileNode(path, new AssemblyExplorerModel(solution.GetLifetime(), solution), null));
       });
-      if (failure != null) throw new Exception("Failed in the host", failure);
     }
 
     [Fact]

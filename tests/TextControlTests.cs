@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
-using JetBrains.Application.Environment;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.DataContext;
@@ -111,20 +110,13 @@ namespace JetBrains.DotPeek.Tests
     public void WordWrapToggleIsRegisteredAtStartAndFlipsTheSetting()
     {
       bool before = true, after = false, executed = false;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "ToggleWordWrap", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        try
-        {
-          var settings = Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
-          before = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
-          executed = Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ToggleWordWrap");
-          after = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
-        }
-        finally
-        {
-          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
-        }
-      }));
+        var settings = Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+        before = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
+        executed = Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ToggleWordWrap");
+        after = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
+      });
       Assert.True(executed);
       Assert.False(before);
       Assert.True(after);
@@ -139,20 +131,13 @@ namespace JetBrains.DotPeek.Tests
     {
       string[] outlining = null, contextMenu = null;
       var gotoLine = true;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "TextControlActions", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        try
-        {
-          var actions = Shell.Instance.GetComponent<IActionManager>();
-          outlining = actions.Defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
-          contextMenu = actions.Defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
-          gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
-        }
-        finally
-        {
-          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
-        }
-      }));
+        var actions = Shell.Instance.GetComponent<IActionManager>();
+        outlining = actions.Defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
+        contextMenu = actions.Defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
+        gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
+      });
       Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
       Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, contextMenu);
       Assert.False(gotoLine);
@@ -176,21 +161,14 @@ namespace JetBrains.DotPeek.Tests
     public void ChainedActionRunsInPlaceOfTheBaseAction()
     {
       var executed = false;
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "ChainedAction", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        try
-        {
-          var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
-          var chained = typeof(SyntaxEditorTextControlCreator).GetNestedType("ChainedActionHandler", System.Reflection.BindingFlags.NonPublic);
-          var baseDef = actions.Defs.GetActionDef<NextWordAction>();
-          actions.Handlers.AddHandler(Lifetime.Eternal, baseDef, (IExecutableAction) Activator.CreateInstance(chained, actions.Defs.GetActionDef<WordNextAction>(), actions));
-          executed = actions.ExecuteActionIfAvailable(baseDef, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
-        }
-        finally
-        {
-          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
-        }
-      }));
+        var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
+        var chained = typeof(SyntaxEditorTextControlCreator).GetNestedType("ChainedActionHandler", System.Reflection.BindingFlags.NonPublic);
+        var baseDef = actions.Defs.GetActionDef<NextWordAction>();
+        actions.Handlers.AddHandler(Lifetime.Eternal, baseDef, (IExecutableAction) Activator.CreateInstance(chained, actions.Defs.GetActionDef<WordNextAction>(), actions));
+        executed = actions.ExecuteActionIfAvailable(baseDef, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
+      });
       Assert.True(executed);
       Assert.Equal(1, WordNextAction.Executed);
     }
@@ -202,25 +180,18 @@ namespace JetBrains.DotPeek.Tests
       object provider = null, outliner = null;
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
       File.WriteAllText(path, "namespace A { }");
-      ShellActionsTests.RunHost(locks => locks.Queue(Lifetime.Eternal, "GetLanguage", () =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        try
-        {
-          var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
-          solutions.OpenExistingSolution(FileSystemPath.Parse(Path.ChangeExtension(path, ".sln")));
-          var document = solutions.CurrentSolution.Value.GetComponent<DocumentManager>().GetOrCreateDocument(new ProjectFile(path, new CSharpProjectFileType()));
-          var languages = Shell.Instance.GetComponent<ActiproSyntaxLanguageProvider>();
-          provider = languages;
-          var language = languages.GetLanguage(document);
-          key = language.Key;
-          outliner = language.GetService<IOutliner>();
-          commonKey = languages.GetLanguage(new DocumentImpl("text")).Key;
-        }
-        finally
-        {
-          Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
-        }
-      }));
+        var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
+        solutions.OpenExistingSolution(FileSystemPath.Parse(Path.ChangeExtension(path, ".sln")));
+        var document = solutions.CurrentSolution.Value.GetComponent<DocumentManager>().GetOrCreateDocument(new ProjectFile(path, new CSharpProjectFileType()));
+        var languages = Shell.Instance.GetComponent<ActiproSyntaxLanguageProvider>();
+        provider = languages;
+        var language = languages.GetLanguage(document);
+        key = language.Key;
+        outliner = language.GetService<IOutliner>();
+        commonKey = languages.GetLanguage(new DocumentImpl("text")).Key;
+      });
       Assert.IsType<ActiproSyntaxLanguageProviderIde>(provider);
       Assert.Equal("CSHARP", key);
       Assert.NotNull(outliner);
