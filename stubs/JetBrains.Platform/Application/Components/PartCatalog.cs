@@ -153,18 +153,12 @@ namespace JetBrains.Application.Components
       }
     }
 
-    /// <summary>
-    /// The part classes that the given container creates, in the active zones; a part whose subclass in another assembly is
-    /// a part too is left to the subclass (it takes the part's place), while a subclass in the same assembly is a part of its own.
-    /// </summary>
-    [NotNull]
-    public IEnumerable<Type> GetParts(PartScope scope)
-    {
-      var parts = AllParts(scope);
-      return parts.Where(t => !parts.Any(other => IsSubclass(other, t) && other.Assembly != t.Assembly));
-    }
-
     private List<Type> AllParts(PartScope scope) => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
+
+    /// <summary>The part's subclass in another assembly that is a part too and takes its place; null when there is none.</summary>
+    [CanBeNull]
+    private static Type ReplacingSubclass([NotNull] Type part, [NotNull] List<Type> parts)
+      => parts.FirstOrDefault(other => IsSubclass(other, part) && other.Assembly != part.Assembly);
 
     private static bool IsSubclass(Type type, Type baseType)
     {
@@ -201,15 +195,20 @@ namespace JetBrains.Application.Components
     public IEnumerable<Type> GetPartsWith(Type attributeType)
       => myTypes.Where(t => attributeType.IsInstanceOfType(GetPartAttribute(t)) && IsInActiveZones(t));
 
-    /// <summary>Registers the parts of the scope with the container; demand ones are created when first asked for.</summary>
+    /// <summary>
+    /// Registers the parts of the scope, in the active zones, with the container; demand ones are created when first asked for.
+    /// A part whose subclass in another assembly is a part too is left to the subclass (it takes the part's place), while a
+    /// subclass in the same assembly is a part of its own.
+    /// </summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)
     {
-      foreach (var type in GetParts(scope))
+      var parts = AllParts(scope);
+      var replacing = parts.ToDictionary(type => type, type => ReplacingSubclass(type, parts));
+      foreach (var type in parts.Where(type => replacing[type] == null))
         container.Register(type, GetPartAttribute(type).Instantiation.IsOnDemand());
       // A part left to its subclass stands in for it where the subclass can't be made for want of WPF (so under Mono).
-      var all = AllParts(scope);
-      foreach (var type in all.Except(GetParts(scope)))
-        container.RegisterStandIn(type, all.First(other => IsSubclass(other, type) && other.Assembly != type.Assembly));
+      foreach (var type in parts.Where(type => replacing[type] != null))
+        container.RegisterStandIn(type, replacing[type]);
     }
   }
 }
