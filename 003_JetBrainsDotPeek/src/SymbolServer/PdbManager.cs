@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using JetBrains.Annotations;
@@ -12,6 +13,7 @@ using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Debug.Pdb;
+using JetBrains.Metadata.Utils.PE.Directories;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
@@ -164,6 +166,26 @@ namespace JetBrains.DotPeek.SymbolServer
       {
         action(pdbPath);
       }
+    }
+
+    /// <summary>
+    /// As above, with the kind of the pdb file: a file found gets startAction with its kind first,
+    /// then pdbPathAction gets the path (null or missing when nothing is found) and the same kind.
+    /// </summary>
+    public void TryGetPdb(string assemblyName, string pdbSignature, Action<DebugInfoType> startAction, Action<FileSystemPath, DebugInfoType> pdbPathAction)
+    {
+      TryGetPdb(assemblyName, pdbSignature, pdbPath =>
+      {
+        var debugInfoType = DebugInfoType.Codeview40;
+        if (pdbPath != null && !pdbPath.IsEmpty && pdbPath.ExistsFile)
+        {
+          // A portable pdb starts with the metadata signature "BSJB", a Windows pdb with the MSF header.
+          if (pdbPath.ReadStream(stream => new BinaryReader(stream).ReadInt32() == 0x424A5342))
+            debugInfoType = DebugInfoType.Codeview50;
+          startAction(debugInfoType);
+        }
+        pdbPathAction(pdbPath, debugInfoType);
+      });
     }
 
     private void ShowDoneItem(string infoMessage, FileSystemPath pdbPath)

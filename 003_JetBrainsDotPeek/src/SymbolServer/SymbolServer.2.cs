@@ -4,9 +4,12 @@ using System.Text;
 using System.Threading;
 using JetBrains.Annotations;
 using JetBrains.Application.Threading.Tasks;
-using JetBrains.DataFlow;
+using JetBrains.Application.UI.License;
+using JetBrains.Diagnostics;
+using JetBrains.Lifetimes;
 using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.Metadata.Utils.PE.Directories;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.SymbolServer;
 using JetBrains.Symbols.SymbolsCache;
 using JetBrains.Util;
 
@@ -16,12 +19,9 @@ namespace JetBrains.DotPeek.SymbolServer
   {
     [NotNull] private readonly Lifetime myLifetime;
     [NotNull] private readonly ILogger myLogger;
-#if SYMBOL_SERVER_2_COPIES // repeated in SymbolServer.cs, which is built
     [NotNull] private readonly PdbManager myPdbManager;
     [NotNull] private readonly ITaskHost myTaskHost;
-#endif
 
-#if SYMBOL_SERVER_2_COPIES // repeated in SymbolServer.cs, which is built
     /// <summary>
     /// Cleared by ListenerStop; the Listen thread is started only after this is set to true.
     /// </summary>
@@ -35,7 +35,6 @@ namespace JetBrains.DotPeek.SymbolServer
     {
       return HttpListener.IsSupported;
     }
-#endif
 
     public SymbolServer(Lifetime lifetime, ILogger logger, ushort port, [NotNull] PdbManager pdbManager, [NotNull] ITaskHost taskHost)
     {
@@ -110,7 +109,6 @@ namespace JetBrains.DotPeek.SymbolServer
       return SymbolsCacheStructureUtil.TryExtractPdbNameAndSignature(FileSystemPath.TryParse(request), out pdb);
     }
 
-#if SYMBOL_SERVER_2_COPIES // repeated in SymbolServer.cs, which is built
     /// <summary>
     /// Writes a fixed header for the requested debug info type and leaves the response open;
     /// FinishHandlePdbRequest must follow to send the rest and close it.
@@ -193,7 +191,6 @@ namespace JetBrains.DotPeek.SymbolServer
         myLogger.LogException(exc);
       }
     }
-#endif
 
     private void HandleMissingAssemblyRequest([NotNull]HttpListenerContext context, [NotNull]PdbNameAndSignature pdb)
     {
@@ -201,7 +198,6 @@ namespace JetBrains.DotPeek.SymbolServer
                                    " and signature " + pdb.Signature + " is not found");
     }
 
-#if SYMBOL_SERVER_2_COPIES // repeated in SymbolServer.cs, which is built
     /// <summary>
     /// Each known but unsupported file name gets its own 404 message; everything else is logged as
     /// an error.
@@ -262,14 +258,11 @@ namespace JetBrains.DotPeek.SymbolServer
 
       myLogger.Verbose(error ? "Error: " + message : message);
     }
-#endif
 
-#if SYMBOL_SERVER_2_COPIES // repeated in SymbolServer.cs, which is built
     private const string SecondDirectoryStructureFlag = "index2.txt";
     private const string PointerFile = "file.ptr";
     private const string ReferencesFile = "refs.ptr";
     private const string FaviconFile = "favicon.ico";
     [CanBeNull] private readonly HttpListener myListener;
-#endif
   }
 }

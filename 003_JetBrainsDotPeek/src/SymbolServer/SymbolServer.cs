@@ -1,7 +1,8 @@
 /*
  * Serves generated PDB files over HTTP to debuggers. A background thread accepts requests and
- * queues each one as a task. A path that names a PDB and signature goes to the PDB manager, whose
- * callback writes a header and then the file body, or sends a 404. Any other path gets a 404 whose text names the kind of file
+ * queues each one as a task. A path that names a PDB and signature goes to the PDB manager, which
+ * gets two callbacks: the first writes a header and leaves the response open, and the second
+ * writes the file body or sends a 404. Any other path gets a 404 whose text names the kind of file
  * that cannot be produced. Disposal stops the listener, which ends the accept loop.
  */
 using System;
@@ -9,12 +10,14 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Infra;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.Metadata.Utils.PE.Directories;
 using JetBrains.Symbols.SymbolsCache;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
+using JetBrains.Util.Threading.Tasks;
 
 namespace JetBrains.DotPeek.SymbolServer
 {
@@ -22,7 +25,7 @@ namespace JetBrains.DotPeek.SymbolServer
   /// myRunning is true only after the listener has started; myListener stays null when startup
   /// fails or HttpListener is unsupported.
   /// </summary>
-  public partial class SymbolServer : IDisposable
+  public class SymbolServer : IDisposable
   {
     private readonly PdbManager myPdbManager;
     private readonly ITaskHost myTaskHost;
@@ -128,19 +131,15 @@ namespace JetBrains.DotPeek.SymbolServer
       if (TryExtractPdbNameAndSignature(context.Request.Url.AbsolutePath, out pdbName, out pdbSignature))
       {
         myPdbManager.TryGetPdb(pdbName, pdbSignature, 
-          pdbPath =>
+          debugInfoType => StartHandlePdbRequest(context, debugInfoType),
+          (pdbPath, debugInfoType) =>
                               {
                                 // An empty or absent file means the PDB could not be produced for
                                 // this name and signature, so the debugger gets a 404 instead.
                                 if (pdbPath == null || pdbPath.IsEmpty || !pdbPath.ExistsFile)
                                   HandleMissingAssemblyRequest(context, pdbName, pdbSignature);
                                 else
-                                {
-                                  // The PDBs generated here are portable ones.
-                                  var debugInfoType = DebugInfoType.Codeview50;
-                                  StartHandlePdbRequest(context, debugInfoType);
                                   FinishHandlePdbRequest(context, pdbPath, debugInfoType);
-                                }
                               });
         return;
       }      
