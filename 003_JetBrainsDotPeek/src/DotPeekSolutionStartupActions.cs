@@ -137,9 +137,10 @@ namespace JetBrains.DotPeek
       if (commandLine.IsKeyDefined("clear"))
         assemblyExplorerModel.Root.Clear();
 
-      // Relative paths are joined to the working directory, and missing files are dropped without an
-      // error.
+      // Skip(1) drops the executable path. Relative paths are joined to the working directory, and
+      // missing files are dropped without an error.
       var assemblyPaths = commandLine.NonKeyedParameters
+        .Skip(1)
         .SelectNotNull(FileSystemPath.TryParse)
         .Select(workingDirectory.Combine)
         .Where(x => x.ExistsFile)

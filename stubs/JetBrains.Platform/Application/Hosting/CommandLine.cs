@@ -82,10 +82,10 @@ namespace JetBrains.Application.Hosting
 
     private static ProductCommandLine ourProcessCommandLine;
 
-    /// <summary>The command line of this process, less the program's own path; one per process, so that later parameters reach the host's.</summary>
+    /// <summary>The command line of this process, the program's own path its first parameter; one per process, so that later parameters reach the host's.</summary>
     [NotNull]
     public static ProductCommandLine FromProcess()
-      => ourProcessCommandLine ?? (ourProcessCommandLine = new ProductCommandLine(System.Environment.GetCommandLineArgs().Skip(1), FileSystemPath.Parse(System.Environment.CurrentDirectory)));
+      => ourProcessCommandLine ?? (ourProcessCommandLine = new ProductCommandLine(System.Environment.GetCommandLineArgs(), FileSystemPath.Parse(System.Environment.CurrentDirectory)));
 
     public FileSystemPath StartupDirectory { get; private set; }
 
