@@ -59,7 +59,7 @@ namespace JetBrains.Threading
 
     [NotNull] public JetDispatcherTaskScheduler GetTaskScheduler() => new JetDispatcherTaskScheduler(this);
 
-    /// <summary>A new thread with a dispatcher that runs its queue until the lifetime ends.</summary>
+    /// <summary>A new thread with a dispatcher that runs its queue until the lifetime ends; where WPF loads, through WPF's dispatcher.</summary>
     [NotNull]
     public static JetDispatcher CreateDispatcherThread([NotNull] Lifetime lifetime, [NotNull] string name)
     {
@@ -67,8 +67,7 @@ namespace JetBrains.Threading
       var thread = new Thread(() =>
       {
         ourCurrent = dispatcher;
-        foreach (var action in dispatcher.myQueue.GetConsumingEnumerable())
-          action();
+        DispatcherLoop.Run(dispatcher.myQueue);
       }) { Name = name, IsBackground = true };
       dispatcher = new JetDispatcher(thread);
       lifetime.AddAction(dispatcher.myQueue.CompleteAdding);
@@ -79,6 +78,11 @@ namespace JetBrains.Threading
     /// <summary>Runs the work queued for the calling thread's dispatcher for the given time.</summary>
     public static void Run(TimeSpan time)
     {
+      if (DispatcherLoop.WpfLoads)
+      {
+        DispatcherLoop.RunDispatcher(time);
+        return;
+      }
       var queue = CurrentDispatcher.myQueue;
       var until = DateTime.UtcNow + time;
       for (var left = time; left > TimeSpan.Zero; left = until - DateTime.UtcNow)

@@ -106,12 +106,11 @@ namespace JetBrains.Application.Threading
       if (!IsOnMainThread()) Logger.LogError("Not on the main thread: " + Thread.CurrentThread.Name);
     }
 
-    /// <summary>Makes the calling thread the main thread and runs the queue on it until <see cref="Stop"/>.</summary>
+    /// <summary>Makes the calling thread the main thread and runs the queue on it until <see cref="Stop"/>; where WPF loads, through its dispatcher.</summary>
     public void Run()
     {
       myMainThread = Thread.CurrentThread;
-      foreach (var action in myQueue.GetConsumingEnumerable())
-        action();
+      DispatcherLoop.Run(myQueue);
     }
 
     /// <summary>Runs what is queued now, on the calling thread; for a caller that has no loop of its own.</summary>
