@@ -21,7 +21,7 @@ namespace JetBrains.Standalone.TabWell.StdApplicationUI.Docking {
   /// saves it back after window activation or resizing.
   /// </summary>
   [ShellComponent]
-  public class ActiProLayoutManager {
+  public partial class ActiProLayoutManager {
     /// <summary>
     /// Saves are grouped, so a burst of changes within 500 ms produces a single write.
     /// </summary>
