@@ -1,6 +1,8 @@
 using System;
 using JetBrains.Application.Hosting;
+using JetBrains.DataFlow;
 using JetBrains.DotPeek.Utils;
+using JetBrains.ReSharper.Resources.Shell;
 using JetBrains.Standalone.TabWell.Shell.Host;
 using JetBrains.Util;
 
@@ -21,10 +23,21 @@ namespace JetBrains.DotPeek
         if (!singleInstance.IsFirstInstance && singleInstance.PassArgumentsToFirstInstance(args))
           return 0;
         var commandLine = ProductCommandLine.FromProcess();
-        singleInstance.ArgumentsReceived += (sender, e) => commandLine.AddParameters(e.Args, FileSystemPath.TryParse(e.WorkingDirectory));
+        singleInstance.ArgumentsReceived += (sender, e) => AddArguments(commandLine, e);
         singleInstance.ListenForArgumentsFromSuccessiveInstances();
         return LauncherTabWell.Main(0uL);
       }
+    }
+
+    /// <summary>
+    /// The arguments of a later instance join the command line on the host's main thread, where the Assembly Explorer
+    /// takes them into the opened tree as it does the first instance's; before the host runs, they join it at once.
+    /// </summary>
+    private static void AddArguments(ProductCommandLine commandLine, ArgumentsReceivedEventArgs e)
+    {
+      Action add = () => commandLine.AddParameters(e.Args, FileSystemPath.TryParse(e.WorkingDirectory));
+      if (Shell.HasInstance) Shell.Instance.Locks.QueueReadLock(Lifetime.Eternal, "ArgumentsFromSecondInstance", add);
+      else add();
     }
   }
 }
