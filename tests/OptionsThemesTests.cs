@@ -34,16 +34,7 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class OptionsThemesTests
   {
-    private static readonly SettingsStore ourStore = NewStore();
-
-    /// <summary>A store in a settings folder of its own: test runs of other processes share the user's.</summary>
-    private static SettingsStore NewStore()
-    {
-      var before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(ProgramRun.NewHome(), ".config"));
-      try { return new SettingsStore(new ProductSettingsLocation()); }
-      finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before); }
-    }
+    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
 
     /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
     private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
@@ -146,10 +137,12 @@ namespace JetBrains.DotPeek.Tests
         try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
         catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
       });
-      var files = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)).ToList();
-      var dumps = files.Select(System.IO.File.ReadAllText).Where(t => t.StartsWith("Scheme: ")).ToList();
-      files.ForEach(System.IO.File.Delete);
-      Assert.Contains(dumps, t => t.Contains("Actions without shortcuts: ") && t.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\""));
+      var dump = Assert.Single(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)));
+      var text = System.IO.File.ReadAllText(dump);
+      System.IO.File.Delete(dump);
+      Assert.StartsWith("Scheme: ", text);
+      Assert.Contains("Actions without shortcuts: ", text);
+      Assert.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\"", text);
     }
 
     private class ThemeFlags : IColorThemeManager

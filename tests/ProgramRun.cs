@@ -37,7 +37,7 @@ namespace JetBrains.DotPeek.Tests
 
     public string Home { get; }
 
-    public static string NewHome() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dp-test-" + Guid.NewGuid().ToString("N"))).FullName;
+    public static string NewHome() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dp-" + Path.GetRandomFileName())).FullName;
 
     /// <summary>The user's non-roaming settings folder of the program under this home.</summary>
     public string SettingsFolder => Path.Combine(Home, ".local", "share", "JetBrains", "JetBrains.DotPeek");

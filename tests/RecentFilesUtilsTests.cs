@@ -94,22 +94,16 @@ namespace JetBrains.DotPeek.Tests
     [Fact]
     public void ProgramDefaultLayersAreTheStoresDefaults()
     {
-      var before = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(ProgramRun.NewHome(), ".config"));
-      try
+      var schema = new SettingsSchema();
+      var store = new SettingsStore(Lifetime.Eternal, new ProductSettingsLocation(), new IHaveDefaultSettingsStream[]
       {
-        var schema = new SettingsSchema();
-        var store = new SettingsStore(Lifetime.Eternal, new ProductSettingsLocation(), new IHaveDefaultSettingsStream[]
-        {
-          new DotPeekDefaultSettings.ExternalSources(schema, Logger.Interface), new DotPeekDefaultSettings.SpeedUpValueAnalysis(schema, Logger.Interface),
-          new DotPeekDefaultSettings.VsIcons(schema, Logger.Interface)
-        });
-        Assert.True(store.GetValue((DecompilerSettings s) => s.DecompilerLegalNoticeAccepted));
-        Assert.Equal(ExternalSourcesNavigationMode.MetadataThenDecompiler, store.GetValue((ExternalSourcesSettings s) => s.NavigationMode));
-        Assert.Equal(ValueAnalysisMode.OFF, store.GetValue(HighlightingSettingsAccessor.ValueAnalysisMode));
-        Assert.True(store.GetValue((UserInterfaceSettings s) => s.UseVsIcons));
-      }
-      finally { Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", before); }
+        new DotPeekDefaultSettings.ExternalSources(schema, Logger.Interface), new DotPeekDefaultSettings.SpeedUpValueAnalysis(schema, Logger.Interface),
+        new DotPeekDefaultSettings.VsIcons(schema, Logger.Interface)
+      });
+      Assert.True(store.GetValue((DecompilerSettings s) => s.DecompilerLegalNoticeAccepted));
+      Assert.Equal(ExternalSourcesNavigationMode.MetadataThenDecompiler, store.GetValue((ExternalSourcesSettings s) => s.NavigationMode));
+      Assert.Equal(ValueAnalysisMode.OFF, store.GetValue(HighlightingSettingsAccessor.ValueAnalysisMode));
+      Assert.True(store.GetValue((UserInterfaceSettings s) => s.UseVsIcons));
     }
 
     [Fact]

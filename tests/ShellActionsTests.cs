@@ -28,27 +28,34 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class ShellActionsTests
   {
-    static ShellActionsTests()
-    {
-      var home = ProgramRun.NewHome();
-      Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, ".local", "share"));
-      Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
-    }
-
-    /// <summary>Runs the host on a thread of its own, runs the work on its main loop, and waits for the host to end.</summary>
+    /// <summary>
+    /// Runs the host on a thread of its own, with settings folders of its own (what a test sets is not left for the next),
+    /// runs the work on its main loop, and waits for the host to end.
+    /// </summary>
     internal static Execution RunHost(Action<ShellLocks> work)
     {
       // One host at a time: the running one is the process's Engine.Current.
       lock (ourHostLock)
       {
-        Execution execution = null;
-        var engine = new Engine(new IJetHostMixin[0]);
-        var thread = new Thread(() => execution = engine.CreateAndRun());
-        thread.Start();
-        while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
-        work(engine.ShellContainer.GetComponent<ShellLocks>());
-        Assert.True(thread.Join(60000), "the host did not end");
-        return execution;
+        var folders = new[] { "XDG_CONFIG_HOME", "XDG_DATA_HOME" };
+        var before = Array.ConvertAll(folders, Environment.GetEnvironmentVariable);
+        var home = ProgramRun.NewHome();
+        foreach (var folder in folders) Environment.SetEnvironmentVariable(folder, Path.Combine(home, folder));
+        try
+        {
+          Execution execution = null;
+          var engine = new Engine(new IJetHostMixin[0]);
+          var thread = new Thread(() => execution = engine.CreateAndRun());
+          thread.Start();
+          while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
+          work(engine.ShellContainer.GetComponent<ShellLocks>());
+          Assert.True(thread.Join(60000), "the host did not end");
+          return execution;
+        }
+        finally
+        {
+          for (var i = 0; i < folders.Length; i++) Environment.SetEnvironmentVariable(folders[i], before[i]);
+        }
       }
     }
 
@@ -104,12 +111,20 @@ namespace JetBrains.DotPeek.Tests
         return (bool) type.GetMethod("IsLicenseAccepted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gate, null);
       };
       var store = new SettingsStore(new ProductSettingsLocation());
-      Assert.False(accepted());
-      store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
-      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
-      Assert.False(accepted());
-      store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
-      Assert.True(accepted());
+      try
+      {
+        Assert.False(accepted());
+        store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
+        store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
+        Assert.False(accepted());
+        store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
+        Assert.True(accepted());
+      }
+      finally
+      {
+        store.ResetValue((DotPeekLicenseAgreementSettings s) => s.Accepted);
+        store.ResetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion);
+      }
     }
 
     /// <summary>A document tab of a decompiled file, as the data context of an action run from it.</summary>
