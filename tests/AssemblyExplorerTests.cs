@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using JetBrains.Application.Components;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.CommonControls;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
@@ -136,6 +137,18 @@ namespace JetBrains.DotPeek.Tests
         var treeModel = new AssemblyExplorerTreeModel(solution, model);
         var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, treeModel).Single();
         Assert.Equal(member, ((DeclaredElementNode) located.DataValue).Envoy.GetValidDeclaredElement());
+
+        // Captions as the panel asks them of the program's presenter (by tree node) and by value.
+        var presenter = new AssemblyExplorerPresenter();
+        Func<object, string> caption = value =>
+        {
+          var item = new PresentableItem();
+          presenter.UpdateItem(value, located, item, null);
+          return item.RichText?.Text;
+        };
+        Assert.Equal("ResetVisibleAssemblies()", caption(located));
+        Assert.Equal("AssemblyExplorerManager", caption(type));
+        Assert.Equal("JetBrains.DotPeek.AssemblyExplorer", caption(ns));
       });
     }
 

@@ -1,8 +1,12 @@
-// Stand-in for the platform's presenter of tree browser nodes: the presenter registered last for the value's type presents it.
+// Stand-in for the platform's presenter of tree browser nodes: the presenter registered last for the value's type presents it;
+// what none gives a caption is presented by the node's value, and a declared element by its name.
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using JetBrains.CommonControls;
+using JetBrains.ReSharper.Feature.Services.Occurences.Presentation;
+using JetBrains.ReSharper.Feature.Services.Util;
+using JetBrains.ReSharper.Psi;
 using JetBrains.TreeModels;
 using JetBrains.UI.TreeView;
 
@@ -33,8 +37,13 @@ namespace JetBrains.ReSharper.Features.Shared.TreePsiBrowser
         if (myPresenters[i].Key.IsInstanceOfType(value))
         {
           myPresenters[i].Value(value, item, structureElement, state);
-          return;
+          break;
         }
+      if (item.RichText != null) return;
+      if (value is TreeModelNode node && node.DataValue != null && node.DataValue != value)
+        UpdateItem(node.DataValue, structureElement, item, state);
+      else if (value is IDeclaredElement element)
+        item.RichText = DeclaredElementMenuItemFormatter.FormatText(element, PresentationUtil.GetPresentationLanguage(element), out _);
     }
   }
 }
