@@ -65,6 +65,16 @@ namespace JetBrains.DotPeek
       }
     }
 
+    [NotNull]
+    static FileSystemPath GetDefaultSolution(ProductSettingsLocation productSettingsLocation)
+    {
+      // Ensure we've always got a solution to open
+      var userDir = productSettingsLocation.GetUserSettingsNonRoamingDir(ApplicationHostDetails.Host);
+      // Created first so writing Default.sln into it cannot fail on a missing directory.
+      userDir.CreateDirectory();
+      return userDir.Combine("Default.sln");
+    }
+
     static void EnsureSolution(FileSystemPath solutionPath)
     {
       if (solutionPath.ExistsFile)

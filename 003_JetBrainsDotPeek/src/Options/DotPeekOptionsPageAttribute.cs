@@ -17,5 +17,17 @@ namespace JetBrains.DotPeek.Options
       : base(id, name, imageType)
     {
     }
+
+    /// <summary>
+    /// The older form, naming the page's image by its id; typed object so that a null image still
+    /// takes the form above.
+    /// </summary>
+    public DotPeekOptionsPageAttribute([NotNull] string id, [NotNull] string name, [NotNull] object imageId)
+      : base(id, name, null)
+    {
+      ImageId = (string) imageId;
+    }
+
+    [CanBeNull] public string ImageId { get; }
   }
 }

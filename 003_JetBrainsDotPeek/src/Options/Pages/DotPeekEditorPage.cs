@@ -24,7 +24,7 @@ using Image = System.Drawing.Image;
 
 namespace JetBrains.DotPeek.Options.Pages
 {
-  [DotPeekOptionsPage(PID, "Editor", null, ParentId = "Environment")]
+  [DotPeekOptionsPage(PID, "Editor", "OptionPages.environmentEditor", ParentId = "Environment")]
   public partial class DotPeekEditorPage : UI.Options.Helpers.AOptionsPage
   {
     /// <summary>
