@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using JetBrains.Application.Components;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
@@ -15,7 +16,10 @@ using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
+using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Util;
 using Xunit;
@@ -136,6 +140,50 @@ namespace JetBrains.DotPeek.Tests
         var treeModel = new AssemblyExplorerTreeModel(solution, model);
         var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, treeModel).Single();
         Assert.Equal(member, ((DeclaredElementNode) located.DataValue).Envoy.GetValidDeclaredElement());
+      });
+    }
+
+    /// <summary>
+    /// A type node opened through the descriptor is decompiled to C# into the solution's decompilation cache (the editor that shows
+    /// it is WPF); after Show Compiler-Generated Code is toggled through the action manager, opening it again gives the changed text.
+    /// </summary>
+    [Fact]
+    public void OpeningATypeNodeDecompilesItsSourceShapedByTheDecompilerOptions()
+    {
+      InSolution(solution =>
+      {
+        var manager = (AssemblyExplorerManager) solution.GetComponent<IAssemblyExplorerManager>();
+        manager.AddItemsByPath(ourProgram);
+        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+        var actions = Shell.Instance.GetComponent<IActionManager>();
+        actions.DataContexts.RegisterDataRule(solution.GetLifetime(), "Solution", ProjectModelDataConstants.SOLUTION, c => solution);
+        try
+        {
+          descriptor.ImmediateLoad();
+          var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+            .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+          var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
+          var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
+          Func<string> open = () =>
+          {
+            descriptor.Navigate(node, null, true);
+            var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+              ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
+            return File.ReadAllText(file.Location.FullPath);
+          };
+
+          var source = open();
+          Assert.Contains("public class AssemblyExplorer", source);
+          Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
+          Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
+          Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
+          Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+        }
+        finally
+        {
+          actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"); // the settings outlive this host
+          descriptor.AssemblyExplorerModel.Root.Clear();
+        }
       });
     }
 

@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using JetBrains.Application.UI.PopupLayout;
 using JetBrains.IDE;
 using JetBrains.ProjectModel;
+using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Feature.Services.Occurrences.OccurrenceInformation;
 using JetBrains.ReSharper.Psi;
 
@@ -26,8 +27,9 @@ namespace JetBrains.ReSharper.Feature.Services.Occurrences
     public bool IsValid => myElement.IsValid();
     public ISolution GetSolution() => myElement.GetSolution();
 
-    /// <summary>There is no editor here to open a declaration in.</summary>
-    public bool Navigate(ISolution solution, PopupWindowContextSource windowContext, bool transferFocus, TabOptions tabOptions = TabOptions.Default) => false;
+    /// <summary>Goes to the element's declaration through the solution's navigation manager.</summary>
+    public bool Navigate(ISolution solution, PopupWindowContextSource windowContext, bool transferFocus, TabOptions tabOptions = TabOptions.Default)
+      => IsValid && solution.GetComponent<NavigationManager>().Navigate(myElement, NavigationOptions.FromWindowContext(windowContext, "DeclaredElementNavigation", transferFocus));
 
     public string DumpToString() => myElement.ToString();
     public OccurrencePresentationOptions PresentationOptions { get; set; }

@@ -46,7 +46,7 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
     public DecompilationCacheItem GetCacheItem(string decompilerId, IAssembly assembly, string moniker, string name)
     {
       var location = GetLocation(decompilerId, assembly, moniker, name);
-      return location.ExistsFile ? Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker)) : null;
+      return GetCacheItem(location) ?? (location.ExistsFile ? Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker)) : null);
     }
 
     public DecompilationCacheItem PutCacheItem(string decompilerId, IAssembly assembly, string moniker, string name, Dictionary<string, string> properties, string content)
@@ -54,7 +54,7 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
       var location = GetLocation(decompilerId, assembly, moniker, name);
       location.Directory.CreateDirectory();
       location.WriteAllText(content);
-      return Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker));
+      return Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker, properties));
     }
   }
 }

@@ -6,6 +6,8 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Utils
 {
   public static class EscapingFileNameUtil
   {
+    [NotNull] public static string EscapeFileName([NotNull] string name) => Uri.EscapeDataString(name);
+
     [NotNull] public static string UnescapeFileName([NotNull] string fileName) => Uri.UnescapeDataString(fileName);
   }
 }

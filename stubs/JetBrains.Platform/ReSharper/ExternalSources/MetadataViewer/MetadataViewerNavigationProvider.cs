@@ -1,0 +1,181 @@
+// Stand-in for the platform's decompiler of compiled elements for navigation, handed on to ICSharpCode.Decompiler: the element's
+// top-level type is taken from the solution's decompilation cache, or decompiled to C# with settings made from the translator
+// options and put there; the place is that file at the element's declaration. The options are noted with the file, so a
+// changed option gives new text.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
+using System.Threading;
+using ICSharpCode.Decompiler;
+using ICSharpCode.Decompiler.CSharp;
+using ICSharpCode.Decompiler.CSharp.OutputVisitor;
+using ICSharpCode.Decompiler.CSharp.Syntax;
+using ICSharpCode.Decompiler.CSharp.Transforms;
+using ICSharpCode.Decompiler.Disassembler;
+using ICSharpCode.Decompiler.Metadata;
+using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.Annotations;
+using JetBrains.Metadata.Utils.CodeTextWriter;
+using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.MetadataTranslator;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
+using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.Util;
+using Settings = ICSharpCode.Decompiler.DecompilerSettings;
+
+namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
+{
+  [NavigationProvider]
+  public class MetadataViewerNavigationProvider : INavigationProvider
+  {
+    private const string OptionsProperty = "Options";
+
+    private readonly IDecompilationCache myDecompilationCache;
+    private readonly TranslatorOptions myTranslatorOptions;
+    private readonly ExternalSourcesNavigator myExternalSourcesNavigator;
+
+    public MetadataViewerNavigationProvider([NotNull] IDecompilationCache decompilationCache, [NotNull] TranslatorOptions translatorOptions,
+      [NotNull] ExternalSourcesNavigator externalSourcesNavigator)
+    {
+      myDecompilationCache = decompilationCache;
+      myTranslatorOptions = translatorOptions;
+      myExternalSourcesNavigator = externalSourcesNavigator;
+    }
+
+    public IEnumerable<Type> GetSupportedTargetTypes()
+    {
+      yield return typeof(MetadataTypeMember);
+    }
+
+    public double Priority => 0;
+
+    public IEnumerable<INavigationPoint> CreateNavigationPoints(object target, IEnumerable<INavigationPoint> basePoints)
+    {
+      var points = basePoints.ToList();
+      if (points.Any())
+        return points;
+
+      var element = (MetadataTypeMember) target;
+      var module = (AssemblyPsiModule) element.Module;
+      var type = element.Entity as ITypeDefinition ?? element.Entity.DeclaringTypeDefinition;
+      while (type.DeclaringTypeDefinition != null)
+        type = type.DeclaringTypeDefinition;
+
+      var options = myTranslatorOptions.GetOptions();
+      var signature = Describe(options);
+      var moniker = "t." + type.ReflectionName;
+      var name = EscapingFileNameUtil.EscapeFileName(type.Name) + ".cs";
+      var item = myDecompilationCache.GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name);
+      if (item == null || item.Expired || !item.Properties.TryGetValue(OptionsProperty, out var written) || written != signature)
+      {
+        var properties = new Dictionary<string, string> { { OptionsProperty, signature } };
+        var text = Decompile(module, type, options, properties);
+        item = myDecompilationCache.PutCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name, properties, text);
+      }
+      if (item == null)
+        return points;
+
+      item.Properties.TryGetValue(Key(element.Entity), out var offset);
+      return new[] { myExternalSourcesNavigator.CreateNavigationPoint(item.Location, new TextRange(offset == null ? 0 : int.Parse(offset)), module.ContainingAssembly.FullAssemblyName, "Decompiled") };
+    }
+
+    /// <summary>Every value of the options, so that two options that give different text are told apart.</summary>
+    [NotNull]
+    private static string Describe([NotNull] object options)
+      => string.Join(";", options.GetType().GetProperties().Select(p => p.Name + "=" + (p.PropertyType == typeof(FormatterOptions) ? "(" + Describe(p.GetValue(options)) + ")" : p.GetValue(options))));
+
+    /// <summary>The properties of the file, under which the offset of each declaration is noted.</summary>
+    [NotNull]
+    private static string Key([NotNull] IEntity entity) => MetadataTokens.GetToken(entity.MetadataToken).ToString("X8");
+
+    /// <summary>The C# text of the type; the offset of each declaration's name goes into the positions.</summary>
+    [NotNull]
+    private static string Decompile([NotNull] AssemblyPsiModule module, [NotNull] ITypeDefinition type, [NotNull] MetadataTranslatorOptions options,
+      [NotNull] Dictionary<string, string> positions)
+    {
+      var decompiler = new CSharpDecompiler(module.TypeSystem, Settings(options));
+      if (options.ReplaceInvalidCharactersInIdentifiers)
+        decompiler.AstTransforms.Add(new EscapeInvalidIdentifiers());
+      var tree = decompiler.DecompileTypes(new[] { (TypeDefinitionHandle) type.MetadataToken });
+
+      var declarations = tree.Descendants.OfType<EntityDeclaration>().Where(d => d.GetSymbol() is IEntity e && !e.MetadataToken.IsNil).ToList();
+      foreach (var declaration in declarations)
+      {
+        var entity = (IEntity) declaration.GetSymbol();
+        var comments = new List<string>();
+        if (options.ShowMetadataTokenValues)
+          comments.Add(" Token: 0x" + Key(entity));
+        if (options.ShowIlCodeInComments && entity is IMethod method && method.HasBody)
+          comments.AddRange(Il(module.TypeSystem.MainModule.MetadataFile, (MethodDefinitionHandle) entity.MetadataToken));
+        foreach (var comment in comments)
+          declaration.AddLeadingTrivia(new Comment(comment, CommentType.SingleLine));
+      }
+      var header = new List<string>();
+      if (options.ShowDescriptiveHeader)
+        header.Add(" Type: " + type.ReflectionName);
+      if (options.ShowAssemblyInfoInHeader)
+        header.Add(" Assembly: " + module.ContainingAssembly.FullAssemblyName);
+      if (options.DescribeTypeLocation)
+        header.Add(" Location: " + module.ContainingAssembly.GetFiles()[0].Location.FullPath);
+      foreach (var line in header)
+        tree.FirstChild.AddLeadingTrivia(new Comment(line, CommentType.SingleLine));
+
+      var formatting = options.FormatterOptions.PlaceOpenBraceOnNewLine ? FormattingOptionsFactory.CreateAllman() : FormattingOptionsFactory.CreateKRStyle();
+      formatting.IndentationString = options.FormatterOptions.UseTabs ? "\t" : new string(' ', options.FormatterOptions.IndentSize);
+      var writer = new StringWriter { NewLine = "\n" };
+      tree.AcceptVisitor(new CSharpOutputVisitor(TokenWriter.CreateWriterThatSetsLocationsInAST(writer, formatting.IndentationString), formatting));
+      var text = writer.ToString();
+
+      var lineStarts = new List<int> { 0 };
+      for (var i = text.IndexOf('\n'); i >= 0; i = text.IndexOf('\n', i + 1))
+        lineStarts.Add(i + 1);
+      foreach (var declaration in declarations)
+      {
+        var location = ((AstNode) declaration.NameToken ?? declaration).StartLocation;
+        positions[Key((IEntity) declaration.GetSymbol())] = (lineStarts[location.Line - 1] + location.Column - 1).ToString();
+      }
+      return text;
+    }
+
+    /// <summary>The decompiler's settings for the options: those of the options that it has a setting for.</summary>
+    [NotNull]
+    private static Settings Settings([NotNull] MetadataTranslatorOptions options)
+    {
+      var settings = new Settings
+      {
+        ShowXmlDocumentation = options.ShowXmlDoc,
+        DecompileMemberBodies = options.DecompileMethodBodies,
+        UseExpressionBodyForCalculatedGetterOnlyProperties = options.UseExpressionBodiedMembers,
+        NullPropagation = options.UseNullConditionalOperators,
+        WithExpressions = options.UseWithExpressions,
+        ForEachStatement = options.UseForeach,
+        SwitchStatementOnString = options.UseSwitch,
+        UsingStatement = options.UseUsing,
+        LockStatement = options.UseLock,
+        StringConcat = options.UsePlusInsteadOfStringConcat,
+      };
+      // Compiler-generated code is shown by leaving out the transforms that fold it back into what the source said.
+      if (options.ShowCompilerGeneratedCode)
+      {
+        settings.AnonymousMethods = settings.AnonymousTypes = settings.YieldReturn = settings.AsyncAwait = settings.AsyncEnumerator = false;
+        settings.AutomaticProperties = settings.AutomaticEvents = settings.FieldKeyword = settings.LocalFunctions = settings.FixedBuffers = false;
+        settings.RecordClasses = settings.RecordStructs = false;
+      }
+      return settings;
+    }
+
+    /// <summary>The IL of the method's body, a comment a line, through the decompiler's disassembler.</summary>
+    [NotNull]
+    private static IEnumerable<string> Il([NotNull] MetadataFile file, MethodDefinitionHandle method)
+    {
+      var output = new PlainTextOutput();
+      new MethodBodyDisassembler(output, CancellationToken.None).Disassemble(file, method);
+      return output.ToString().TrimEnd().Split('\n').Select(line => " " + line.TrimEnd('\r'));
+    }
+  }
+}
