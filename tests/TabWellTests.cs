@@ -22,7 +22,7 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("Shell: created JetBrains.DotPeek.DotPeekApplicationTrait", run.Output);
         Assert.Contains("component not created: JetBrains.DotPeek.DotPeekWindowBranding (needs WPF)", run.Output);
         foreach (var component in new[] { "MainWindow.WpfTabWellMainWindowComponent", "MainWindow.FillTabWellMainWindow", "MainWindow.WpfMainWindowBranding",
-                   "Docking.ActiProDockingManager", "Docking.ActiProLayoutManager", "Docking.LayoutSettingsManager", "Theming.ActiproThemeManager" })
+                   "Docking.ActiProDockingManager", "Docking.ActiProLayoutManager", "Docking.ActiProFocusHelper", "Docking.LayoutSettingsManager", "Theming.ActiproThemeManager" })
           Assert.Contains("component not created: JetBrains.Standalone.TabWell.StdApplicationUI." + component + " (needs WPF)", run.Output);
         Assert.Contains("ToolWindowManagement.ActiProTopLevelToolWindowFrameFactory (needs WPF)", run.Output);
         Assert.Contains("ActionManagement.ShortcutsHandler (needs WPF)", run.Output);

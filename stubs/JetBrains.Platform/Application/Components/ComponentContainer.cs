@@ -306,6 +306,9 @@ namespace JetBrains.Application.Components
       }
       try
       {
+        // One whose own members are typed on WPF that this runtime lacks would fail when they run (a message filter, a handler).
+        if (ComponentFailure.MembersNeedWpf(entry.Type))
+          throw new ComponentResolutionException(entry.Type.FullName + " has members typed on WPF") { ForWantOfWpf = true };
         var instance = CreateInstance(entry.Type);
         lock (myLock)
         {
