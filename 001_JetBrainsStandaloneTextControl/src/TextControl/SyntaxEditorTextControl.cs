@@ -32,6 +32,8 @@ namespace JetBrains.Standalone.TextControl.TextControl
   using JetBrains.TextControl;
   using JetBrains.TextControl.Actions.Adapters;
   using JetBrains.TextControl.Coords;
+  using JetBrains.TextControl.DataContext;
+  using JetBrains.Standalone.TabWell.StdApplicationUI.Docking;
   using JetBrains.TextControl.DocumentMarkup;
   using JetBrains.TextControl.ErrorStripe;
   using JetBrains.TextControl.Impl;
@@ -181,6 +183,8 @@ namespace JetBrains.Standalone.TextControl.TextControl
         VisualElement.Tag = debug;
 
         actionBarManager.AttachPopupMenuToAvalonElement(Lifetime, VisualElement, "SyntaxEditorContextMenu", myShellLocks);
+        // While the focus is in the editor, the context of an action run from a key or a menu holds this text control.
+        mySyntaxEditor.AddDataRule(Lifetime, "SyntaxEditorTextControl", TextControlDataConstants.TEXT_CONTROL, (ITextControl) this);
         // Registered as a change provider that depends on the document change manager; this is
         // what routes document changes into Execute.
         changeManager.RegisterChangeProvider(Lifetime, this);

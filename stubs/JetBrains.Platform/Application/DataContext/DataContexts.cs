@@ -1,8 +1,13 @@
-// Stand-in for the platform's data contexts: data contexts made of the data rules registered while their lifetimes last.
+// Stand-in for the platform's data contexts: data contexts made of the data rules of the focused control and its parents
+// (where WPF loads), then of those registered while their lifetimes last.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Input;
 using JetBrains.Annotations;
+using JetBrains.Application.Environment;
 using JetBrains.DataFlow;
 
 namespace JetBrains.Application.DataContext
@@ -27,24 +32,32 @@ namespace JetBrains.Application.DataContext
       lifetime.AddAction(() => { lock (myRules) myRules.Remove(item); });
     }
 
-    /// <summary>The stand-in has no focused control: the context holds what the data rules give.</summary>
+    /// <summary>
+    /// The rules that the focused control and its parents give, taken now, come first (where WPF loads; under Mono there is no
+    /// focused control), then those registered.
+    /// </summary>
     [NotNull]
-    public IDataContext CreateOnActiveControl([NotNull] Lifetime lifetime) => new RulesDataContext(this);
+    public IDataContext CreateOnActiveControl([NotNull] Lifetime lifetime) => new RulesDataContext(this, WpfHost.Loads ? FocusedControlRules() : new IDataRule[0]);
 
-    /// <summary>The stand-in has no selection either: the context holds what the data rules give.</summary>
+    /// <summary>The selection is that of the focused control: the context is the one on the active control.</summary>
     [NotNull]
-    public IDataContext CreateOnSelection([NotNull] Lifetime lifetime) => new RulesDataContext(this);
+    public IDataContext CreateOnSelection([NotNull] Lifetime lifetime) => CreateOnActiveControl(lifetime);
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private IDataRule[] FocusedControlRules() => ((DataRules) FindDataRules.FindDataRulesInControl(Keyboard.FocusedElement as DependencyObject)).ToArray();
 
     private class RulesDataContext : IDataContext
     {
       private readonly DataContexts myOwner;
-      public RulesDataContext(DataContexts owner) { myOwner = owner; }
+      private readonly IDataRule[] myControlRules;
+      public RulesDataContext(DataContexts owner, IDataRule[] controlRules) { myOwner = owner; myControlRules = controlRules; }
 
       public T GetData<T>(DataConstant<T> constant) where T : class
       {
         Func<IDataContext, object>[] rules;
         lock (myOwner.myRules) rules = myOwner.myRules.Where(r => r.Key == constant).Select(r => r.Value).ToArray();
-        return rules.Select(rule => rule(this) as T).FirstOrDefault(value => value != null);
+        return myControlRules.Where(r => r.Constant == constant).Select(r => (Func<IDataContext, object>) r.Evaluate).Concat(rules)
+          .Select(rule => rule(this) as T).FirstOrDefault(value => value != null);
       }
     }
   }

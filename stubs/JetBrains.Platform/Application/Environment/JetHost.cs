@@ -94,6 +94,7 @@ namespace JetBrains.Application.Environment
         catalog.RegisterParts(shell, PartScope.Shell);
         ShellContainer = shell;
         Current = this;
+        if (WpfHost.Loads) WpfHost.CreateApplication();
         shell.Compose();
         Logger.LogMessage(LoggingLevel.INFO, "Shell started: {0} components, {1} not created ({2} for want of WPF)",
           shell.CreatedCount, shell.Failures.Count, shell.Failures.Count(f => f.ForWantOfWpf));

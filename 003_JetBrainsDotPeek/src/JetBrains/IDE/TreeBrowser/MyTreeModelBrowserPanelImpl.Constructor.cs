@@ -1,11 +1,13 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Input;
+using JetBrains.Application.DataContext;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.ReSharper.Resources.Shell;
 using JetBrains.Threading;
 using JetBrains.UI.ActionSystem.ActionBar;
+using JetBrains.UI.Avalon.DataContext;
 using JetBrains.UI.WindowManagement;
 
 namespace JetBrains.IDE.TreeBrowser
@@ -32,6 +34,10 @@ namespace JetBrains.IDE.TreeBrowser
       myHostingControl = new Decorator();
       myHostingEitherControl = myHostingControl;
       myHostingControl.Loaded += (sender, args) => OnLoading();
+      // While the focus is in the panel, the context of an action holds the data that the panel gives (its selection).
+      var rules = this as IDataRuleProvider;
+      if (rules != null)
+        myHostingControl.AddHandler(GetDataRulesEventArgs.GetDataRulesEvent, new GetDataRulesEventArgs.GetDataRulesEventHandler((sender, args) => args.DataRules.AddRange(rules.GetDataRules())));
 
       AdviseDescriptorUpdates();
       lifetime.AddAction(UnadviseDescriptorUpdates);

@@ -1,4 +1,5 @@
-// Stand-in for the platform's WPF view of a tree model: the nodes shown through a presenter, their focus, selection and activation.
+// Stand-in for the platform's WPF view of a tree model: the nodes shown through a presenter, their focus, selection and activation,
+// and the data of the selection for actions.
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -18,7 +19,10 @@ namespace JetBrains.IDE.TreeBrowser.WPF
     public TreeModelPresentableViewWPF([NotNull] TreeModel model, [NotNull] TreeModelBrowserDescriptorBase descriptor, [NotNull] IShellLocks locks)
     {
       Model = model;
+      myDescriptor = descriptor;
     }
+
+    private readonly TreeModelBrowserDescriptorBase myDescriptor;
 
     public TreeModel Model { get; set; }
 
@@ -54,11 +58,13 @@ namespace JetBrains.IDE.TreeBrowser.WPF
     [NotNull]
     public Dictionary<TreeModelNode, PresentationState> CreatePresentationSnapshot() => new Dictionary<TreeModelNode, PresentationState>();
 
-    /// <summary>The view gives no data of its own beside the rules it is handed.</summary>
+    /// <summary>The view gives its descriptor and the node selected, then the rules it is handed.</summary>
     [NotNull]
     public DataRules AddDataRules([NotNull] IList<IDataRule> rules)
     {
-      var result = new DataRules();
+      var result = new DataRules()
+        .AddRule("TreeModelPresentableViewWPF", TreeModelBrowser.TREE_MODEL_DESCRIPTOR, myDescriptor)
+        .AddRule("TreeModelPresentableViewWPF", TreeModelBrowser.TREE_MODEL_NODES, context => SelectedModel == null ? null : new List<TreeModelNode> { SelectedModel });
       result.AddRange(rules);
       return result;
     }
