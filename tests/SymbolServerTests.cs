@@ -13,6 +13,7 @@ using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.PropertiesWindow;
@@ -30,6 +31,7 @@ using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;
 using JetBrains.ReSharper.ExternalSources.MetadataContent;
 using JetBrains.Util;
+using JetBrains.Util.Logging;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -39,7 +41,7 @@ namespace JetBrains.DotPeek.Tests
   {
     private class SelectedNodes : IDataContext
     {
-      private class Node : TreeModelNode
+      internal class Node : TreeModelNode
       {
         public Node(object value) : base(null, value) { }
         public override ICollection<TreeModelNode> Children => new TreeModelNode[0];
@@ -52,6 +54,12 @@ namespace JetBrains.DotPeek.Tests
       public T GetData<T>(DataConstant<T> constant) where T : class
         => (object) constant == TreeModelBrowser.TREE_MODEL_NODES ? (T) (object) new List<TreeModelNode> { new Node(myValue) }
           : (object) constant == ProjectModelDataConstants.SOLUTION ? (T) mySolution : null;
+    }
+
+    private class Refusals : ILogEventListener
+    {
+      public readonly List<string> Messages = new List<string>();
+      public void OnLogEvent(LogEvent logEvent) => Messages.Add(logEvent.Message);
     }
 
     /// <summary>Runs the work on the main loop of the program's host, in this process, with a node of the assembly in its open solution; then ends the host.</summary>
@@ -159,7 +167,27 @@ namespace JetBrains.DotPeek.Tests
       var assembly = FileSystemPath.Parse(typeof(SymbolServerTests).Assembly.Location);
       var xmlPath = Path.Combine(Path.GetTempPath(), "PdbXmlTemp", "JetBrains.DotPeek.Tests.xml");
       File.Delete(xmlPath);
-      WithAssemblyNode(assembly, (solution, node) => new ShowPdbContentActionHandler().Execute(new SelectedNodes(node, solution), () => { }));
+      var refusals = new Refusals();
+      WithAssemblyNode(assembly, (solution, node) =>
+      {
+        new ShowPdbContentActionHandler().Execute(new SelectedNodes(node, solution), () => { });
+
+        // Generate PDB, run by its id in the Assembly Explorer's context (its selection, and the rules registered with the
+        // data contexts), on Mono's mscorlib, whose debug directory has no CodeView entry: refused before a folder is asked for.
+        var mscorlib = FileSystemPath.Parse(typeof(object).Assembly.Location);
+        var actions = (ActionManager) solution.GetComponent<IActionManager>();
+        var context = new DataRules()
+          .AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SelectedNodes.Node(new AssemblyFileNode(mscorlib, node.Model, null)) })
+          .AddRule("Solution", ProjectModelDataConstants.SOLUTION, solution);
+        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        using (solution.GetComponent<AssemblyCollection>().AddRef(mscorlib, "Test"))
+          Lifetimes.Using(lifetime =>
+          {
+            LogManager.Instance.AddOmnipresentLogger(lifetime, refusals, LoggingLevel.ERROR);
+            Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("GeneratePdb"), context));
+          });
+      });
+      Assert.Contains(refusals.Messages, m => m.Contains("mscorlib.dll has no CodeView entry"));
 
       var root = XDocument.Load(xmlPath).Root;
       Assert.Contains(root.Element("Documents").Elements("Document"), d => ((string) d.Attribute("Name")).EndsWith("SymbolServerTests.cs"));

@@ -5,6 +5,7 @@ using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Psi;
 using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.UI.ToolWindowManagement;
@@ -30,6 +31,9 @@ namespace JetBrains.DotPeek.AssemblyExplorer
       myPlatformManager = platformManager;
       myDescriptor = new AssemblyExplorerDescriptor(lifetime, solution);
       persistence.RestoreAndKeepModel(lifetime, myDescriptor.AssemblyExplorerModel);
+      // The assemblies and references selected in the tree, for the actions of the platform that work on them (Generate PDB).
+      actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSelectedAssemblies", DataConstants.PROJECT_MODEL_ELEMENTS, GetSelectedAssemblies);
+      actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSelectedReferences", DataConstants.PROJECT_MODEL_ELEMENTS, GetSelectedReferences);
 
       myToolWindowClass = toolWindowManager.Classes[toolWindowDescriptor];
       myToolWindowInstance = myToolWindowClass.RegisterInstance(lifetime, "Assembly Explorer", null, (windowLifetime, instance) =>

@@ -16,9 +16,9 @@ namespace JetBrains.Application.DataContext
 
     [NotNull] public DataRulesFinder FindDataRules { get; }
 
-    /// <summary>The rules registered now.</summary>
+    /// <summary>The rules registered now, each with its data constant.</summary>
     [NotNull]
-    internal Func<IDataContext, object>[] Rules { get { lock (myRules) return myRules.Select(r => r.Value).ToArray(); } }
+    internal DataRule[] Rules { get { lock (myRules) return myRules.Select(r => new DataRule((IDataConstant) r.Key, r.Value)).ToArray(); } }
 
     public void RegisterDataRule<T>([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
     {

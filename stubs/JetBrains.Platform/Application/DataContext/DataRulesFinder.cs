@@ -1,7 +1,5 @@
 // Stand-in for the platform's finder of data rules: the rules that a WPF element and its parents give.
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
 using JetBrains.Annotations;
 using JetBrains.UI.Avalon.DataContext;
@@ -16,7 +14,7 @@ namespace JetBrains.Application.DataContext
 
     /// <summary>The data rules registered with the data contexts now.</summary>
     [NotNull]
-    public IEnumerable<DataRule> FindActiveDataRules() => (myOwner?.Rules ?? new Func<IDataContext, object>[0]).Select(rule => new DataRule(rule));
+    public IEnumerable<DataRule> FindActiveDataRules() => myOwner?.Rules ?? new DataRule[0];
 
     /// <summary>Raises the data-rules event on the element; what it and its parents add is the context.</summary>
     [NotNull]

@@ -47,9 +47,11 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.Pdb
         var writer = new PortablePdbWriter { NoLogo = true };
         if (codeView.Type == DebugDirectoryEntryType.CodeView)
           writer.PdbId = new BlobContentId(file.Reader.ReadCodeViewDebugDirectoryData(codeView).Guid, codeView.Stamp);
+        // Written to the file only when whole, so that a failure leaves no empty or partial PDB behind.
+        var pdb = new System.IO.MemoryStream();
+        writer.WritePdb(file, decompiler, settings, pdb);
         pdbPath.Directory.CreateDirectory();
-        using (var target = pdbPath.OpenFileForWriting())
-          writer.WritePdb(file, decompiler, settings, target);
+        System.IO.File.WriteAllBytes(pdbPath.FullPath, pdb.ToArray());
       }
     }
 
