@@ -62,7 +62,7 @@ namespace JetBrains.Application.Components
     private static bool ReferencesMissingWpf([NotNull] Assembly assembly)
       => assembly.GetReferencedAssemblies().Any(name => ourWpfAssemblies.Contains(name.Name) && !Loads(name));
 
-    private static bool Loads(AssemblyName name)
+    internal static bool Loads(AssemblyName name)
     {
       try { return Assembly.Load(name) != null; }
       catch (Exception) { return false; }
@@ -306,6 +306,9 @@ namespace JetBrains.Application.Components
       }
       try
       {
+        // One whose own members are typed on WPF that this runtime lacks would fail when they run (a message filter, a handler).
+        if (ComponentFailure.MembersNeedWpf(entry.Type))
+          throw new ComponentResolutionException(entry.Type.FullName + " has members typed on WPF") { ForWantOfWpf = true };
         var instance = CreateInstance(entry.Type);
         lock (myLock)
         {
