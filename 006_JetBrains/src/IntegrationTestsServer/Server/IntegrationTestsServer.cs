@@ -245,10 +245,10 @@ namespace JetBrains.IntegrationTestsServer.Server
                 var bodyResult = await RunTest_InvokeBody(lifetime, method, instance, boundTestMethodParameterValues.ParameterValues, flags);
                 await boundTestMethodParameterValues.CleanupTask;
                 return bodyResult;
-              });
+              }).Unwrap();
           // The runner's call waits here until the test and its parameter cleanup finish, so the
           // response holds the final result.
-          bgTask.GetAwaiter().GetResult();
+          bgTask.Wait();
           object result = bgTask.Result;
 
           // The pid 0 and null response are defaults; performance reports replace the response,

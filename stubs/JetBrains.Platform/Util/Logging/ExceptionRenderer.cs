@@ -1,6 +1,7 @@
 // Stand-in for the platform's exception renderer: an exception's message and its full text with the stack traces.
 using System;
 using System.Linq;
+using System.Reflection;
 using JetBrains.Annotations;
 
 namespace JetBrains.Util.Logging
@@ -16,10 +17,15 @@ namespace JetBrains.Util.Logging
       [NotNull] public string FullText { get; }
     }
 
-    /// <summary>A compound exception is rendered as its exceptions, one after another.</summary>
+    /// <summary>
+    /// A compound exception is rendered as its exceptions, one after another; a wrapper (a task's aggregate of one exception, an
+    /// invocation's exception) has the message of the exception it carries.
+    /// </summary>
     [NotNull]
     public static ExceptionText RenderException([NotNull] Exception exception)
     {
+      if (exception is TargetInvocationException && exception.InnerException != null || (exception as AggregateException)?.InnerExceptions.Count == 1)
+        return new ExceptionText(RenderException(exception.InnerException).Message, exception.ToString());
       var compound = exception as CompoundException;
       if (compound == null || compound.Exceptions.Count == 0)
         return new ExceptionText(exception.Message, exception.ToString());

@@ -35,7 +35,7 @@ namespace JetBrains.Application.Threading.Tasks
         return func();
       }, CancellationToken.None, TaskCreationOptions.DenyChildAttach, scheduling == Scheduling.MainGuarded ? myLocks.Dispatcher.GetTaskScheduler() : TaskScheduler.Default);
 
-    public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<Task<T>> func) => Run<Task<T>>(lifetime, scheduling, func).Unwrap();
+    public Task<T> Run<T>(Lifetime lifetime, Scheduling scheduling, Func<Task<T>> func) => TaskExtensions.Unwrap(Run<Task<T>>(lifetime, scheduling, func));
 
     public Task<T> Create<T>(Lifetime lifetime, Func<T> func)
     {
