@@ -6,6 +6,7 @@ using JetBrains.UI.ActionSystem.ActionBar;
 using JetBrains.DataFlow;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Features.Common.TreePsiBrowser;
+using JetBrains.IDE.TreeBrowser.WPF;
 
 namespace JetBrains.DotPeek.AssemblyExplorer
 {
@@ -45,6 +46,17 @@ namespace JetBrains.DotPeek.AssemblyExplorer
       : base(lifetime, descriptor, actionBar, locks)
     {
       myActionManager = actionManager;
+    }
+
+    /// <summary>
+    /// The tree is made when the panel is first shown; from then on, for the panel's lifetime, Enter opens the selected
+    /// node and Delete removes the selected ones.
+    /// </summary>
+    protected override void CustomizeTreeView(TreeModelPresentableViewWPF treeModelView)
+    {
+      base.CustomizeTreeView(treeModelView);
+      ToggleKeyboardDelete();
+      myLifetime.AddAction(UntoggleKeyboardDelete);
     }
   }
 }
