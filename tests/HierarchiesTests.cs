@@ -6,6 +6,9 @@ using JetBrains.Application.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.ExplorerNodesModel.Presenters;
+using JetBrains.DotPeek.GotoAssembly;
+using JetBrains.DotPeek.Hierarchies.MembersHierarchy;
 using JetBrains.DotPeek.Hierarchies.TypeHierarchy;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.ProjectModel;
@@ -14,6 +17,7 @@ using JetBrains.Application.Environment.Components;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
+using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.ReSharper.Psi.Search;
@@ -25,7 +29,7 @@ namespace JetBrains.DotPeek.Tests
   public class HierarchiesTests
   {
     [Fact]
-    public void TypeHierarchyShowsExternalBasesAndHidesCompilerGeneratedInheritorsUntilTheSettingShowsThem()
+    public void TypeAndMembersHierarchiesShowExternalBasesAndHidesCompilerGeneratedInheritorsUntilTheSettingShowsThem()
     {
       var lifetime = Lifetimes.Define(Lifetime.Eternal);
       var store = new SettingsStore(new ProductSettingsLocation());
@@ -39,7 +43,7 @@ namespace JetBrains.DotPeek.Tests
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(GacScanner).Assembly.Location), "test").Assembly.PsiModule;
         var enumerable = module.Wrap(module.TypeSystem.FindType(KnownTypeCode.IEnumerableOfT).GetDefinition());
         var factory = new DotPeekTypeHierarchyDescriptorFactory(locks, store);
-        IEnumerable<string> Below(TypeHierarchyDescriptor d) => Assert.Single(d.Model.Roots).Children.Select(n => n.DataValue.ToString());
+        IEnumerable<string> Below(HierarchyDescriptorBase d) => Assert.Single(d.Model.Roots).Children.Select(n => n.DataValue.ToString());
 
         // IEnumerable is in no assembly of the solution: the program's options keep such elements even when asked to leave them out.
         Assert.Contains("System.Collections.IEnumerable", Below(factory.Create(enumerable, TypeHierarchyViewStyle.Supertypes, true)));
@@ -48,6 +52,14 @@ namespace JetBrains.DotPeek.Tests
         store.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
         var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>"));
         Assert.Contains(stateMachine.FullName, Below(subtypes));
+
+        // A members hierarchy lists the direct base members only, and keeps the external ones as the type hierarchy does.
+        ITypeMember Member(System.Type type, string name) => module.Wrap(module.TypeSystem.MainModule.GetDefinition(
+          (System.Reflection.Metadata.TypeDefinitionHandle) System.Reflection.Metadata.Ecma335.MetadataTokens.EntityHandle(type.MetadataToken))).GetMembers().Single(m => m.ShortName == name);
+        var members = new DotPeekMembersHierarchyDescriptorFactory(lifetime.Lifetime, store, locks);
+        Assert.Equal(new[] { "M:JetBrains.DotPeek.ExplorerNodesModel.ExplorerNodePresenterBase.Present" },
+          Below(members.Create(Member(typeof(BaseTypesNodePresenter), "Present"), TypeHierarchyViewStyle.Supertypes, true)).Select(m => m.Split('(')[0]));
+        Assert.Equal(new[] { "M:System.Object.ToString" }, Below(members.Create(Member(typeof(ProjectAssemblyFileOccurrence), "ToString"), TypeHierarchyViewStyle.Supertypes, true)));
       }
       finally
       {

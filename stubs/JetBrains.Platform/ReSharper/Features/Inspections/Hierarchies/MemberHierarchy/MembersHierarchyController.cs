@@ -1,4 +1,4 @@
-// Stand-in for the platform's controller of a members hierarchy: the members a member overrides or implements, and those
+// Stand-in for the platform's controller of a members hierarchy: the members a member directly overrides or implements, and those
 // that override or implement it in the inheritors of its type, as the decompiler's type system relates them.
 using System.Collections.Generic;
 using System.Linq;
@@ -13,10 +13,15 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
   {
     private readonly TypeHierarchyController myTypes = new TypeHierarchyController();
 
+    /// <summary>The members it overrides or implements directly: those of its base members that no other of them overrides or implements.</summary>
     public IEnumerable<IDeclaredElementEnvoy> GetSuperElements(IDeclaredElementEnvoy element)
-      => element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember entity
-        ? InheritanceHelper.GetBaseMembers(entity, true).Select(m => Envoy(member, m))
-        : new IDeclaredElementEnvoy[0];
+    {
+      if (!(element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember entity))
+        return new IDeclaredElementEnvoy[0];
+      var bases = InheritanceHelper.GetBaseMembers(entity, true).Select(m => m.MemberDefinition).Distinct().ToList();
+      return bases.Where(b => !bases.Any(other => InheritanceHelper.GetBaseMembers(other, true).Any(m => m.MemberDefinition.Equals(b))))
+        .Select(m => Envoy(member, m)).ToList();
+    }
 
     public IEnumerable<IDeclaredElementEnvoy> GetSubElements(IDeclaredElementEnvoy element)
     {

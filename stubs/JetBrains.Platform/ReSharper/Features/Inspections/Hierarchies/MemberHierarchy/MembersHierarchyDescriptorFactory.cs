@@ -1,6 +1,8 @@
-// Stand-in for the platform's factory of members hierarchy views: a controller and a descriptor for a member.
+// Stand-in for the platform's factory of members hierarchy views: a controller and a descriptor for a member; external elements
+// are left out when the view asks it and the solution's type hierarchy options allow it.
 using JetBrains.Annotations;
 using JetBrains.ProjectModel;
+using JetBrains.ReSharper.Features.Browsing.TypeHierarchy.Components;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.Core.Hierarchies;
 using JetBrains.ReSharper.Psi;
 
@@ -14,6 +16,7 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
 
     [NotNull]
     public HierarchyDescriptorBase Create([NotNull] ITypeMember member, TypeHierarchyViewStyle viewStyle, bool excludeExternalElements)
-      => CreateDescriptor(new MembersHierarchyController(), new DeclaredElementEnvoy<ITypeMember>(member), viewStyle, excludeExternalElements, member.GetSolution());
+      => CreateDescriptor(new MembersHierarchyController(), new DeclaredElementEnvoy<ITypeMember>(member), viewStyle,
+        DefaultTypeHierarchyOptions.ExcludeExternalElements(member.GetSolution(), excludeExternalElements), member.GetSolution());
   }
 }

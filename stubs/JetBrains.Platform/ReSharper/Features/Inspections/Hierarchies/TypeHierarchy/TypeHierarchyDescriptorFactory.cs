@@ -20,9 +20,8 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.TypeHierarchy
     public TypeHierarchyDescriptor Create([NotNull] ITypeElement type, TypeHierarchyViewStyle viewStyle, bool excludeExternalElements)
     {
       var solution = type.GetSolution();
-      var options = solution.TryGetComponent<DefaultTypeHierarchyOptions>() ?? new DefaultTypeHierarchyOptions();
       return CreateDescriptor(CreateController(), new DeclaredElementEnvoy<ITypeElement>(type), viewStyle,
-        excludeExternalElements && options.AllowExcludingExternalElements(), solution);
+        DefaultTypeHierarchyOptions.ExcludeExternalElements(solution, excludeExternalElements), solution);
     }
   }
 }
