@@ -5,8 +5,12 @@ using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.ProcessExplorer.Actions;
 using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.DotPeek.ProcessExplorer.Utils;
+using JetBrains.UI.ActionSystem.ActionBar;
+using JetBrains.UI.CrossFramework;
+using JetBrains.UI.ToolWindowManagement;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 
@@ -42,11 +46,26 @@ namespace JetBrains.DotPeek.ProcessExplorer
     [CanBeNull]
     private Action<IProcessTreeItem> mySelectItem;
 
-    public ProcessExplorer([NotNull] Lifetime lifetime, [NotNull] EtwClrSessionManager etwClrSessionManager, [NotNull] IShellLocks locks)
+    public ProcessExplorer([NotNull] Lifetime lifetime, [NotNull] EtwClrSessionManager etwClrSessionManager, [NotNull] IShellLocks locks,
+      [NotNull] ToolWindowManager toolWindowManager, [NotNull] ProcessExplorerToolWindowDescriptor descriptor, [NotNull] IActionBarManager actionBarManager)
     {
       myLifetime = lifetime;
       myEtwClrSessionManager = etwClrSessionManager;
       myLocks = locks;
+      // The window's content is made when it is first shown: the panel over the rows, joined to them while it lasts.
+      toolWindowManager.Classes[descriptor].RegisterInstance(lifetime, null, null, (windowLifetime, instance) => CreatePanel(windowLifetime, actionBarManager));
+    }
+
+    /// <summary>
+    /// The panel over the rows, with the toolbar of the explorer's group above them; it is attached as the view.
+    /// </summary>
+    [NotNull]
+    private EitherControl CreatePanel([NotNull] Lifetime lifetime, [NotNull] IActionBarManager actionBarManager)
+    {
+      var toolbar = actionBarManager.ActionManager.Defs.GetActionDef<ProcessExplorerActionBarActionGroup>().ActionId;
+      var panel = new ProcessExplorerPanel(lifetime, actionBarManager, Roots, element => actionBarManager.CreateActionBarForAvalonControl(lifetime, toolbar, element));
+      AttachView(lifetime, panel.SetSelectedItem);
+      return panel;
     }
 
     [NotNull]
