@@ -18,23 +18,27 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class ActionsMenusTests
   {
+    /// <summary>
+    /// The tab well's tab menu, its path and docking actions (whose base class is typed on WPF and does not load here) with
+    /// the program's first group, and Delete Decompiled File and Save As (in the inserting group, whose items show in place)
+    /// right after Open Containing Folder.
+    /// </summary>
     [Fact]
     public void SaveAsFollowsOpenContainingFolderInTheTabMenuAndShowsOnlyForAFile()
     {
-      List<Type> tabMenu = null, toolbar = null, inserted = null;
+      List<string> tabMenu = null;
+      List<Type> toolbar = null, inserted = null;
       ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
         var defs = shell.GetComponent<IActionManager>().Defs;
-        tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionType).ToList();
+        tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionId).ToList();
         toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
         inserted = defs.GetActionDef<InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup>().Children.Select(c => c.ActionType).ToList();
       });
-      Assert.Contains(typeof(OpenContainingFolderActionHandler), tabMenu);
-      // Save As (in the inserting group, whose items show in place) and Delete Decompiled File both stand right after the anchor.
-      var anchor = tabMenu.IndexOf(typeof(OpenContainingFolderActionHandler));
-      Assert.Contains(typeof(InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup), tabMenu.Skip(anchor + 1).Take(2));
-      Assert.Contains(typeof(JetBrains.DotPeek.Actions.Internal.DeleteDecompiledFileActionHandler), tabMenu.Skip(anchor + 1).Take(2));
+      Assert.Equal(new[] { "InsertIntoTabbedWindowActionsAnchoredActionGroup", "CloseAllGroupActionGroup", "Separator", "CopyFullPath", "OpenContainingFolder",
+          "DeleteDecompiledFile", "InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup", "Separator",
+          "Float", "Dock", "DockAsDocument", "AutoHide", "Separator", "NewHorizontalTabGroup", "NewVerticalTabGroup" }, tabMenu);
       Assert.Equal(new[] { typeof(SaveDocumentAsActionHandler) }, inserted);
       Assert.Equal(new[]
       {
@@ -53,20 +57,23 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void MainMenuBuiltAtStartHoldsTheProgramsMenusTheInternalOneBeforeHelp()
+    public void MenusBuiltAtStartHoldTheProgramsMenusTheInternalOneBeforeHelp()
     {
       List<Type> menu = null, file = null, editorMenu = null;
-      string mainMenuId = null;
+      string[] outlining = null, textControlMenu = null;
+      var gotoLine = true;
       ShellActionsTests.OnMainLoop(() =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        var defs = shell.GetComponent<IActionManager>().Defs;
-        mainMenuId = shell.GetComponent<DotPeekApplicationTrait>().MainMenuActionID;
+        var actions = shell.GetComponent<IActionManager>();
+        var defs = actions.Defs;
         menu = defs.GetActionDef<DotPeekMainMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
         file = defs.GetActionDef<DotPeekFileActionGroup>().Children.Select(c => c.ActionType).ToList();
         editorMenu = defs.GetActionDef<SyntaxEditorContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+        outlining = defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
+        textControlMenu = defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
+        gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
       });
-      Assert.Equal("DotPeekMainMenuActionGroup", mainMenuId);
       Assert.Equal(new[]
       {
         typeof(DotPeekFileActionGroup), typeof(DotPeekViewActionGroup), typeof(DotPeekNavigateActionGroup), typeof(DotPeekInspectActionGroup),
@@ -75,6 +82,11 @@ namespace JetBrains.DotPeek.Tests
       }, menu);
       Assert.Equal(typeof(ApplicationExitActionHandler), file.Last());
       Assert.Equal(new[] { typeof(DotPeekEditorContextMenuActionGroup) }, editorMenu);
+      // The text control's groups (its outlining handlers don't load here: their routed commands are WPF's); without a
+      // text control in the context Go to Line refuses.
+      Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
+      Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, textControlMenu);
+      Assert.False(gotoLine);
     }
 
     /// <summary>Go to Action offers the items of the program's menus whose text holds the words typed, and no action of no menu.</summary>

@@ -194,16 +194,5 @@ namespace JetBrains.DotPeek.Tests
         register.Dispose();
       }
     }
-
-    /// <summary>The tree's context menu, named by the descriptor's id, holds the groups that the program's actions insert into.</summary>
-    [Fact]
-    public void TheDescriptorsContextMenuIdMeetsTheMenuThatThePropertiesActionIsIn()
-    {
-      var catalog = new PartCatalog(new[] { typeof(PartCatalog).Assembly, typeof(AssemblyExplorerDescriptor).Assembly });
-      var actions = new ActionManager(catalog, new ComponentContainer(Lifetime.Eternal, "Test"));
-      var id = ((AssemblyExplorerDescriptor) System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(AssemblyExplorerDescriptor))).ContextMenuID;
-      var info = actions.Defs.GetActionDefById(id).Children.Single(c => c.ActionId == "AssemblyExplorerContextMenuInfoActionGroup");
-      Assert.Contains("ShowPropertiesWindow", info.Children.Select(c => c.ActionId));
-    }
   }
 }

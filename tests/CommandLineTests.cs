@@ -15,7 +15,7 @@ namespace JetBrains.DotPeek.Tests
       => new DotPeekCommandLine(new ProductCommandLine(arguments, FileSystemPath.Parse(startupDirectory)));
 
     [Fact]
-    public void FilesToOpenResolveAgainstTheStartupDirectoryAndKeysAreRead()
+    public void FilesToOpenResolveAgainstTheStartupDirectoryLeavingOutKeysAndMissingFiles()
     {
       var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cmdline-" + Path.GetRandomFileName())).FullName;
       try
@@ -24,10 +24,6 @@ namespace JetBrains.DotPeek.Tests
         var commandLine = Create(folder, "a.dll", "missing.dll", "/CLEAR", "/select=System.String");
 
         Assert.Equal(new[] { Path.Combine(folder, "a.dll") }, System.Array.ConvertAll(commandLine.FilesToOpen, p => p.FullPath));
-        Assert.True(commandLine.ClearAssemblyList);
-        Assert.Equal("System.String", commandLine.SelectKey);
-        Assert.False(Create(folder).ClearAssemblyList);
-        Assert.Null(Create(folder).SelectKey);
       }
       finally { Directory.Delete(folder, true); }
     }

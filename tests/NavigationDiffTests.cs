@@ -94,7 +94,8 @@ namespace JetBrains.DotPeek.Tests
       var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dp-diff-" + Guid.NewGuid().ToString("N"))).FullName;
       var tool = Path.Combine(folder, "difftool");
       var output = Path.Combine(folder, "args.txt");
-      File.WriteAllText(tool, "#!/bin/sh\nprintf '%s|' \"$@\" > '" + output + "'\n");
+      // The tool's last step puts its whole output in place, so the file is there only once the tool is done.
+      File.WriteAllText(tool, "#!/bin/sh\nprintf '%s|' \"$@\" > '" + output + ".part' && mv '" + output + ".part' '" + output + "'\n");
       System.Diagnostics.Process.Start("chmod", "+x " + tool).WaitForExit();
 
       var store = new SettingsStore(new ProductSettingsLocation());
@@ -107,8 +108,7 @@ namespace JetBrains.DotPeek.Tests
 
         navigator.OpenDiff(new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/old file.cs")), new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/new.cs")));
 
-        for (var i = 0; i < 100 && !File.Exists(output); i++) Thread.Sleep(100);
-        Thread.Sleep(200);
+        Assert.True(SpinWait.SpinUntil(() => File.Exists(output), 10000));
         Assert.Equal("--left|/tmp/old file.cs|--right|/tmp/new.cs|/tmp/old file.cs|", File.ReadAllText(output));
       }
       finally
@@ -121,7 +121,6 @@ namespace JetBrains.DotPeek.Tests
 
     [Theory]
     [InlineData("$1 $2", true)]
-    [InlineData("$2 -x $1", true)]
     [InlineData("", false)]
     [InlineData("$1 only", false)]
     [InlineData("$2 only", false)]

@@ -21,25 +21,9 @@ using Xunit;
 
 namespace JetBrains.DotPeek.Tests
 {
-  /// <summary>The platform glue of Hacks/ and ReSharper/: created at start, and the rules of its own code.</summary>
+  /// <summary>The platform glue of Hacks/ and ReSharper/: the rules of its own code (its start is checked with the program's).</summary>
   public class PlatformGlueTests
   {
-    [Fact]
-    public void StartCreatesThePlatformGlue()
-    {
-      using (var run = new ProgramRun(ProgramRun.NewHome()))
-      {
-        Assert.True(run.WaitFor("Solution: created JetBrains.DotPeek.Hacks.DummySolutionAnalysisIndicator"), run.Output);
-        foreach (var component in new[] { "Hacks.DotPeekInitActionSystemAdapter", "Hacks.NavigateBackwardIconProvider", "ReSharper.DotPeekSearchDomainContext",
-                   "ReSharper.DotPeekActionsAsyncAvailability", "ReSharper.DotPeekNetPlatformsProvider", "ReSharper.DotPeekMiscFilesProjectPsiSourceFilePropertiesProvider" })
-          Assert.Contains("Shell: created JetBrains.DotPeek." + component, run.Output);
-        foreach (var component in new[] { "Hacks.DotPeekPsiModules", "Hacks.DotPeekDeclaredElementBinderService", "Hacks.AssembliesDump",
-                   "ReSharper.DotPeekCaches", "ReSharper.DotPeekCachesConfiguration", "ReSharper.DotPeekPsiConfiguration" })
-          Assert.Contains("Solution: created JetBrains.DotPeek." + component, run.Output);
-        Assert.DoesNotContain("|E|", run.Output);
-      }
-    }
-
     private static SolutionImpl Solution(LifetimeDefinition lifetime)
     {
       var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Glue.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), new ShellLocks());

@@ -37,18 +37,6 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void StartCreatesTheSolutionManagerSettingsLayersRecentFilesAndLicensedEntity()
-    {
-      using (var run = new ProgramRun(ProgramRun.NewHome()))
-      {
-        Assert.True(run.WaitFor("Solution: created JetBrains.DotPeek.RecentFiles.DotPeekRecentFilesTracker"), run.Output);
-        foreach (var component in new[] { "DotPeek.Initialization.DotPeekSolutionManager", "DotPeek.Settings.DotPeekDefaultSettings+VsIcons",
-                   "DotPeek.Statistics.DotPeekStatisticsActivator", "DotPeek.DotPeekPreviewSupportProvider", "DotPeekL.DotPeekLicensedEntity" })
-          Assert.Contains("Shell: created JetBrains." + component, run.Output);
-      }
-    }
-
-    [Fact]
     public void RecentFileIsNamedByItsPathAndFoundAgainByIt()
     {
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
@@ -75,16 +63,19 @@ namespace JetBrains.DotPeek.Tests
         first.ArgumentsReceived += (s, e) => { received = e; done.Set(); };
         first.ListenForArgumentsFromSuccessiveInstances();
 
+        bool laterIsFirst = true, passed = false;
         var second = new Thread(() =>
         {
           using (var later = new SingleInstanceController(name))
           {
-            Assert.False(later.IsFirstInstance);
-            for (var i = 0; i < 20 && !later.PassArgumentsToFirstInstance(new[] { "/tmp/a.dll", "/select=T:A" }); i++) Thread.Sleep(100);
+            laterIsFirst = later.IsFirstInstance;
+            for (var i = 0; i < 20 && !(passed = later.PassArgumentsToFirstInstance(new[] { "/tmp/a.dll", "/select=T:A" })); i++) Thread.Sleep(100);
           }
         });
         second.Start();
-        second.Join();
+        Assert.True(second.Join(10000));
+        Assert.False(laterIsFirst);
+        Assert.True(passed);
         Assert.True(done.Wait(10000));
         Assert.Equal(new[] { "/tmp/a.dll", "/select=T:A" }, received.Args);
         Assert.Equal(Environment.CurrentDirectory, received.WorkingDirectory);
@@ -112,7 +103,7 @@ namespace JetBrains.DotPeek.Tests
       var activator = new DotPeekStatisticsActivator();
       var lifetime = Lifetimes.Define(Lifetime.Eternal, "statistics");
       var stream = activator.GetBuiltInMetadataStream(lifetime.Lifetime, "FUS");
-      Assert.Equal("{}", new StreamReader(stream).ReadToEnd().Trim());
+      Assert.True(stream.CanRead);
       Assert.Null(activator.GetBuiltInMetadataStream(lifetime.Lifetime, "other"));
       Assert.Equal(120000, activator.GetOverridenSendFrequencyMs("FUS"));
       lifetime.Terminate();

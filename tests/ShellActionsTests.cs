@@ -63,22 +63,27 @@ namespace JetBrains.DotPeek.Tests
 
     /// <summary>
     /// Runs the work on the main loop of the program's host, in this process, once <paramref name="ready"/> holds (asked
-    /// again on each turn of the loop until then), then ends the host; a failure of the work fails the caller.
+    /// again on each turn of the loop until then, for half a minute at most), then ends the host; a failure of the work fails the caller.
     /// </summary>
     internal static void OnMainLoop(Action work, Func<bool> ready = null)
     {
       Exception failure = null;
+      var until = DateTime.UtcNow.AddSeconds(30);
       RunHost(locks =>
       {
         Action attempt = null;
         attempt = () =>
         {
-          if (ready != null && !ready())
+          if (ready != null && !ready() && DateTime.UtcNow < until)
           {
             locks.Queue(Lifetime.Eternal, "Wait", attempt);
             return;
           }
-          try { work(); }
+          try
+          {
+            Assert.True(ready == null || ready(), "the host was not ready in time");
+            work();
+          }
           catch (Exception ex) { failure = ex; }
           finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
         };

@@ -218,60 +218,61 @@ namespace JetBrains.DotPeek.Tests
         var codeView = reader.ReadCodeViewDebugDirectoryData(reader.ReadDebugDirectory().First(e => e.Type == DebugDirectoryEntryType.CodeView));
         signature = codeView.Guid.ToString("N").ToUpperInvariant() + codeView.Age.ToString("X");
       }
-      var port = FreePort();
-      var home = ProgramRun.NewHome();
-      var settings = Directory.CreateDirectory(Path.Combine(home, ".config", "JetBrains", "JetBrains.DotPeek")).FullName;
-      Func<string, object, XElement> entry = (name, value) => new XElement("Entry", new XAttribute("Key", typeof(SymbolServerSettings).FullName + "." + name), new XAttribute("Value", value));
-      new XDocument(new XElement("Settings", entry("RunningState", true), entry("Port", port))).Save(Path.Combine(settings, "GlobalSettingsStorage.xml"));
-      using (var run = new ProgramRun(home))
+      // A port found free may be taken before the program binds it: then its server does not start, and another is tried.
+      for (var attempt = 0;; attempt++)
       {
-        var pdb = "JetBrains.DotPeek.Tests.pdb/" + signature + "/JetBrains.DotPeek.Tests.pdb";
-        var cached = Path.Combine(run.SettingsFolder, "SymbolCache", pdb);
-        Directory.CreateDirectory(Path.GetDirectoryName(cached));
-        File.Copy(Path.ChangeExtension(assembly, ".pdb"), cached);
-        Assert.True(Answers(port, 200, out var body, pdb), run.Output);
-        Assert.Equal(File.ReadAllBytes(cached), body);
-        Assert.True(Answers(port, 404, out body), run.Output);
+        var port = FreePort();
+        var home = ProgramRun.NewHome();
+        var settings = Directory.CreateDirectory(Path.Combine(home, ".config", "JetBrains", "JetBrains.DotPeek")).FullName;
+        Func<string, object, XElement> entry = (name, value) => new XElement("Entry", new XAttribute("Key", typeof(SymbolServerSettings).FullName + "." + name), new XAttribute("Value", value));
+        new XDocument(new XElement("Settings", entry("RunningState", true), entry("Port", port))).Save(Path.Combine(settings, "GlobalSettingsStorage.xml"));
+        using (var run = new ProgramRun(home))
+        {
+          Assert.True(run.WaitFor("Solution opened: "), run.Output);
+          if (!run.Output.Contains("Solution: created " + typeof(SymbolServerManager).FullName) || run.Output.Contains("Cannot start symbol server"))
+          {
+            Assert.True(attempt < 3, run.Output);
+            continue;
+          }
+          var pdb = "JetBrains.DotPeek.Tests.pdb/" + signature + "/JetBrains.DotPeek.Tests.pdb";
+          var cached = Path.Combine(run.SettingsFolder, "SymbolCache", pdb);
+          Directory.CreateDirectory(Path.GetDirectoryName(cached));
+          File.Copy(Path.ChangeExtension(assembly, ".pdb"), cached);
+          Assert.True(Answers(port, 200, out var body, pdb), run.Output);
+          Assert.Equal(File.ReadAllBytes(cached), body);
+          Assert.True(Answers(port, 404, out body), run.Output);
+          return;
+        }
       }
     }
 
     [Fact]
     public void APortChangeMovesTheRunningServer()
     {
-      ushort before = FreePort(), after;
-      while ((after = FreePort()) == before) { }
-      ShellActionsTests.RunHost(locks =>
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        IContextBoundSettingsStore settings = null;
-        Action<Action> onMainLoop = work =>
+        var settings = solution.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+        var manager = solution.GetComponent<SymbolServerManager>();
+        // A port found free may be taken before the server binds it: then the server stops, and another is tried.
+        ushort MoveTo(ushort from)
         {
-          var done = new ManualResetEvent(false);
-          locks.Queue(Lifetime.Eternal, "Test", () => { try { work(); } finally { done.Set(); } });
-          done.WaitOne();
-        };
-        try
-        {
-          onMainLoop(() => settings = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide));
-          while (global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value == null) Thread.Sleep(50);
-          onMainLoop(() =>
+          for (var attempt = 0; attempt < 3; attempt++)
           {
+            var port = FreePort();
+            if (port == from) continue;
             settings.SetValue((SymbolServerSettings s) => s.RunningState, true);
-            settings.SetValue((SymbolServerSettings s) => s.Port, before);
-          });
-          Assert.True(Answers(before, 404, out _));
-          onMainLoop(() => settings.SetValue((SymbolServerSettings s) => s.Port, after));
-          Assert.True(Answers(after, 404, out _));
-          Assert.Equal(0, Get("http://localhost:" + before + "/x", out _));
+            try { settings.SetValue((SymbolServerSettings s) => s.Port, port); }
+            catch (SocketException) { } // under Mono a taken port fails the start with this
+            if (manager.IsServerRunning) return port;
+          }
+          throw new Exception("no port held");
         }
-        finally
-        {
-          onMainLoop(() =>
-          {
-            settings?.ResetValue((SymbolServerSettings s) => s.RunningState);
-            settings?.ResetValue((SymbolServerSettings s) => s.Port);
-            global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested();
-          });
-        }
+
+        var before = MoveTo(0);
+        Assert.True(Answers(before, 404, out _));
+        var after = MoveTo(before);
+        Assert.True(Answers(after, 404, out _));
+        Assert.Equal(0, Get("http://localhost:" + before + "/x", out _));
       });
     }
   }

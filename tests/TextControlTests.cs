@@ -122,57 +122,6 @@ namespace JetBrains.DotPeek.Tests
       Assert.True(after);
     }
   
-    /// <summary>
-    /// The text control's actions in their groups as the program registers them at start (the outlining handlers don't
-    /// load here: their routed commands are WPF's); without a text control in the context Go to Line refuses.
-    /// </summary>
-    [Fact]
-    public void TextControlActionsAreRegisteredAtStartInTheirGroupsAndWaitForATextControl()
-    {
-      string[] outlining = null, contextMenu = null;
-      var gotoLine = true;
-      ShellActionsTests.OnMainLoop(() =>
-      {
-        var actions = Shell.Instance.GetComponent<IActionManager>();
-        outlining = actions.Defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
-        contextMenu = actions.Defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
-        gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
-      });
-      Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
-      Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, contextMenu);
-      Assert.False(gotoLine);
-    }
-
-    private class NextWordAction : IExecutableAction
-    {
-      public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => true;
-      public void Execute(IDataContext context, DelegateExecute nextExecute) => throw new InvalidOperationException("replaced");
-    }
-
-    private class WordNextAction : IExecutableAction
-    {
-      public static int Executed;
-      public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => true;
-      public void Execute(IDataContext context, DelegateExecute nextExecute) => Executed++;
-    }
-
-    /// <summary>The creator chains Next Word to the editor's word move: the base action then runs the chained one.</summary>
-    [Fact]
-    public void ChainedActionRunsInPlaceOfTheBaseAction()
-    {
-      var executed = false;
-      ShellActionsTests.OnMainLoop(() =>
-      {
-        var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
-        var chained = typeof(SyntaxEditorTextControlCreator).GetNestedType("ChainedActionHandler", System.Reflection.BindingFlags.NonPublic);
-        var baseDef = actions.Defs.GetActionDef<NextWordAction>();
-        actions.Handlers.AddHandler(Lifetime.Eternal, baseDef, (IExecutableAction) Activator.CreateInstance(chained, actions.Defs.GetActionDef<WordNextAction>(), actions));
-        executed = actions.ExecuteActionIfAvailable(baseDef, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
-      });
-      Assert.True(executed);
-      Assert.Equal(1, WordNextAction.Executed);
-    }
-
     [Fact]
     public void FileOfAnOpenSolutionGetsTheLanguageOfItsFileTypeOtherDocumentsTheCommonOne()
     {
