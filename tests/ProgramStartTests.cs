@@ -32,6 +32,7 @@ namespace JetBrains.DotPeek.Tests
         foreach (var component in new[] { "DotPeek.DotPeekWindowBranding", "Standalone.TabWell.StdApplicationUI.MainWindow.WpfTabWellMainWindowComponent",
                    "Standalone.TabWell.StdApplicationUI.MainWindow.FillTabWellMainWindow", "Standalone.TabWell.StdApplicationUI.MainWindow.WpfMainWindowBranding",
                    "Standalone.TabWell.StdApplicationUI.Docking.ActiProDockingManager", "Standalone.TabWell.StdApplicationUI.Docking.ActiProLayoutManager",
+                   "Standalone.TabWell.StdApplicationUI.Docking.ActiProFocusHelper",
                    "Standalone.TabWell.StdApplicationUI.Docking.LayoutSettingsManager", "Standalone.TabWell.StdApplicationUI.Theming.ActiproThemeManager" })
           Assert.Contains("component not created: JetBrains." + component + " (needs WPF)", run.Output);
         Assert.Contains("ToolWindowManagement.ActiProTopLevelToolWindowFrameFactory (needs WPF)", run.Output);
