@@ -1,9 +1,13 @@
+using System;
 using System.IO;
 using System.Linq;
 using JetBrains.Application.Components;
+using JetBrains.Application.Environment.Components;
+using JetBrains.Application.Settings;
 using JetBrains.Application.Shortcuts;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+using JetBrains.Application.UI.Utils;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.OpenFromGac;
@@ -29,14 +33,24 @@ namespace JetBrains.DotPeek.Tests
       Assert.Contains(entries, e => e.Id == 16 && e.Directory != null && e.Directory.Entries.Length > 0);
     }
   
-    /// <summary>The shortcuts set at start: the VS scheme is chosen when none is; Open from GAC gets Ctrl+Shift+O in both schemes,
+    /// <summary>The shortcuts set at start: the VS scheme is chosen when none is, in the settings entry that the General page
+    /// reads, and a scheme chosen there is the next run's; Open from GAC gets Ctrl+Shift+O in both schemes,
     /// Go to String a key of its own in each, Find Usages Shift+F12 in VS only.</summary>
     [Fact]
     public void HardcodedOptionsChooseTheVsSchemeAndBindTheBrowsingShortcuts()
     {
-      var actions = new ActionManager(new PartCatalog(new[] { typeof(PartCatalog).Assembly, typeof(DotPeekHardcodedOptions).Assembly }), new ComponentContainer(Lifetime.Eternal, "Test"));
-      new DotPeekHardcodedOptions(Lifetime.Eternal, actions, new StandaloneMouseActions());
+      var catalog = new PartCatalog(new[] { typeof(PartCatalog).Assembly, typeof(DotPeekHardcodedOptions).Assembly });
+      Func<ActionManager> start = () =>
+      {
+        var manager = new ActionManager(catalog, new ComponentContainer(Lifetime.Eternal, "Test"), shortcuts: new ActionShortcuts(Lifetime.Eternal, new SettingsStore(new ProductSettingsLocation())));
+        new DotPeekHardcodedOptions(Lifetime.Eternal, manager, new StandaloneMouseActions());
+        return manager;
+      };
+      Action reset = () => new SettingsStore(new ProductSettingsLocation()).ResetValue((UserInterfaceSettings s) => s.ShortcutSchemeName);
+      reset();
+      var actions = start();
       Assert.Equal(ShortcutScheme.VS, actions.Shortcuts.CurrentScheme);
+      Assert.Equal("VS", new SettingsStore(new ProductSettingsLocation()).GetValue((UserInterfaceSettings s) => s.ShortcutSchemeName));
       string[] Keys<T>() where T : IAction => actions.Shortcuts.GetShortcutsWithScopes(actions.Defs.GetActionDef<T>()).Select(p => p.First.Text).ToArray();
       Assert.Contains("Control+Shift+O", Keys<OpenFromGacActionHandler>());
       Assert.Contains("Control+Alt+T", Keys<GotoStringAction>());
@@ -46,6 +60,8 @@ namespace JetBrains.DotPeek.Tests
       Assert.Contains("Control+Shift+O", Keys<OpenFromGacActionHandler>());
       Assert.Contains("Control+Alt+N", Keys<GotoStringAction>());
       Assert.DoesNotContain("Shift+F12", Keys<FindUsagesAction>());
+      try { Assert.Equal(ShortcutScheme.Idea, start().Shortcuts.CurrentScheme); }
+      finally { reset(); }
     }
   }
 }

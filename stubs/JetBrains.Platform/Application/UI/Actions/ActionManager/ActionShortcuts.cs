@@ -1,8 +1,13 @@
-// Stand-in for the platform's shortcut registry: the default shortcuts of the action attributes, then those added or removed.
+// Stand-in for the platform's shortcut registry: the default shortcuts of the action attributes, then those added or removed;
+// the scheme chosen is kept in the settings.
 using System.Collections.Generic;
 using System.Linq;
+using JetBrains.Annotations;
+using JetBrains.Application.Settings;
 using JetBrains.Application.Shortcuts;
 using JetBrains.Application.UI.ActionsRevised.Shortcuts;
+using JetBrains.Application.UI.Utils;
+using JetBrains.DataFlow;
 using JetBrains.Util;
 
 namespace JetBrains.Application.UI.Actions.ActionManager
@@ -12,9 +17,20 @@ namespace JetBrains.Application.UI.Actions.ActionManager
   {
     private readonly Dictionary<string, List<Pair<ActionShortcut, ShortcutScope>>> myShortcuts = new Dictionary<string, List<Pair<ActionShortcut, ShortcutScope>>>();
 
-    public ShortcutScheme CurrentScheme { get; private set; } = ShortcutScheme.NotSet;
+    [NotNull] private readonly IProperty<string> mySchemeName;
 
-    public void SelectShortcutScheme(ShortcutScheme scheme) => CurrentScheme = scheme;
+    /// <summary>Shortcuts of an action manager made on its own: the scheme chosen is kept in memory.</summary>
+    public ActionShortcuts() { mySchemeName = new Property<string>("ShortcutSchemeName", ShortcutScheme.NotSet.ToString()); }
+
+    /// <summary>The scheme chosen is the user-interface settings entry that the options read, so it is kept across runs.</summary>
+    public ActionShortcuts([NotNull] Lifetime lifetime, [NotNull] ISettingsStore settingsStore)
+    {
+      mySchemeName = settingsStore.BindToContextLive(lifetime, ContextRange.ApplicationWide).GetValueProperty(lifetime, (UserInterfaceSettings s) => s.ShortcutSchemeName);
+    }
+
+    public ShortcutScheme CurrentScheme => ShortcutScheme.Parse(mySchemeName.Value);
+
+    public void SelectShortcutScheme(ShortcutScheme scheme) => mySchemeName.Value = scheme.ToString();
 
     internal void AddDefaults(ActionDef def)
     {
