@@ -1,4 +1,4 @@
-// Stand-in for the platform's clipboard: the text set last; no system clipboard is reached from here.
+// Stand-in for the platform's clipboard: the text is handed on to the system clipboard through Windows Forms.
 using JetBrains.Annotations;
 
 namespace JetBrains.Application.UI.Components
@@ -6,8 +6,6 @@ namespace JetBrains.Application.UI.Components
   [ShellComponent]
   public class Clipboard
   {
-    [CanBeNull] public string Text { get; private set; }
-
-    public void SetText([NotNull] string text) => Text = text;
+    public void SetText([NotNull] string text) => System.Windows.Forms.Clipboard.SetText(text);
   }
 }
