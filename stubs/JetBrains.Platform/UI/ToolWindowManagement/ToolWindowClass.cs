@@ -26,9 +26,22 @@ namespace JetBrains.UI.ToolWindowManagement
     /// <summary>The frame of the tool windows of this class, made by the frame factory on first need.</summary>
     [CanBeNull] public TopLevelToolWindowFrameBase Frame { get; private set; }
 
+    /// <summary>
+    /// Makes the frame; whenever it becomes visible (shown, or opened by a layout) it gets the title and content of the first
+    /// window of the class.
+    /// </summary>
     public void EnsureFrame()
     {
-      if (Frame == null) Frame = myCreateFrame();
+      if (Frame != null) return;
+      Frame = myCreateFrame();
+      Frame?.Visible.Advise(Lifetime.Eternal, visible => { if (visible) FillFrame(); });
+    }
+
+    private void FillFrame()
+    {
+      if (myInstances.Count == 0) return;
+      Frame.SetTitle(myInstances[0].Title ?? Descriptor.Text);
+      Frame.SetCurrentControl(myInstances[0].Content);
     }
 
     /// <summary>A window of this class while the lifetime lasts; the factory makes its content when it is first shown.</summary>
@@ -36,7 +49,11 @@ namespace JetBrains.UI.ToolWindowManagement
     public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [CanBeNull] string title, [CanBeNull] IconId icon, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> contentFactory)
     {
       var instance = new ToolWindowInstance(lifetime, title, contentFactory) { Class = this };
-      lifetime.AddBracket(() => myInstances.Add(instance), () => myInstances.Remove(instance));
+      lifetime.AddBracket(() =>
+      {
+        myInstances.Add(instance);
+        if (Frame != null && Frame.Visible.Value) FillFrame();
+      }, () => myInstances.Remove(instance));
       return instance;
     }
 
@@ -45,12 +62,12 @@ namespace JetBrains.UI.ToolWindowManagement
     public ToolWindowInstance RegisterInstance([NotNull] Lifetime lifetime, [NotNull] Func<Lifetime, ToolWindowInstance, EitherControl> control)
       => RegisterInstance(lifetime, null, null, control);
 
-    /// <summary>Shows the frame with the content of the first window of the class.</summary>
+    /// <summary>Shows the frame with the title and content of the first window of the class.</summary>
     public void Show(bool activate = true)
     {
       EnsureFrame();
       if (Frame == null) return;
-      if (myInstances.Count > 0) Frame.SetCurrentControl(myInstances[0].Content);
+      FillFrame();
       Frame.Show(activate);
     }
   }

@@ -22,6 +22,8 @@ namespace JetBrains.UI.ToolWindowManagement
 
     internal void SetCurrentControl([CanBeNull] EitherControl control) => myCurrentControl.Value = control;
 
+    internal void SetTitle([CanBeNull] string title) => myTitle.Value = title;
+
     public abstract void Close();
 
     public virtual void DumpState([NotNull] IndentedTextWriter tw)
