@@ -2,12 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using JetBrains.Application.Components;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.CommonControls;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.Application.Settings;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
+using JetBrains.DotPeek.AssemblyExplorer.SettingsPage;
 using JetBrains.DotPeek.AssemblyToAssemblyResolvers;
 using JetBrains.DotPeek.ExplorerNodesModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
@@ -72,57 +75,34 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
+    /// <summary>
+    /// The tree of the manager made at start is kept in the settings: when the program opens its solution again, the new
+    /// manager's tree holds what was added before, less a file that is gone (an assembly list, `.dpl`, is the same XML; its
+    /// Open and Save actions work on the explorer's window, which needs WPF).
+    /// </summary>
     [Fact]
-    public void AssemblyListIsSavedAndOpenedAgainLeavingOutWhatIsGone()
+    public void TreeIsKeptInTheSettingsAcrossStartsLeavingOutWhatIsGone()
     {
       var gone = Path.Combine(ProgramRun.NewHome(), "Gone.dll");
       File.Copy(ourProgram.FullPath, gone);
+      var platform = ourProgram.Directory.Combine("JetBrains.Platform.dll");
+      string[] added = null, kept = null;
       InSolution(solution =>
       {
-        var persistence = solution.GetComponent<AssemblyExplorerPersistence>();
-        var saved = NewModel(solution, ourProgram, FileSystemPath.Parse(gone));
-        ((IUnloadablePersistentNode) saved.Root.PersistentChildren[0]).Loaded = false;
-        var list = new StringWriter();
-        persistence.SaveModelToTextWriter(saved, list);
+        Func<ISolution, string[]> keptPaths = s => XDocument.Parse(s.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide)
+          .GetValue((AssemblyExplorerSettings x) => x.Model)).Root.Elements().Select(e => (string) e.Attribute("Path")).ToArray();
+        solution.GetComponent<IAssemblyExplorerManager>().AddItemsByPath(new[] { ourProgram, FileSystemPath.Parse(gone) });
+        added = keptPaths(solution);
         File.Delete(gone);
-
-        var opened = new AssemblyExplorerModel(solution.GetLifetime(), solution);
-        persistence.LoadModelFromTextReader(opened, new StringReader(list.ToString()));
-        var node = (PersistentAssemblyFileNode) opened.Root.PersistentChildren.Single();
-        Assert.Equal(ourProgram, node.Path);
-        Assert.False(node.Loaded);
+        var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
+        solutions.OpenExistingSolution(solution.SolutionFilePath);
+        // The tree is written to the settings on each change: one more item gives the whole tree of the new manager.
+        var reopened = solutions.CurrentSolution.Value;
+        reopened.GetComponent<IAssemblyExplorerManager>().AddItemsByPath(platform);
+        kept = keptPaths(reopened);
       });
-    }
-
-    [Fact]
-    public void TreeIsKeptInTheSettingsAndRestored()
-    {
-      InSolution(solution =>
-      {
-        var persistence = solution.GetComponent<AssemblyExplorerPersistence>();
-        var first = new AssemblyExplorerModel(solution.GetLifetime(), solution);
-        persistence.RestoreAndKeepModel(solution.GetLifetime(), first);
-        Assert.Empty(first.Root.PersistentChildren); // the predefined layer holds an empty tree
-        solution.GetComponent<PersistentModelManager>().AddFileToPersistentModel(ourProgram, first.Root);
-
-        var second = new AssemblyExplorerModel(solution.GetLifetime(), solution);
-        persistence.RestoreAndKeepModel(solution.GetLifetime(), second);
-        Assert.Equal(ourProgram, ((IFileSystemPathNode) second.Root.PersistentChildren.Single()).Path);
-      });
-    }
-
-    [Fact]
-    public void ManagerMadeAtStartKeepsTheItemsAddedToItsTreeInTheSettings()
-    {
-      InSolution(solution =>
-      {
-        solution.GetComponent<IAssemblyExplorerManager>().AddItemsByPath(ourProgram);
-
-        var restored = new AssemblyExplorerModel(solution.GetLifetime(), solution);
-        solution.GetComponent<AssemblyExplorerPersistence>().RestoreAndKeepModel(solution.GetLifetime(), restored);
-        Assert.Equal(ourProgram, ((IFileSystemPathNode) restored.Root.PersistentChildren.Single()).Path);
-        restored.Root.Clear(); // the settings outlive this host
-      });
+      Assert.Equal(new[] { ourProgram.FullPath, gone }, added);
+      Assert.Equal(new[] { ourProgram.FullPath, platform.FullPath }, kept);
     }
 
     [Fact]
