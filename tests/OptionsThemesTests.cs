@@ -145,12 +145,14 @@ namespace JetBrains.DotPeek.Tests
       Assert.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\"", text);
     }
 
-    private class ThemeFlags : IColorThemeManager
+    /// <summary>Applies the theme chosen as 002's ActiproThemeManager does, on each change of the theming config (Mono can't load
+    /// that manager: its members are WPF's).</summary>
+    private class AppliedTheme : ThemeManager
     {
-      public readonly IProperty<bool> Dark = new Property<bool>("Dark", false);
-      public readonly IProperty<bool> Monochrome = new Property<bool>("Monochrome", false);
-      public IProperty<bool> IsDarkTheme(Lifetime lifetime) => Dark;
-      public IProperty<bool> IsMonochromeTheme(Lifetime lifetime) => Monochrome;
+      public AppliedTheme(Lifetime lifetime, IApplicationThemingConfig config) : base(lifetime, null, new ViewableCollection<IThemeColorFiller>(new IThemeColorFiller[0]))
+      {
+        config.CurrentTheme.Change.Advise_HasNew(lifetime, args => FireColorThemeChanged(true));
+      }
     }
 
     [Fact]
@@ -169,13 +171,27 @@ namespace JetBrains.DotPeek.Tests
           Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
         }
 
-        var flags = new ThemeFlags();
-        var icons = new DotPeekThemedIconSettingsLoader(lifetime, ourStore, flags).AutoSelection;
-        Assert.Same(GenericIconThemeAspect.Color, Assert.Single(icons.Value));
-        flags.Monochrome.Value = true;
-        flags.Dark.Value = true;
-        Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
       });
+
+      // The icon set follows the theme chosen in the running program: coloured for the blue theme, monochrome for the flat ones.
+      ShellActionsTests.OnMainLoop(() => Lifetimes.Using(lifetime =>
+      {
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        var settings = shell.GetComponent<ISettingsStore>();
+        var icons = new DotPeekThemedIconSettingsLoader(lifetime, settings, new AppliedTheme(lifetime, shell.GetComponent<DotPeekThemingConfig>())).AutoSelection;
+        Assert.Same(GenericIconThemeAspect.Color, Assert.Single(icons.Value));
+        try
+        {
+          settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark);
+          Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
+          settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Light);
+          Assert.Same(GenericIconThemeAspect.Gray, Assert.Single(icons.Value));
+        }
+        finally
+        {
+          settings.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DotPeekThemeSettings x) => x.ColorTheme);
+        }
+      }));
     }
   }
 }

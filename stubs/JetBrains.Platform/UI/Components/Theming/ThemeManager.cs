@@ -1,12 +1,15 @@
-// Stand-in for the platform's theme manager: the colour theme that the fillers fill, refilled when the theme changes, and live colours read from it.
+// Stand-in for the platform's theme manager: the colour theme that the fillers fill, refilled when the theme changes, and live colours read from it;
+// its dark and monochrome flags follow the theme that the program chose, each time it is applied.
 using System;
 using System.Windows.Media;
 using JetBrains.Annotations;
 using JetBrains.Threading;
 using JetBrains.Application.UI.Components.Theming;
+using JetBrains.Application.UI.Theming;
 using JetBrains.DataFlow;
 using JetBrains.UI.Theming;
 using JetBrains.Util;
+using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
 
 namespace JetBrains.UI.Components.Theming
 {
@@ -20,6 +23,7 @@ namespace JetBrains.UI.Components.Theming
     private readonly IViewable<IThemeColorFiller> myFillers;
     private readonly SimpleSignal myColorThemeChanged = new SimpleSignal("ColorThemeChanged");
     private ColorTheme myColorTheme = new ColorTheme();
+    private readonly Property<Theme> myTheme = new Property<Theme>("Theme", Theme.Default);
 
     protected ThemeManager([NotNull] Lifetime lifetime, [NotNull] IThreading threading, [NotNull] IViewable<IThemeColorFiller> fillers)
     {
@@ -39,6 +43,19 @@ namespace JetBrains.UI.Components.Theming
       var theme = new ColorTheme();
       Lifetimes.Using(lt => myFillers.View(lt, filler => filler.FillColorTheme(theme), filler => { }));
       myColorTheme = theme;
+      myTheme.Value = GetChosenTheme();
+    }
+
+    /// <summary>The theme that the program chose (its theming config, in the running shell); the default theme where there is none.</summary>
+    private static Theme GetChosenTheme()
+      => (Shell.HasInstance ? Shell.Instance.Components.TryGetComponent<IApplicationThemingConfig>() : null)?.CurrentTheme.Value ?? Theme.Default;
+
+    [NotNull]
+    private IProperty<bool> Follow([NotNull] Lifetime lifetime, [NotNull] string id, [NotNull] Func<Theme, bool> flag)
+    {
+      var result = new Property<bool>(id, flag(myTheme.Value));
+      myColorThemeChanged.Advise(lifetime, () => result.Value = flag(myTheme.Value));
+      return result;
     }
 
     [NotNull]
@@ -55,9 +72,10 @@ namespace JetBrains.UI.Components.Theming
       return new EitherColor(value.HasValue ? Color.FromArgb(value.Value.A, value.Value.R, value.Value.G, value.Value.B) : Colors.Transparent);
     }
 
-    /// <summary>The stand-in's colour themes carry no darkness or monochrome mark.</summary>
-    public IProperty<bool> IsDarkTheme(Lifetime lifetime) => new Property<bool>("IsDarkTheme", false);
+    /// <summary>True while the theme applied is the dark one.</summary>
+    public IProperty<bool> IsDarkTheme(Lifetime lifetime) => Follow(lifetime, "IsDarkTheme", theme => theme == Theme.Dark);
 
-    public IProperty<bool> IsMonochromeTheme(Lifetime lifetime) => new Property<bool>("IsMonochromeTheme", false);
+    /// <summary>True while the theme applied is a flat one (light, dark, or that of Visual Studio 2012), whose icons are monochrome; the classic and blue themes have coloured icons.</summary>
+    public IProperty<bool> IsMonochromeTheme(Lifetime lifetime) => Follow(lifetime, "IsMonochromeTheme", theme => theme == Theme.Dark || theme == Theme.Light || theme == Theme.Vs2012);
   }
 }
