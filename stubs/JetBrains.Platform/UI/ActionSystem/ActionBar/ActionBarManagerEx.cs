@@ -13,11 +13,14 @@ namespace JetBrains.UI.ActionSystem.ActionBar
     public static void AttachPopupMenuToAvalonElement([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
       => manager.AttachPopupMenuToAvalonElement_AutomaticScoping(lifetime, element, groupActionId, threading);
 
-    /// <summary>While the lifetime lasts, a right click on the element shows the group's actions, run in the data context of the element.</summary>
+    /// <summary>While the lifetime lasts, a right click on the element shows the group's actions, run in the data context of the element; the click goes no further.</summary>
     public static void AttachPopupMenuToAvalonElement_AutomaticScoping([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] UIElement element, [NotNull] string groupActionId, [NotNull] IThreading threading)
     {
       MouseButtonEventHandler handler = (sender, args) =>
+      {
+        args.Handled = true;
         manager.ShowPopupMenu(lifetime, threading, manager.ActionManager.Defs.GetActionDefById(groupActionId), () => manager.ActionManager.DataContexts.FindDataRules.FindDataRulesInControl(element), element.PointToScreen(args.GetPosition(element)));
+      };
       lifetime.AddBracket(() => element.MouseRightButtonUp += handler, () => element.MouseRightButtonUp -= handler);
     }
   }
