@@ -2,6 +2,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 
 namespace ActiproSoftware.Windows.Controls.Docking
@@ -12,9 +13,28 @@ namespace ActiproSoftware.Windows.Controls.Docking
     public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register("IsOpen", typeof(bool), typeof(DockingWindow));
     public static readonly DependencyProperty IsSelectedProperty = DependencyProperty.Register("IsSelected", typeof(bool), typeof(DockingWindow));
 
-    protected DockingWindow() { }
+    /// <summary>The docking commands change the window's state; a new tab group keeps it a document.</summary>
+    protected DockingWindow()
+    {
+      Bind(DockingCommands.MakeFloating, () => State = DockingWindowState.Floating);
+      Bind(DockingCommands.MakeDocked, () => State = DockingWindowState.Docked);
+      Bind(DockingCommands.MakeDocument, () => State = DockingWindowState.Document);
+      Bind(DockingCommands.ToggleWindowAutoHideState, () => State = State == DockingWindowState.AutoHide ? DockingWindowState.Docked : DockingWindowState.AutoHide);
+      Bind(DockingCommands.MoveToNewHorizontalContainer, () => State = DockingWindowState.Document);
+      Bind(DockingCommands.MoveToNewVerticalContainer, () => State = DockingWindowState.Document);
+    }
 
-    protected DockingWindow(DockSite dockSite) { DockSite = dockSite; }
+    protected DockingWindow(DockSite dockSite) : this() { DockSite = dockSite; }
+
+    private void Bind(RoutedCommand command, Action execute)
+      => CommandBindings.Add(new CommandBinding(command, (sender, args) => { execute(); args.Handled = true; }, (sender, args) => args.CanExecute = args.Handled = true));
+
+    /// <summary>A right click that nothing in the window took asks the dock site for the window's context menu.</summary>
+    protected override void OnMouseRightButtonUp(MouseButtonEventArgs e)
+    {
+      base.OnMouseRightButtonUp(e);
+      if (!e.Handled && DockSite != null) e.Handled = !DockSite.RaiseWindowContextMenu(this);
+    }
 
     public string Title { get; set; }
 
