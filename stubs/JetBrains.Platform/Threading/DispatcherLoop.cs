@@ -2,27 +2,20 @@
 // dispatcher, which also pumps the thread's window messages; elsewhere (under Mono) the thread runs the queue itself.
 using System;
 using System.Collections.Concurrent;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Threading;
 using JetBrains.Annotations;
-using JetBrains.Application.Components;
+using JetBrains.Application.Environment;
 
 namespace JetBrains.Threading
 {
-  public static class DispatcherLoop
+  internal static class DispatcherLoop
   {
-    private static readonly Lazy<bool> ourWpfLoads = new Lazy<bool>(() =>
-      ComponentFailure.Loads(new AssemblyName("PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35")));
-
-    /// <summary>True where WPF loads; the WPF paths of the program run only then.</summary>
-    public static bool WpfLoads => ourWpfLoads.Value;
-
     /// <summary>Runs the queue's work on the calling thread until adding to the queue is completed.</summary>
     internal static void Run([NotNull] BlockingCollection<Action> queue)
     {
-      if (WpfLoads) RunDispatcher(queue);
+      if (WpfHost.Loads) RunDispatcher(queue);
       else
         foreach (var action in queue.GetConsumingEnumerable())
           action();

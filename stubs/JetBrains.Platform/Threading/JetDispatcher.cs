@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using JetBrains.Annotations;
+using JetBrains.Application.Environment;
 using JetBrains.Application.Threading;
 using JetBrains.Application.Threading.Tasks;
 using JetBrains.DataFlow;
@@ -78,7 +79,7 @@ namespace JetBrains.Threading
     /// <summary>Runs the work queued for the calling thread's dispatcher for the given time.</summary>
     public static void Run(TimeSpan time)
     {
-      if (DispatcherLoop.WpfLoads)
+      if (WpfHost.Loads)
       {
         DispatcherLoop.RunDispatcher(time);
         return;

@@ -62,7 +62,7 @@ namespace JetBrains.Application.Components
     private static bool ReferencesMissingWpf([NotNull] Assembly assembly)
       => assembly.GetReferencedAssemblies().Any(name => ourWpfAssemblies.Contains(name.Name) && !Loads(name));
 
-    internal static bool Loads(AssemblyName name)
+    private static bool Loads(AssemblyName name)
     {
       try { return Assembly.Load(name) != null; }
       catch (Exception) { return false; }

@@ -10,7 +10,7 @@ namespace JetBrains.UI.ActionSystem.ActionBar
   {
     public ActionBarAutomationFocusedControlScope([NotNull] IActionBarManager actionBarManager, [NotNull] string actionId)
     {
-      ActionBarManager.AddToolBarItems(actionBarManager, this, actionId, () => actionBarManager.ActionManager.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
+      ActionBarItems.AddToolBarItems(actionBarManager, this, actionId, () => actionBarManager.ActionManager.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
     }
   }
 }

@@ -25,10 +25,14 @@ namespace JetBrains.UI.ActionSystem.ActionBar
     public void ShowPopupMenu(Lifetime lifetime, IThreading threading, IActionGroupDef group, Func<IDataContext> context, Point screenPoint)
     {
       var menu = new ContextMenu { Placement = PlacementMode.AbsolutePoint, HorizontalOffset = screenPoint.X, VerticalOffset = screenPoint.Y };
-      AddMenuItems(this, menu.Items, (ActionDef) group, context);
+      ActionBarItems.AddMenuItems(this, menu.Items, (ActionDef) group, context);
       lifetime.AddBracket(() => menu.IsOpen = true, () => menu.IsOpen = false);
     }
+  }
 
+  /// <summary>The items of menus and toolbars; apart from the manager, whose members are then typed on no more than it needs.</summary>
+  internal static class ActionBarItems
+  {
     /// <summary>The group's children as menu items: separators, a nested group as a submenu, an action as an item that runs it in the context given.</summary>
     internal static void AddMenuItems([NotNull] IActionBarManager manager, [NotNull] ItemCollection items, [NotNull] ActionDef group, [NotNull] Func<IDataContext> context)
     {

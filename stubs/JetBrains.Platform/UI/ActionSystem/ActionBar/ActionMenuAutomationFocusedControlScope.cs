@@ -11,7 +11,7 @@ namespace JetBrains.UI.ActionSystem.ActionBar
   {
     public ActionMenuAutomationFocusedControlScope([NotNull] IActionBarManager actionBarManager, [NotNull] string actionId)
     {
-      ActionBarManager.AddMenuItems(actionBarManager, Items, (ActionDef) actionBarManager.ActionManager.Defs.GetActionDefById(actionId),
+      ActionBarItems.AddMenuItems(actionBarManager, Items, (ActionDef) actionBarManager.ActionManager.Defs.GetActionDefById(actionId),
         () => actionBarManager.ActionManager.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
     }
   }

@@ -15,7 +15,7 @@ namespace JetBrains.UI.ActionSystem.ActionBar
     public static UIElement CreateActionBarForAvalonControl([NotNull] this IActionBarManager manager, [NotNull] Lifetime lifetime, [NotNull] string actionGroupId, [NotNull] UIElement control)
     {
       var toolBar = new ToolBar();
-      ActionBarManager.AddToolBarItems(manager, toolBar, actionGroupId, () => manager.ActionManager.DataContexts.FindDataRules.FindDataRulesInControl(control));
+      ActionBarItems.AddToolBarItems(manager, toolBar, actionGroupId, () => manager.ActionManager.DataContexts.FindDataRules.FindDataRulesInControl(control));
       return toolBar;
     }
   }
