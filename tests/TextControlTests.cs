@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Outlining;
+using JetBrains.Application;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.DataContext;
@@ -48,19 +49,6 @@ namespace JetBrains.DotPeek.Tests
       public bool IsValid => true;
       public IGutterMark GutterMark => null;
       public IGutterMarkInfo GutterMarkInfo => null;
-    }
-
-    private class ProjectFile : IProjectFile
-    {
-      public ProjectFile(string path, ProjectFileType type)
-      {
-        Location = FileSystemPath.Parse(path);
-        LanguageType = type;
-      }
-
-      public FileSystemPath Location { get; }
-      public string Name => Location.Name;
-      public ProjectFileType LanguageType { get; }
     }
 
     [Fact]
@@ -133,7 +121,12 @@ namespace JetBrains.DotPeek.Tests
       {
         var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
         solutions.OpenExistingSolution(FileSystemPath.Parse(Path.ChangeExtension(path, ".sln")));
-        var document = solutions.CurrentSolution.Value.GetComponent<DocumentManager>().GetOrCreateDocument(new ProjectFile(path, new CSharpProjectFileType()));
+        var solution = solutions.CurrentSolution.Value;
+        // The project file that the editor manager and the recent-files tracker add for a file they open.
+        IProjectFile file;
+        using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
+          file = cookie.AddFile(solution.MiscFilesProject, FileSystemPath.Parse(path));
+        var document = solution.GetComponent<DocumentManager>().GetOrCreateDocument(file);
         var languages = Shell.Instance.GetComponent<ActiproSyntaxLanguageProvider>();
         provider = languages;
         var language = languages.GetLanguage(document);
