@@ -150,33 +150,25 @@ namespace JetBrains.DotPeek.Tests
         var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
         var actions = Shell.Instance.GetComponent<IActionManager>();
         actions.DataContexts.RegisterDataRule(solution.GetLifetime(), "Solution", ProjectModelDataConstants.SOLUTION, c => solution);
-        try
+        descriptor.ImmediateLoad();
+        var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+        var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
+        var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
+        Func<string> open = () =>
         {
-          descriptor.ImmediateLoad();
-          var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
-            .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
-          var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
-          var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
-          Func<string> open = () =>
-          {
-            descriptor.Navigate(node, null, true);
-            var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
-              ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
-            return File.ReadAllText(file.Location.FullPath);
-          };
+          descriptor.Navigate(node, null, true);
+          var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+            ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
+          return File.ReadAllText(file.Location.FullPath);
+        };
 
-          var source = open();
-          Assert.Contains("public class AssemblyExplorer", source);
-          Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
-          Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
-          Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
-          Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
-        }
-        finally
-        {
-          actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"); // the settings outlive this host
-          descriptor.AssemblyExplorerModel.Root.Clear();
-        }
+        var source = open();
+        Assert.Contains("public class AssemblyExplorer", source);
+        Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
+        Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
+        Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
+        Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
       });
     }
 

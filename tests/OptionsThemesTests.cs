@@ -180,17 +180,10 @@ namespace JetBrains.DotPeek.Tests
         var settings = shell.GetComponent<ISettingsStore>();
         var icons = new DotPeekThemedIconSettingsLoader(lifetime, settings, new AppliedTheme(lifetime, shell.GetComponent<DotPeekThemingConfig>())).AutoSelection;
         Assert.Same(GenericIconThemeAspect.Color, Assert.Single(icons.Value));
-        try
-        {
-          settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark);
-          Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
-          settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Light);
-          Assert.Same(GenericIconThemeAspect.Gray, Assert.Single(icons.Value));
-        }
-        finally
-        {
-          settings.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DotPeekThemeSettings x) => x.ColorTheme);
-        }
+        settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark);
+        Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
+        settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Light);
+        Assert.Same(GenericIconThemeAspect.Gray, Assert.Single(icons.Value));
       }));
     }
   }

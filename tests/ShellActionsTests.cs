@@ -48,7 +48,7 @@ namespace JetBrains.DotPeek.Tests
           var engine = new Engine(new IJetHostMixin[0]);
           var thread = new Thread(() => execution = engine.CreateAndRun());
           thread.Start();
-          while (engine.ShellContainer == null && thread.IsAlive) Thread.Sleep(20);
+          Assert.True(SpinWait.SpinUntil(() => engine.ShellContainer != null || !thread.IsAlive, 60000), "the host did not start");
           work(engine.ShellContainer.GetComponent<ShellLocks>());
           Assert.True(thread.Join(60000), "the host did not end");
           return execution;
@@ -113,7 +113,6 @@ namespace JetBrains.DotPeek.Tests
         before = settings.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
         executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ShowCompilerGeneratedCode");
         after = settings.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
-        settings.SetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode, before);
       });
       Assert.True(executed);
       Assert.NotEqual(before, after);
