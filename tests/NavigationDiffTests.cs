@@ -6,11 +6,15 @@ using System.Reflection;
 using System.Resources;
 using System.Threading;
 using System.Xml.Linq;
+using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment.Components;
+using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Components;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.ExplorerNodesModel;
 using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.GotoProviders;
 using JetBrains.DotPeek.Hierarchies.ProjectHierarchy;
@@ -21,6 +25,8 @@ using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
+using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
+using JetBrains.ReSharper.Psi.Services;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
@@ -203,6 +209,28 @@ namespace JetBrains.DotPeek.Tests
         store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
         lifetime.Terminate();
       }
+    }
+
+    /// <summary>Find Usages of a type, the action made as the action manager makes it, with the type in the context that the host makes.</summary>
+    [Fact]
+    public void FindUsagesOfATypeFindsTheMembersOfOtherTypesThatUseIt()
+    {
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
+        var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
+        var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
+        shell.GetComponent<DataContexts>().RegisterDataRule(solution.GetLifetime(), "Element", DataConstants.DECLARED_ELEMENT, c => type);
+        var context = shell.GetComponent<DataContexts>().CreateOnActiveControl(solution.GetLifetime());
+
+        var action = (FindUsagesAction) shell.CreateInstance(typeof(FindUsagesAction));
+        Assert.True(action.Update(context, new ActionPresentation(), () => false));
+        action.Execute(context, () => { });
+        var users = action.Occurrences.Select(o => (IClrDeclaredElement) ((DeclaredElementOccurrence) o).GetDeclaredElement())
+          .Select(e => e.GetContainingType().ShortName + "." + e.ShortName).ToList();
+        Assert.Contains("AssemblyExplorerPresenter.PresentExplorerNode", users);
+        Assert.DoesNotContain("FolderPresenter.Present", users);
+      });
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the platform's code-model services: modules of the solution's assemblies and a finder over their metadata.
+// Stand-in for the platform's code-model services: modules of the solution's assemblies and a finder over their metadata and IL.
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Application.Progress;
@@ -42,6 +42,14 @@ namespace JetBrains.ReSharper.Psi.Impl
           if (candidate.GetSuperTypes().Any(t => Equals(t.GetTypeElement(), typeElement)))
             consumer.Accept(candidate);
         }
+    }
+
+    public void FindReferences(IDeclaredElement element, ISearchDomain domain, IFindResultConsumer consumer, IProgressIndicator progress)
+    {
+      if (!(element is MetadataTypeMember target)) return;
+      foreach (var module in domain.Modules.OfType<AssemblyPsiModule>())
+        foreach (var member in MetadataUsages.Find(module.TypeSystem.MainModule, target.Entity, progress.CheckForInterrupt))
+          consumer.Accept(module.Wrap(member));
     }
   }
 }

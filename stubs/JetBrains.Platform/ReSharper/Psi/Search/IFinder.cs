@@ -12,5 +12,8 @@ namespace JetBrains.ReSharper.Psi.Search
 
     /// <summary>Hands the consumer each type of the domain that names the type among its direct super types.</summary>
     void FindInheritors([NotNull] ITypeElement typeElement, [NotNull] ISearchDomain domain, [NotNull] IFindResultConsumer consumer, [NotNull] IProgressIndicator progress);
+
+    /// <summary>Hands the consumer each member of the domain whose signature or body uses the element (a type or a member).</summary>
+    void FindReferences([NotNull] IDeclaredElement element, [NotNull] ISearchDomain domain, [NotNull] IFindResultConsumer consumer, [NotNull] IProgressIndicator progress);
   }
 }

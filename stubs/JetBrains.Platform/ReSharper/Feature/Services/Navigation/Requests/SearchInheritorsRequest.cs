@@ -25,16 +25,10 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.Requests
 
     public override ICollection<IOccurrence> Search(IProgressIndicator progressIndicator)
     {
-      var found = new Consumer();
+      var found = new FoundElements();
       if (myInstance.Element is ITypeElement type)
         myInstance.Element.GetPsiServices().Finder.FindInheritors(type, mySearchDomain, found, progressIndicator);
       return found.Elements.Select(e => (IOccurrence) new DeclaredElementOccurrence(e)).ToList();
-    }
-
-    private class Consumer : IFindResultConsumer
-    {
-      public readonly List<IDeclaredElement> Elements = new List<IDeclaredElement>();
-      public void Accept(IDeclaredElement element) => Elements.Add(element);
     }
   }
 }

@@ -8,7 +8,7 @@ namespace JetBrains.ReSharper.Features.Navigation.Features.FindUsages
   [ShellFeaturePart]
   public class FindCompiledParameterUsagesContextSearch
   {
-    /// <summary>The context holds no declared element here: no editor or tree offers one.</summary>
+    /// <summary>The stand-in's code model has no parameters, so no context holds one.</summary>
     public bool IsContextApplicable([NotNull] IDataContext dataContext) => false;
   }
 }

@@ -1,7 +1,9 @@
-// Stand-in for the platform's Find Usages context search of the elements at hand.
+// Stand-in for the platform's Find Usages context search: the declared element that the context holds, searched over the
+// context's default search scope.
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
+using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
 using JetBrains.ReSharper.Feature.Services.Navigation.Requests;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Search;
@@ -10,8 +12,18 @@ namespace JetBrains.ReSharper.Features.Navigation.Features.FindUsages
 {
   public abstract class FindUsagesContextSearch
   {
-    /// <summary>The context holds no declared element here: no editor or tree offers one.</summary>
-    public virtual bool IsContextApplicable([NotNull] IDataContext dataContext) => false;
+    public virtual bool IsContextApplicable([NotNull] IDataContext dataContext) => dataContext.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT) != null;
+
+    /// <summary>The search of the context's element; null when the context holds none or offers no search scope.</summary>
+    [CanBeNull]
+    public SearchRequest CreateSearchRequest([NotNull] IDataContext context)
+    {
+      var element = context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT);
+      var domain = SearchDomainContextUtil.GetSearchDomainContext(context).GetDefaultDomain()?.SearchDomain;
+      if (element == null || domain == null) return null;
+      var elements = new[] { new DeclaredElementInstance(element) };
+      return CreateSearchRequest(context, elements, elements, domain);
+    }
 
     [CanBeNull] protected abstract SearchDeclaredElementUsagesRequest CreateSearchRequest([NotNull] IDataContext context, [NotNull] ICollection<DeclaredElementInstance> elements,
       [NotNull] ICollection<DeclaredElementInstance> initialTargets, [NotNull] ISearchDomain searchDomain);
