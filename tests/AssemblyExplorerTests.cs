@@ -116,6 +116,9 @@ namespace JetBrains.DotPeek.Tests
         var type = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerManager");
         var typeChildren = type.GetChildren();
         Assert.Contains(typeChildren, n => n is BaseTypesNode);
+        // A class whose one supertype is a class, not the implicit object, has it under Base Types.
+        var derived = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerToolWindowDescriptor");
+        Assert.True(derived.GetChildren().OfType<BaseTypesNode>().Single().HasChildren());
         var member = typeChildren.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).OfType<ITypeMember>().Single(m => m.ShortName == "ResetVisibleAssemblies");
 
         var treeModel = new AssemblyExplorerTreeModel(solution, model);

@@ -40,9 +40,9 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders.BaseTypes
 
       if (typeElement is IClass || typeElement is IStruct)
       {
-        // A class or struct with a single supertype has only the implicit object or ValueType
-        // base, which GetChildren would filter out.
-        if (typeElement.GetSuperTypes().Count == 1)
+        // A class or struct whose single supertype is the implicit object or ValueType base has
+        // none that GetChildren would keep.
+        if (typeElement.GetSuperTypes().Count == 1 && GetChildren(envoy).Count == 0)
           return false;
       }
 
