@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using JetBrains.Application.Components;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.CommonControls;
@@ -21,7 +22,10 @@ using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
+using JetBrains.Interop.WinApi;
+using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Psi;
+using JetBrains.Standalone.Shell.ActionManagement;
 using JetBrains.Util;
 using Xunit;
 using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
@@ -197,6 +201,33 @@ namespace JetBrains.DotPeek.Tests
           actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"); // the settings outlive this host
           descriptor.AssemblyExplorerModel.Root.Clear();
         }
+      });
+    }
+
+    /// <summary>
+    /// Back and forward go among the places that navigation went to: after two types are opened, back (the action run by its
+    /// id) goes to the first, where it is offered no more and forward is; the mouse's forward button goes to the second again.
+    /// </summary>
+    [Fact]
+    public void BackAfterTwoNavigationsGoesToTheFirstPlace()
+    {
+      InSolution(solution =>
+      {
+        var ns = NewModel(solution, ourProgram).Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+        var types = ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement())
+          .Where(e => e.ShortName == "AssemblyExplorer" || e.ShortName == "AssemblyExplorerManager");
+        var actions = Shell.Instance.GetComponent<IActionManager>();
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        foreach (var type in types)
+          solution.GetComponent<NavigationManager>().Navigate(type, NavigationOptions.FromWindowContext(null, "Test"));
+
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateForward"));
+        Assert.True(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        var forwardButton = Message.Create(IntPtr.Zero, (int) WindowsMessages.WM_XBUTTONDOWN, (IntPtr) (2 << 16), IntPtr.Zero);
+        Assert.True(Shell.Instance.GetComponent<StandaloneShortcutManager>().ProcessMessage(ref forwardButton));
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateForward"));
       });
     }
 

@@ -43,7 +43,7 @@ namespace JetBrains.DotPeek.Tests
       Func<ActionManager> start = () =>
       {
         var manager = new ActionManager(catalog, new ComponentContainer(Lifetime.Eternal, "Test"), shortcuts: new ActionShortcuts(Lifetime.Eternal, new SettingsStore(new ProductSettingsLocation())));
-        new DotPeekHardcodedOptions(Lifetime.Eternal, manager, new StandaloneMouseActions());
+        new DotPeekHardcodedOptions(Lifetime.Eternal, manager, new StandaloneMouseActions(manager));
         return manager;
       };
       Action reset = () => new SettingsStore(new ProductSettingsLocation()).ResetValue((UserInterfaceSettings s) => s.ShortcutSchemeName);
