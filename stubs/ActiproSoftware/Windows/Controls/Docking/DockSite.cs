@@ -7,6 +7,9 @@ using System.Windows;
 using System.Windows.Controls;
 using ActiproSoftware.Windows.Controls.Docking.Switching;
 
+// The dock site's style is in this assembly's theme (Themes/Generic.xaml).
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace ActiproSoftware.Windows.Controls.Docking
 {
   public class DockSite : ContentControl, IDockTarget
