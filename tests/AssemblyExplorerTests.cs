@@ -48,7 +48,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>A tree with the given files added to its root, loaded.</summary>
-    private static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
+    internal static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
     {
       var model = new AssemblyExplorerModel(solution.GetLifetime(), solution);
       foreach (var file in files)

@@ -16,6 +16,7 @@ using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.ReSharper.Psi;
 using JetBrains.DotPeek.PropertiesWindow;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.ProjectModel;
@@ -94,13 +95,18 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void PropertiesWindowDataOfTheReferencesFolderAndOfAReference()
+    public void PropertiesWindowDataOfTheReferencesFolderANamespaceAndAReference()
     {
       var path = FileSystemPath.Parse(ProgramRun.ExePath);
-      object folderName = null, reference = null, token = null;
+      object folderName = null, reference = null, token = null, nsName = null, nsData = null;
       WithAssemblyNode(path, (solution, node) =>
       {
         var provider = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>();
+        // A namespace, a child of the assembly node as the folders are, shows its own data.
+        var ns = AssemblyExplorerTests.NewModel(solution, path).Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>().Last();
+        nsName = ((INamespace) ns.Envoy.GetValidDeclaredElement()).QualifiedName;
+        var nsProperties = provider.PresentData(new SelectedNodes(ns, solution));
+        nsData = TypeDescriptor.GetProperties(nsProperties)["QualifiedName"]?.GetValue(nsProperties);
         var folder = new AssemblyReferencesFolderNode(node.Model, node);
         var folderData = provider.PresentData(new SelectedNodes(folder, solution));
         folderName = TypeDescriptor.GetProperties(folderData)["Name"].GetValue(folderData);
@@ -117,6 +123,7 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(metadata.GetAssemblyReference(metadata.AssemblyReferences.First()).GetAssemblyName().FullName, reference);
       }
       Assert.Equal("23000001", token);
+      Assert.Equal(nsName, nsData);
     }
 
     [Fact]

@@ -9,6 +9,14 @@ namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
   [SolutionFeaturePart]
   public class MetadataAndReferencesAndResourcesNodePropertiesProvider : AssemblyFileNodePropertiesProvider
   {
+    /// <summary>
+    /// A namespace, a child of an assembly node too, shows its own data (NamespaceNodePropertiesProvider).
+    /// </summary>
+    public override bool IsApplicable(IExplorerNode explorerNode)
+    {
+      return !(explorerNode is DeclaredElementNode) && base.IsApplicable(explorerNode);
+    }
+
     protected override IAssemblyFileNode GetAssemblyFileNode(IExplorerNode explorerNode)
     {
       return explorerNode.Parent as IAssemblyFileNode;
