@@ -20,7 +20,6 @@ using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
-using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
@@ -139,6 +138,7 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>
     /// A type node opened through the descriptor is decompiled to C# into the solution's decompilation cache (the editor that shows
     /// it is WPF); after Show Compiler-Generated Code is toggled through the action manager, opening it again gives the changed text.
+    /// The assembly's file node opens its information, the assembly's attributes, the same way.
     /// </summary>
     [Fact]
     public void OpeningATypeNodeDecompilesItsSourceShapedByTheDecompilerOptions()
@@ -149,7 +149,6 @@ namespace JetBrains.DotPeek.Tests
         manager.AddItemsByPath(ourProgram);
         var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
         var actions = Shell.Instance.GetComponent<IActionManager>();
-        actions.DataContexts.RegisterDataRule(solution.GetLifetime(), "Solution", ProjectModelDataConstants.SOLUTION, c => solution);
         try
         {
           descriptor.ImmediateLoad();
@@ -171,6 +170,10 @@ namespace JetBrains.DotPeek.Tests
           Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
           Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
           Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+          descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
+          var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+            ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
+          Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
         }
         finally
         {

@@ -1,6 +1,7 @@
 // Stand-in for the platform's decompiler of compiled elements for navigation, handed on to ICSharpCode.Decompiler: the element's
-// top-level type is taken from the solution's decompilation cache, or decompiled to C# with settings made from the translator
-// options and put there; the place is that file at the element's declaration. The options are noted with the file, so a
+// top-level type, or the assembly's information (its module and assembly attributes) for an assembly's occurrence, is taken
+// from the solution's decompilation cache, or decompiled to C# with settings made from the translator options and put there;
+// the place is that file at the element's declaration or the attribute's offset. The options are noted with the file, so a
 // changed option gives new text.
 using System;
 using System.Collections.Generic;
@@ -24,6 +25,7 @@ using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.MetadataTranslator;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
 using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.ReSharper.Feature.Services.Occurences;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Util;
 using Settings = ICSharpCode.Decompiler.DecompilerSettings;
@@ -50,6 +52,7 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     public IEnumerable<Type> GetSupportedTargetTypes()
     {
       yield return typeof(MetadataTypeMember);
+      yield return typeof(AssemblyInfoOccurrence);
     }
 
     public double Priority => 0;
@@ -60,16 +63,42 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       if (points.Any())
         return points;
 
+      if (target is AssemblyInfoOccurrence occurrence)
+      {
+        var assembly = (AssemblyPsiModule) occurrence.Assembly.PsiModule;
+        var info = GetCacheItem(assembly, null);
+        return info == null ? points : new[] { CreateNavigationPoint(assembly, info, Math.Max(occurrence.Offset, 0)) };
+      }
+
       var element = (MetadataTypeMember) target;
       var module = (AssemblyPsiModule) element.Module;
       var type = element.Entity as ITypeDefinition ?? element.Entity.DeclaringTypeDefinition;
       while (type.DeclaringTypeDefinition != null)
         type = type.DeclaringTypeDefinition;
 
+      var item = GetCacheItem(module, type);
+      if (item == null)
+        return points;
+
+      item.Properties.TryGetValue(Key(element.Entity), out var offset);
+      return new[] { CreateNavigationPoint(module, item, offset == null ? 0 : int.Parse(offset)) };
+    }
+
+    [NotNull]
+    private INavigationPoint CreateNavigationPoint([NotNull] AssemblyPsiModule module, [NotNull] DecompilationCacheItem item, int offset)
+      => myExternalSourcesNavigator.CreateNavigationPoint(item.Location, new TextRange(offset), module.ContainingAssembly.FullAssemblyName, "Decompiled");
+
+    /// <summary>
+    /// The cache's file of the type, or of the assembly's information where no type is given; decompiled again where it is
+    /// missing or was written under other options.
+    /// </summary>
+    [CanBeNull]
+    private DecompilationCacheItem GetCacheItem([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type)
+    {
       var options = myTranslatorOptions.GetOptions();
       var signature = Describe(options);
-      var moniker = "t." + type.ReflectionName;
-      var name = EscapingFileNameUtil.EscapeFileName(type.Name) + ".cs";
+      var moniker = type == null ? "AssemblyInfo" : "t." + type.ReflectionName;
+      var name = type == null ? "AssemblyInfo.cs" : EscapingFileNameUtil.EscapeFileName(type.Name) + ".cs";
       var item = myDecompilationCache.GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name);
       if (item == null || item.Expired || !item.Properties.TryGetValue(OptionsProperty, out var written) || written != signature)
       {
@@ -77,11 +106,7 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
         var text = Decompile(module, type, options, properties);
         item = myDecompilationCache.PutCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name, properties, text);
       }
-      if (item == null)
-        return points;
-
-      item.Properties.TryGetValue(Key(element.Entity), out var offset);
-      return new[] { myExternalSourcesNavigator.CreateNavigationPoint(item.Location, new TextRange(offset == null ? 0 : int.Parse(offset)), module.ContainingAssembly.FullAssemblyName, "Decompiled") };
+      return item;
     }
 
     /// <summary>Every value of the options, so that two options that give different text are told apart.</summary>
@@ -93,15 +118,15 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     [NotNull]
     private static string Key([NotNull] IEntity entity) => MetadataTokens.GetToken(entity.MetadataToken).ToString("X8");
 
-    /// <summary>The C# text of the type; the offset of each declaration's name goes into the positions.</summary>
+    /// <summary>The C# text of the type, or of the assembly's attributes; the offset of each declaration's name goes into the positions.</summary>
     [NotNull]
-    private static string Decompile([NotNull] AssemblyPsiModule module, [NotNull] ITypeDefinition type, [NotNull] MetadataTranslatorOptions options,
+    private static string Decompile([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, [NotNull] MetadataTranslatorOptions options,
       [NotNull] Dictionary<string, string> positions)
     {
       var decompiler = new CSharpDecompiler(module.TypeSystem, Settings(options));
       if (options.ReplaceInvalidCharactersInIdentifiers)
         decompiler.AstTransforms.Add(new EscapeInvalidIdentifiers());
-      var tree = decompiler.DecompileTypes(new[] { (TypeDefinitionHandle) type.MetadataToken });
+      var tree = type == null ? decompiler.DecompileModuleAndAssemblyAttributes() : decompiler.DecompileTypes(new[] { (TypeDefinitionHandle) type.MetadataToken });
 
       var declarations = tree.Descendants.OfType<EntityDeclaration>().Where(d => d.GetSymbol() is IEntity e && !e.MetadataToken.IsNil).ToList();
       foreach (var declaration in declarations)
@@ -116,14 +141,14 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
           declaration.AddLeadingTrivia(new Comment(comment, CommentType.SingleLine));
       }
       var header = new List<string>();
-      if (options.ShowDescriptiveHeader)
+      if (options.ShowDescriptiveHeader && type != null)
         header.Add(" Type: " + type.ReflectionName);
       if (options.ShowAssemblyInfoInHeader)
         header.Add(" Assembly: " + module.ContainingAssembly.FullAssemblyName);
       if (options.DescribeTypeLocation)
         header.Add(" Location: " + module.ContainingAssembly.GetFiles()[0].Location.FullPath);
       foreach (var line in header)
-        tree.FirstChild.AddLeadingTrivia(new Comment(line, CommentType.SingleLine));
+        tree.FirstChild?.AddLeadingTrivia(new Comment(line, CommentType.SingleLine));
 
       var formatting = options.FormatterOptions.PlaceOpenBraceOnNewLine ? FormattingOptionsFactory.CreateAllman() : FormattingOptionsFactory.CreateKRStyle();
       formatting.IndentationString = options.FormatterOptions.UseTabs ? "\t" : new string(' ', options.FormatterOptions.IndentSize);
