@@ -149,37 +149,29 @@ namespace JetBrains.DotPeek.Tests
         manager.AddItemsByPath(ourProgram);
         var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
         var actions = Shell.Instance.GetComponent<IActionManager>();
-        try
+        descriptor.ImmediateLoad();
+        var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+        var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
+        var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
+        Func<string> open = () =>
         {
-          descriptor.ImmediateLoad();
-          var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
-            .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
-          var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
-          var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
-          Func<string> open = () =>
-          {
-            descriptor.Navigate(node, null, true);
-            var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
-              ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
-            return File.ReadAllText(file.Location.FullPath);
-          };
+          descriptor.Navigate(node, null, true);
+          var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+            ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
+          return File.ReadAllText(file.Location.FullPath);
+        };
 
-          var source = open();
-          Assert.Contains("public class AssemblyExplorer", source);
-          Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
-          Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
-          Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
-          Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
-          descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
-          var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
-            ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
-          Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
-        }
-        finally
-        {
-          actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"); // the settings outlive this host
-          descriptor.AssemblyExplorerModel.Root.Clear();
-        }
+        var source = open();
+        Assert.Contains("public class AssemblyExplorer", source);
+        Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
+        Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
+        Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
+        Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+        descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
+        var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+          ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
+        Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
       });
     }
 
