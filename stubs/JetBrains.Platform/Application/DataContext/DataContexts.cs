@@ -37,14 +37,18 @@ namespace JetBrains.Application.DataContext
     /// focused control), then those registered.
     /// </summary>
     [NotNull]
-    public IDataContext CreateOnActiveControl([NotNull] Lifetime lifetime) => new RulesDataContext(this, WpfHost.Loads ? FocusedControlRules() : new IDataRule[0]);
+    public IDataContext CreateOnActiveControl([NotNull] Lifetime lifetime) => WpfHost.Loads ? FocusedControlContext() : CreateWithControlRules(new IDataRule[0]);
 
     /// <summary>The selection is that of the focused control: the context is the one on the active control.</summary>
     [NotNull]
     public IDataContext CreateOnSelection([NotNull] Lifetime lifetime) => CreateOnActiveControl(lifetime);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private IDataRule[] FocusedControlRules() => ((DataRules) FindDataRules.FindDataRulesInControl(Keyboard.FocusedElement as DependencyObject)).ToArray();
+    private IDataContext FocusedControlContext() => FindDataRules.FindDataRulesInControl(Keyboard.FocusedElement as DependencyObject);
+
+    /// <summary>A context of a control's rules, then of those registered.</summary>
+    [NotNull]
+    internal IDataContext CreateWithControlRules([NotNull] IDataRule[] controlRules) => new RulesDataContext(this, controlRules);
 
     private class RulesDataContext : IDataContext
     {

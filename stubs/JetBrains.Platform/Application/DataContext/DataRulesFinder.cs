@@ -1,5 +1,6 @@
-// Stand-in for the platform's finder of data rules: the rules that a WPF element and its parents give.
+// Stand-in for the platform's finder of data rules: the rules that a WPF element and its parents give, before the registered ones.
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using JetBrains.Annotations;
 using JetBrains.UI.Avalon.DataContext;
@@ -16,13 +17,13 @@ namespace JetBrains.Application.DataContext
     [NotNull]
     public IEnumerable<DataRule> FindActiveDataRules() => myOwner?.Rules ?? new DataRule[0];
 
-    /// <summary>Raises the data-rules event on the element; what it and its parents add is the context.</summary>
+    /// <summary>Raises the data-rules event on the element; what it and its parents add comes first in the context, then the registered rules.</summary>
     [NotNull]
     public IDataContext FindDataRulesInControl([CanBeNull] DependencyObject element)
     {
       var args = new GetDataRulesEventArgs();
       (element as UIElement)?.RaiseEvent(args);
-      return args.DataRules;
+      return myOwner?.CreateWithControlRules(args.DataRules.ToArray()) ?? args.DataRules;
     }
   }
 }
