@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using JetBrains.Application.Components;
 using JetBrains.Application.UI.Actions.ActionManager;
@@ -24,7 +25,10 @@ using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
+using JetBrains.Interop.WinApi;
+using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Psi;
+using JetBrains.Standalone.Shell.ActionManagement;
 using JetBrains.Util;
 using Xunit;
 using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
@@ -116,6 +120,9 @@ namespace JetBrains.DotPeek.Tests
         var type = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerManager");
         var typeChildren = type.GetChildren();
         Assert.Contains(typeChildren, n => n is BaseTypesNode);
+        // A class whose one supertype is a class, not the implicit object, has it under Base Types.
+        var derived = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerToolWindowDescriptor");
+        Assert.True(derived.GetChildren().OfType<BaseTypesNode>().Single().HasChildren());
         var member = typeChildren.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).OfType<ITypeMember>().Single(m => m.ShortName == "ResetVisibleAssemblies");
 
         var treeModel = new AssemblyExplorerTreeModel(solution, model);
@@ -169,6 +176,33 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
         Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+      });
+    }
+
+    /// <summary>
+    /// Back and forward go among the places that navigation went to: after two types are opened, back (the action run by its
+    /// id) goes to the first, where it is offered no more and forward is; the mouse's forward button goes to the second again.
+    /// </summary>
+    [Fact]
+    public void BackAfterTwoNavigationsGoesToTheFirstPlace()
+    {
+      InSolution(solution =>
+      {
+        var ns = NewModel(solution, ourProgram).Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
+        var types = ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement())
+          .Where(e => e.ShortName == "AssemblyExplorer" || e.ShortName == "AssemblyExplorerManager");
+        var actions = Shell.Instance.GetComponent<IActionManager>();
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        foreach (var type in types)
+          solution.GetComponent<NavigationManager>().Navigate(type, NavigationOptions.FromWindowContext(null, "Test"));
+
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateForward"));
+        Assert.True(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
+        var forwardButton = Message.Create(IntPtr.Zero, (int) WindowsMessages.WM_XBUTTONDOWN, (IntPtr) (2 << 16), IntPtr.Zero);
+        Assert.True(Shell.Instance.GetComponent<StandaloneShortcutManager>().ProcessMessage(ref forwardButton));
+        Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateForward"));
       });
     }
 
