@@ -48,7 +48,7 @@ namespace JetBrains.DotPeek.Tests
         // A .resources stream opens as .resx text; other resources are written as they are and open as text when they are.
         var resx = Open(typeof(MetadataReader), "FxResources.System.Reflection.Metadata.SR.resources");
         Assert.Equal("FxResources.System.Reflection.Metadata.SR.resx", resx.Name);
-        Assert.Contains(XDocument.Parse(File.ReadAllText(resx.FullPath)).Root.Elements("data"), e => (string) e.Attribute("name") == "ImageTooSmall");
+        Assert.Contains(XDocument.Load(resx.FullPath).Root.Elements("data"), e => (string) e.Attribute("name") == "ImageTooSmall");
         var xml = Open(typeof(ResxUtil), "JetBrains.DotPeek.resources.PredefinedAssemblyExplorerSettings.xml");
         var embedded = new MemoryStream();
         typeof(ResxUtil).Assembly.GetManifestResourceStream("JetBrains.DotPeek.resources.PredefinedAssemblyExplorerSettings.xml").CopyTo(embedded);

@@ -10,8 +10,9 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders.Resources
   public partial class NetResourceEntryNodeProvider
   {
     /// <summary>
-    /// The entries of a .resources manifest resource, read once per assembly file and resource and kept while the saved node above lasts.
-    /// A resource that can't be read has no entries.
+    /// The stream entries of a .resources manifest resource (files kept in it, which an entry node opens; its strings and other
+    /// values are shown in the .resx of the resource), read once per assembly file and resource and kept while the saved node
+    /// above lasts. A resource that can't be read has no entries.
     /// </summary>
     private ICollection<IExplorerNode> EnumerateNetResource(ResourceNode resourceNode)
     {
@@ -26,7 +27,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders.Resources
         {
           using (var stream = disposition.CreateResourceReader())
           using (var reader = new ResourceReader(stream))
-            entries = reader.Cast<System.Collections.DictionaryEntry>().Select(entry => (string) entry.Key).OrderBy(name => name).ToArray();
+            entries = reader.Cast<System.Collections.DictionaryEntry>().Where(entry => entry.Value is System.IO.Stream).Select(entry => (string) entry.Key).OrderBy(name => name).ToArray();
         });
         entriesByResource[disposition.ResourceName] = entries;
       }

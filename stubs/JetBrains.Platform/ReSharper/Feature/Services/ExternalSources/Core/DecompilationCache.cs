@@ -1,5 +1,7 @@
 // Stand-in for the platform's cache of files made from compiled assemblies: a folder of the user's settings, by decompiler, assembly and moniker.
 using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
 using JetBrains.Annotations;
 using JetBrains.Application.Environment.Components;
 using JetBrains.ProjectModel;
@@ -53,7 +55,13 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
     {
       var location = GetLocation(decompilerId, assembly, moniker, name);
       location.Directory.CreateDirectory();
-      location.WriteAllText(content);
+      // A text that names its encoding in an XML declaration (a .resx written through a StringWriter says utf-16) is
+      // written in it, so that it reads back as the XML it declares; any other text as UTF-8.
+      var declared = Regex.Match(content, "^<\\?xml[^>]*encoding=\"([^\"]+)\"");
+      if (declared.Success)
+        location.WriteAllText(content, Encoding.GetEncoding(declared.Groups[1].Value));
+      else
+        location.WriteAllText(content);
       return Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker, properties));
     }
   }
