@@ -15,6 +15,7 @@ using JetBrains.Application.Components;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.GotoProviders;
 using JetBrains.DotPeek.Hierarchies.ProjectHierarchy;
@@ -26,8 +27,10 @@ using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
-using JetBrains.ReSharper.Psi.Services;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.ExternalSources.ILViewer.Actions;
+using JetBrains.IDE.TreeBrowser;
+using JetBrains.TreeModels;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.ReSharper.Psi.Impl;
@@ -211,7 +214,7 @@ namespace JetBrains.DotPeek.Tests
       }
     }
 
-    /// <summary>Find Usages of a type, the action made as the action manager makes it, with the type in the context that the host makes.</summary>
+    /// <summary>Find Usages of a type, the action made as the action manager makes it, with the type selected in the Assembly Explorer.</summary>
     [Fact]
     public void FindUsagesOfATypeFindsTheMembersOfOtherTypesThatUseIt()
     {
@@ -220,8 +223,11 @@ namespace JetBrains.DotPeek.Tests
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
         var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
-        shell.GetComponent<DataContexts>().RegisterDataRule(solution.GetLifetime(), "Element", DataConstants.DECLARED_ELEMENT, c => type);
-        var context = shell.GetComponent<DataContexts>().CreateOnActiveControl(solution.GetLifetime());
+        // The context of the Assembly Explorer with the type's node selected: its tree's rule, then the registered ones.
+        var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(type), null, null);
+        var context = new DataRules().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
+        context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+        Assert.True(new ShowIlViewerWindowActionHandler().Update(context, new ActionPresentation(), () => false));
 
         var action = (FindUsagesAction) shell.CreateInstance(typeof(FindUsagesAction));
         Assert.True(action.Update(context, new ActionPresentation(), () => false));

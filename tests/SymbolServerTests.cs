@@ -39,7 +39,7 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class SymbolServerTests
   {
-    private class SelectedNodes : IDataContext
+    internal class SelectedNodes : IDataContext
     {
       internal class Node : TreeModelNode
       {

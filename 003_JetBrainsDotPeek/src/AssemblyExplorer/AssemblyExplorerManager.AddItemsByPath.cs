@@ -34,6 +34,9 @@ namespace JetBrains.DotPeek.AssemblyExplorer
       // The assemblies and references selected in the tree, for the actions of the platform that work on them (Generate PDB).
       actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSelectedAssemblies", DataConstants.PROJECT_MODEL_ELEMENTS, GetSelectedAssemblies);
       actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSelectedReferences", DataConstants.PROJECT_MODEL_ELEMENTS, GetSelectedReferences);
+      // The code elements selected in the tree, and the solution, for the actions that work on an element (Find Usages, Type Hierarchy, IL Viewer).
+      actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSelectedDeclaredElements", JetBrains.ReSharper.Psi.Services.DataConstants.DECLARED_ELEMENTS, GetSelectedDeclaredElements);
+      actionManager.DataContexts.RegisterDataRule(lifetime, "AssemblyExplorerSolution", DataConstants.SOLUTION, GetSolution);
 
       myToolWindowClass = toolWindowManager.Classes[toolWindowDescriptor];
       myToolWindowInstance = myToolWindowClass.RegisterInstance(lifetime, "Assembly Explorer", null, (windowLifetime, instance) =>
