@@ -21,7 +21,6 @@ using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
-using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
@@ -48,7 +47,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>A tree with the given files added to its root, loaded.</summary>
-    private static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
+    internal static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
     {
       var model = new AssemblyExplorerModel(solution.GetLifetime(), solution);
       foreach (var file in files)
@@ -146,6 +145,7 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>
     /// A type node opened through the descriptor is decompiled to C# into the solution's decompilation cache (the editor that shows
     /// it is WPF); after Show Compiler-Generated Code is toggled through the action manager, opening it again gives the changed text.
+    /// The assembly's file node opens its information, the assembly's attributes, the same way.
     /// </summary>
     [Fact]
     public void OpeningATypeNodeDecompilesItsSourceShapedByTheDecompilerOptions()
@@ -156,7 +156,6 @@ namespace JetBrains.DotPeek.Tests
         manager.AddItemsByPath(ourProgram);
         var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
         var actions = Shell.Instance.GetComponent<IActionManager>();
-        actions.DataContexts.RegisterDataRule(solution.GetLifetime(), "Solution", ProjectModelDataConstants.SOLUTION, c => solution);
         descriptor.ImmediateLoad();
         var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
@@ -176,6 +175,10 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
         Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+        descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
+        var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+          ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
+        Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
       });
     }
 
