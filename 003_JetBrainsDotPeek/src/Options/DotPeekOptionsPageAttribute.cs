@@ -19,6 +19,14 @@ namespace JetBrains.DotPeek.Options
     }
 
     /// <summary>
+    /// The form for a page without an image.
+    /// </summary>
+    public DotPeekOptionsPageAttribute([NotNull] string id, [NotNull] string name)
+      : base(id, name, null)
+    {
+    }
+
+    /// <summary>
     /// The older form, naming the page's image by its id; typed object so that a null image still
     /// takes the form above.
     /// </summary>

@@ -67,7 +67,7 @@ namespace JetBrains.DotPeek.Options.Pages
     private void InitFontControls(OptionsSettingsSmartContext ctx, StackPanel stack)
     {
       // Falls back to the manager's default code font when no font has been stored in settings.
-      EitherFont font = FontSettingsUtil.GetValue<CodeFontSettings>(ctx) ?? myFontsManager.DefaultCodeFont.Value;
+      EitherFont font = FontSettingsUtil.GetValue<CodeFontSettings>(ctx) ?? myFontsManager.DefaultCodeFont;
 
       // Sorted case-insensitively by current culture so the family list reads alphabetically
       // regardless of casing.
@@ -119,12 +119,12 @@ namespace JetBrains.DotPeek.Options.Pages
       // sides.
       var position = ctx.GetValue((MatchingBraceHighlightingSettings settings) => settings.Position);
       control.HighlightMatchingDelimiters.IsChecked = position != BraceMatchingPosition.None;
-      control.HighlightMatchingDelimitersAtBothSides.IsChecked = position != BraceMatchingPosition.External;
-      control.HighlightMatchingDelimitersAtOuterSide.IsChecked = position == BraceMatchingPosition.External;
+      control.HighlightMatchingDelimitersAtBothSides.IsChecked = position != BraceMatchingPosition.Outer;
+      control.HighlightMatchingDelimitersAtOuterSide.IsChecked = position == BraceMatchingPosition.Outer;
 
       var style = ctx.GetValue((MatchingBraceHighlightingSettings settings) => settings.Style);
-      control.BraceMatchingStyleColor.IsChecked = style == BraceMatchingStyle.FontStyle;
-      control.BraceMatchingStyleOutline.IsChecked = style == BraceMatchingStyle.Rectangle;
+      control.BraceMatchingStyleColor.IsChecked = style == BraceMatchingStyle.Color;
+      control.BraceMatchingStyleOutline.IsChecked = style == BraceMatchingStyle.Outline;
 
       stack.AddChild(control);
 
@@ -134,12 +134,12 @@ namespace JetBrains.DotPeek.Options.Pages
             // Both sides wins over outer only when its radio is checked; an unchecked main box
             // always stores None.
             var newPosition = control.HighlightMatchingDelimiters.IsChecked == true
-              ? (control.HighlightMatchingDelimitersAtBothSides.IsChecked == true ? BraceMatchingPosition.Both : BraceMatchingPosition.External)
+              ? (control.HighlightMatchingDelimitersAtBothSides.IsChecked == true ? BraceMatchingPosition.Both : BraceMatchingPosition.Outer)
               : BraceMatchingPosition.None;
             ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Position, newPosition);
             // Style is Color only when that radio is checked; every other state is stored as
             // Outline.
-            ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Style, control.BraceMatchingStyleColor.IsChecked == true ? BraceMatchingStyle.FontStyle : BraceMatchingStyle.Rectangle);
+            ctx.SetValue((MatchingBraceHighlightingSettings settings) => settings.Style, control.BraceMatchingStyleColor.IsChecked == true ? BraceMatchingStyle.Color : BraceMatchingStyle.Outline);
           });
     }
   }

@@ -7,7 +7,7 @@ namespace JetBrains.DotPeek.Options.Pages
   /// <summary>
   /// Empty parent page; other pages attach under it through ParentId "Environment".
   /// </summary>
-  [DotPeekOptionsPage(Pid, "Environment", null, NameResourceType = typeof(Strings),
+  [DotPeekOptionsPage(Pid, "Environment", NameResourceType = typeof(Strings),
     NameResourceName = nameof(Strings.EnvironmentOptionPageTitle),
     Sequence = 0, HelpKeyword = HelpId.GeneralOptionsPage)]
   public class DotPeekEnvironmentPage : AEmptyOptionsPage

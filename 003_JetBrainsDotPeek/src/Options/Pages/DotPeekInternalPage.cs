@@ -9,7 +9,7 @@ namespace JetBrains.DotPeek.Options.Pages
   /// <summary>
   /// Internal = true marks this page as one for internal builds only, separate from the user pages.
   /// </summary>
-  [DotPeekOptionsPage(PID, "Internal", null, Sequence = 4, Internal = true)]
+  [DotPeekOptionsPage(PID, "Internal", Sequence = 4, Internal = true)]
   public class DotPeekInternalPage : SimpleOptionsPage
   {
     private const string PID = "Internal";

@@ -1,6 +1,7 @@
 // Stand-in for the platform's fonts of the program: the default code font.
 using System.Drawing;
 using JetBrains.Application;
+using JetBrains.Application.UI.Components;
 using JetBrains.DataFlow;
 
 namespace JetBrains.UI.Components.Fonts
@@ -8,6 +9,14 @@ namespace JetBrains.UI.Components.Fonts
   [ShellComponent]
   public class FontsManager
   {
-    public IProperty<EitherFont> DefaultCodeFont { get; } = new Property<EitherFont>("FontsManager.DefaultCodeFont", new EitherFont("Consolas", 10f, FontStyle.Regular));
+    public FontProperty DefaultCodeFont { get; } = new FontProperty("FontsManager.DefaultCodeFont", new EitherFont("Consolas", 10f, FontStyle.Regular));
+
+    /// <summary>A property of a font that callers also take as the font it holds.</summary>
+    public class FontProperty : Property<EitherFont>
+    {
+      public FontProperty(string id, EitherFont value) : base(id, value) { }
+
+      public static implicit operator JetFont(FontProperty property) => property.Value;
+    }
   }
 }

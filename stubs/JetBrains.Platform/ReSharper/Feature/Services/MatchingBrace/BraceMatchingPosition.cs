@@ -5,6 +5,8 @@ namespace JetBrains.ReSharper.Feature.Services.MatchingBrace
   {
     None,
     External,
-    Both
+    Both,
+    /// <summary>The earlier name of External.</summary>
+    Outer = External
   }
 }

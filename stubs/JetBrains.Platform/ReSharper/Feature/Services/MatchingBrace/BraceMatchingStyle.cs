@@ -4,6 +4,9 @@ namespace JetBrains.ReSharper.Feature.Services.MatchingBrace
   public enum BraceMatchingStyle
   {
     FontStyle,
-    Rectangle
+    Rectangle,
+    /// <summary>The earlier names of FontStyle and Rectangle.</summary>
+    Color = FontStyle,
+    Outline = Rectangle
   }
 }
