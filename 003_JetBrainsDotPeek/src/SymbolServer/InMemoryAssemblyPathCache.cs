@@ -101,6 +101,26 @@ namespace JetBrains.DotPeek.SymbolServer
       return fileSystemPath;
     }
 
+    /// <summary>
+    /// As above, for a caller that knows the signature alone: the PDB of that signature, whatever its name.
+    /// </summary>
+    [CanBeNull]
+    public FileSystemPath TryGetCachedAssemblyPathByPdbSignature([NotNull] string pdbSignature)
+    {
+      PdbNameAndSignature pdb;
+      lock (myLock)
+        pdb = myPdbNameAndSignatureToPath.Keys.FirstOrDefault(key => string.Equals(key.Signature, pdbSignature, StringComparison.OrdinalIgnoreCase));
+      if (pdb == null)
+        myEtwManager.GetRunningAssemblies(record =>
+        {
+          var moduleRecord = record as EtwClrModuleRecord_V2;
+          var pdbKey = moduleRecord == null ? null : new PdbNameAndSignature(moduleRecord.ManagedPdbBuildPath, moduleRecord.ManagedPdbSignature, moduleRecord.ManagedPdbAge);
+          pdb = pdbKey != null && string.Equals(pdbKey.Signature, pdbSignature, StringComparison.OrdinalIgnoreCase) ? pdbKey : null;
+          return pdb != null;
+        });
+      return pdb == null ? null : TryGetCachedAssemblyPathByPdbSignature(pdb);
+    }
+
     [CanBeNull]
     FileSystemPath TryGetPathFromCache(PdbNameAndSignature pdbKey)
     {

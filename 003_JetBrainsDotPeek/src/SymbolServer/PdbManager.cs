@@ -293,12 +293,12 @@ namespace JetBrains.DotPeek.SymbolServer
       if (allAssemblies.Count == 0)
       {
         // A path already cached for this signature skips scanning processes.
-        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(new PdbNameAndSignature(assemblyName, pdbSignature));
+        var path = myInMemoryAssemblyPathCache.TryGetCachedAssemblyPathByPdbSignature(pdbSignature);
         if (path != null)
           allAssemblies.Add(path);
         else
         {
-          allAssemblies.AddRange(WithPdbSignature(myInMemoryAssemblyPathCache.GetAssemblyPaths(assemblyName).Select(p => p.FullPath), pdbSignature));
+          allAssemblies.AddRange(WithPdbSignature(myInMemoryAssemblyPathCache.GetAssemblyPaths(assemblyName), pdbSignature));
           allAssemblies.AddRange(WithPdbSignature(GetMemoryModulesFileNames(assemblyName), pdbSignature));
         }
       }
@@ -375,6 +375,14 @@ namespace JetBrains.DotPeek.SymbolServer
       }
 
       return result;
+    }
+
+    /// <summary>
+    /// The same for locations that are paths already.
+    /// </summary>
+    private IList<FileSystemPath> WithPdbSignature(IEnumerable<FileSystemPath> locations, string pdbSignature)
+    {
+      return WithPdbSignature(locations.Select(location => location.FullPath), pdbSignature);
     }
 
     private bool TestAssembly(string assemblyLocation, string pdbSignature, out  FileSystemPath assemblyPath)

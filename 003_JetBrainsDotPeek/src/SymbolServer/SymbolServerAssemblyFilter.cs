@@ -9,6 +9,19 @@ namespace JetBrains.DotPeek.SymbolServer
     ExceptFramework,
     ExceptGac,
     ExceptNuGetCache,
-    OnlyAssemblyExplorer
+    OnlyAssemblyExplorer,
+
+    // The names that the symbol server's manager and status-bar indicator give the same choices.
+    AllAssemblies = All,
+    AllAssembliesExceptFramework = ExceptFramework,
+    AllAssembliesExceptGac = ExceptGac,
+    AllAssembliesExceptNuGetCache = ExceptNuGetCache,
+    AllAssembliesOpenedInExplorer = OnlyAssemblyExplorer,
+
+    // The names that the options page gives them.
+    AllExceptDotNetFramework = ExceptFramework,
+    AllExceptGac = ExceptGac,
+    AllExceptNuGetCache = ExceptNuGetCache,
+    OpenedAssemblies = OnlyAssemblyExplorer
   }
 }

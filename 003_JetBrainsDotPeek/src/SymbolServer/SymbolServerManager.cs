@@ -7,7 +7,6 @@
  * DoStop are the only places that create or dispose the server, and a status-bar indicator exists
  * only while the running-state setting is true.
  */
-using System.Runtime.InteropServices;
 using JetBrains.Application.Settings;
 using JetBrains.Application.StdApplicationUI.StatusBars;
 using JetBrains.Application.Threading;
@@ -49,7 +48,7 @@ namespace JetBrains.DotPeek.SymbolServer
 			PdbManager pdbManager,
 			IShellLocks locks,
 			ISettingsStore settingsStore,
-			[Optional] IMainWindow mainWindow,
+			IMainWindow mainWindow,
 			IStatusBar statusBar,
 			GenerationWindowManager generationWindowManager,
 			GenerationManager generationManager,
@@ -214,7 +213,7 @@ namespace JetBrains.DotPeek.SymbolServer
 						SymbolServerAddress,
 						"in the dotPeek options (Tools | Options | Symbol Server)."),
 					ShowTutorial, (int)defaultFilter, myMainWindow.TryGetPrimaryWindowHandle(),
-						new TaskDescriptor((int)SymbolServerAssemblyFilter.All,
+						new TaskDescriptor((int)SymbolServerAssemblyFilter.AllAssemblies,
 							"All assemblies"),
 					new TaskDescriptor(1, "All except .NET Framework assemblies"),
 					new TaskDescriptor(2, "All except GAC assemblies"),
@@ -231,23 +230,23 @@ namespace JetBrains.DotPeek.SymbolServer
 
 			switch (defaultFilter)
 			{
-				case SymbolServerAssemblyFilter.All:
+				case SymbolServerAssemblyFilter.AllAssemblies:
 					filterText = "all assemblies";
 					break;
 
-				case SymbolServerAssemblyFilter.ExceptFramework:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
 					filterText = "all assemblies except those of .NET Framework";
 					break;
 
-				case SymbolServerAssemblyFilter.ExceptGac:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
 					filterText = "all assemblies except those from GAC";
 					break;
 
-				case SymbolServerAssemblyFilter.ExceptNuGetCache:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
 					filterText = "all assemblies except those from NuGet packages cache";
 					break;
 
-				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
+				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 

@@ -114,16 +114,16 @@ namespace JetBrains.DotPeek.SymbolServer
 			string filterText;
 			switch (mySymbolServerManager.AssemblyFilter)
 			{
-				case SymbolServerAssemblyFilter.ExceptFramework:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptFramework:
 					filterText = "all except .NET Framework assemblies";
 					break;
-				case SymbolServerAssemblyFilter.ExceptGac:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptGac:
 					filterText = "all except GAC assemblies";
 					break;
-				case SymbolServerAssemblyFilter.ExceptNuGetCache:
+				case SymbolServerAssemblyFilter.AllAssembliesExceptNuGetCache:
 					filterText = "all except NuGet packages cache assemblies";
 					break;
-				case SymbolServerAssemblyFilter.OnlyAssemblyExplorer:
+				case SymbolServerAssemblyFilter.AllAssembliesOpenedInExplorer:
 					filterText = "assemblies opened in the Assembly Explorer";
 					break;
 				default:

@@ -16,7 +16,7 @@ namespace JetBrains.DotPeek.Options.Pages
   /// <summary>
   /// Top-level symbol server page: PDB assembly filter, port, address to copy and a tutorial link.
   /// </summary>
-  [DotPeekOptionsPage(PID, "Symbol Server", null, NameResourceType = typeof(Strings), NameResourceName = nameof(Strings.SymbolServer_OptionsPageTitle),
+  [DotPeekOptionsPage(PID, "Symbol Server", NameResourceType = typeof(Strings), NameResourceName = nameof(Strings.SymbolServer_OptionsPageTitle),
     Sequence = 3, HelpKeyword = HelpId.IntellijDebugging, SearchTags = new[] { "Debugger", "*.pdb", "Assembly filter" })]
   public class DotPeekSymbolServerPage : CustomSimpleOptionsPage
   {
@@ -62,10 +62,10 @@ namespace JetBrains.DotPeek.Options.Pages
 
       AddRadioOption<SymbolServerSettings, SymbolServerAssemblyFilter>(settings => settings.AssemblyFilter, Strings.GeneratePdbFor_Caption, null, null,
         new RadioOptionPoint(SymbolServerAssemblyFilter.All, Strings._AllAssemblies_FilterText),
-        new RadioOptionPoint(SymbolServerAssemblyFilter.ExceptFramework, Strings.AllExceptDotNet_FrameworkAssemblies_FilterText),
-        new RadioOptionPoint(SymbolServerAssemblyFilter.ExceptGac, Strings.AllExcept_GACAssemblies_FilterText),
-        new RadioOptionPoint(SymbolServerAssemblyFilter.ExceptNuGetCache, Strings.AllExcept_NuGetPackagesCacheAssemblies_FilterText),
-        new RadioOptionPoint(SymbolServerAssemblyFilter.OnlyAssemblyExplorer, Strings.AssembliesOpenedInTheAssembly_Explorer_FilterText));
+        new RadioOptionPoint(SymbolServerAssemblyFilter.AllExceptDotNetFramework, Strings.AllExceptDotNet_FrameworkAssemblies_FilterText),
+        new RadioOptionPoint(SymbolServerAssemblyFilter.AllExceptGac, Strings.AllExcept_GACAssemblies_FilterText),
+        new RadioOptionPoint(SymbolServerAssemblyFilter.AllExceptNuGetCache, Strings.AllExcept_NuGetPackagesCacheAssemblies_FilterText),
+        new RadioOptionPoint(SymbolServerAssemblyFilter.OpenedAssemblies, Strings.AssembliesOpenedInTheAssembly_Explorer_FilterText));
 
       mySymbolServerPortViewModel = new SymbolServerPortViewModel(portStringProperty, Strings.Port_Text);
       AddCustomOption(mySymbolServerPortViewModel);

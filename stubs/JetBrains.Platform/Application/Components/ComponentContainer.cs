@@ -131,7 +131,7 @@ namespace JetBrains.Application.Components
       public bool Creating;
       public Exception Failure;
       public bool FailedForWantOfWpf;
-      /// <summary>The subclass that takes this part's place unless it fails for want of WPF.</summary>
+      /// <summary>The part that takes this part's place unless it fails for want of WPF.</summary>
       public Type StandsInFor;
     }
 
@@ -183,7 +183,7 @@ namespace JetBrains.Application.Components
           myEntries.Add(new Entry { Type = type, OnDemand = onDemand });
     }
 
-    /// <summary>Registers a part that its subclass replaces: a candidate only once the subclass failed for want of WPF.</summary>
+    /// <summary>Registers a part that another replaces: a candidate only once that one failed for want of WPF.</summary>
     internal void RegisterStandIn([NotNull] Type type, [NotNull] Type subclass)
     {
       lock (myLock)

@@ -155,10 +155,13 @@ namespace JetBrains.Application.Components
 
     private List<Type> AllParts(PartScope scope) => myTypes.Where(t => GetPartAttribute(t)?.Scope == scope && IsInActiveZones(t)).ToList();
 
-    /// <summary>The part's subclass in another assembly that is a part too and takes its place; null when there is none.</summary>
+    /// <summary>The part's subclass in another assembly, or a part that hides it (IHideImplementation), that takes its place; null when there is none.</summary>
     [CanBeNull]
     private static Type ReplacingSubclass([NotNull] Type part, [NotNull] List<Type> parts)
-      => parts.FirstOrDefault(other => IsSubclass(other, part) && other.Assembly != part.Assembly);
+    {
+      var hiding = typeof(IHideImplementation<>).MakeGenericType(part);
+      return parts.FirstOrDefault(other => IsSubclass(other, part) && other.Assembly != part.Assembly || IsAssignableFrom(hiding, other));
+    }
 
     private static bool IsSubclass(Type type, Type baseType)
     {
@@ -197,8 +200,8 @@ namespace JetBrains.Application.Components
 
     /// <summary>
     /// Registers the parts of the scope, in the active zones, with the container; demand ones are created when first asked for.
-    /// A part whose subclass in another assembly is a part too is left to the subclass (it takes the part's place), while a
-    /// subclass in the same assembly is a part of its own.
+    /// A part whose subclass in another assembly is a part too, or that another part hides, is left to that one (it takes the
+    /// part's place), while a subclass in the same assembly is a part of its own.
     /// </summary>
     public void RegisterParts([NotNull] ComponentContainer container, PartScope scope)
     {
@@ -206,7 +209,7 @@ namespace JetBrains.Application.Components
       var replacing = parts.ToDictionary(type => type, type => ReplacingSubclass(type, parts));
       foreach (var type in parts.Where(type => replacing[type] == null))
         container.Register(type, GetPartAttribute(type).Instantiation.IsOnDemand());
-      // A part left to its subclass stands in for it where the subclass can't be made for want of WPF (so under Mono).
+      // A part left to another stands in for it where that one can't be made for want of WPF (so under Mono).
       foreach (var type in parts.Where(type => replacing[type] != null))
         container.RegisterStandIn(type, replacing[type]);
     }
