@@ -4,10 +4,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using JetBrains.Application;
 using JetBrains.Application.Components;
+using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.CommonControls;
 using JetBrains.DataFlow;
+using JetBrains.DocumentManagers;
+using JetBrains.DocumentModel;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.Application.Settings;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
@@ -28,6 +32,8 @@ using JetBrains.Interop.WinApi;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Standalone.Shell.ActionManagement;
+using JetBrains.TextControl;
+using JetBrains.TextControl.DataContext;
 using JetBrains.Util;
 using Xunit;
 using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
@@ -144,8 +150,8 @@ namespace JetBrains.DotPeek.Tests
 
     /// <summary>
     /// A type node opened through the descriptor is decompiled to C# into the solution's decompilation cache (the editor that shows
-    /// it is WPF); after Show Compiler-Generated Code is toggled through the action manager, opening it again gives the changed text.
-    /// The assembly's file node opens its information, the assembly's attributes, the same way.
+    /// it is WPF); Locate in Assembly Explorer, run from that editor, takes the member at its caret. After Show Compiler-Generated Code
+    /// is toggled through the action manager, opening it again gives the changed text. The assembly's file node opens its information, the assembly's attributes, the same way.
     /// </summary>
     [Fact]
     public void OpeningATypeNodeDecompilesItsSourceShapedByTheDecompilerOptions()
@@ -161,10 +167,11 @@ namespace JetBrains.DotPeek.Tests
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
         var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
         var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
+        DecompilationCacheItem file = null;
         Func<string> open = () =>
         {
           descriptor.Navigate(node, null, true);
-          var file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+          file = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
             ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "AssemblyExplorer.cs");
           return File.ReadAllText(file.Location.FullPath);
         };
@@ -173,6 +180,24 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("public class AssemblyExplorer", source);
         Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
         Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
+
+        // The file in the editor, its caret in a member's declaration: Locate (the menus' item, run by id) takes that member, whose
+        // node the explorer's model holds; with the caret outside the declarations it takes the file (its assembly).
+        IProjectFile projectFile;
+        using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
+          projectFile = cookie.AddFile(solution.MiscFilesProject, file.Location);
+        var editor = new Editor(solution.GetComponent<DocumentManager>().GetOrCreateDocument(projectFile), source.IndexOf("NavigateToTreeModelNode("));
+        var context = new DataRules().AddRule("Editor", TextControlDataConstants.TEXT_CONTROL, (ITextControl) editor);
+        context.AddRange(Shell.Instance.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+        var locate = actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer");
+        Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));
+        var member = (ITypeMember) context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER);
+        Assert.Equal("NavigateToTreeModelNode", member.ShortName);
+        Assert.Single(ExplorerModelManager.GetInstance(solution).LocateNodes(member, descriptor.AssemblyExplorerTreeModel));
+        editor.Caret.MoveTo(new TextControlPos(editor.Document, 0), CaretVisualPlacement.Generic);
+        Assert.Null(context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER));
+        Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));
+
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
         Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
         descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
@@ -180,6 +205,24 @@ namespace JetBrains.DotPeek.Tests
           ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
         Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
       });
+    }
+
+    /// <summary>What the editor's text control (WPF) gives the data rules: its document and its caret.</summary>
+    private class Editor : ITextControl, ITextControlCaret
+    {
+      public Editor(IDocument document, int offset) { Document = document; PositionValue = new TextControlPos(document, offset); }
+      public IDocument Document { get; }
+      public TextControlPos PositionValue { get; private set; }
+      public ITextControlCaret Caret => this;
+      public void MoveTo(TextControlPos pos, CaretVisualPlacement placement) => PositionValue = pos;
+      public IProperty<TextControlPos> Position => null;
+      public ITextControlWindow Window => null;
+      public Lifetime Lifetime => Lifetime.Eternal;
+      public ITextControlCoords Coords => null;
+      public ErrorStripeIndicatorState ErrorStripeIndicatorState { get; set; }
+      public TextControlScheme Scheme { get; set; }
+      public object Execute(JetBrains.Application.changes.IChangeMap changeMap) => null;
+      public void Dispose() { }
     }
 
     /// <summary>

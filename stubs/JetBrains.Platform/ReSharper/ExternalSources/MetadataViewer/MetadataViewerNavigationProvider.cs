@@ -2,9 +2,10 @@
 // top-level type, or the assembly's information (its module and assembly attributes) for an assembly's occurrence, is taken
 // from the solution's decompilation cache, or decompiled to C# with settings made from the translator options and put there;
 // the place is that file at the element's declaration or the attribute's offset. The options are noted with the file, so a
-// changed option gives new text.
+// changed option gives new text, and so is the place of each declaration, by which an offset in the file gives its element again.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection.Metadata;
@@ -80,8 +81,24 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       if (item == null)
         return points;
 
-      item.Properties.TryGetValue(Key(element.Entity), out var offset);
-      return new[] { CreateNavigationPoint(module, item, offset == null ? 0 : int.Parse(offset)) };
+      item.Properties.TryGetValue(Key(element.Entity), out var offsets);
+      return new[] { CreateNavigationPoint(module, item, offsets == null ? 0 : Offsets(offsets)[0]) };
+    }
+
+    /// <summary>
+    /// The compiled type or member whose declaration in a file of decompiled types holds the offset, the innermost one; null
+    /// where none does, or in any other file.
+    /// </summary>
+    [CanBeNull]
+    public Psi.ITypeMember GetDeclaredElement([NotNull] FileSystemPath file, int offset)
+    {
+      var item = myDecompilationCache.GetCacheItem(file);
+      if (item == null || item.DecompilerId != MetadataViewerExternalSourcesProvider.DecompilerId)
+        return null;
+      var token = item.Properties.Where(p => p.Key != OptionsProperty).Select(p => new { p.Key, Offsets = Offsets(p.Value) })
+        .Where(d => d.Offsets[1] <= offset && offset <= d.Offsets[2]).OrderBy(d => d.Offsets[2] - d.Offsets[1]).Select(d => d.Key).FirstOrDefault();
+      var module = (AssemblyPsiModule) item.Assembly.PsiModule;
+      return token == null ? null : module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(token, NumberStyles.HexNumber))));
     }
 
     [NotNull]
@@ -114,11 +131,18 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     private static string Describe([NotNull] object options)
       => string.Join(";", options.GetType().GetProperties().Select(p => p.Name + "=" + (p.PropertyType == typeof(FormatterOptions) ? "(" + Describe(p.GetValue(options)) + ")" : p.GetValue(options))));
 
-    /// <summary>The properties of the file, under which the offset of each declaration is noted.</summary>
+    /// <summary>The properties of the file, under which the offsets of each declaration are noted.</summary>
     [NotNull]
     private static string Key([NotNull] IEntity entity) => MetadataTokens.GetToken(entity.MetadataToken).ToString("X8");
 
-    /// <summary>The C# text of the type, or of the assembly's attributes; the offset of each declaration's name goes into the positions.</summary>
+    /// <summary>The offsets noted for a declaration: of its name, its start and its end.</summary>
+    [NotNull]
+    private static int[] Offsets([NotNull] string value) => value.Split(',').Select(int.Parse).ToArray();
+
+    /// <summary>
+    /// The C# text of the type, or of the assembly's attributes; the offsets of each declaration's name, start and end go into the
+    /// positions.
+    /// </summary>
     [NotNull]
     private static string Decompile([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, [NotNull] MetadataTranslatorOptions options,
       [NotNull] Dictionary<string, string> positions)
@@ -159,11 +183,10 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       var lineStarts = new List<int> { 0 };
       for (var i = text.IndexOf('\n'); i >= 0; i = text.IndexOf('\n', i + 1))
         lineStarts.Add(i + 1);
+      Func<TextLocation, int> offset = location => lineStarts[location.Line - 1] + location.Column - 1;
       foreach (var declaration in declarations)
-      {
-        var location = ((AstNode) declaration.NameToken ?? declaration).StartLocation;
-        positions[Key((IEntity) declaration.GetSymbol())] = (lineStarts[location.Line - 1] + location.Column - 1).ToString();
-      }
+        positions[Key((IEntity) declaration.GetSymbol())] = string.Join(",", offset(((AstNode) declaration.NameToken ?? declaration).StartLocation),
+          offset(declaration.StartLocation), offset(declaration.EndLocation));
       return text;
     }
 

@@ -90,10 +90,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       // An item that the platform leaves to a handler runs the older API's handler of its id (the handler's class name).
       if (!def.IsExecutable) def = Defs.GetAllActionDefs().OfType<ActionDef>().FirstOrDefault(d => d.IsExecutable && d.ActionId == def.ActionId) ?? def;
       if (!def.IsExecutable) return false;
-      IAction action;
-      lock (myInstances)
-        if (!myInstances.TryGetValue(def, out action))
-          myInstances[def] = action = (IAction) myShell.CreateInstance(def.ActionType);
+      var action = GetAction(def);
       if (action is ICheckableAction checkable)
       {
         if (!checkable.Update(context, new CheckedActionPresentation { Text = def.Text })) return false;
@@ -104,6 +101,18 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
       executable.Execute(context, () => { });
       return true;
+    }
+
+    /// <summary>The instance of the action, made the first time it is asked for.</summary>
+    [NotNull]
+    internal IAction GetAction([NotNull] ActionDef def)
+    {
+      lock (myInstances)
+      {
+        if (!myInstances.TryGetValue(def, out var action))
+          myInstances[def] = action = (IAction) myShell.CreateInstance(def.ActionType);
+        return action;
+      }
     }
   }
 }
