@@ -86,7 +86,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
     [NotNull] private readonly ITheming myTheming;
     [NotNull] private readonly MainWindowPopupWindowContext myMainWindowPopupWindowContext;
     [NotNull] private readonly IUIApplication myEnvironment;
-    [NotNull] private readonly JetBrains.Application.UI.Components.Clipboard myClipboard;
+    [NotNull] private readonly JetBrains.UI.Clipboard myClipboard;
     [NotNull] private readonly ICommandProcessor myCommandProcessor;
     [NotNull] private readonly ActiproSyntaxLanguageProvider myActiproSyntaxLanguageProvider;
     [NotNull] private readonly BulbMenuComponent myBulbMenuComponent;
@@ -109,7 +109,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
                                           [NotNull] ISettingsStore settingsStore,
                                           [NotNull] IHighlightingAttributeRegistry highlightingAttributeRegistry, [NotNull] ITheming theming,
                                           [NotNull] MainWindowPopupWindowContext mainWindowPopupWindowContext, [NotNull] IUIApplication environment,
-                                          [NotNull] JetBrains.Application.UI.Components.Clipboard clipboard, [NotNull] ICommandProcessor commandProcessor,
+                                          [NotNull] JetBrains.UI.Clipboard clipboard, [NotNull] ICommandProcessor commandProcessor,
                                           [NotNull] ActiproSyntaxLanguageProvider actiproSyntaxLanguageProvider,
                                           [NotNull] BulbMenuComponent bulbMenuComponent)
     {
