@@ -182,7 +182,8 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
 
         // The file in the editor, its caret in a member's declaration: Locate (the menus' item, run by id) takes that member, whose
-        // node the explorer's model holds; with the caret outside the declarations it takes the file (its assembly).
+        // node the explorer's model holds; with the caret outside the declarations it takes the file (its assembly). Save As and
+        // Delete take the file shown.
         IProjectFile projectFile;
         using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
           projectFile = cookie.AddFile(solution.MiscFilesProject, file.Location);
@@ -194,6 +195,7 @@ namespace JetBrains.DotPeek.Tests
         var member = (ITypeMember) context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER);
         Assert.Equal("NavigateToTreeModelNode", member.ShortName);
         Assert.Single(ExplorerModelManager.GetInstance(solution).LocateNodes(member, descriptor.AssemblyExplorerTreeModel));
+        Assert.Equal(file.Location, JetBrains.DotPeek.Actions.DocumentWindowUtil.TryGetDocumentFile(context));
         editor.Caret.MoveTo(new TextControlPos(editor.Document, 0), CaretVisualPlacement.Generic);
         Assert.Null(context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER));
         Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));

@@ -32,6 +32,11 @@ namespace JetBrains.Application.DataContext
       lifetime.AddAction(() => { lock (myRules) myRules.Remove(item); });
     }
 
+    /// <summary>Registers the rule that gives a context's one element, when its elements are one.</summary>
+    internal void RegisterTheOneElementRule<T, TElements>([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] DataConstant<T> constant,
+      [NotNull] DataConstant<TElements> elements) where T : class where TElements : class, ICollection<T>
+      => RegisterDataRule(lifetime, name, constant, context => context.GetData(elements) is TElements all && all.Count == 1 ? all.Single() : null);
+
     /// <summary>
     /// The rules that the focused control and its parents give, taken now, come first (where WPF loads; under Mono there is no
     /// focused control), then those registered.

@@ -1,7 +1,9 @@
-// Stand-in for the platform's finder of data rules: the rules that a WPF element and its parents give, before the registered ones.
+// Stand-in for the platform's finder of data rules: the rules that a WPF element, its content and its parents give, before the
+// registered ones.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using JetBrains.Annotations;
 using JetBrains.UI.Avalon.DataContext;
 
@@ -17,11 +19,17 @@ namespace JetBrains.Application.DataContext
     [NotNull]
     public IEnumerable<DataRule> FindActiveDataRules() => myOwner?.Rules ?? new DataRule[0];
 
-    /// <summary>Raises the data-rules event on the element; what it and its parents add comes first in the context, then the registered rules.</summary>
+    /// <summary>
+    /// Raises the data-rules event on the element's content (a content control's, down to the innermost: a document window's
+    /// editor), from where it bubbles through the element and its parents; what they add comes first in the context, then
+    /// the registered rules.
+    /// </summary>
     [NotNull]
     public IDataContext FindDataRulesInControl([CanBeNull] DependencyObject element)
     {
       var args = new GetDataRulesEventArgs();
+      while (element is ContentControl control && control.Content is UIElement content)
+        element = content;
       (element as UIElement)?.RaiseEvent(args);
       return myOwner?.CreateWithControlRules(args.DataRules.ToArray()) ?? args.DataRules;
     }

@@ -1,5 +1,6 @@
 // Stand-in for the platform's data rules of the project model: every data context holds the solution that is open; a text
-// control's context holds the file that it shows.
+// control's context holds the file that it shows; a context whose project model elements are one element holds it as its
+// project model element.
 using JetBrains.Annotations;
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
@@ -22,6 +23,7 @@ namespace JetBrains.ProjectModel.DataContext
         var file = textControl == null ? null : context.GetData(DataConstants.SOLUTION)?.GetComponent<DocumentManager>().TryGetProjectFile(textControl.Document);
         return file == null ? null : new IProjectModelElement[] { file };
       });
+      dataContexts.RegisterTheOneElementRule(lifetime, "ProjectModelElement", ProjectModelDataConstants.PROJECT_MODEL_ELEMENT, DataConstants.PROJECT_MODEL_ELEMENTS);
     }
   }
 }

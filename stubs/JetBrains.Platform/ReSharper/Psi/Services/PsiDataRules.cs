@@ -17,11 +17,7 @@ namespace JetBrains.ReSharper.Psi.Services
   {
     public PsiDataRules([NotNull] Lifetime lifetime, [NotNull] DataContexts dataContexts)
     {
-      dataContexts.RegisterDataRule(lifetime, "DeclaredElement", DataConstants.DECLARED_ELEMENT, context =>
-      {
-        var elements = context.GetData(DataConstants.DECLARED_ELEMENTS);
-        return elements != null && elements.Count == 1 ? elements.Single() : null;
-      });
+      dataContexts.RegisterTheOneElementRule(lifetime, "DeclaredElement", DataConstants.DECLARED_ELEMENT, DataConstants.DECLARED_ELEMENTS);
       dataContexts.RegisterDataRule(lifetime, "TypeOrTypeMember", DataConstants.TYPE_OR_TYPE_MEMBER,
         context => context.GetData(DataConstants.DECLARED_ELEMENT) as ITypeMember);
       dataContexts.RegisterDataRule(lifetime, "DeclaredElementAtCaret", DataConstants.DECLARED_ELEMENTS, context =>
