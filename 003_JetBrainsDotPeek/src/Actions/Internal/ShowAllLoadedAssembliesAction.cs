@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using JetBrains.Application.DataContext;
-using JetBrains.DotPeek.Utils;
+using JetBrains.Application.Diagnostics;
 using JetBrains.Application.Infra;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.ActionsRevised.Menu;
@@ -11,6 +11,7 @@ using JetBrains.Metadata.Debug.Pdb;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.Util;
+using JetBrains.Util.dataStructures;
 
 namespace JetBrains.DotPeek.Actions.Internal
 {
@@ -34,7 +35,7 @@ namespace JetBrains.DotPeek.Actions.Internal
       var assemblyInfoCache = solution.TryGetComponent<AssemblyInfoDatabase>();
       if (assemblyInfoCache == null) return;
 
-      DumpUtil.DumpToNotepad(writer =>
+      Dumper.DumpToNotepad(writer =>
       {
         writer.WriteLine("Current AppDomain:");
         foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
@@ -115,7 +116,7 @@ namespace JetBrains.DotPeek.Actions.Internal
             {
               // We need to print pdb signatures only for a single pdb file here. 
               // In all other cases print pdb file names and guids on separate lines.
-              if (debugInfos.Count == 1 && debugInfos[0].Type == JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.Codeview)
+              if (debugInfos.Count == 1 && debugInfos[0].Type == JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.PDB)
                 writer.Write("{0}, pdb {1}, file {2} (",
                   PdbUtils.GeneratePdbSignatureString(debugInfos[0]), debugInfos[0].PdbFile, assemblyLocation);
               else
@@ -124,8 +125,8 @@ namespace JetBrains.DotPeek.Actions.Internal
                 {
                   switch (debugInfo.Type)
                   {
-                    case JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.Codeview:
-                    case JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.Codeview40:
+                    case JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.PDB:
+                    case JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.CodeView:
                       writer.WriteLine("{0}, pdb {1}", PdbUtils.GeneratePdbSignatureString(debugInfo), debugInfo.PdbFile);
                       break;
                     case JetBrains.Metadata.Utils.PE.Directories.DebugInfoType.EmbeddedPortable:

@@ -1,5 +1,5 @@
 using JetBrains.Application.DataContext;
-using JetBrains.DotPeek.Utils;
+using JetBrains.Application.Diagnostics;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DotPeek.Resources;
@@ -27,7 +27,7 @@ namespace JetBrains.DotPeek.Actions.Internal
       // Checked again because the context can change between Update and Execute.
       if (solution != null)
       {
-        DumpUtil.DumpToNotepad(writer =>
+        Dumper.DumpToNotepad(writer =>
         {
           solution.GetComponent<JetBrains.ReSharper.Feature.Services.ExternalSources.Core.ExternalSourcesDebugInfoDumper>().Dump(writer);
         });

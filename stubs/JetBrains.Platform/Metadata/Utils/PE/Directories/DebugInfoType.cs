@@ -12,6 +12,10 @@ namespace JetBrains.Metadata.Utils.PE.Directories
     /// <summary>A portable PDB (of a CodeView entry).</summary>
     Codeview50,
     EmbeddedPortable,
-    Deterministic
+    Deterministic,
+    /// <summary>The CodeView entry, as the internal loaded-assemblies dump names it.</summary>
+    PDB = Codeview,
+    /// <summary>A Windows PDB, as the internal loaded-assemblies dump names it.</summary>
+    CodeView = Codeview40
   }
 }
