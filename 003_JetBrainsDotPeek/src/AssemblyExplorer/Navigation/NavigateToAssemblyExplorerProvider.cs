@@ -21,7 +21,7 @@ namespace JetBrains.DotPeek.AssemblyExplorer.Navigation
     {
       // Without a declared element or a solution nothing is offered, so the menu simply lacks this
       // entry.
-      var declaredElement = dataContext.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.DECLARED_ELEMENT);
+      var declaredElement = dataContext.GetData(JetBrains.ReSharper.Psi.DataContext.DataConstants.DECLARED_ELEMENT);
       if (declaredElement == null)
         yield break;
 

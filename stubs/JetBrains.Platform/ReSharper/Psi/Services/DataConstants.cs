@@ -7,7 +7,6 @@ namespace JetBrains.ReSharper.Psi.Services
   public static class DataConstants
   {
     public static readonly DataConstant<IDeclaredElement> TYPE_OR_TYPE_MEMBER = new DataConstant<IDeclaredElement>("TYPE_OR_TYPE_MEMBER");
-    public static readonly DataConstant<IDeclaredElement> DECLARED_ELEMENT = new DataConstant<IDeclaredElement>("DECLARED_ELEMENT");
     public static readonly DataConstant<ICollection<IDeclaredElement>> DECLARED_ELEMENTS = new DataConstant<ICollection<IDeclaredElement>>("DECLARED_ELEMENTS");
   }
 }

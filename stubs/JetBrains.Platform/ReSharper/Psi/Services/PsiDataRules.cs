@@ -17,13 +17,13 @@ namespace JetBrains.ReSharper.Psi.Services
   {
     public PsiDataRules([NotNull] Lifetime lifetime, [NotNull] DataContexts dataContexts)
     {
-      dataContexts.RegisterDataRule(lifetime, "DeclaredElement", DataConstants.DECLARED_ELEMENT, context =>
+      dataContexts.RegisterDataRule(lifetime, "DeclaredElement", Psi.DataContext.DataConstants.DECLARED_ELEMENT, context =>
       {
         var elements = context.GetData(DataConstants.DECLARED_ELEMENTS);
         return elements != null && elements.Count == 1 ? elements.Single() : null;
       });
       dataContexts.RegisterDataRule(lifetime, "TypeOrTypeMember", DataConstants.TYPE_OR_TYPE_MEMBER,
-        context => context.GetData(DataConstants.DECLARED_ELEMENT) as ITypeMember);
+        context => context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) as ITypeMember);
       dataContexts.RegisterDataRule(lifetime, "DeclaredElementAtCaret", DataConstants.DECLARED_ELEMENTS, context =>
       {
         var textControl = context.GetData(TextControlDataConstants.TEXT_CONTROL);

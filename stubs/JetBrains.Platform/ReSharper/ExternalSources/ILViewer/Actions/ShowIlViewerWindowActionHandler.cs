@@ -12,9 +12,9 @@ namespace JetBrains.ReSharper.ExternalSources.ILViewer.Actions
   public class ShowIlViewerWindowActionHandler : IExecutableAction
   {
     public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate)
-      => context.GetData(ProjectModelDataConstants.SOLUTION) != null && context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT) is ICompiledElement;
+      => context.GetData(ProjectModelDataConstants.SOLUTION) != null && context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) is ICompiledElement;
 
     public void Execute(IDataContext context, DelegateExecute nextExecute)
-      => context.GetData(ProjectModelDataConstants.SOLUTION).GetComponent<BaseIlViewerModel>().ShowIl((ICompiledElement) context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT));
+      => context.GetData(ProjectModelDataConstants.SOLUTION).GetComponent<BaseIlViewerModel>().ShowIl((ICompiledElement) context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT));
   }
 }

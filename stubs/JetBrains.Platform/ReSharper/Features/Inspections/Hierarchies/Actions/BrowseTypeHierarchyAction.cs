@@ -24,9 +24,9 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.Actions
     [CanBeNull] public TypeHierarchyDescriptor Descriptor { get; private set; }
 
     public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate)
-      => myFactory != null && context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT) is ITypeElement;
+      => myFactory != null && context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) is ITypeElement;
 
     public void Execute(IDataContext context, DelegateExecute nextExecute)
-      => Descriptor = myFactory.Create((ITypeElement) context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT), TypeHierarchyViewStyle.Hierarchy, false);
+      => Descriptor = myFactory.Create((ITypeElement) context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT), TypeHierarchyViewStyle.Hierarchy, false);
   }
 }

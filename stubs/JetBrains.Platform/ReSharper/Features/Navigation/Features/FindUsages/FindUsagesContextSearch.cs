@@ -12,13 +12,13 @@ namespace JetBrains.ReSharper.Features.Navigation.Features.FindUsages
 {
   public abstract class FindUsagesContextSearch
   {
-    public virtual bool IsContextApplicable([NotNull] IDataContext dataContext) => dataContext.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT) != null;
+    public virtual bool IsContextApplicable([NotNull] IDataContext dataContext) => dataContext.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) != null;
 
     /// <summary>The search of the context's element; null when the context holds none or offers no search scope.</summary>
     [CanBeNull]
     public SearchRequest CreateSearchRequest([NotNull] IDataContext context)
     {
-      var element = context.GetData(Psi.Services.DataConstants.DECLARED_ELEMENT);
+      var element = context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT);
       var domain = SearchDomainContextUtil.GetSearchDomainContext(context).GetDefaultDomain()?.SearchDomain;
       if (element == null || domain == null) return null;
       var elements = new[] { new DeclaredElementInstance(element) };
