@@ -17,9 +17,9 @@ namespace JetBrains.ReSharper.Psi.Services
   {
     public PsiDataRules([NotNull] Lifetime lifetime, [NotNull] DataContexts dataContexts)
     {
-      dataContexts.RegisterTheOneElementRule(lifetime, "DeclaredElement", DataConstants.DECLARED_ELEMENT, DataConstants.DECLARED_ELEMENTS);
+      dataContexts.RegisterTheOneElementRule(lifetime, "DeclaredElement", Psi.DataContext.DataConstants.DECLARED_ELEMENT, DataConstants.DECLARED_ELEMENTS);
       dataContexts.RegisterDataRule(lifetime, "TypeOrTypeMember", DataConstants.TYPE_OR_TYPE_MEMBER,
-        context => context.GetData(DataConstants.DECLARED_ELEMENT) as ITypeMember);
+        context => context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) as ITypeMember);
       dataContexts.RegisterDataRule(lifetime, "DeclaredElementAtCaret", DataConstants.DECLARED_ELEMENTS, context =>
       {
         var textControl = context.GetData(TextControlDataConstants.TEXT_CONTROL);
