@@ -188,7 +188,7 @@ namespace JetBrains.DotPeek.Tests
         using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
           projectFile = cookie.AddFile(solution.MiscFilesProject, file.Location);
         var editor = new Editor(solution.GetComponent<DocumentManager>().GetOrCreateDocument(projectFile), source.IndexOf("NavigateToTreeModelNode("));
-        var context = new DataRules().AddRule("Editor", TextControlDataConstants.TEXT_CONTROL, (ITextControl) editor);
+        var context = new DataRuleList().AddRule("Editor", TextControlDataConstants.TEXT_CONTROL, (ITextControl) editor);
         context.AddRange(Shell.Instance.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
         var locate = actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer");
         Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));

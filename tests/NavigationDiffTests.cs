@@ -225,7 +225,7 @@ namespace JetBrains.DotPeek.Tests
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
         // The context of the Assembly Explorer with the type's node selected: its tree's rule, then the registered ones.
         var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(type), null, null);
-        var context = new DataRules().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
+        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
         context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
         Assert.True(new ShowIlViewerWindowActionHandler().Update(context, new ActionPresentation(), () => false));
 

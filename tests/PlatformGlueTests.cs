@@ -7,7 +7,6 @@ using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.Hacks;
 using JetBrains.DotPeek.ReSharper;
-using JetBrains.DotPeek.Resources;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Impl;
@@ -68,9 +67,9 @@ namespace JetBrains.DotPeek.Tests
         actions.DataContexts.RegisterDataRule(lifetime.Lifetime, "Solution", ProjectModelDataConstants.SOLUTION, c => (ISolution) solution);
         var scopes = context.GetData(SearchDomainContextUtil.SearchDomainContextDataConstant);
         var loaded = scopes.GetDefaultDomain();
-        Assert.Equal(Strings.LoadedAssemblies_Text, loaded.Name);
+        Assert.Equal("Loaded &assemblies", loaded.Name);
         Assert.Equal(solution.GetComponent<AssemblyCollection>().GetAllAssemblies().Select(a => a.PsiModule), loaded.Domain.Modules);
-        Assert.Equal(new[] { Strings.LoadedAssemblies_Text }, scopes.GetUserSelectableVariants().Select(d => d.Name));
+        Assert.Equal(new[] { "Loaded &assemblies" }, scopes.GetUserSelectableVariants().Select(d => d.Name));
         Assert.Empty(scopes.GetUserSelectableVariants(sourcesOnly: true));
       }
       finally

@@ -183,7 +183,7 @@ namespace JetBrains.DotPeek.Tests
         // data contexts), on Mono's mscorlib, whose debug directory has no CodeView entry: refused before a folder is asked for.
         var mscorlib = FileSystemPath.Parse(typeof(object).Assembly.Location);
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
-        var context = new DataRules()
+        var context = new DataRuleList()
           .AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SelectedNodes.Node(new AssemblyFileNode(mscorlib, node.Model, null)) })
           .AddRule("Solution", ProjectModelDataConstants.SOLUTION, solution);
         context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());

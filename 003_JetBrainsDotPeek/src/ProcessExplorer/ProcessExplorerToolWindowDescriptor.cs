@@ -94,7 +94,7 @@ namespace JetBrains.DotPeek.ProcessExplorer
     /// </summary>
     public IEnumerable<IDataRule> GetDataRules()
     {
-      return new DataRules()
+      return DataRules
         .AddRule(
           "ProcessExplorerPanel->IProcessTreeItem",
           ProcessTreeCurrentItem,

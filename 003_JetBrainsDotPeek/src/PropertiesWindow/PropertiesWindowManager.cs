@@ -194,11 +194,11 @@ namespace JetBrains.DotPeek.PropertiesWindow
     public bool IsEmpty => myValues.IsEmpty();
 
     /// <summary>
-    /// The new context shares the same values; only the lifetime differs.
+    /// Not supported, so the context cannot be extended past the update that created it.
     /// </summary>
     public IDataContext Prolongate(Lifetime lifetime)
     {
-      return new SelectionDataContext(lifetime, myValues);
+      throw new NotSupportedException();
     }
   }
 }

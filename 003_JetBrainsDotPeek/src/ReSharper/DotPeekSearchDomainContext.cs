@@ -11,7 +11,6 @@ using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
-using JetBrains.DotPeek.Resources;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
@@ -52,7 +51,7 @@ namespace JetBrains.DotPeek.ReSharper
         // returned.
         if (mySolution == null)
           return EmptySearchDomainContext.Instance.GetDefaultDomain(sourcesOnly);
-        return new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), Strings.LoadedAssemblies_Text);
+        return new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), "Loaded &assemblies");
       }
 
       public NamedSearchDomain[] GetUserSelectableVariants(bool sourcesOnly = false)
@@ -65,9 +64,9 @@ namespace JetBrains.DotPeek.ReSharper
         // current file or is empty; with sourcesOnly false and no file selected, it holds one
         // entry.
         if (!sourcesOnly)
-          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), Strings.LoadedAssemblies_Text));
+          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateLibrariesDomain(mySolution), "Loaded &assemblies"));
         if (myProjectFile != null)
-          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateSearchDomain(myProjectFile), Strings.CurrentFile_Text));
+          namedSearchDomainList.Add(new NamedSearchDomain(mySearchDomainFactory.CreateSearchDomain(myProjectFile), "Current &file"));
         return namedSearchDomainList.ToArray();
       }
     }

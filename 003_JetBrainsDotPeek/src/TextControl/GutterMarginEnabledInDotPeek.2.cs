@@ -87,7 +87,7 @@ namespace JetBrains.DotPeek.TextControl
             TransformedAnchoringRect transformedAnchoringRect = anchoringRect.Transform(layouterLifetime, -shadowOffset);
 
             // Docks the popup's top-left corner to the shifted anchor.
-            return new DockingLayouter(layouterLifetime, transformedAnchoringRect, new[] { Anchoring2D.TopLeft }, 0, true);
+            return new DockingLayouter(layouterLifetime, transformedAnchoringRect, new[] { UI.Anchoring2D.TopLeft }, 0, true);
           });
     }
   }

@@ -80,10 +80,10 @@ namespace JetBrains.DotPeek.Utils
         var assemblyNames = assemblies.Select(x => x.AssemblyName).ToArray();
         int index;
         // A negative index means no match; assemblyNames was built from assemblies in the same
-        // order, so Skip(index) picks the matching assembly.
+        // order, so a match indexes assemblies directly.
         assemblyNameInfo.ChooseAssemblyName(assemblyNames, out index);
         if (index >= 0)
-          return psiServices.Modules.GetPrimaryPsiModule(assemblies.Skip(index).First(), TargetFrameworkId.Default);
+          return psiServices.Modules.GetPrimaryPsiModule(assemblies[index], TargetFrameworkId.Default);
       }
 
       return null;

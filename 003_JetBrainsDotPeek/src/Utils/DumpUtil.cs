@@ -1,6 +1,6 @@
 /*
  * Writes text through the caller's writer into a new temporary .txt file and opens it with the
- * shell. If a process is returned, the file is deleted when it exits.
+ * shell. If a process is returned, deletion of the file is hooked to its Exited event.
  */
 #region
 

@@ -7,17 +7,26 @@ using JetBrains.Annotations;
 
 namespace JetBrains.Application.DataContext
 {
-  public class DataRules : IDataContext, IEnumerable<IDataRule>
+  /// <summary>Starts a list of data rules with its first rule.</summary>
+  public static class DataRules
+  {
+    [NotNull]
+    public static DataRuleList AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
+      => new DataRuleList().AddRule(name, constant, rule);
+  }
+
+  /// <summary>A list of data rules, and the context that they make.</summary>
+  public class DataRuleList : IDataContext, IEnumerable<IDataRule>
   {
     private readonly List<IDataRule> myRules = new List<IDataRule>();
 
-    public DataRules AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
+    public DataRuleList AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
     {
       myRules.Add(new DataRule(constant, rule));
       return this;
     }
 
-    public DataRules AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] T value) where T : class
+    public DataRuleList AddRule<T>([NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] T value) where T : class
       => AddRule(name, constant, context => value);
 
     public void AddRange([NotNull] IEnumerable<IDataRule> rules) => myRules.AddRange(rules);

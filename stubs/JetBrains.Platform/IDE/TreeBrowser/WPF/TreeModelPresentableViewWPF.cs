@@ -60,9 +60,9 @@ namespace JetBrains.IDE.TreeBrowser.WPF
 
     /// <summary>The view gives its descriptor and the node selected, then the rules it is handed.</summary>
     [NotNull]
-    public DataRules AddDataRules([NotNull] IList<IDataRule> rules)
+    public DataRuleList AddDataRules([NotNull] IList<IDataRule> rules)
     {
-      var result = new DataRules()
+      var result = new DataRuleList()
         .AddRule("TreeModelPresentableViewWPF", TreeModelBrowser.TREE_MODEL_DESCRIPTOR, myDescriptor)
         .AddRule("TreeModelPresentableViewWPF", TreeModelBrowser.TREE_MODEL_NODES, context => SelectedModel == null ? null : new List<TreeModelNode> { SelectedModel });
       result.AddRange(rules);

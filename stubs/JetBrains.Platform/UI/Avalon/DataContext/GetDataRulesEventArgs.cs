@@ -13,7 +13,7 @@ namespace JetBrains.UI.Avalon.DataContext
 
     public GetDataRulesEventArgs() : base(GetDataRulesEvent) { }
 
-    public DataRules DataRules { get; } = new DataRules();
+    public DataRuleList DataRules { get; } = new DataRuleList();
 
     protected override void InvokeEventHandler(Delegate genericHandler, object genericTarget) => ((GetDataRulesEventHandler) genericHandler)(genericTarget, this);
   }

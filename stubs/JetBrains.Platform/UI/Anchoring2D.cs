@@ -1,5 +1,7 @@
 // Stand-in for the platform's placement of a popup beside its anchor along both axes.
-namespace JetBrains.UI.PopupWindowManager
+using JetBrains.UI.PopupWindowManager;
+
+namespace JetBrains.UI
 {
   public struct Anchoring2D
   {
