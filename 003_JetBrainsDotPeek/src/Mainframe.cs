@@ -11,8 +11,8 @@ namespace JetBrains.DotPeek
   public static class Mainframe
   {
     /// <summary>
-    /// WPF and Windows Forms require a single-threaded apartment on the entry thread. The host reads the
-    /// command line itself; no splash screen is handed on.
+    /// WPF and Windows Forms require a single-threaded apartment on the entry thread.
+    /// The host reads the command line itself; no splash screen is handed on.
     /// </summary>
     [STAThread]
     public static int Main(string[] args)
