@@ -115,6 +115,14 @@ namespace JetBrains.DotPeek.AssemblyProperties
 		}
 
 		/// <summary>
+		/// The same for an assembly file given by its path.
+		/// </summary>
+		public void OpenAssemblyProperties(FileSystemPath peFileLocation)
+		{
+			OpenAssemblyProperties(peFileLocation.ToAssemblyLocation());
+		}
+
+		/// <summary>
 		/// Builds the descriptor for one page, building its parent first so the child can be added
 		/// under it. Each ID yields one descriptor, reused across calls through
 		/// existingDescriptors.

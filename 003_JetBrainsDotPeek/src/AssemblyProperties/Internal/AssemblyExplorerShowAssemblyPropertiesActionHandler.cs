@@ -15,7 +15,6 @@ using JetBrains.IDE.TreeBrowser;
 using JetBrains.TreeModels;
 using JetBrains.DocumentModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
-using JetBrains.Metadata.Reader.API;
 using JetBrains.ReSharper.ExternalSources.AssemblyExplorer.ExplorerNodesModel.Nodes;
 using JetBrains.ReSharper.Feature.Services.AssemblyExplorer;
 using JetBrains.ReSharper.Resources.Shell;
@@ -64,7 +63,7 @@ namespace JetBrains.DotPeek.AssemblyProperties.Internal
       using (ReadLockCookie.Create())
       {
         foreach (var file in files)
-          assemblyPropertiesManager.OpenAssemblyProperties(file.ToAssemblyLocation());
+          assemblyPropertiesManager.OpenAssemblyProperties(file);
       }
     }
 
