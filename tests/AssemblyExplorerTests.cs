@@ -269,6 +269,11 @@ namespace JetBrains.DotPeek.Tests
         // A reference that no candidate matches in full is taken by its name alone.
         Assert.Equal(FileSystemPath.Parse(xml.Location), solution.GetComponent<DotPeekAssemblyToAssemblyResolveManager>()
           .ResolveReference(new[] { ourProgram }, AssemblyNameInfo.Parse("System.Xml, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0000000000000000")));
+
+        // The File menu's Open From submenu holds the item whose id the program's Open from GAC handler takes.
+        var defs = Shell.Instance.GetComponent<IActionManager>().Defs;
+        Assert.Contains(defs.GetActionDef<JetBrains.ReSharper.ExternalSources.AssemblyExplorer.Menu.AssemblyExplorerActionBarOpenFromActionGroup>().Children,
+          item => item.ActionId == defs.GetActionDef<OpenFromGacActionHandler>().ActionId);
       });
     }
 

@@ -27,6 +27,9 @@ using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
+using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
+using JetBrains.ReSharper.Feature.Services.Menu;
+using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.ExternalSources.ILViewer.Actions;
 using JetBrains.IDE.TreeBrowser;
@@ -221,13 +224,23 @@ namespace JetBrains.DotPeek.Tests
       AssemblyExplorerTests.InSolution(solution =>
       {
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
-        var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
         // The context of the Assembly Explorer with the type's node selected: its tree's rule, then the registered ones.
-        var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(type), null, null);
-        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
-        context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+        Func<Type, DataRuleList> selected = selection =>
+        {
+          var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(module.Wrap(module.TypeSystem.FindType(new FullTypeName(selection.FullName)).GetDefinition())), null, null);
+          var rules = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
+          rules.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+          return rules;
+        };
+        var context = selected(typeof(ExplorerModelManager));
         Assert.True(new ShowIlViewerWindowActionHandler().Update(context, new ActionPresentation(), () => false));
+
+        // The Find Usages submenu of the Navigate menu holds the action; Derived Symbols runs the program's inheritors search.
+        Assert.Contains(typeof(FindUsagesAction), shell.GetComponent<IActionManager>().Defs.GetActionDef<FindUsagesContextualGroup>().Children.Select(c => c.ActionType));
+        var derived = (GotoInheritorsAction) shell.CreateInstance(typeof(GotoInheritorsAction));
+        derived.Execute(selected(typeof(ExplorerNodePresenterBase)), () => { });
+        Assert.Contains("BaseTypesNodePresenter", derived.Occurrences.Select(o => ((DeclaredElementOccurrence) o).GetDeclaredElement().ShortName));
 
         var action = (FindUsagesAction) shell.CreateInstance(typeof(FindUsagesAction));
         Assert.True(action.Update(context, new ActionPresentation(), () => false));

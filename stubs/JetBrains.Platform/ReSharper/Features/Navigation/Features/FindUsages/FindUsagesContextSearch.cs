@@ -10,11 +10,10 @@ using JetBrains.ReSharper.Psi.Search;
 
 namespace JetBrains.ReSharper.Features.Navigation.Features.FindUsages
 {
-  public abstract class FindUsagesContextSearch
+  public abstract class FindUsagesContextSearch : IContextSearch
   {
     public virtual bool IsContextApplicable([NotNull] IDataContext dataContext) => dataContext.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT) != null;
 
-    /// <summary>The search of the context's element; null when the context holds none or offers no search scope.</summary>
     [CanBeNull]
     public SearchRequest CreateSearchRequest([NotNull] IDataContext context)
     {
