@@ -114,6 +114,29 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal(new[] { ourProgram.FullPath, platform.FullPath }, kept);
     }
 
+    /// <summary>
+    /// File's Open... (Ctrl+O), run by its id as the menu runs it, is the program's handler of adding items: the file chosen in
+    /// its dialog, answered as a user would, joins the tree's root.
+    /// </summary>
+    [Fact, Trait("Needs", "Display")]
+    public void OpenAddsTheFileChosenInItsDialogToTheTree()
+    {
+      FileSystemPath[] roots = null;
+      InSolution(solution =>
+      {
+        using (SaveAsTests.Answer(dialog =>
+        {
+          SaveAsTests.Find(dialog, c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = ourProgram.FullPath;
+          ((Button) SaveAsTests.Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open")).PerformClick();
+        }))
+          Assert.True(Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("AssemblyExplorerAddItems"));
+        var manager = solution.GetComponent<IAssemblyExplorerManager>();
+        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+        roots = descriptor.AssemblyExplorerModel.Root.PersistentChildren.OfType<IFileSystemPathNode>().Select(n => n.Path).ToArray();
+      });
+      Assert.Equal(new[] { ourProgram }, roots);
+    }
+
     [Fact]
     public void TypesHoldMembersAndBaseTypesAndLocateFindsAMembersNode()
     {

@@ -14,8 +14,25 @@ namespace JetBrains.DotPeek.Tests
   [Trait("Needs", "Display")]
   public class SaveAsTests
   {
-    private static Control Find(Control parent, Func<Control, bool> match)
+    internal static Control Find(Control parent, Func<Control, bool> match)
       => parent.Controls.Cast<Control>().Select(c => match(c) ? c : Find(c, match)).FirstOrDefault(c => c != null);
+
+    /// <summary>
+    /// Ticks while a dialog's modal loop runs on this thread, until the dialog is open: then answers it once.
+    /// </summary>
+    internal static Timer Answer(Action<Form> answer)
+    {
+      var timer = new Timer { Interval = 200 };
+      timer.Tick += (sender, args) =>
+      {
+        var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault();
+        if (dialog == null) return;
+        timer.Stop();
+        answer(dialog);
+      };
+      timer.Start();
+      return timer;
+    }
 
     [Fact]
     public void SaveAsCopiesTheFileToTheChosenPathAndLeavesItAsItWas()
@@ -25,21 +42,13 @@ namespace JetBrains.DotPeek.Tests
       File.WriteAllText(source, "class A {}");
       var destination = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "Saved")).FullName, "Copy.cs");
 
-      // Ticks while the dialog's modal loop runs: the file name box, which the dialog fills with the source's name, gets
-      // the destination, then Save is clicked.
-      using (var answer = new Timer { Interval = 200 })
+      // The file name box, which the dialog fills with the source's name, gets the destination, then Save is clicked.
+      using (Answer(dialog =>
       {
-        answer.Tick += (sender, args) =>
-        {
-          var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault();
-          if (dialog == null) return;
-          answer.Stop();
-          Find(dialog, c => c is ComboBox && c.Text == "Decompiled.cs").Text = destination;
-          ((Button) Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Save")).PerformClick();
-        };
-        answer.Start();
+        Find(dialog, c => c is ComboBox && c.Text == "Decompiled.cs").Text = destination;
+        ((Button) Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Save")).PerformClick();
+      }))
         new SaveDocumentAsActionHandler().Execute(new ShellActionsTests.DocumentTab(source), () => { });
-      }
 
       Assert.Equal("class A {}", File.ReadAllText(destination));
       Assert.Equal("class A {}", File.ReadAllText(source));

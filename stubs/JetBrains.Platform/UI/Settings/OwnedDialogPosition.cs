@@ -43,7 +43,9 @@ namespace JetBrains.UI.Settings
       window.Height = value.Size.Height;
       System.EventHandler changed = (sender, args) => position.Value = new OwnedDialogPosition(
         new PointRelativeToMainWindow { Value = new Vector(window.Left, window.Top) }, new Size(window.Width, window.Height));
+      SizeChangedEventHandler resized = (sender, args) => changed(sender, args);
       lifetime.AddBracket(() => window.LocationChanged += changed, () => window.LocationChanged -= changed);
+      lifetime.AddBracket(() => window.SizeChanged += resized, () => window.SizeChanged -= resized);
     }
   }
 }

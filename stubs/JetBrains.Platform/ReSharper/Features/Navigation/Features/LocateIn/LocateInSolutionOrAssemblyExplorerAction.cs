@@ -1,7 +1,6 @@
 // Stand-in for the platform's "Locate in Assembly Explorer" action: an item of the program's menus. The program has no Solution
 // Explorer; the item runs the handler that the program binds to the older action of locating in the Assembly Explorer.
 using JetBrains.Annotations;
-using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
@@ -9,24 +8,8 @@ using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 namespace JetBrains.ReSharper.Features.Navigation.Features.LocateIn
 {
   [Action("Locate in Assembly Explorer")]
-  public class LocateInSolutionOrAssemblyExplorerAction : IExecutableAction
+  public class LocateInSolutionOrAssemblyExplorerAction : OlderHandlerAction
   {
-    private const string LocateInAssemblyExplorerId = "LocateInAssemblyExplorer";
-
-    private readonly ActionManager myActionManager;
-
-    public LocateInSolutionOrAssemblyExplorerAction([NotNull] ActionManager actionManager)
-    {
-      myActionManager = actionManager;
-    }
-
-    [CanBeNull]
-    private IExecutableAction Handler
-      => myActionManager.Defs.TryGetActionDefById(LocateInAssemblyExplorerId) is ActionDef def && def.IsExecutable ? (IExecutableAction) myActionManager.GetAction(def) : null;
-
-    public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate)
-      => Handler?.Update(context, presentation, nextUpdate) ?? false;
-
-    public void Execute(IDataContext context, DelegateExecute nextExecute) => Handler?.Execute(context, nextExecute);
+    public LocateInSolutionOrAssemblyExplorerAction([NotNull] ActionManager actionManager) : base(actionManager, "LocateInAssemblyExplorer") { }
   }
 }
