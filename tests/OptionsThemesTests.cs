@@ -127,16 +127,25 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
+    /// <summary>The internal menu's dump of actions and shortcuts, and its Open Many Tabs, which opens types of the loaded
+    /// assemblies where the context places popups (its files are decompiled into the solution's cache).</summary>
     [Fact]
-    public void DumpOfActionsAndShortcutsIsWrittenThroughTheActionManager()
+    public void DumpOfActionsAndShortcutsIsWrittenAndManyTabsOpenThroughTheActionManager()
     {
       var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
-      ShellActionsTests.OnMainLoop(() =>
+      var opened = 0;
+      AssemblyExplorerTests.InSolution(solution =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
         try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
         catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
+        AssemblyExplorerTests.NewModel(solution, FileSystemPath.Parse(ProgramRun.ExePath));
+        var cache = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("OpenManyTabs"));
+        shell.GetComponent<ShellLocks>().PumpQueue();
+        opened = System.IO.Directory.GetFiles(cache, "*.cs", System.IO.SearchOption.AllDirectories).Length;
       });
+      Assert.True(opened > 10, opened + " files opened");
       var dump = Assert.Single(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)));
       var text = System.IO.File.ReadAllText(dump);
       System.IO.File.Delete(dump);

@@ -13,7 +13,7 @@ namespace JetBrains.UI
     public static readonly DataConstant<ITextControl> TEXT_CONTROL = TextControlDataConstants.TEXT_CONTROL;
 
     /// <summary>Where a popup asked for by the action is placed.</summary>
-    public static readonly DataConstant<PopupWindowContextSource> PopupWindowContextSource = new DataConstant<PopupWindowContextSource>("PopupWindowContextSource");
+    public static readonly DataConstant<PopupWindowContextSource> PopupWindowContextSource = JetBrains.Application.UI.DataContext.UIDataConstants.PopupWindowContextSource;
 
     public static readonly DataConstant<ICloseAllItems> CloseAllItems = new DataConstant<ICloseAllItems>("CloseAllItems");
 
