@@ -29,6 +29,8 @@ using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
 using JetBrains.ReSharper.Feature.Services.Menu;
+using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.ExternalSources.ILViewer.Actions;
@@ -249,6 +251,33 @@ namespace JetBrains.DotPeek.Tests
           .Select(e => e.GetContainingType().ShortName + "." + e.ShortName).ToList();
         Assert.Contains("AssemblyExplorerPresenter.PresentExplorerNode", users);
         Assert.DoesNotContain("FolderPresenter.Present", users);
+      });
+    }
+
+    /// <summary>
+    /// Go to Type and Go to File (the Navigate menu's items, made as the action manager makes them) list what the text matches in the
+    /// solution, as their popup shows it (WPF); the type chosen is opened, decompiled into the solution's cache.
+    /// </summary>
+    [Fact]
+    public void GotoTypeAndFileListTheMatchesAndGoToTheOneChosen()
+    {
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        var assembly = solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly;
+        var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
+        var context = new DataRuleList();
+        context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+
+        var gotoType = (GotoTypeAction) shell.CreateInstance(typeof(GotoTypeAction));
+        var type = Assert.Single(gotoType.FindItems(context, "ExplorerModelMan"));
+        Assert.Equal("ExplorerModelManager  (in JetBrains.DotPeek.ExplorerNodesModel)", type.ToString());
+        gotoType.Choose(context, type);
+        Assert.True(solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, assembly,
+          "t." + typeof(ExplorerModelManager).FullName, "ExplorerModelManager.cs").Location.ExistsFile);
+
+        // The program's go-to-assembly provider finds the assembly, and its presenter shows the file with its folder.
+        var gotoFile = (GotoFileAction) shell.CreateInstance(typeof(GotoFileAction));
+        Assert.Contains(gotoFile.FindItems(context, "JetBrains.DotPeek"), item => item.Text.Text == "JetBrains.DotPeek.exe (in " + Path.GetDirectoryName(ProgramRun.ExePath) + ")");
       });
     }
 

@@ -16,7 +16,7 @@ using JetBrains.Text;
 
 namespace JetBrains.ReSharper.Features.Navigation.Goto.GotoProviders
 {
-  public abstract class ClrGotoProviderBase
+  public abstract class ClrGotoProviderBase : IGotoProvider
   {
     protected ClrGotoProviderBase([NotNull] IShellLocks locks) { Locks = locks; }
 

@@ -10,7 +10,7 @@ using JetBrains.Text;
 
 namespace JetBrains.ReSharper.Features.Navigation.Goto.GotoProviders
 {
-  public abstract class GotoFileProvider
+  public abstract class GotoFileProvider : IGotoProvider
   {
     protected GotoFileProvider([NotNull] IShellLocks locks) { Locks = locks; }
 
