@@ -9,7 +9,7 @@ using JetBrains.Application.Environment;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.Controls.GotoByName;
 using JetBrains.Application.UI.Controls.JetPopupMenu;
-using JetBrains.Application.UI.PopupLayout;
+using JetBrains.Application.UI.DataContext;
 using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
@@ -86,7 +86,7 @@ namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
     }
 
     public override void Choose(IDataContext context, MenuItemDescriptor item)
-      => ((IOccurrence) item.Tag).Navigate(context.GetData(ProjectModelDataConstants.SOLUTION), new PopupWindowContextSource(), true);
+      => ((IOccurrence) item.Tag).Navigate(context.GetData(ProjectModelDataConstants.SOLUTION), context.GetData(UIDataConstants.PopupWindowContextSource), true);
 
     private class SolutionScope : INavigationScope
     {
