@@ -127,8 +127,9 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
-    /// <summary>The internal menu's dump of actions and shortcuts, and its Open Many Tabs, which opens types of the loaded
-    /// assemblies where the context places popups (its files are decompiled into the solution's cache).</summary>
+    /// <summary>The internal menu's dump of actions and shortcuts (no program here opens the .txt file: that failure, like the
+    /// one that Throw Exception raises, is logged), and its Open Many Tabs, which opens types of the loaded assemblies where the
+    /// context places popups (its files are decompiled into the solution's cache).</summary>
     [Fact]
     public void DumpOfActionsAndShortcutsIsWrittenAndManyTabsOpenThroughTheActionManager()
     {
@@ -137,8 +138,8 @@ namespace JetBrains.DotPeek.Tests
       AssemblyExplorerTests.InSolution(solution =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        try { shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"); }
-        catch (System.ComponentModel.Win32Exception) { } // no program here opens a .txt file
+        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"));
+        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("ThrowException"));
         AssemblyExplorerTests.NewModel(solution, FileSystemPath.Parse(ProgramRun.ExePath));
         var cache = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
         Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("OpenManyTabs"));

@@ -84,22 +84,30 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       else if (insertPoint == typeof(IInsertAfter<,>)) children.Insert(anchor < 0 ? children.Count : anchor + 1, def);
     }
 
-    /// <summary>Runs the action when its Update allows it; false when neither it nor a handler of its id is executable, or Update refuses.</summary>
+    /// <summary>
+    /// Runs the action when its Update allows it; false when neither it nor a handler of its id is executable, or Update refuses.
+    /// A failure of the action is logged (reported), and does not reach the menu, key or loop that ran it.
+    /// </summary>
     public bool ExecuteActionIfAvailable([NotNull] ActionDef def, [NotNull] IDataContext context)
     {
       // An item that the platform leaves to a handler runs the older API's handler of its id (the handler's class name).
       if (!def.IsExecutable) def = Defs.GetAllActionDefs().OfType<ActionDef>().FirstOrDefault(d => d.IsExecutable && d.ActionId == def.ActionId) ?? def;
       if (!def.IsExecutable) return false;
       var action = GetAction(def);
+      Action execute;
       if (action is ICheckableAction checkable)
       {
         if (!checkable.Update(context, new CheckedActionPresentation { Text = def.Text })) return false;
-        checkable.Execute(context);
-        return true;
+        execute = () => checkable.Execute(context);
       }
-      var executable = myHandlers?.TryGetHandler(def) ?? (IExecutableAction) action;
-      if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
-      executable.Execute(context, () => { });
+      else
+      {
+        var executable = myHandlers?.TryGetHandler(def) ?? (IExecutableAction) action;
+        if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
+        execute = () => executable.Execute(context, () => { });
+      }
+      try { execute(); }
+      catch (Exception ex) { Logger.LogException("Action " + def.ActionId + " failed", ex); }
       return true;
     }
 
