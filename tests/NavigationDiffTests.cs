@@ -28,6 +28,7 @@ using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
+using JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere;
 using JetBrains.ReSharper.Feature.Services.Menu;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
@@ -237,6 +238,8 @@ namespace JetBrains.DotPeek.Tests
         };
         var context = selected(typeof(ExplorerModelManager));
         Assert.True(new ShowIlViewerWindowActionHandler().Update(context, new ActionPresentation(), () => false));
+        // Navigate To (the Navigate menu's item) offers the program's Locate in Assemblies for the element.
+        Assert.Contains("Locate in Assemblies", ((NavigateFromHereAction) shell.CreateInstance(typeof(NavigateFromHereAction))).GetItems(context).Select(item => item.Text));
 
         // The Find Usages submenu of the Navigate menu holds the action; Derived Symbols runs the program's inheritors search.
         Assert.Contains(typeof(FindUsagesAction), shell.GetComponent<IActionManager>().Defs.GetActionDef<FindUsagesContextualGroup>().Children.Select(c => c.ActionType));

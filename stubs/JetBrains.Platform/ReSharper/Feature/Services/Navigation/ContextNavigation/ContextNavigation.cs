@@ -8,8 +8,11 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation
   {
     public ContextNavigation([NotNull] string text, [NotNull] string shortcut, NavigationActionGroup group, [NotNull] Action execute)
     {
+      Text = text;
       Execute = execute;
     }
+
+    [NotNull] public string Text { get; }
 
     [NotNull] public Action Execute { get; }
   }

@@ -2,6 +2,7 @@
 // double click goes to the item selected, Escape closes it. The lifetime ends when it closes.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -13,6 +14,7 @@ namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
 {
   internal static class GotoByNamePopup
   {
+    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void Show([NotNull] LifetimeDefinition lifetime, [NotNull] string caption, [NotNull] Func<string, IList<MenuItemDescriptor>> find,
       [NotNull] Action<MenuItemDescriptor> choose)
     {
