@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
+using JetBrains.Application.UI.Automation;
 using JetBrains.DataFlow;
 using JetBrains.UI.CrossFramework;
 using JetBrains.UI.Icons;
@@ -28,12 +29,16 @@ namespace JetBrains.UI.ToolWindowManagement
 
     /// <summary>
     /// Makes the frame; whenever it becomes visible (shown, or opened by a layout) it gets the title and content of the first
-    /// window of the class.
+    /// window of the class. Where the descriptor names the automation of its first window, that window is the view of the
+    /// automation, made by the shell.
     /// </summary>
     public void EnsureFrame()
     {
       if (Frame != null) return;
       Frame = myCreateFrame();
+      var automation = Descriptor.FirstInstanceAutomation;
+      if (Frame != null && automation != null && myInstances.Count == 0)
+        RegisterInstance(Lifetime.Eternal, (lifetime, instance) => AutomationView.Render(lifetime, ReSharper.Resources.Shell.Shell.Instance.Components.CreateInstance(automation)));
       Frame?.Visible.Advise(Lifetime.Eternal, visible => { if (visible) FillFrame(); });
     }
 

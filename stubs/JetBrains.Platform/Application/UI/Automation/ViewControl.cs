@@ -1,12 +1,14 @@
-// Stand-in for the platform's view of an automation: renders it as a WPF element, itself or through a renderer that also takes a component.
+// Stand-in for the platform's view of an automation: renders it as a WPF element, itself or through a renderer that also takes a component;
+// the view of an automation is the class marked [View] in the automation's assembly that renders its type.
 using System;
+using System.Linq;
 using System.Windows;
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 
 namespace JetBrains.Application.UI.Automation
 {
-  public abstract class ViewControl<TAutomation>
+  public abstract class ViewControl<TAutomation> : AutomationView
   {
     [CanBeNull] private readonly Renderer myRenderer;
 
@@ -15,6 +17,8 @@ namespace JetBrains.Application.UI.Automation
     protected ViewControl([NotNull] Renderer renderer) { myRenderer = renderer; }
 
     [NotNull] protected virtual UIElement OnRenderView([NotNull] Lifetime lifetime, [NotNull] TAutomation automation) => myRenderer.Render(lifetime, automation);
+
+    protected override UIElement RenderAutomation(Lifetime lifetime, object automation) => OnRenderView(lifetime, (TAutomation) automation);
 
     public sealed class Renderer
     {
@@ -28,6 +32,19 @@ namespace JetBrains.Application.UI.Automation
       [NotNull]
       public static Renderer From<TComponent>([NotNull] Func<Lifetime, TAutomation, TComponent, UIElement> render) where TComponent : class
         => new Renderer((lifetime, automation) => render(lifetime, automation, ReSharper.Resources.Shell.Shell.Instance.GetComponent<TComponent>()));
+    }
+  }
+
+  public abstract class AutomationView
+  {
+    [NotNull] protected abstract UIElement RenderAutomation([NotNull] Lifetime lifetime, [NotNull] object automation);
+
+    [NotNull]
+    public static UIElement Render([NotNull] Lifetime lifetime, [NotNull] object automation)
+    {
+      var viewOf = typeof(ViewControl<>).MakeGenericType(automation.GetType());
+      var view = automation.GetType().Assembly.GetTypes().First(type => viewOf.IsAssignableFrom(type) && type.IsDefined(typeof(ViewAttribute), false));
+      return ((AutomationView) Activator.CreateInstance(view)).RenderAutomation(lifetime, automation);
     }
   }
 }
