@@ -28,6 +28,7 @@ using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
+using JetBrains.DotPeek.ReSharper;
 using JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere;
 using JetBrains.ReSharper.Feature.Services.Menu;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
@@ -254,6 +255,10 @@ namespace JetBrains.DotPeek.Tests
           .Select(e => e.GetContainingType().ShortName + "." + e.ShortName).ToList();
         Assert.Contains("AssemblyExplorerPresenter.PresentExplorerNode", users);
         Assert.DoesNotContain("FolderPresenter.Present", users);
+        // What it found is what the Find Results window lists; the solution's browser that shows it there is the program's (needs WPF:
+        // the theme manager it takes is WPF's).
+        Assert.Equal(action.Occurrences.Cast<object>(), action.Results.Model.Roots.Select(node => node.DataValue));
+        Assert.Contains(((SolutionImpl) solution).Container.Failures, failure => failure.Type == typeof(DotPeekFindResultsBrowser) && failure.ForWantOfWpf);
       });
     }
 

@@ -8,6 +8,7 @@ using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionsRevised.Handlers;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DataFlow;
 using JetBrains.DocumentManagers;
@@ -97,15 +98,18 @@ namespace JetBrains.DotPeek.Tests
     [Fact]
     public void WordWrapToggleIsRegisteredAtStartAndFlipsTheSetting()
     {
-      bool before = true, after = false, executed = false;
+      bool before = true, after = false, executed = false, handlers = false;
       ShellActionsTests.OnMainLoop(() =>
       {
         var settings = Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
         before = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
         executed = Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ToggleWordWrap");
         after = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
+        // The editor's command runner (WPF) takes the action manager's handlers from the shell.
+        handlers = Shell.Instance.GetComponent<IActionHandlers>() == Shell.Instance.GetComponent<IActionManager>().Handlers;
       });
       Assert.True(executed);
+      Assert.True(handlers);
       Assert.False(before);
       Assert.True(after);
     }

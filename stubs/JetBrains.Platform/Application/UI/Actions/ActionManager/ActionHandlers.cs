@@ -1,4 +1,5 @@
-// Stand-in for the platform's handlers added to actions: the last one added takes the action's place while its lifetime lasts.
+// Stand-in for the platform's handlers added to actions: the last one added takes the action's place while its lifetime lasts. A shell
+// component, the action manager's handlers.
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Application.DataContext;
@@ -8,6 +9,7 @@ using JetBrains.DataFlow;
 
 namespace JetBrains.Application.UI.Actions.ActionManager
 {
+  [ShellComponent]
   public class ActionHandlers : IActionHandlers
   {
     private readonly ActionManager myManager;

@@ -47,7 +47,9 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     public ActionDefs Defs { get; } = new ActionDefs();
 
-    public JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers => myHandlers ?? (myHandlers = new ActionHandlers(this));
+    /// <summary>Those of the shell this manager is of; a manager of a container without them makes its own.</summary>
+    public JetBrains.Application.UI.ActionsRevised.Handlers.IActionHandlers Handlers
+      => myHandlers ?? (myHandlers = myShell.TryGetComponent<ActionHandlers>() ?? new ActionHandlers(this));
 
     private ActionHandlers myHandlers;
 
@@ -102,7 +104,7 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       }
       else
       {
-        var executable = myHandlers?.TryGetHandler(def) ?? (IExecutableAction) action;
+        var executable = ((ActionHandlers) Handlers).TryGetHandler(def) ?? (IExecutableAction) action;
         if (!executable.Update(context, new ActionPresentation { Text = def.Text }, () => false)) return false;
         execute = () => executable.Execute(context, () => { });
       }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's descriptor of the Find Results tool window.
+// Stand-in for the platform's descriptor of the Find Results tool window, titled so.
 using JetBrains.Application;
 using JetBrains.UI.ToolWindowManagement;
 
@@ -7,6 +7,10 @@ namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
   [ShellComponent]
   public class FindResultsToolWindowDescriptor : ToolWindowDescriptor
   {
-    public FindResultsToolWindowDescriptor() { Id = new ToolWindowId("Find Results", "FindResults"); }
+    public FindResultsToolWindowDescriptor()
+    {
+      Id = new ToolWindowId("Find Results", "FindResults");
+      Text = "Find Results";
+    }
   }
 }

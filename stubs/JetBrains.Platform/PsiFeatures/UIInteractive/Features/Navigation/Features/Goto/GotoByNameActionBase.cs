@@ -14,12 +14,8 @@ using JetBrains.DataFlow;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
-using JetBrains.ReSharper.Feature.Services.Occurences.Presentation;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
-using JetBrains.ReSharper.Feature.Services.Util;
-using JetBrains.ReSharper.Psi;
 using JetBrains.Text;
-using JetBrains.UI.RichText;
 
 namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
 {
@@ -68,21 +64,7 @@ namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
       var scope = new SolutionScope(context.GetData(ProjectModelDataConstants.SOLUTION));
       var matcher = new IdentifierMatcher(text);
       return myProviders.SelectMany(provider => provider.FindMatchingInfos(matcher, scope, new GotoContext(), () => false)
-        .SelectMany(info => provider.GetOccurrencesByMatchingInfo(info, scope, new GotoContext(), () => false))).Select(Present).ToList();
-    }
-
-    /// <summary>By the first presenter that takes the occurrence; a declared element by its menu text, with where it is declared.</summary>
-    private MenuItemDescriptor Present(IOccurrence occurrence)
-    {
-      var item = new MenuItemDescriptor { Tag = occurrence, Text = occurrence.DumpToString() };
-      if (myPresenters.Any(presenter => presenter.IsApplicable(occurrence) && presenter.Present(item, occurrence, occurrence.PresentationOptions))) return item;
-      if (occurrence is DeclaredElementOccurrence found && found.GetDeclaredElement() is IClrDeclaredElement element)
-      {
-        item.Text = DeclaredElementMenuItemFormatter.FormatText(element, PresentationUtil.GetPresentationLanguage(element), out _);
-        var container = element.GetContainingType()?.ClrName ?? (element as ITypeElement)?.GetContainingNamespace().QualifiedName;
-        item.ShortcutText = string.IsNullOrEmpty(container) ? null : new RichText("(in " + container + ")");
-      }
-      return item;
+        .SelectMany(info => provider.GetOccurrencesByMatchingInfo(info, scope, new GotoContext(), () => false))).Select(myPresenters.Present).ToList();
     }
 
     public override void Choose(IDataContext context, MenuItemDescriptor item)
