@@ -9,13 +9,9 @@ using JetBrains.Application.UI.Icons;
 using JetBrains.Application.UI.Theming;
 using JetBrains.DataFlow;
 using System.Linq;
-using JetBrains.Application.Catalogs;
-using JetBrains.Application.Components;
-using JetBrains.Application.Environment.RunsProducts;
-using JetBrains.Application.Hosting;
 using JetBrains.Application.UI.Options;
+using JetBrains.Application.UI.Options.OptionsDialog;
 using JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel;
-using JetBrains.DotPeek.Options;
 using JetBrains.DotPeek.Options.Pages;
 using JetBrains.DotPeek.Options.Pages.ViewModel;
 using JetBrains.DotPeek.SymbolServer;
@@ -74,33 +70,41 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
+    /// <summary>The options dialog of the running program: its pages as a tree (no internal page outside the internal mode), a page made with
+    /// the dialog's context, whose edits reach the settings store on OK and not on Cancel.</summary>
     [Fact]
-    public void OptionsPagesAreListedForTheModeAndEditTheirSettings()
+    public void OptionsDialogListsThePagesForTheModeAndCommitsTheirEditsOnOk()
     {
-      var catalog = new ShellPartCatalogSet(new PartCatalog(new[] { typeof(DotPeekDecompilerPage).Assembly }));
-      var configurations = new ProductConfigurations(new ProductCommandLine(new string[0], FileSystemPath.Parse("/")));
-      var pages = new DotPeekOptionPagesList(catalog, configurations).GetOptionPages().Select(p => p.Attribute.Id).ToList();
-      Assert.Contains("Decompiler", pages);
-      Assert.Contains("EnvironmentTabsAndWindows", pages);
-      Assert.Contains("EnvironmentEditor", pages);
-      Assert.DoesNotContain("Internal", pages);
-
-      Lifetimes.Using(lifetime =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        var page = new DotPeekDecompilerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null);
-        var row = (OptionEntityValue<bool>) page.OptionEntities.Single(o => o.Text == "Show_CompilerGeneratedCode_Text");
-        var indentSize = page.OptionEntities.Single(o => o.Text == "IndentSize_Text");
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        var store = shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+        var dialog = new OptionsDialogModel(shell.Components);
+        string Tree(OptionsPageEntity parent) => string.Join(" ", dialog.GetChildren(parent).Select(p => p.Attribute.Id + (dialog.GetChildren(p).Any() ? "(" + Tree(p) + ")" : "")));
+        Assert.Equal("Environment(EnvironmentEditor EnvironmentGeneral EnvironmentViewer Plugins EnvironmentTabsAndWindows ProductFeedback WebProxySettings) Decompiler AssemblyDiff SymbolServer", Tree(null));
+
+        var decompiler = dialog.GetChildren(null).Single(p => p.Attribute.Id == "Decompiler");
+        OptionEntityValue<bool> Row(OptionsDialogModel d) => (OptionEntityValue<bool>) ((SimpleOptionsPage) d.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "Show_CompilerGeneratedCode_Text");
+        var indentSize = ((SimpleOptionsPage) dialog.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "IndentSize_Text");
         try
         {
-          row.Value.Value = true;
-          Assert.True(ourStore.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode));
-          Assert.True(indentSize.IsEnabledProperty.Value);
-          using (Set((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab))
-            Assert.False(indentSize.IsEnabledProperty.Value);
+          Row(dialog).Value.Value = true;
+          dialog.Context.SetValue((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab);
+          Assert.False(indentSize.IsEnabledProperty.Value);
+          Assert.False(store.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode));
+          Assert.True(dialog.Ok());
+          Assert.True(store.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode));
+          Assert.Equal(IndentStyle.Tab, store.GetValue((DecompilerSettings x) => x.IndentStyle));
+
+          var cancelled = new OptionsDialogModel(shell.Components);
+          Row(cancelled).Value.Value = false;
+          cancelled.Cancel();
+          Assert.True(store.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode));
         }
         finally
         {
-          ourStore.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
+          store.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
+          store.ResetValue((DecompilerSettings x) => x.IndentStyle);
         }
       });
     }
@@ -110,20 +114,14 @@ namespace JetBrains.DotPeek.Tests
     {
       Lifetimes.Using(lifetime =>
       {
-        var page = new DotPeekSymbolServerPage(lifetime, new OptionsSettingsSmartContext(lifetime, ourStore), null, null);
+        var context = new OptionsSettingsSmartContext(lifetime, ourStore);
+        var page = new DotPeekSymbolServerPage(lifetime, context, null, null);
         var portText = page.CustomOptions.OfType<SymbolServerPortViewModel>().Single().PortString;
-        try
-        {
-          portText.Value = "8080";
-          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
-          portText.Value = "70000";
-          portText.Value = "port";
-          Assert.Equal(8080, ourStore.GetValue((SymbolServerSettings x) => x.Port));
-        }
-        finally
-        {
-          ourStore.ResetValue((SymbolServerSettings x) => x.Port);
-        }
+        portText.Value = "8080";
+        Assert.Equal(8080, context.GetValue((SymbolServerSettings x) => x.Port));
+        portText.Value = "70000";
+        portText.Value = "port";
+        Assert.Equal(8080, context.GetValue((SymbolServerSettings x) => x.Port));
       });
     }
 

@@ -23,9 +23,11 @@ namespace JetBrains.DotPeek.Options
 
     [NotNull] public IReadOnlyList<AAutomation> CustomOptions => myCustomOptions;
 
+    /// <summary>The row takes its place among the page's rows, where the dialog shows it by its view.</summary>
     public void AddCustomOption([NotNull] AAutomation viewModel)
     {
       myCustomOptions.Add(viewModel);
+      base.AddCustomOption(viewModel);
     }
 
     /// <summary>

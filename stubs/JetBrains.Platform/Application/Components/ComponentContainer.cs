@@ -330,14 +330,17 @@ namespace JetBrains.Application.Components
       }
     }
 
-    /// <summary>Creates a class that is not registered, its constructor's arguments taken from this container.</summary>
+    /// <summary>
+    /// Creates a class that is not registered, its constructor's arguments taken from this container; a parameter that one of the
+    /// values given fits (such as a lifetime of the caller's) takes that value instead.
+    /// </summary>
     [NotNull]
-    public object CreateInstance([NotNull] Type type)
+    public object CreateInstance([NotNull] Type type, [NotNull] params object[] values)
     {
       var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
       if (constructor == null)
         throw new ComponentResolutionException(type.FullName + " has no public constructor");
-      var arguments = constructor.GetParameters().Select(p => ResolveParameter(p, type)).ToArray();
+      var arguments = constructor.GetParameters().Select(p => values.FirstOrDefault(p.ParameterType.IsInstanceOfType) ?? ResolveParameter(p, type)).ToArray();
       return constructor.Invoke(arguments);
     }
 

@@ -134,7 +134,6 @@ namespace JetBrains.Application.Settings
     {
       var info = GetEntry(entry);
       string text;
-      object layerDefault;
       lock (myLock)
       {
         if (myValues.TryGetValue(info.Key, out text))
@@ -142,8 +141,17 @@ namespace JetBrains.Application.Settings
           try { return (TValue) FromText(text, typeof(TValue)); }
           catch (Exception ex) { Logger.LogException("Setting " + info.Key + " has a bad value", ex); }
         }
-        if (myDefaults.TryGetValue(info.Key, out layerDefault)) return layerDefault is string layerText && typeof(TValue) != typeof(string) ? (TValue) FromText(layerText, typeof(TValue)) : (TValue) layerDefault;
       }
+      return GetDefaultValue(entry);
+    }
+
+    /// <summary>What the entry reads once reset: the default of a settings layer, else that of the entry's attribute.</summary>
+    public TValue GetDefaultValue<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry)
+    {
+      var info = GetEntry(entry);
+      object layerDefault;
+      lock (myLock)
+        if (myDefaults.TryGetValue(info.Key, out layerDefault)) return layerDefault is string layerText && typeof(TValue) != typeof(string) ? (TValue) FromText(layerText, typeof(TValue)) : (TValue) layerDefault;
       return (TValue) Convert(info.Attribute?.DefaultValue, typeof(TValue));
     }
 
@@ -220,7 +228,7 @@ namespace JetBrains.Application.Settings
       return TypeDescriptor.GetConverter(value.GetType()).ConvertToInvariantString(value);
     }
 
-    private static object FromText(string text, Type type)
+    internal static object FromText(string text, Type type)
     {
       if (text == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
       if (type == typeof(FileSystemPath)) return FileSystemPath.TryParse(text);

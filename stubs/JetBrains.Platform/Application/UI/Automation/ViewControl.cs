@@ -1,5 +1,6 @@
 // Stand-in for the platform's view of an automation: renders it as a WPF element, itself or through a renderer that also takes a component;
-// the view of an automation is the class marked [View] in the automation's assembly that renders its type.
+// the view of an automation is the class marked [View] in the automation's assembly that renders its type, or a control of its own markup
+// that is the automation's IView.
 using System;
 using System.Linq;
 using System.Windows;
@@ -43,8 +44,13 @@ namespace JetBrains.Application.UI.Automation
     public static UIElement Render([NotNull] Lifetime lifetime, [NotNull] object automation)
     {
       var viewOf = typeof(ViewControl<>).MakeGenericType(automation.GetType());
-      var view = automation.GetType().Assembly.GetTypes().First(type => viewOf.IsAssignableFrom(type) && type.IsDefined(typeof(ViewAttribute), false));
-      return ((AutomationView) Activator.CreateInstance(view)).RenderAutomation(lifetime, automation);
+      var views = automation.GetType().Assembly.GetTypes().Where(type => type.IsDefined(typeof(ViewAttribute), false)).ToList();
+      var view = views.FirstOrDefault(viewOf.IsAssignableFrom);
+      if (view != null) return ((AutomationView) Activator.CreateInstance(view)).RenderAutomation(lifetime, automation);
+      // A view of its own markup shows the automation as its data context.
+      var element = (FrameworkElement) Activator.CreateInstance(views.First(typeof(IView<>).MakeGenericType(automation.GetType()).IsAssignableFrom));
+      element.DataContext = automation;
+      return element;
     }
   }
 }

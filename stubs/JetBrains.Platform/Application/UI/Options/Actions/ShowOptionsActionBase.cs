@@ -1,6 +1,9 @@
-// Stand-in for the platform's base of the action that opens the options dialog; the dialog is WPF, which this stand-in does not show.
+// Stand-in for the platform's base of the action that opens the options dialog: where WPF loads, the dialog's window over the shell's
+// option pages; where it does not, nothing is shown.
 using JetBrains.Application.DataContext;
+using JetBrains.Application.Environment;
 using JetBrains.Application.UI.ActionsRevised.Menu;
+using JetBrains.Application.UI.Options.OptionsDialog;
 
 namespace JetBrains.Application.UI.Options.Actions
 {
@@ -8,6 +11,9 @@ namespace JetBrains.Application.UI.Options.Actions
   {
     public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => true;
 
-    public void Execute(IDataContext context, DelegateExecute nextExecute) { }
+    public void Execute(IDataContext context, DelegateExecute nextExecute)
+    {
+      if (WpfHost.Loads) OptionsDialogWindow.Show(new OptionsDialogModel(ReSharper.Resources.Shell.Shell.Instance.Components));
+    }
   }
 }

@@ -1,6 +1,8 @@
-// Stand-in for the platform's options page made of rows: each row edits a setting through the page's settings context.
+// Stand-in for the platform's options page made of rows: each row edits a setting through the page's settings context (a row of choices
+// keeps them), or is a header, text, button or a view model's own view.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
 using JetBrains.Annotations;
 using JetBrains.Application.UI.Controls.FileSystem;
@@ -47,21 +49,33 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
 
     [NotNull]
     public OptionEntityValue<TValue> AddComboOption<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] string text, [NotNull] params RadioOptionPoint[] points)
-      => AddValue(entry, text);
+      => WithChoices(AddValue(entry, text), points);
 
-    [NotNull]
-    public OptionEntityValue<TEnum> AddComboEnum<TKey, TEnum>([NotNull] Expression<Func<TKey, TEnum>> entry, [NotNull] string text)
-      => AddValue(entry, text);
+    private static OptionEntityValue<TValue> WithChoices<TValue>(OptionEntityValue<TValue> row, IList<RadioOptionPoint> points)
+    {
+      row.Choices = points;
+      return row;
+    }
 
     [NotNull]
     public OptionEntityValue<int> AddIntOption<TKey>([NotNull] Expression<Func<TKey, int>> entry, [NotNull] string text, [CanBeNull] string toolTip, int step, int min, int max)
       => AddValue(entry, text);
 
+    /// <summary>A combo box of the enum's values, by name.</summary>
+    [NotNull]
+    public OptionEntityValue<TEnum> AddComboEnum<TKey, TEnum>([NotNull] Expression<Func<TKey, TEnum>> entry, [NotNull] string text)
+      => WithChoices(AddValue(entry, text), Enum.GetValues(typeof(TEnum)).Cast<object>().Select(value => new RadioOptionPoint(value, value.ToString())).ToList());
+
     /// <summary>A row of choices; the off value, when given, is the value of a row left unchecked.</summary>
     [NotNull]
     public OptionEntityValue<TValue> AddRadioOption<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry, [NotNull] string caption, [CanBeNull] string toolTip,
       [CanBeNull] object offValue, [NotNull] params RadioOptionPoint[] points)
-      => AddValue(entry, caption);
+    {
+      var row = WithChoices(AddValue(entry, caption), points);
+      row.IsRadio = true;
+      row.OffValue = offValue;
+      return row;
+    }
 
     [NotNull]
     public OptionEntityValue<string> AddStringOption<TKey>([NotNull] Expression<Func<TKey, string>> entry, [NotNull] string text)
@@ -75,11 +89,14 @@ namespace JetBrains.Application.UI.Options.OptionsDialog
 
     [NotNull] public OptionEntity AddSpacer() => Add(new OptionEntity(null));
 
-    [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text));
+    [NotNull] public OptionEntity AddHeader([NotNull] string text, [CanBeNull] string toolTip = null) => Add(new OptionEntity(text) { IsHeader = true });
 
     [NotNull] public OptionEntity AddText([NotNull] string text) => Add(new OptionEntity(text));
 
-    [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] System.Windows.Input.ICommand command) => Add(new OptionEntity(text));
+    [NotNull] public OptionEntity AddButton([NotNull] string text, [NotNull] System.Windows.Input.ICommand command) => Add(new OptionEntity(text) { Command = command });
+
+    /// <summary>A row that a view of the view model's own shows.</summary>
+    [NotNull] public OptionEntity AddCustomOption([NotNull] object automation) => Add(new OptionEntity(null) { Automation = automation });
 
     public void SetIndent([NotNull] OptionEntity entity, int indent) => entity.Indent = indent;
 

@@ -1,4 +1,5 @@
-// Stand-in for the platform's row of an options page: its caption, indent, and whether it is enabled and shown.
+// Stand-in for the platform's row of an options page: its caption, indent, and whether it is enabled and shown; a header, a button's command
+// or a view model that a view of its own shows.
 using JetBrains.Annotations;
 using JetBrains.DataFlow;
 
@@ -11,6 +12,12 @@ namespace JetBrains.Application.UI.Options.OptionsDialog.SimpleOptions.ViewModel
     [CanBeNull] public string Text { get; }
 
     public int Indent { get; set; }
+
+    public bool IsHeader { get; set; }
+
+    [CanBeNull] public System.Windows.Input.ICommand Command { get; set; }
+
+    [CanBeNull] public object Automation { get; set; }
 
     [NotNull] public IProperty<bool> IsEnabledProperty { get; } = new Property<bool>("IsEnabled", true);
 
