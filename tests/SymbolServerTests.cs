@@ -31,6 +31,7 @@ using JetBrains.Metadata.Reader.API;
 using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;
 using JetBrains.ReSharper.ExternalSources.MetadataContent;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.Pdb;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 using Xunit;
@@ -193,6 +194,21 @@ namespace JetBrains.DotPeek.Tests
             LogManager.Instance.AddOmnipresentLogger(lifetime, refusals, LoggingLevel.ERROR);
             Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("GeneratePdb"), context));
           });
+
+        // The PDB written through the program's manager names the sources it put in their own folder beside the PDB.
+        var pdbPath = FileSystemPath.Parse(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "JetBrains.DotPeek.Tests.pdb"));
+        using (var cookie = solution.GetComponent<AssemblyCollection>().AddRef(assembly, "Test"))
+          solution.GetComponent<PdbGenerationManager>().Export(cookie.AssemblyFile, pdbPath);
+        using (var provider = MetadataReaderProvider.FromPortablePdbStream(File.OpenRead(pdbPath.FullPath)))
+        {
+          var pdb = provider.GetMetadataReader();
+          var documents = pdb.Documents.Select(d => pdb.GetString(pdb.GetDocument(d).Name)).ToList();
+          Assert.Contains(pdbPath.Directory.Combine("JetBrains.DotPeek.Tests/JetBrains.DotPeek.Tests/SymbolServerTests.cs").FullPath, documents);
+          Assert.All(documents, d => Assert.True(File.Exists(d)));
+          Assert.Contains(pdb.MethodDebugInformation, m => pdb.GetMethodDebugInformation(m).GetSequencePoints().Any());
+          using (var pe = new PEReader(File.OpenRead(assembly.FullPath)))
+            Assert.Equal(pe.ReadCodeViewDebugDirectoryData(pe.ReadDebugDirectory().First(e => e.Type == DebugDirectoryEntryType.CodeView)).Guid, new BlobContentId(pdb.DebugMetadataHeader.Id).Guid);
+        }
       });
       Assert.Contains(refusals.Messages, m => m.Contains("mscorlib.dll has no CodeView entry"));
 
