@@ -233,7 +233,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>What the editor's text control (WPF) gives the data rules: its document and its caret.</summary>
-    private class Editor : ITextControl, ITextControlCaret
+    internal class Editor : ITextControl, ITextControlCaret
     {
       public Editor(IDocument document, int offset) { Document = document; PositionValue = new TextControlPos(document, offset); }
       public IDocument Document { get; }

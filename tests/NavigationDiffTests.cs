@@ -103,6 +103,10 @@ namespace JetBrains.DotPeek.Tests
       }
     }
 
+    /// <summary>
+    /// The program's diff navigator starts the tool of the settings, each path one argument; Compare Assemblies (the File menu's
+    /// item, run by its id with two assemblies selected in the Assembly Explorer) hands it the two assemblies decompiled whole.
+    /// </summary>
     [Fact]
     public void DiffToolIsStartedOnBothFilesWithTheArgumentsOfItsSettings()
     {
@@ -112,26 +116,38 @@ namespace JetBrains.DotPeek.Tests
       // The tool's last step puts its whole output in place, so the file is there only once the tool is done.
       File.WriteAllText(tool, "#!/bin/sh\nprintf '%s|' \"$@\" > '" + output + ".part' && mv '" + output + ".part' '" + output + "'\n");
       System.Diagnostics.Process.Start("chmod", "+x " + tool).WaitForExit();
-
-      var store = new SettingsStore(new ProductSettingsLocation());
-      var settings = store.BindToContextTransient(ContextRange.ApplicationWide);
-      try
+      Func<string[]> toolArguments = () =>
       {
+        Assert.True(SpinWait.SpinUntil(() => File.Exists(output), 60000));
+        var arguments = File.ReadAllText(output).Split('|');
+        File.Delete(output);
+        return arguments;
+      };
+
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        var settings = solution.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
         settings.SetValue((DotPeekDiffSettings s) => s.DiffToolPath, FileSystemPath.Parse(tool));
         settings.SetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments, "--left $1 --right $2 $1");
-        var navigator = new DotPeekFileSystemPathDiffNavigator(store, null);
+        solution.GetComponent<FileSystemPathDiffNavigator>().OpenDiff(new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/old file.cs")),
+          new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/new.cs")));
+        Assert.Equal(new[] { "--left", "/tmp/old file.cs", "--right", "/tmp/new.cs", "/tmp/old file.cs", "" }, toolArguments());
 
-        navigator.OpenDiff(new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/old file.cs")), new FileSystemPathNavigationPoint(FileSystemPath.Parse("/tmp/new.cs")));
-
-        Assert.True(SpinWait.SpinUntil(() => File.Exists(output), 10000));
-        Assert.Equal("--left|/tmp/old file.cs|--right|/tmp/new.cs|/tmp/old file.cs|", File.ReadAllText(output));
-      }
-      finally
-      {
+        var bin = FileSystemPath.Parse(ProgramRun.ExePath).Directory;
+        var selection = AssemblyExplorerTests.NewModel(solution, bin.Combine("JetBrains.IntegrationTestsServer.dll"), bin.Combine("JetBrains.IntegrationTestsServerPlugin.dll"))
+          .Root.GetChildren().Select(node => (TreeModelNode) new SymbolServerTests.SelectedNodes.Node(node)).ToList();
+        var actions = (ActionManager) solution.GetComponent<IActionManager>();
+        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) selection);
+        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("AssemblyDiffExplorerCompare"), context));
+        var sides = toolArguments();
+        Assert.Equal(new[] { "--left", "--right" }, new[] { sides[0], sides[2] });
+        Assert.Contains("namespace JetBrains.IntegrationTestsServer.Server", File.ReadAllText(sides[1]));
+        Assert.Contains("namespace JetBrains.IntegrationTestsServerPlugin", File.ReadAllText(sides[3]));
         settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolPath);
         settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments);
-        Directory.Delete(folder, true);
-      }
+      });
+      Directory.Delete(folder, true);
     }
 
     [Theory]

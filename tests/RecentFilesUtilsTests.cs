@@ -1,12 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Utils;
 using JetBrains.DataFlow;
-using JetBrains.DocumentManagers.impl;
-using JetBrains.DotPeek.RecentFiles;
+using JetBrains.Application;
+using JetBrains.Application.DataContext;
+using JetBrains.DocumentManagers;
 using JetBrains.DotPeek.Settings;
 using JetBrains.DotPeek.Statistics;
 using JetBrains.DotPeek.Utils;
@@ -20,35 +22,49 @@ using JetBrains.ReSharper.Psi.ControlFlow;
 using JetBrains.Util;
 using JetBrains.Util.Logging;
 using JetBrains.Application.Components;
+using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
+using JetBrains.TextControl.Impl;
 using Xunit;
+using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
 
 namespace JetBrains.DotPeek.Tests
 {
   public class RecentFilesUtilsTests
   {
-    private class Tracker : DotPeekRecentFilesTracker
-    {
-      public Tracker(ISolution solution)
-        : base(Lifetime.Eternal, solution, null, null, null, null, null, new ProjectModelElementPointerManager(), null, null, new DocumentManagerOperations(), new IRecentFilesIgnoreProvider[0]) { }
-
-      public string Id(IProjectFile file) => GetId(new FileLocationInfo(file));
-
-      public IProjectFile File(string id) => GetProjectFile(id);
-    }
-
+    /// <summary>
+    /// A file that opens in a text control (the editor's, WPF) goes first in the recent-files list under the program's id, its path;
+    /// the list is kept in the settings, so when the solution opens again, Recent Files (the menu's item, made as the action manager
+    /// makes it) offers the file, found again by the program's tracker, and no more the one that is gone.
+    /// </summary>
     [Fact]
     public void RecentFileIsNamedByItsPathAndFoundAgainByIt()
     {
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
+      var gone = Path.ChangeExtension(path, ".gone.cs");
       System.IO.File.WriteAllText(path, "class A {}");
-      var solution = new SolutionImpl(Lifetimes.Define(Lifetime.Eternal, "solution"), FileSystemPath.Parse(path + ".sln"), new ComponentContainer(Lifetime.Eternal, "Shell"), null);
-      var tracker = new Tracker(solution);
-      var file = tracker.File(path);
-      Assert.Equal(path, file.Location.FullPath);
-      Assert.Equal(path, tracker.Id(file));
-      Assert.Null(tracker.File(path + ".gone"));
-      // A location without a file has the placeholder id.
-      Assert.Equal("<NULL>", tracker.Id(null));
+      System.IO.File.WriteAllText(gone, "class B {}");
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        foreach (var file in new[] { gone, path })
+        {
+          IProjectFile projectFile;
+          using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
+            projectFile = cookie.AddFile(solution.MiscFilesProject, FileSystemPath.Parse(file));
+          var editor = new AssemblyExplorerTests.Editor(solution.GetComponent<DocumentManager>().GetOrCreateDocument(projectFile), 0);
+          Shell.Instance.GetComponent<RunningTextControls>().TextControls.Add(solution.GetLifetime(), editor);
+        }
+        Assert.Equal(new[] { path, gone }, solution.GetComponent<RecentFilesTracker>().Ids.Take(2));
+        System.IO.File.Delete(gone);
+
+        var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
+        solutions.OpenExistingSolution(solution.SolutionFilePath);
+        var context = new DataRuleList();
+        context.AddRange(Shell.Instance.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+        var items = ((GotoRecentFilesAction) Shell.Instance.Components.CreateInstance(typeof(GotoRecentFilesAction))).GetItems(context);
+        Assert.Equal("A.cs", items.First().Text);
+        Assert.DoesNotContain(items, item => item.Text == Path.GetFileName(gone));
+        Assert.Single(solutions.CurrentSolution.Value.FindProjectItemsByLocation(FileSystemPath.Parse(path)));
+      });
     }
 
     [Fact]

@@ -3,6 +3,7 @@
 // from the solution's decompilation cache, or decompiled to C# with settings made from the translator options and put there;
 // the place is that file at the element's declaration or the attribute's offset. The options are noted with the file, so a
 // changed option gives new text, and so is the place of each declaration, by which an offset in the file gives its element again.
+// A whole module is decompiled the same way into one file of the cache, for the two sides of an assembly diff.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,26 +102,31 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       return token == null ? null : module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(token, NumberStyles.HexNumber))));
     }
 
+    /// <summary>The cache's file of the whole module as one C# file, decompiled where it is missing or was written under other options.</summary>
+    [CanBeNull]
+    public FileSystemPath GetModuleFile([NotNull] AssemblyPsiModule module) => GetCacheItem(module, null, true)?.Location;
+
     [NotNull]
     private INavigationPoint CreateNavigationPoint([NotNull] AssemblyPsiModule module, [NotNull] DecompilationCacheItem item, int offset)
       => myExternalSourcesNavigator.CreateNavigationPoint(item.Location, new TextRange(offset), module.ContainingAssembly.FullAssemblyName, "Decompiled");
 
     /// <summary>
-    /// The cache's file of the type, or of the assembly's information where no type is given; decompiled again where it is
-    /// missing or was written under other options.
+    /// The cache's file of the type, or of the assembly's information where no type is given, or of the whole module; decompiled
+    /// again where it is missing or was written under other options.
     /// </summary>
     [CanBeNull]
-    private DecompilationCacheItem GetCacheItem([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type)
+    private DecompilationCacheItem GetCacheItem([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, bool wholeModule = false)
     {
       var options = myTranslatorOptions.GetOptions();
       var signature = Describe(options);
-      var moniker = type == null ? "AssemblyInfo" : "t." + type.ReflectionName;
-      var name = type == null ? "AssemblyInfo.cs" : EscapingFileNameUtil.EscapeFileName(type.Name) + ".cs";
+      var moniker = wholeModule ? "Module" : type == null ? "AssemblyInfo" : "t." + type.ReflectionName;
+      var name = wholeModule ? EscapingFileNameUtil.EscapeFileName(module.ContainingAssembly.Name) + ".cs"
+        : type == null ? "AssemblyInfo.cs" : EscapingFileNameUtil.EscapeFileName(type.Name) + ".cs";
       var item = myDecompilationCache.GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name);
       if (item == null || item.Expired || !item.Properties.TryGetValue(OptionsProperty, out var written) || written != signature)
       {
         var properties = new Dictionary<string, string> { { OptionsProperty, signature } };
-        var text = Decompile(module, type, options, properties);
+        var text = Decompile(module, type, wholeModule, options, properties);
         item = myDecompilationCache.PutCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name, properties, text);
       }
       return item;
@@ -140,17 +146,18 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     private static int[] Offsets([NotNull] string value) => value.Split(',').Select(int.Parse).ToArray();
 
     /// <summary>
-    /// The C# text of the type, or of the assembly's attributes; the offsets of each declaration's name, start and end go into the
-    /// positions.
+    /// The C# text of the type, or of the assembly's attributes, or of the whole module; the offsets of each declaration's name,
+    /// start and end go into the positions.
     /// </summary>
     [NotNull]
-    private static string Decompile([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, [NotNull] MetadataTranslatorOptions options,
-      [NotNull] Dictionary<string, string> positions)
+    private static string Decompile([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, bool wholeModule,
+      [NotNull] MetadataTranslatorOptions options, [NotNull] Dictionary<string, string> positions)
     {
       var decompiler = new CSharpDecompiler(module.TypeSystem, Settings(options));
       if (options.ReplaceInvalidCharactersInIdentifiers)
         decompiler.AstTransforms.Add(new EscapeInvalidIdentifiers());
-      var tree = type == null ? decompiler.DecompileModuleAndAssemblyAttributes() : decompiler.DecompileTypes(new[] { (TypeDefinitionHandle) type.MetadataToken });
+      var tree = wholeModule ? decompiler.DecompileWholeModuleAsSingleFile()
+        : type == null ? decompiler.DecompileModuleAndAssemblyAttributes() : decompiler.DecompileTypes(new[] { (TypeDefinitionHandle) type.MetadataToken });
 
       var declarations = tree.Descendants.OfType<EntityDeclaration>().Where(d => d.GetSymbol() is IEntity e && !e.MetadataToken.IsNil).ToList();
       foreach (var declaration in declarations)

@@ -17,7 +17,7 @@ namespace JetBrains.ReSharper.ExternalSources.AssemblyExplorer.PdbGeneration
   [Action("Generate PDB")]
   public class GeneratePdbActionHandler : IExecutableAction
   {
-    private static IAssemblyFile[] GetAssemblyFiles(IDataContext context)
+    internal static IAssemblyFile[] GetAssemblyFiles(IDataContext context)
       => (context.GetData(DataConstants.PROJECT_MODEL_ELEMENTS) ?? new ProjectModel.IProjectModelElement[0])
         .OfType<IAssembly>().SelectMany(assembly => assembly.GetFiles()).ToArray();
 

@@ -33,7 +33,7 @@ namespace JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static void ShowMenu(IEnumerable<ContextNavigation> items)
+    internal static void ShowMenu([NotNull] IEnumerable<ContextNavigation> items)
     {
       var menu = new ContextMenu { Placement = PlacementMode.MousePoint };
       foreach (var item in items)
