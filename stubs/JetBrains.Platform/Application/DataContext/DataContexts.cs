@@ -15,7 +15,7 @@ namespace JetBrains.Application.DataContext
   [ShellComponent]
   public class DataContexts
   {
-    private readonly List<KeyValuePair<object, Func<IDataContext, object>>> myRules = new List<KeyValuePair<object, Func<IDataContext, object>>>();
+    private readonly List<DataRule> myRules = new List<DataRule>();
 
     public DataContexts() { FindDataRules = new DataRulesFinder(this); }
 
@@ -23,11 +23,11 @@ namespace JetBrains.Application.DataContext
 
     /// <summary>The rules registered now, each with its data constant.</summary>
     [NotNull]
-    internal DataRule[] Rules { get { lock (myRules) return myRules.Select(r => new DataRule((IDataConstant) r.Key, r.Value)).ToArray(); } }
+    internal DataRule[] Rules { get { lock (myRules) return myRules.ToArray(); } }
 
     public void RegisterDataRule<T>([NotNull] Lifetime lifetime, [NotNull] string name, [NotNull] DataConstant<T> constant, [NotNull] Func<IDataContext, T> rule) where T : class
     {
-      var item = new KeyValuePair<object, Func<IDataContext, object>>(constant, rule);
+      var item = new DataRule(constant, rule);
       lock (myRules) myRules.Add(item);
       lifetime.AddAction(() => { lock (myRules) myRules.Remove(item); });
     }
@@ -63,10 +63,7 @@ namespace JetBrains.Application.DataContext
 
       public T GetData<T>(DataConstant<T> constant) where T : class
       {
-        Func<IDataContext, object>[] rules;
-        lock (myOwner.myRules) rules = myOwner.myRules.Where(r => r.Key == constant).Select(r => r.Value).ToArray();
-        return myControlRules.Where(r => r.Constant == constant).Select(r => (Func<IDataContext, object>) r.Evaluate).Concat(rules)
-          .Select(rule => rule(this) as T).FirstOrDefault(value => value != null);
+        return myControlRules.Concat(myOwner.Rules).Where(r => r.Constant == constant).Select(rule => rule.Evaluate(this) as T).FirstOrDefault(value => value != null);
       }
     }
   }
