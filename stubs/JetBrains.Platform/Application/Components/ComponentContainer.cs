@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
+using JetBrains.Application.Environment;
 using JetBrains.Application.Parts;
 using JetBrains.DataFlow;
 using JetBrains.Util;
@@ -306,8 +307,9 @@ namespace JetBrains.Application.Components
       }
       try
       {
-        // One whose own members are typed on WPF that this runtime lacks would fail when they run (a message filter, a handler).
-        if (ComponentFailure.MembersNeedWpf(entry.Type))
+        // One whose own members are typed on WPF that this runtime lacks would fail when they run (a message filter, a handler);
+        // where WPF loads, there is no such member to look for.
+        if (!WpfHost.Loads && ComponentFailure.MembersNeedWpf(entry.Type))
           throw new ComponentResolutionException(entry.Type.FullName + " has members typed on WPF") { ForWantOfWpf = true };
         var instance = CreateInstance(entry.Type);
         lock (myLock)
