@@ -180,18 +180,25 @@ namespace JetBrains.Application.Settings
     }
 
     public IProperty<TValue> GetValueProperty<TKey, TValue>(Lifetime lifetime, Expression<Func<TKey, TValue>> entry)
+      => FollowEntry(lifetime, GetEntry(entry).Key, () => GetValue(entry), value => SetValue(entry, value), myChanged);
+
+    /// <summary>
+    /// A property of what the entry reads, read again each time the signal names the entry's key; a change of the property is
+    /// written, but a value read is not written back: a reset entry stays reset.
+    /// </summary>
+    [NotNull]
+    internal static IProperty<TValue> FollowEntry<TValue>([NotNull] Lifetime lifetime, [NotNull] string key, [NotNull] Func<TValue> read, [NotNull] Action<TValue> write,
+      [NotNull] ISignal<string> changed)
     {
-      var key = GetEntry(entry).Key;
-      var property = new Property<TValue>(key, GetValue(entry));
-      // A value that comes from the store is not written back: a reset entry stays reset.
-      var fromStore = false;
-      property.Change.Advise(lifetime, args => { if (args.HasNew && !fromStore) SetValue(entry, args.New); });
-      myChanged.Advise(lifetime, changed =>
+      var property = new Property<TValue>(key, read());
+      var reading = false;
+      property.Change.Advise(lifetime, args => { if (args.HasNew && !reading) write(args.New); });
+      changed.Advise(lifetime, changedKey =>
       {
-        if (changed != key) return;
-        fromStore = true;
-        try { property.Value = GetValue(entry); }
-        finally { fromStore = false; }
+        if (changedKey != key) return;
+        reading = true;
+        try { property.Value = read(); }
+        finally { reading = false; }
       });
       return property;
     }

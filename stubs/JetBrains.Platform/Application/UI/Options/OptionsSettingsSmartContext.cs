@@ -49,22 +49,15 @@ namespace JetBrains.Application.UI.Options
       myChanges.Clear();
     }
 
-    /// <summary>Follows the entry as the context reads it (the store's value until the context changes it); a change of the property is written to the context.</summary>
+    /// <summary>
+    /// Follows the entry as the context reads it (the store's value until the context changes it, so a change in the store is read
+    /// again while the context has none); a change of the property is written to the context.
+    /// </summary>
     public IProperty<TValue> GetValueProperty<TKey, TValue>(Lifetime lifetime, Expression<Func<TKey, TValue>> entry)
     {
       var key = SettingsStore.GetEntry(entry).Key;
-      var property = new Property<TValue>(key, GetValue(entry));
-      var reading = false;
-      Action read = () =>
-      {
-        reading = true;
-        try { property.Value = GetValue(entry); }
-        finally { reading = false; }
-      };
-      property.Change.Advise(lifetime, args => { if (args.HasNew && !reading) SetValue(entry, args.New); });
-      myChanged.Advise(lifetime, changed => { if (changed == key) read(); });
-      myStore.GetValueProperty(lifetime, entry).Change.Advise(lifetime, args => { if (!myChanges.ContainsKey(key)) read(); });
-      return property;
+      myStore.GetValueProperty(lifetime, entry).Change.Advise(lifetime, args => { if (!myChanges.ContainsKey(key)) myChanged.Fire(key); });
+      return SettingsStore.FollowEntry(lifetime, key, () => GetValue(entry), value => SetValue(entry, value), myChanged);
     }
 
     /// <summary>Keeps the property and the entry in step both ways while the lifetime lasts.</summary>
