@@ -23,7 +23,7 @@ namespace JetBrains.UI.Components.Theming
     private readonly IViewable<IThemeColorFiller> myFillers;
     private readonly SimpleSignal myColorThemeChanged = new SimpleSignal("ColorThemeChanged");
     private ColorTheme myColorTheme = new ColorTheme();
-    private readonly Property<Theme> myTheme = new Property<Theme>("Theme", Theme.Default);
+    private Theme myTheme = Theme.Default;
 
     protected ThemeManager([NotNull] Lifetime lifetime, [NotNull] IThreading threading, [NotNull] IViewable<IThemeColorFiller> fillers)
     {
@@ -43,7 +43,7 @@ namespace JetBrains.UI.Components.Theming
       var theme = new ColorTheme();
       Lifetimes.Using(lt => myFillers.View(lt, filler => filler.FillColorTheme(theme), filler => { }));
       myColorTheme = theme;
-      myTheme.Value = GetChosenTheme();
+      myTheme = GetChosenTheme();
     }
 
     /// <summary>The theme that the program chose (its theming config, in the running shell); the default theme where there is none.</summary>
@@ -53,8 +53,8 @@ namespace JetBrains.UI.Components.Theming
     [NotNull]
     private IProperty<bool> Follow([NotNull] Lifetime lifetime, [NotNull] string id, [NotNull] Func<Theme, bool> flag)
     {
-      var result = new Property<bool>(id, flag(myTheme.Value));
-      myColorThemeChanged.Advise(lifetime, () => result.Value = flag(myTheme.Value));
+      var result = new Property<bool>(id, flag(myTheme));
+      myColorThemeChanged.Advise(lifetime, () => result.Value = flag(myTheme));
       return result;
     }
 
