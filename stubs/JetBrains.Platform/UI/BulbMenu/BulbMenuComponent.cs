@@ -1,10 +1,13 @@
 // Stand-in for the platform's bulb menu: where WPF loads, a plain WPF context menu of the items at the mouse, each running
 // its item (a single item that asks for it runs at once); under Mono nothing is shown.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using JetBrains.Application;
 using JetBrains.Application.Environment;
 using JetBrains.Application.UI.PopupLayout;
+using JetBrains.UI.ActionSystem.ActionBar;
 
 namespace JetBrains.UI.BulbMenu
 {
@@ -21,15 +24,6 @@ namespace JetBrains.UI.BulbMenu
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static void ShowWpf(IList<BulbMenuItem> keys)
-    {
-      var menu = new System.Windows.Controls.ContextMenu { Placement = System.Windows.Controls.Primitives.PlacementMode.MousePoint };
-      foreach (var key in keys)
-      {
-        var item = new System.Windows.Controls.MenuItem { Header = key.Text };
-        item.Click += (sender, args) => key.ExecutableItem.Execute();
-        menu.Items.Add(item);
-      }
-      menu.IsOpen = true;
-    }
+      => ActionBarItems.ShowAtMouse(keys.Select(key => new KeyValuePair<string, Action>(key.Text, key.ExecutableItem.Execute)));
   }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the platform's manager of menus and toolbars: plain WPF menus, context menus and toolbars of a group's
 // children, each item running its action through the action manager.
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -33,6 +34,20 @@ namespace JetBrains.UI.ActionSystem.ActionBar
   /// <summary>The items of menus and toolbars; apart from the manager, whose members are then typed on no more than it needs.</summary>
   internal static class ActionBarItems
   {
+    /// <summary>A context menu at the mouse, an item a text, the one chosen running its action.</summary>
+    internal static void ShowAtMouse([NotNull] IEnumerable<KeyValuePair<string, Action>> items)
+    {
+      var menu = new ContextMenu { Placement = PlacementMode.MousePoint };
+      foreach (var item in items)
+      {
+        var menuItem = new MenuItem { Header = item.Key };
+        var run = item.Value;
+        menuItem.Click += (sender, args) => run();
+        menu.Items.Add(menuItem);
+      }
+      menu.IsOpen = true;
+    }
+
     /// <summary>The group's children as menu items: separators, a nested group as a submenu, an action as an item that runs it in the context given.</summary>
     internal static void AddMenuItems([NotNull] IActionBarManager manager, [NotNull] ItemCollection items, [NotNull] ActionDef group, [NotNull] Func<IDataContext> context)
     {

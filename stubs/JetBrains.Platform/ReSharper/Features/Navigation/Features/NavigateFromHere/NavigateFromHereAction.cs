@@ -1,15 +1,15 @@
 // Stand-in for the platform's "Navigate To" action: the items that the shell's navigate-from-here providers offer for the context,
 // in a popup menu (where WPF loads) at the mouse that runs the one chosen.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
+using JetBrains.UI.ActionSystem.ActionBar;
 
 namespace JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere
 {
@@ -34,15 +34,6 @@ namespace JetBrains.ReSharper.Features.Navigation.Features.NavigateFromHere
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static void ShowMenu([NotNull] IEnumerable<ContextNavigation> items)
-    {
-      var menu = new ContextMenu { Placement = PlacementMode.MousePoint };
-      foreach (var item in items)
-      {
-        var menuItem = new MenuItem { Header = item.Text };
-        menuItem.Click += (sender, args) => item.Execute();
-        menu.Items.Add(menuItem);
-      }
-      menu.IsOpen = true;
-    }
+      => ActionBarItems.ShowAtMouse(items.Select(item => new KeyValuePair<string, Action>(item.Text, item.Execute)));
   }
 }
