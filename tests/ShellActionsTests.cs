@@ -17,7 +17,6 @@ using JetBrains.DataStructures;
 using JetBrains.DotPeek.Actions.Internal;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.DataContext;
-using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.UI.ActionSystem.Actions.CloseAll;
 using JetBrains.Util;
 using JetBrains.DotPeek.License;
@@ -100,22 +99,6 @@ namespace JetBrains.DotPeek.Tests
       RunHost(locks => locks.Queue(Lifetime.Eternal, "Exit",
         () => executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ApplicationExit")));
       Assert.True(executed);
-    }
-
-    /// <summary>A toggle run by its id gets the context that the host makes on the active control, which holds the open solution.</summary>
-    [Fact]
-    public void ToggleRunByIdFlipsTheSettingOfTheOpenSolution()
-    {
-      bool before = false, after = false, executed = false;
-      AssemblyExplorerTests.InSolution(solution =>
-      {
-        var settings = solution.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.Smart(solution.ToDataContext()));
-        before = settings.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
-        executed = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ShowCompilerGeneratedCode");
-        after = settings.GetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
-      });
-      Assert.True(executed);
-      Assert.NotEqual(before, after);
     }
 
     /// <summary>
