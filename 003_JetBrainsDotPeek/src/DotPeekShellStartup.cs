@@ -18,12 +18,12 @@ namespace JetBrains.DotPeek
       Lifetime lifetime,
       IShellLocks shellLocks,
       SolutionManagerImpl solutionManager,
-      DotPeekConfiguration configuration,
+      ProductSettingsLocation productSettingsLocation,
       ICommandLine commandLine)
     {
       // A command-line solution wins; if it is absent, empty or missing, the default solution is
       // used.
-      var solutionPath = TryGetCommandlineSolution(commandLine) ?? configuration.DefaultSolutionPath;
+      var solutionPath = TryGetCommandlineSolution(commandLine) ?? GetDefaultSolution(productSettingsLocation);
 
       // The file is written before opening so OpenExistingSolution always finds one.
       EnsureSolution(solutionPath);
