@@ -28,6 +28,7 @@ using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
 using JetBrains.Interop.WinApi;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Psi;
@@ -51,6 +52,10 @@ namespace JetBrains.DotPeek.Tests
       Func<ISolution> solution = () => Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
       ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null);
     }
+
+    /// <summary>Sets the Decompiler page's sources from symbol files; the program's own assemblies have PDBs beside them that name their sources.</summary>
+    internal static void UseSymbolFiles(bool on)
+      => Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((PdbNavigationSettings s) => s.UseSymbolFiles, on);
 
     /// <summary>A tree with the given files added to its root, loaded.</summary>
     internal static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
@@ -185,6 +190,7 @@ namespace JetBrains.DotPeek.Tests
         manager.AddItemsByPath(ourProgram);
         var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
         var actions = Shell.Instance.GetComponent<IActionManager>();
+        UseSymbolFiles(false);
         descriptor.ImmediateLoad();
         var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");

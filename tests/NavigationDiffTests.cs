@@ -292,6 +292,7 @@ namespace JetBrains.DotPeek.Tests
         var context = new DataRuleList();
         context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
 
+        AssemblyExplorerTests.UseSymbolFiles(false);
         var gotoType = (GotoTypeAction) shell.CreateInstance(typeof(GotoTypeAction));
         var type = Assert.Single(gotoType.FindItems(context, "ExplorerModelMan"));
         Assert.Equal("ExplorerModelManager  (in JetBrains.DotPeek.ExplorerNodesModel)", type.ToString());

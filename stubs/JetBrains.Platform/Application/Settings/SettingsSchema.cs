@@ -10,6 +10,6 @@ namespace JetBrains.Application.Settings
   {
     [NotNull]
     public SettingsIndexedEntry GetIndexedEntry<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry)
-      => new SettingsIndexedEntry(typeof(TKey).FullName + "." + ((MemberExpression) entry.Body).Member.Name);
+      => new SettingsIndexedEntry(typeof(TKey).FullName + "." + ((MemberExpression) entry.Body).Member.Name, entry);
   }
 }

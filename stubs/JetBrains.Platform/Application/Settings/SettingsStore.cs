@@ -1,4 +1,5 @@
-// Stand-in for the platform's settings store: typed keys with defaults from their attributes, kept in one XML file in the user's settings folder.
+// Stand-in for the platform's settings store: typed keys with defaults from their attributes, kept in one XML file in the user's settings folder;
+// an indexed entry (a dictionary of strings) keeps each of its values as an entry of its own, under the entry's key and its index.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -136,6 +137,8 @@ namespace JetBrains.Application.Settings
       string text;
       lock (myLock)
       {
+        if (typeof(TValue) == typeof(IDictionary<string, string>))
+          return (TValue) (object) myValues.Where(p => IsOf(p.Key, info.Key)).ToDictionary(p => p.Key.Substring(info.Key.Length + 1, p.Key.Length - info.Key.Length - 2), p => p.Value);
         if (myValues.TryGetValue(info.Key, out text))
         {
           try { return (TValue) FromText(text, typeof(TValue)); }
@@ -160,9 +163,12 @@ namespace JetBrains.Application.Settings
       var key = GetEntry(entry).Key;
       lock (myLock)
       {
-        var text = ToText(value);
-        if (myValues.TryGetValue(key, out var before) && before == text) return;
-        myValues[key] = text;
+        var stored = value is IDictionary<string, string> indexed ? indexed.ToDictionary(p => key + "[" + p.Key + "]", p => p.Value)
+          : new Dictionary<string, string> { { key, ToText(value) } };
+        var before = myValues.Keys.Where(k => IsOf(k, key)).ToList();
+        if (before.Count == stored.Count && stored.All(p => myValues.TryGetValue(p.Key, out var text) && text == p.Value)) return;
+        foreach (var old in before) myValues.Remove(old);
+        foreach (var pair in stored) myValues[pair.Key] = pair.Value;
         Save();
       }
       myChanged.Fire(key);
@@ -173,7 +179,9 @@ namespace JetBrains.Application.Settings
       var key = GetEntry(entry).Key;
       lock (myLock)
       {
-        if (!myValues.Remove(key)) return;
+        var before = myValues.Keys.Where(k => IsOf(k, key)).ToList();
+        if (before.Count == 0) return;
+        foreach (var old in before) myValues.Remove(old);
         Save();
       }
       myChanged.Fire(key);
@@ -202,6 +210,10 @@ namespace JetBrains.Application.Settings
       });
       return property;
     }
+
+    /// <summary>True for the file's entry of the key, or of one of its indices.</summary>
+    private static bool IsOf([NotNull] string fileKey, [NotNull] string key)
+      => fileKey == key || fileKey.Length > key.Length + 1 && fileKey.StartsWith(key + "[", StringComparison.Ordinal) && fileKey.EndsWith("]", StringComparison.Ordinal);
 
     private void Save()
     {

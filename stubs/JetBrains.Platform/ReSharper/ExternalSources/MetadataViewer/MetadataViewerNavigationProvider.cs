@@ -4,13 +4,18 @@
 // the place is that file at the element's declaration or the attribute's offset. The options are noted with the file, so a
 // changed option gives new text, and so is the place of each declaration, by which an offset in the file gives its element again.
 // A whole module is decompiled the same way into one file of the cache, for the two sides of an assembly diff.
+// With sources from symbol files on, a type's source comes first from its assembly's PDB (the solution's PDB cache finds it): the
+// document of the element's, or else the type's, first sequence point, its embedded source put in the cache or the file it names after
+// the folder substitutions, opened at that point; each step is reported to the shell's PDB logger, and where one fails it is decompiled.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection.Metadata;
 using System.Reflection.Metadata.Ecma335;
+using System.Text;
 using System.Threading;
 using ICSharpCode.Decompiler;
 using ICSharpCode.Decompiler.CSharp;
@@ -21,14 +26,19 @@ using ICSharpCode.Decompiler.Disassembler;
 using ICSharpCode.Decompiler.Metadata;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Annotations;
+using JetBrains.Application.Settings;
+using JetBrains.Metadata.Utils.Pdb;
 using JetBrains.Metadata.Utils.CodeTextWriter;
 using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.MetadataTranslator;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb.Cache;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Feature.Services.Occurences;
 using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.Symbols;
 using JetBrains.Util;
 using Settings = ICSharpCode.Decompiler.DecompilerSettings;
 
@@ -38,17 +48,25 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
   public class MetadataViewerNavigationProvider : INavigationProvider
   {
     private const string OptionsProperty = "Options";
+    private static readonly Guid ourEmbeddedSource = new Guid("0e8a571b-6926-466e-b4ad-8ab04611f5fe");
 
     private readonly IDecompilationCache myDecompilationCache;
     private readonly TranslatorOptions myTranslatorOptions;
     private readonly ExternalSourcesNavigator myExternalSourcesNavigator;
+    private readonly IContextBoundSettingsStore mySettings;
+    private readonly PdbCache myPdbCache;
+    private readonly DefaultPdbSpecificLogger myPdbLogger;
 
     public MetadataViewerNavigationProvider([NotNull] IDecompilationCache decompilationCache, [NotNull] TranslatorOptions translatorOptions,
-      [NotNull] ExternalSourcesNavigator externalSourcesNavigator)
+      [NotNull] ExternalSourcesNavigator externalSourcesNavigator, [NotNull] ISettingsStore settingsStore, [NotNull] PdbCache pdbCache,
+      [NotNull] DefaultPdbSpecificLogger pdbLogger)
     {
       myDecompilationCache = decompilationCache;
       myTranslatorOptions = translatorOptions;
       myExternalSourcesNavigator = externalSourcesNavigator;
+      mySettings = settingsStore.BindToContextTransient(ContextRange.ApplicationWide);
+      myPdbCache = pdbCache;
+      myPdbLogger = pdbLogger;
     }
 
     public IEnumerable<Type> GetSupportedTargetTypes()
@@ -78,12 +96,72 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       while (type.DeclaringTypeDefinition != null)
         type = type.DeclaringTypeDefinition;
 
+      var source = mySettings.GetValue((PdbNavigationSettings s) => s.UseSymbolFiles) ? TryGetSource(module, type, element.Entity) : null;
+      if (source != null)
+        return new[] { source };
+
       var item = GetCacheItem(module, type);
       if (item == null)
         return points;
 
       item.Properties.TryGetValue(Key(element.Entity), out var offsets);
       return new[] { CreateNavigationPoint(module, item, offsets == null ? 0 : Offsets(offsets)[0]) };
+    }
+
+    /// <summary>
+    /// The place in the type's source that its assembly's PDB names, at the first sequence point of the element, or else of the type's
+    /// methods; null where there is none, each step reported to the PDB logger.
+    /// </summary>
+    [CanBeNull]
+    private INavigationPoint TryGetSource([NotNull] AssemblyPsiModule module, [NotNull] ITypeDefinition type, [NotNull] IEntity entity)
+    {
+      var pdb = myPdbCache[module.ContainingAssembly.GetFiles()[0]];
+      var functions = pdb == null ? null : PdbReader.ReadPdb(pdb.PdbPath, PdbParseLevel.Everything)?.SourceFileInfo.Functions;
+      if (functions == null)
+        return null;
+      var methods = module.TypeSystem.MainModule.MetadataFile.Metadata.GetTypeDefinition((TypeDefinitionHandle) type.MetadataToken).GetMethods();
+      var point = new[] { entity.MetadataToken }.Concat(methods.Select(m => (EntityHandle) m))
+        .Select(m => functions.TryGetValue(MetadataTokens.GetToken(m), out var function) ? function.SequencePoints.FirstOrDefault() : null).FirstOrDefault(p => p != null);
+      if (point == null)
+      {
+        myPdbLogger.LogFailure("{0} names no source document of {1}", pdb.PdbPath, type.ReflectionName);
+        return null;
+      }
+
+      var embedded = EmbeddedSource(pdb.PdbPath, point.Document);
+      var path = embedded != null
+        ? myDecompilationCache.PutCacheItem("Pdb", module.ContainingAssembly, "s." + EscapingFileNameUtil.EscapeFileName(point.Document), point.Document.Replace('\\', '/').Split('/').Last(), new Dictionary<string, string>(), embedded)?.Location
+        : FileSystemPath.TryParse(FolderSubstitution.Apply(FolderSubstitution.FromSettings(mySettings, new SettingsSchema().GetIndexedEntry((PdbNavigationSettings s) => s.FolderSubstitutions)), point.Document));
+      if (path == null || path.IsEmpty || !path.ExistsFile)
+      {
+        myPdbLogger.LogFailure("Source document of {0} missing: {1} ({2})", type.ReflectionName, point.Document, path);
+        return null;
+      }
+      myPdbLogger.LogInformation("Source document of {0} found: {1}{2}", type.ReflectionName, path, embedded != null ? " (embedded in " + pdb.PdbPath + ")" : "");
+      var lines = File.ReadAllText(path.FullPath).Split('\n');
+      var offset = lines.Take(point.StartLine - 1).Sum(line => line.Length + 1) + point.StartColumn - 1;
+      return myExternalSourcesNavigator.CreateNavigationPoint(path, new TextRange(offset), module.ContainingAssembly.FullAssemblyName, "Symbols");
+    }
+
+    /// <summary>The source of the document that the portable PDB embeds (compressed or not); null where it embeds none.</summary>
+    [CanBeNull]
+    private static string EmbeddedSource([NotNull] FileSystemPath pdbPath, [NotNull] string document)
+    {
+      using (var stream = pdbPath.OpenFileForReading())
+      using (var provider = MetadataReaderProvider.FromPortablePdbStream(stream))
+      {
+        var reader = provider.GetMetadataReader();
+        var blob = reader.Documents.Where(d => reader.GetString(reader.GetDocument(d).Name) == document)
+          .SelectMany(d => reader.GetCustomDebugInformation(d)).Select(reader.GetCustomDebugInformation)
+          .Where(i => reader.GetGuid(i.Kind) == ourEmbeddedSource).Select(i => reader.GetBlobBytes(i.Value)).FirstOrDefault();
+        if (blob == null)
+          return null;
+        Stream content = new MemoryStream(blob, 4, blob.Length - 4);
+        if (BitConverter.ToInt32(blob, 0) != 0)
+          content = new DeflateStream(content, CompressionMode.Decompress);
+        using (var text = new StreamReader(content, Encoding.UTF8, true))
+          return text.ReadToEnd();
+      }
     }
 
     /// <summary>

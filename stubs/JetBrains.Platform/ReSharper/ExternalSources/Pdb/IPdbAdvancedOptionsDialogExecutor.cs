@@ -1,7 +1,8 @@
 // Stand-in for the platform's dialog of advanced symbol options: it edits the folder substitutions. The stand-in's dialog, where WPF loads,
-// is a message box of how many there are (the stand-in's settings keep none to edit); OK hands them on.
+// is a message box that lists them; OK hands them on.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using JetBrains.Annotations;
 using JetBrains.Application;
@@ -20,11 +21,11 @@ namespace JetBrains.ReSharper.ExternalSources.Pdb
   {
     public void ShowDialog(IList<FolderSubstitution> folderSubstitutions, Action<IList<FolderSubstitution>> onOk)
     {
-      if (WpfHost.Loads && Ask(folderSubstitutions.Count)) onOk(folderSubstitutions);
+      if (WpfHost.Loads && Ask(string.Join("\n", folderSubstitutions.Select(s => s.Folder + " -> " + s.Replacement)))) onOk(folderSubstitutions);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static bool Ask(int count)
-      => System.Windows.MessageBox.Show("Folder substitutions: " + count, "Advanced Symbols Options", System.Windows.MessageBoxButton.OKCancel) == System.Windows.MessageBoxResult.OK;
+    private static bool Ask(string substitutions)
+      => System.Windows.MessageBox.Show("Folder substitutions:\n" + substitutions, "Advanced Symbols Options", System.Windows.MessageBoxButton.OKCancel) == System.Windows.MessageBoxResult.OK;
   }
 }

@@ -1,0 +1,72 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using JetBrains.Application.UI.Options.OptionsDialog;
+using JetBrains.DotPeek.AssemblyExplorer;
+using JetBrains.DotPeek.AssemblyExplorer.Content;
+using JetBrains.DotPeek.ExplorerNodesModel;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.DotPeek.PdbLog;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
+using JetBrains.ReSharper.ExternalSources.MetadataViewer;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.CSharp.Pdb;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
+using JetBrains.ReSharper.Psi;
+using JetBrains.Util;
+using Xunit;
+using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
+
+namespace JetBrains.DotPeek.Tests
+{
+  [Collection("In-process host")]
+  public class SymbolFileSourcesTests
+  {
+    /// <summary>
+    /// With sources from symbol files on, opening a type's node opens the source that the PDB beside its assembly names (written by
+    /// Generate PDB, its sources since moved), through the folder substitution that the Decompiler page stores; the PDB access log lists
+    /// the lookup. With the option off the type is decompiled.
+    /// </summary>
+    [Fact]
+    public void OpeningATypeNodeOpensTheSourceThatItsPdbNamesAfterTheFolderSubstitutions()
+    {
+      var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+      var library = FileSystemPath.Parse(Path.Combine(folder, "System.Buffers.dll"));
+      Directory.CreateDirectory(folder);
+      File.Copy(Path.Combine(Path.GetDirectoryName(ProgramRun.ExePath), library.Name), library.FullPath);
+      var sources = library.Directory.Combine(library.NameWithoutExtension);
+      var moved = folder + "-moved";
+      PdbSpecificLogger log = null;
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        log = Shell.Instance.GetComponent<PdbSpecificLogger>();
+        using (var cookie = solution.GetComponent<AssemblyCollection>().AddRef(library, "Test"))
+          solution.GetComponent<PdbGenerationManager>().Export(cookie.AssemblyFile, library.ChangeExtension(".pdb"));
+        Directory.Move(sources.FullPath, moved);
+        // What the page's Advanced dialog gives it, written through the options dialog's context and committed by its OK.
+        var dialog = new OptionsDialogModel(Shell.Instance.Components);
+        FolderSubstitution.ToSettings(dialog.Context, dialog.Context.Schema.GetIndexedEntry((PdbNavigationSettings s) => s.FolderSubstitutions),
+          new[] { new FolderSubstitution(sources.FullPath, moved) });
+        Assert.True(dialog.Ok());
+
+        var manager = (AssemblyExplorerManager) solution.GetComponent<IAssemblyExplorerManager>();
+        manager.AddItemsByPath(new[] { library });
+        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+        descriptor.ImmediateLoad();
+        var type = (ITypeElement) descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+          .SelectMany(ns => ns.GetChildren().OfType<DeclaredElementNode>()).Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "ArrayPool");
+        var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
+        DecompilationCacheItem Decompiled() => solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
+          ((IAssemblyPsiModule) type.Module).Assembly, "t." + type.ClrName, "ArrayPool.cs");
+
+        descriptor.Navigate(node, null, true);
+        Assert.Null(Decompiled());
+        AssemblyExplorerTests.UseSymbolFiles(false);
+        descriptor.Navigate(node, null, true);
+        Assert.Contains("class ArrayPool<T>", File.ReadAllText(Decompiled().Location.FullPath));
+      });
+      Assert.Contains("PDB found for " + library.FullPath + ": " + library.ChangeExtension(".pdb").FullPath, log.LogEntries);
+      Assert.Contains(log.LogEntries, entry => entry.StartsWith("Source document of " + "System.Buffers.ArrayPool`1 found: " + moved + "/"));
+    }
+  }
+}
