@@ -300,6 +300,19 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
+    /// <summary>Open from GAC (File > Open From's item, run by its id) runs the program's handler of the same id, not itself.</summary>
+    [Fact]
+    public void OpenFromGacItemRunsTheProgramsHandlerOfItsId()
+    {
+      InSolution(solution =>
+      {
+        var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
+        var item = actions.Defs.GetActionDef<JetBrains.ReSharper.ExternalSources.AssemblyExplorer.Menu.OpenFromGacAction>();
+        Assert.False(actions.ExecuteActionIfAvailable(item, new DataRuleList()));
+        Assert.True(actions.ExecuteActionIfAvailable(item, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
+      });
+    }
+
     [Fact]
     public void RegisterWritesAndUnregisterRemovesTheRegistryKeys()
     {

@@ -22,6 +22,7 @@ using JetBrains.DotPeek.Hierarchies.ProjectHierarchy;
 using JetBrains.ReSharper.Features.Browsing.ProjectHierarchy;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.ProjectModel;
+using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
@@ -46,6 +47,7 @@ using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
 using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.Util;
 using Xunit;
 
@@ -299,9 +301,46 @@ namespace JetBrains.DotPeek.Tests
         Assert.True(solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, assembly,
           "t." + typeof(ExplorerModelManager).FullName, "ExplorerModelManager.cs").Location.ExistsFile);
 
+        // Go to Symbol lists each symbol once: the program's symbol provider answers it, its provider of all members and types does not.
+        var symbols = ((GotoSymbolAction) shell.CreateInstance(typeof(GotoSymbolAction))).FindItems(context, "ExplorerModelManager").Select(item => item.ToString()).ToList();
+        Assert.Contains(type.ToString(), symbols);
+        Assert.Equal(symbols.Distinct(), symbols);
+
         // The program's go-to-assembly provider finds the assembly, and its presenter shows the file with its folder.
         var gotoFile = (GotoFileAction) shell.CreateInstance(typeof(GotoFileAction));
         Assert.Contains(gotoFile.FindItems(context, "JetBrains.DotPeek"), item => item.Text.Text == "JetBrains.DotPeek.exe (in " + Path.GetDirectoryName(ProgramRun.ExePath) + ")");
+      });
+    }
+
+    /// <summary>
+    /// Go to File Member (the Navigate menu's item, run by its id) is offered with a decompiled file in the context; it lists the members
+    /// declared in that file that the text matches, and the one chosen is gone to at its declaration there.
+    /// </summary>
+    [Fact]
+    public void GotoFileMemberListsTheMembersOfTheDecompiledFileAndGoesToTheOneChosen()
+    {
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
+        var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
+        var navigation = solution.GetComponent<NavigationManager>();
+        var file = ((FileSystemPathNavigator.FileNavigationPoint) navigation.GetNavigationPoints(type).Single()).Path;
+        IProjectFile projectFile;
+        using (var cookie = solution.CreateTransactionCookie(JetBrains.Application.DefaultAction.Commit, "Test"))
+          projectFile = cookie.AddFile(solution.MiscFilesProject, file);
+        var actions = (ActionManager) solution.GetComponent<IActionManager>();
+        var context = new DataRuleList().AddRule("Editor", ProjectModelDataConstants.PROJECT_MODEL_ELEMENT, (IProjectModelElement) projectFile);
+        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        var def = actions.Defs.GetActionDef<GotoFileMemberAction>();
+        Assert.False(actions.ExecuteActionIfAvailable(def, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
+        Assert.True(actions.ExecuteActionIfAvailable(def, context));
+
+        var gotoMember = (GotoFileMemberAction) JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components.CreateInstance(typeof(GotoFileMemberAction));
+        gotoMember.Choose(context, Assert.Single(gotoMember.FindItems(context, "GetChilden")));
+        var place = (FileSystemPathNavigator.FileNavigationPoint) ((List<INavigationPoint>) typeof(NavigationManager)
+          .GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(navigation)).Last();
+        Assert.Equal(file, place.Path);
+        Assert.Equal("GetChilden(", File.ReadAllText(file.FullPath).Substring(place.Range.StartOffset, 11));
       });
     }
 

@@ -92,14 +92,18 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     /// </summary>
     [CanBeNull]
     public Psi.ITypeMember GetDeclaredElement([NotNull] FileSystemPath file, int offset)
+      => GetDeclarations(file).Where(d => d.Value[1] <= offset && offset <= d.Value[2]).OrderBy(d => d.Value[2] - d.Value[1]).Select(d => d.Key).FirstOrDefault();
+
+    /// <summary>The compiled types and members declared in a file of decompiled types, each with the offsets of its name, start and end; none in any other file.</summary>
+    [NotNull]
+    public IList<KeyValuePair<Psi.ITypeMember, int[]>> GetDeclarations([NotNull] FileSystemPath file)
     {
       var item = myDecompilationCache.GetCacheItem(file);
       if (item == null || item.DecompilerId != MetadataViewerExternalSourcesProvider.DecompilerId)
-        return null;
-      var token = item.Properties.Where(p => p.Key != OptionsProperty).Select(p => new { p.Key, Offsets = Offsets(p.Value) })
-        .Where(d => d.Offsets[1] <= offset && offset <= d.Offsets[2]).OrderBy(d => d.Offsets[2] - d.Offsets[1]).Select(d => d.Key).FirstOrDefault();
+        return new KeyValuePair<Psi.ITypeMember, int[]>[0];
       var module = (AssemblyPsiModule) item.Assembly.PsiModule;
-      return token == null ? null : module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(token, NumberStyles.HexNumber))));
+      return item.Properties.Where(p => p.Key != OptionsProperty).Select(p => new KeyValuePair<Psi.ITypeMember, int[]>(
+        module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(p.Key, NumberStyles.HexNumber)))), Offsets(p.Value))).ToList();
     }
 
     /// <summary>The cache's file of the whole module as one C# file, decompiled where it is missing or was written under other options.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the body of a platform action whose work the program does in a handler of the older action API: the item
-// runs the program's handler of the older action's id.
+// runs the program's handler of the older action's id, not itself where the two have the same id.
+using System.Linq;
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.ActionsRevised.Menu;
@@ -19,7 +20,8 @@ namespace JetBrains.Application.UI.Actions.ActionManager
 
     [CanBeNull]
     private IExecutableAction Handler
-      => myActionManager.Defs.TryGetActionDefById(myHandlerId) is ActionDef def && def.IsExecutable ? (IExecutableAction) myActionManager.GetAction(def) : null;
+      => myActionManager.Defs.GetAllActionDefs().OfType<ActionDef>().FirstOrDefault(d => d.ActionId == myHandlerId && d.IsExecutable && d.ActionType != GetType())
+        is ActionDef def ? (IExecutableAction) myActionManager.GetAction(def) : null;
 
     public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate)
       => Handler?.Update(context, presentation, nextUpdate) ?? false;

@@ -25,7 +25,7 @@ namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
 
     protected GotoByNameActionBase([NotNull] string caption) { myCaption = caption; }
 
-    public bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => context.GetData(ProjectModelDataConstants.SOLUTION) != null;
+    public virtual bool Update(IDataContext context, ActionPresentation presentation, DelegateUpdate nextUpdate) => context.GetData(ProjectModelDataConstants.SOLUTION) != null;
 
     public void Execute(IDataContext context, DelegateExecute nextExecute)
     {
@@ -61,11 +61,15 @@ namespace JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto
 
     public override IList<MenuItemDescriptor> FindItems(IDataContext context, string text)
     {
-      var scope = new SolutionScope(context.GetData(ProjectModelDataConstants.SOLUTION));
+      var scope = GetScope(context);
       var matcher = new IdentifierMatcher(text);
       return myProviders.SelectMany(provider => provider.FindMatchingInfos(matcher, scope, new GotoContext(), () => false)
         .SelectMany(info => provider.GetOccurrencesByMatchingInfo(info, scope, new GotoContext(), () => false))).Select(myPresenters.Present).ToList();
     }
+
+    /// <summary>Where the search looks: the solution.</summary>
+    [NotNull]
+    protected virtual INavigationScope GetScope([NotNull] IDataContext context) => new SolutionScope(context.GetData(ProjectModelDataConstants.SOLUTION));
 
     public override void Choose(IDataContext context, MenuItemDescriptor item)
       => ((IOccurrence) item.Tag).Navigate(context.GetData(ProjectModelDataConstants.SOLUTION), context.GetData(UIDataConstants.PopupWindowContextSource), true);
