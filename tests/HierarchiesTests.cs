@@ -3,6 +3,16 @@ using System.Linq;
 using System.Reflection;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.Components;
+using JetBrains.Application.DataContext;
+using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.DotPeek.ContextSearches;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
+using JetBrains.IDE.TreeBrowser;
+using JetBrains.ReSharper.Feature.Services.Navigation.Requests;
+using JetBrains.ReSharper.Feature.Services.Occurrences;
+using JetBrains.ReSharper.Features.Inspections.Hierarchies.Actions;
+using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
+using JetBrains.TreeModels;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
@@ -66,6 +76,40 @@ namespace JetBrains.DotPeek.Tests
         store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
         lifetime.Terminate();
       }
+    }
+
+    /// <summary>
+    /// A member overridden in another assembly (the platform's inheritors search, overridden by the program's), selected in the
+    /// Assembly Explorer: Derived Symbols and Type Hierarchy, run by their ids, find the override and list it below the member.
+    /// </summary>
+    [Fact]
+    public void DerivedSymbolsAndHierarchyOfAMemberReachItsOverrideInAnotherAssembly()
+    {
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        var collection = solution.GetComponent<AssemblyCollection>();
+        collection.AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test");
+        var module = (AssemblyPsiModule) collection.AddRef(FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location), "test").Assembly.PsiModule;
+        var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(SearchInheritorsRequest).FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == "Search");
+        var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(member), null, null);
+        var actions = (ActionManager) solution.GetComponent<IActionManager>();
+        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
+        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        T Run<T>(string id)
+        {
+          var def = actions.Defs.GetActionDefById(id);
+          Assert.True(actions.ExecuteActionIfAvailable(def, context));
+          return (T) typeof(ActionManager).GetMethod("GetAction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actions, new object[] { def });
+        }
+
+        // Each found in the module of its own assembly, where navigation takes it.
+        string Found(object occurrence) => ((DeclaredElementOccurrence) occurrence).GetDeclaredElement() is ITypeMember m ? m.Module.Name + " " + m : null;
+        var overriding = "JetBrains.DotPeek M:" + typeof(DotPeekSearchInheritorsRequest).FullName + ".Search(JetBrains.Application.Progress.IProgressIndicator)";
+        Assert.Equal(new[] { overriding }, Run<GotoInheritorsAction>("GotoInheritors").Occurrences.Select(Found));
+        // The hierarchy goes from the member it overrides through it to the override.
+        var root = Assert.Single(Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy").Descriptor.Model.Roots);
+        Assert.Equal(new[] { overriding }, Assert.Single(root.Children).Children.Select(n => Found(n.DataValue)));
+      });
     }
   }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the platform's member of a compiled type, over a member of the decompiler's type system.
 using System.Linq;
+using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.ProjectModel;
 using Ts = ICSharpCode.Decompiler.TypeSystem;
 
@@ -40,6 +41,19 @@ namespace JetBrains.ReSharper.Psi.Impl
     public ISolution GetSolution() => myModule.ContainingAssembly.GetFiles()[0].GetSolution();
 
     public ITypeElement GetContainingType() => Entity.DeclaringTypeDefinition == null ? null : myModule.Wrap(Entity.DeclaringTypeDefinition);
+
+    /// <summary>
+    /// The member of the type (an inheritor of this member's type, maybe of another assembly) that overrides or implements this one;
+    /// this member is taken in the type's own compilation, and the member found carries the type's module.
+    /// </summary>
+    public ITypeMember GetOverrideIn(MetadataTypeElement type)
+    {
+      var derived = (Ts.ITypeDefinition) type.Entity;
+      var own = Entity.DeclaringTypeDefinition == null ? null
+        : derived.Compilation.FindType(Entity.DeclaringTypeDefinition.FullTypeName).GetDefinition()?.Members.FirstOrDefault(m => m.MetadataToken == Entity.MetadataToken);
+      var found = own == null ? null : Ts.InheritanceHelper.GetDerivedMember(own, derived);
+      return found == null ? null : type.myModule.Wrap(found);
+    }
 
     public bool HasAttributeInstance(string attributeFullName) => Entity.GetAttributes().Any(a => a.AttributeType.FullName == attributeFullName);
 

@@ -1,4 +1,5 @@
-// Stand-in for the platform's search of the inheritors of a type, through the finder of the code model.
+// Stand-in for the platform's search of the inheritors of a type, or of the members that override or implement a member, through
+// the finder of the code model.
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
@@ -6,6 +7,7 @@ using JetBrains.Application.Progress;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Psi;
+using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.ReSharper.Psi.Search;
 
 namespace JetBrains.ReSharper.Feature.Services.Navigation.Requests
@@ -26,8 +28,24 @@ namespace JetBrains.ReSharper.Feature.Services.Navigation.Requests
     public override ICollection<IOccurrence> Search(IProgressIndicator progressIndicator)
     {
       var found = new FoundElements();
+      var finder = myInstance.Element.GetPsiServices().Finder;
       if (myInstance.Element is ITypeElement type)
-        myInstance.Element.GetPsiServices().Finder.FindInheritors(type, mySearchDomain, found, progressIndicator);
+        finder.FindInheritors(type, mySearchDomain, found, progressIndicator);
+      else if (myInstance.Element is MetadataTypeMember member && member.GetContainingType() is ITypeElement owner)
+      {
+        // A member: those that override or implement it in the inheritors of its type, and in theirs.
+        var inheritors = new FoundElements();
+        finder.FindInheritors(owner, mySearchDomain, inheritors, progressIndicator);
+        for (var i = 0; i < inheritors.Elements.Count; i++)
+        {
+          var inheritor = (ITypeElement) inheritors.Elements[i];
+          if (member.GetOverrideIn((MetadataTypeElement) inheritor) is ITypeMember derived)
+            found.Accept(derived);
+          var below = new FoundElements();
+          finder.FindInheritors(inheritor, mySearchDomain, below, progressIndicator);
+          inheritors.Elements.AddRange(below.Elements.Except(inheritors.Elements));
+        }
+      }
       return found.Elements.Select(e => (IOccurrence) new DeclaredElementOccurrence(e)).ToList();
     }
   }

@@ -25,11 +25,11 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
 
     public IEnumerable<IDeclaredElementEnvoy> GetSubElements(IDeclaredElementEnvoy element)
     {
-      if (!(element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember entity && member.GetContainingType() != null))
+      if (!(element.GetValidDeclaredElement() is MetadataTypeMember member && member.Entity is IMember && member.GetContainingType() != null))
         return new IDeclaredElementEnvoy[0];
       return myTypes.GetSubElements(new DeclaredElementEnvoy<ITypeElement>(member.GetContainingType()))
-        .Select(t => InheritanceHelper.GetDerivedMember(entity, (ITypeDefinition) ((MetadataTypeMember) t.GetValidDeclaredElement()).Entity))
-        .Where(m => m != null).Select(m => Envoy(member, m)).ToList();
+        .Select(t => member.GetOverrideIn((MetadataTypeElement) t.GetValidDeclaredElement()))
+        .Where(m => m != null).Select(m => (IDeclaredElementEnvoy) new DeclaredElementEnvoy<ITypeMember>(m)).ToList();
     }
 
     /// <summary>A member of a type outside the solution's own code is external.</summary>
