@@ -9,7 +9,6 @@ using JetBrains.DotPeek.Actions;
 using JetBrains.ReSharper.Feature.Services.Menu;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Providers;
 using JetBrains.Standalone.TabWell.resources;
-using JetBrains.Standalone.TabWell.StdApplicationUI.Docking.Actions;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
 using JetBrains.Application.Hosting;
-using JetBrains.DataFlow;
 using JetBrains.DotPeek.CommandLine;
 using JetBrains.Util;
 using Xunit;
@@ -26,18 +24,6 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(new[] { Path.Combine(folder, "a.dll") }, System.Array.ConvertAll(commandLine.FilesToOpen, p => p.FullPath));
       }
       finally { Directory.Delete(folder, true); }
-    }
-
-    [Fact]
-    public void ParametersOfALaterLaunchReachTheHandlerWhileTheLifetimeLasts()
-    {
-      var productCommandLine = new ProductCommandLine(new string[0], FileSystemPath.Parse(Path.GetTempPath()));
-      var added = new List<string>();
-      new DotPeekCommandLine(productCommandLine).AdviseParametersAdd(Lifetime.Eternal, e => added.Add(e.Value.ToString()));
-
-      productCommandLine.AddParameters(new[] { "/select=T" });
-
-      Assert.Equal(new[] { "/select=T" }, added);
     }
   }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using JetBrains.Application.Components;
 using JetBrains.Application.Environment.Components;
@@ -12,7 +11,6 @@ using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.DotPeek.Options.Defaults;
-using JetBrains.DotPeek.ReSharper;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;

@@ -11,7 +11,6 @@ using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.Hierarchies.MembersHierarchy;
 using JetBrains.DotPeek.Hierarchies.TypeHierarchy;
 using JetBrains.DotPeek.OpenFromGac;
-using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.Application.Environment.Components;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;

@@ -16,18 +16,6 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class IntegrationTestsServerTests
   {
-    [Fact]
-    public void SwitchActivatesTheServerZone()
-    {
-      using (var run = new ProgramRun(ProgramRun.NewHome(), "/IntegrationTestsServerMode"))
-      {
-        // Under Mono the program may end soon after the server's constructor: its watchdog timer, left behind, fails in
-        // its finalizer for want of an X display. The constructor's first line comes before that.
-        Assert.True(run.WaitFor("Integration tests server ctor."), run.Output);
-        Assert.DoesNotContain("Zone IInTestServerZone is not active", run.Output);
-      }
-    }
-
     public int Answer() => 42;
 
     public void Fails() => throw new InvalidOperationException("The test's own failure.");

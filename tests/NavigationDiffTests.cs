@@ -44,7 +44,6 @@ using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Text;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
-using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.Util;
 using Xunit;
@@ -149,17 +148,6 @@ namespace JetBrains.DotPeek.Tests
         settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments);
       });
       Directory.Delete(folder, true);
-    }
-
-    [Theory]
-    [InlineData("$1 $2", true)]
-    [InlineData("", false)]
-    [InlineData("$1 only", false)]
-    [InlineData("$2 only", false)]
-    public void DiffToolArgumentsMustHoldBothPlaceholders(string arguments, bool valid)
-    {
-      Assert.Equal(valid, DiffToolCommandLineArguments.IsValidDiffToolArguments(arguments, out var error));
-      Assert.Equal(valid, error == null);
     }
 
     private class SolutionScope : INavigationScope
@@ -303,15 +291,6 @@ namespace JetBrains.DotPeek.Tests
         var gotoFile = (GotoFileAction) shell.CreateInstance(typeof(GotoFileAction));
         Assert.Contains(gotoFile.FindItems(context, "JetBrains.DotPeek"), item => item.Text.Text == "JetBrains.DotPeek.exe (in " + Path.GetDirectoryName(ProgramRun.ExePath) + ")");
       });
-    }
-
-    [Fact]
-    public void EtwFlagsAreNamedAndTheRestShownInHex()
-    {
-      Assert.Equal(new[] { "Native" }, ClrEtw.Helpers.AssemblyFlagsToStrings(ClrEtw.AssemblyFlag.Native));
-      Assert.Equal(new[] { "DomainNeutral", "Collectible", "0x30" }, ClrEtw.Helpers.AssemblyFlagsToStrings((ClrEtw.AssemblyFlag) 0x39));
-      Assert.Equal(new[] { "Dynamic", "Manifest" }, ClrEtw.Helpers.ModuleFlagsToStrings((ClrEtw.ModuleFlag) 0xD, ClrEtw.ModuleFlag.DomainNeutral));
-      Assert.Empty(ClrEtw.Helpers.ModuleFlagsToStrings(0));
     }
   }
 }

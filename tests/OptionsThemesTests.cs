@@ -132,19 +132,26 @@ namespace JetBrains.DotPeek.Tests
     public void DumpOfActionsAndShortcutsIsWrittenAndManyTabsOpenThroughTheActionManager()
     {
       var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
-      var opened = 0;
-      AssemblyExplorerTests.InSolution(solution =>
+      bool dumped = false, thrown = false, many = false;
+      string cache = null;
+      // Once the solution is open the actions run; the tabs open one by one, each on a later turn of the main loop.
+      ShellActionsTests.OnMainLoop(() => { }, () =>
       {
         var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts"));
-        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("ThrowException"));
-        AssemblyExplorerTests.NewModel(solution, FileSystemPath.Parse(ProgramRun.ExePath));
-        var cache = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("OpenManyTabs"));
-        shell.GetComponent<ShellLocks>().PumpQueue();
-        opened = System.IO.Directory.GetFiles(cache, "*.cs", System.IO.SearchOption.AllDirectories).Length;
+        var solution = shell.GetComponent<JetBrains.ProjectModel.Impl.SolutionManagerImpl>().CurrentSolution.Value;
+        if (solution == null) return false;
+        if (cache == null)
+        {
+          var actions = shell.GetComponent<IActionManager>();
+          dumped = actions.ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts");
+          thrown = actions.ExecuteActionIfAvailable("ThrowException");
+          AssemblyExplorerTests.NewModel(solution, FileSystemPath.Parse(ProgramRun.ExePath));
+          cache = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+          many = actions.ExecuteActionIfAvailable("OpenManyTabs");
+        }
+        return System.IO.Directory.GetFiles(cache, "*.cs", System.IO.SearchOption.AllDirectories).Length > 10;
       });
-      Assert.True(opened > 10, opened + " files opened");
+      Assert.True(dumped && thrown && many);
       var dump = Assert.Single(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)));
       var text = System.IO.File.ReadAllText(dump);
       System.IO.File.Delete(dump);

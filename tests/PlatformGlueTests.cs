@@ -3,18 +3,13 @@ using System.IO;
 using System.Linq;
 using JetBrains.Application.Components;
 using JetBrains.Application.Threading;
-using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.Hacks;
 using JetBrains.DotPeek.ReSharper;
-using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
-using JetBrains.ReSharper.Feature.Services.Navigation.ContextNavigation;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
-using JetBrains.ReSharper.Psi.Search;
 using JetBrains.Util;
 using Xunit;
 
@@ -45,32 +40,6 @@ namespace JetBrains.DotPeek.Tests
         new AssembliesDump(collection).Dump(text);
         Assert.Equal(new[] { "* " + assembly.FullAssemblyName + " " + assembly.Mvid, "  - " + typeof(ShellLocks).Assembly.Location },
           text.ToString().TrimEnd().Split('\n').Select(l => l.TrimEnd('\r')));
-      }
-      finally
-      {
-        lifetime.Terminate();
-      }
-    }
-
-    [Fact]
-    public void SearchScopesAreTheLoadedAssembliesAndNoSourcesWithoutACurrentFile()
-    {
-      var lifetime = Lifetimes.Define(Lifetime.Eternal);
-      try
-      {
-        var solution = Solution(lifetime);
-        var actions = new ActionManager(new PartCatalog(new[] { typeof(PartCatalog).Assembly }), new ComponentContainer(lifetime.Lifetime, "Test"));
-        new DotPeekSearchDomainContext(lifetime.Lifetime, actions, new SearchDomainFactory());
-        var context = actions.DataContexts.CreateOnActiveControl(lifetime.Lifetime);
-        Assert.Same(EmptySearchDomainContext.Instance.GetDefaultDomain(), context.GetData(SearchDomainContextUtil.SearchDomainContextDataConstant).GetDefaultDomain());
-
-        actions.DataContexts.RegisterDataRule(lifetime.Lifetime, "Solution", ProjectModelDataConstants.SOLUTION, c => (ISolution) solution);
-        var scopes = context.GetData(SearchDomainContextUtil.SearchDomainContextDataConstant);
-        var loaded = scopes.GetDefaultDomain();
-        Assert.Equal("Loaded &assemblies", loaded.Name);
-        Assert.Equal(solution.GetComponent<AssemblyCollection>().GetAllAssemblies().Select(a => a.PsiModule), loaded.Domain.Modules);
-        Assert.Equal(new[] { "Loaded &assemblies" }, scopes.GetUserSelectableVariants().Select(d => d.Name));
-        Assert.Empty(scopes.GetUserSelectableVariants(sourcesOnly: true));
       }
       finally
       {

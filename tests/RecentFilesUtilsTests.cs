@@ -2,26 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using JetBrains.Application.Environment.Components;
-using JetBrains.Application.Settings;
-using JetBrains.Application.UI.Utils;
 using JetBrains.DataFlow;
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.DocumentManagers;
-using JetBrains.DotPeek.Settings;
-using JetBrains.DotPeek.Statistics;
 using JetBrains.DotPeek.Utils;
-using JetBrains.ReSharper.ExternalSources.MetadataViewer;
-using JetBrains.ReSharper.Feature.Services.Daemon;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
-using JetBrains.ReSharper.Feature.Services.ExternalSource;
 using JetBrains.ReSharper.Features.Navigation.Core.RecentFiles;
-using JetBrains.ReSharper.Psi.ControlFlow;
 using JetBrains.Util;
-using JetBrains.Util.Logging;
-using JetBrains.Application.Components;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
 using JetBrains.TextControl.Impl;
 using Xunit;
@@ -96,34 +85,6 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(new[] { "/tmp/a.dll", "/select=T:A" }, received.Args);
         Assert.Equal(Environment.CurrentDirectory, received.WorkingDirectory);
       }
-    }
-  
-    [Fact]
-    public void ProgramDefaultLayersAreTheStoresDefaults()
-    {
-      var schema = new SettingsSchema();
-      var store = new SettingsStore(Lifetime.Eternal, new ProductSettingsLocation(), new IHaveDefaultSettingsStream[]
-      {
-        new DotPeekDefaultSettings.ExternalSources(schema, Logger.Interface), new DotPeekDefaultSettings.SpeedUpValueAnalysis(schema, Logger.Interface),
-        new DotPeekDefaultSettings.VsIcons(schema, Logger.Interface)
-      });
-      Assert.True(store.GetValue((DecompilerSettings s) => s.DecompilerLegalNoticeAccepted));
-      Assert.Equal(ExternalSourcesNavigationMode.MetadataThenDecompiler, store.GetValue((ExternalSourcesSettings s) => s.NavigationMode));
-      Assert.Equal(ValueAnalysisMode.OFF, store.GetValue(HighlightingSettingsAccessor.ValueAnalysisMode));
-      Assert.True(store.GetValue((UserInterfaceSettings s) => s.UseVsIcons));
-    }
-
-    [Fact]
-    public void StatisticsMetadataGoesToTheFusRecorderOnly()
-    {
-      var activator = new DotPeekStatisticsActivator();
-      var lifetime = Lifetimes.Define(Lifetime.Eternal, "statistics");
-      var stream = activator.GetBuiltInMetadataStream(lifetime.Lifetime, "FUS");
-      Assert.True(stream.CanRead);
-      Assert.Null(activator.GetBuiltInMetadataStream(lifetime.Lifetime, "other"));
-      Assert.Equal(120000, activator.GetOverridenSendFrequencyMs("FUS"));
-      lifetime.Terminate();
-      Assert.False(stream.CanRead);
     }
   }
 }

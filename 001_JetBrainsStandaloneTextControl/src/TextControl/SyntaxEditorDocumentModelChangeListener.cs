@@ -12,7 +12,6 @@ using JetBrains.Standalone.TextControl.Services.QuickInfo;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
 using JetBrains.TextControl.Impl;
-using JetBrains.Standalone.TextControl.Services.Highlightings;
 using JetBrains.Application.Threading;
 
 namespace JetBrains.Standalone.TextControl.TextControl

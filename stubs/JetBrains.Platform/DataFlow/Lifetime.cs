@@ -135,20 +135,12 @@ namespace JetBrains.DataFlow
         return func(definition.Lifetime);
     }
 
-    /// <summary>Ends when either of the two ends.</summary>
     /// <summary>A definition whose lifetime ends when the first of the lifetimes ends.</summary>
     public static LifetimeDefinition CreateIntersection2([NotNull] Lifetime[] lifetimes)
     {
       var definition = Define(Lifetime.Eternal, "Intersection");
       foreach (var lifetime in lifetimes) lifetime.AddAction(definition.Terminate);
       return definition;
-    }
-
-    public static Lifetime CreateIntersection([NotNull] Lifetime a, [NotNull] Lifetime b)
-    {
-      var definition = Define(a, "Intersection");
-      b.AddAction(definition.Terminate);
-      return definition.Lifetime;
     }
   }
 

@@ -20,7 +20,6 @@ namespace JetBrains.DataFlow
     public bool IsAcknowledging => false;
 
     public bool IsAdding { get; }
-    public bool IsRemoving => !IsAdding;
     public T Value { get; }
     public int Index { get; }
   }

@@ -113,12 +113,6 @@ namespace JetBrains.Application.Threading
       DispatcherLoop.Run(myQueue);
     }
 
-    /// <summary>Runs what is queued now, on the calling thread; for a caller that has no loop of its own.</summary>
-    public void PumpQueue()
-    {
-      while (myQueue.TryTake(out var action)) action();
-    }
-
     public void Stop() => myQueue.CompleteAdding();
   }
 }

@@ -17,7 +17,5 @@ namespace JetBrains.DocumentModel.Impl
 
     /// <summary>An edit is news of its own, not the answer to another change.</summary>
     public object Execute(IChangeMap changeMap) => null;
-
-    public void OnDocumentChanged(DocumentChange change) => ChangeManager.OnProviderChanged(this, change);
   }
 }

@@ -5,7 +5,6 @@ using JetBrains.Application;
 using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.TextControl;
 using JetBrains.Util.Logging;
-using JetBrains.Standalone.TextControl.Services.Syntax;
 
 namespace JetBrains.Standalone.TextControl.TextControl.Services.MouseInput
 {
