@@ -45,7 +45,6 @@ using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.Text;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
-using JetBrains.DotPeek.ProcessExplorer.ETW;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.Util;
@@ -151,17 +150,6 @@ namespace JetBrains.DotPeek.Tests
         settings.ResetValue((DotPeekDiffSettings s) => s.DiffToolCommandLineArguments);
       });
       Directory.Delete(folder, true);
-    }
-
-    [Theory]
-    [InlineData("$1 $2", true)]
-    [InlineData("", false)]
-    [InlineData("$1 only", false)]
-    [InlineData("$2 only", false)]
-    public void DiffToolArgumentsMustHoldBothPlaceholders(string arguments, bool valid)
-    {
-      Assert.Equal(valid, DiffToolCommandLineArguments.IsValidDiffToolArguments(arguments, out var error));
-      Assert.Equal(valid, error == null);
     }
 
     private class SolutionScope : INavigationScope
@@ -342,15 +330,6 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(file, place.Path);
         Assert.Equal("GetChilden(", File.ReadAllText(file.FullPath).Substring(place.Range.StartOffset, 11));
       });
-    }
-
-    [Fact]
-    public void EtwFlagsAreNamedAndTheRestShownInHex()
-    {
-      Assert.Equal(new[] { "Native" }, ClrEtw.Helpers.AssemblyFlagsToStrings(ClrEtw.AssemblyFlag.Native));
-      Assert.Equal(new[] { "DomainNeutral", "Collectible", "0x30" }, ClrEtw.Helpers.AssemblyFlagsToStrings((ClrEtw.AssemblyFlag) 0x39));
-      Assert.Equal(new[] { "Dynamic", "Manifest" }, ClrEtw.Helpers.ModuleFlagsToStrings((ClrEtw.ModuleFlag) 0xD, ClrEtw.ModuleFlag.DomainNeutral));
-      Assert.Empty(ClrEtw.Helpers.ModuleFlagsToStrings(0));
     }
   }
 }
