@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using JetBrains.Application;
-using JetBrains.Application.Components;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.CommonControls;
@@ -25,7 +24,6 @@ using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.Metadata.Utils;
 using JetBrains.ProjectModel;
 using JetBrains.ProjectModel.Impl;
-using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
@@ -303,6 +301,19 @@ namespace JetBrains.DotPeek.Tests
         var defs = Shell.Instance.GetComponent<IActionManager>().Defs;
         Assert.Contains(defs.GetActionDef<JetBrains.ReSharper.ExternalSources.AssemblyExplorer.Menu.AssemblyExplorerActionBarOpenFromActionGroup>().Children,
           item => item.ActionId == defs.GetActionDef<OpenFromGacActionHandler>().ActionId);
+      });
+    }
+
+    /// <summary>Open from GAC (File > Open From's item, run by its id) runs the program's handler of the same id, not itself.</summary>
+    [Fact]
+    public void OpenFromGacItemRunsTheProgramsHandlerOfItsId()
+    {
+      InSolution(solution =>
+      {
+        var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
+        var item = actions.Defs.GetActionDef<JetBrains.ReSharper.ExternalSources.AssemblyExplorer.Menu.OpenFromGacAction>();
+        Assert.False(actions.ExecuteActionIfAvailable(item, new DataRuleList()));
+        Assert.True(actions.ExecuteActionIfAvailable(item, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
       });
     }
 
