@@ -310,6 +310,7 @@ namespace JetBrains.DotPeek.Tests
     {
       AssemblyExplorerTests.InSolution(solution =>
       {
+        AssemblyExplorerTests.UseSymbolFiles(false);
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
         var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
         var navigation = solution.GetComponent<NavigationManager>();

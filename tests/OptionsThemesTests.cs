@@ -142,6 +142,7 @@ namespace JetBrains.DotPeek.Tests
         if (solution == null) return false;
         if (cache == null)
         {
+          AssemblyExplorerTests.UseSymbolFiles(false);
           var actions = shell.GetComponent<IActionManager>();
           dumped = actions.ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts");
           thrown = actions.ExecuteActionIfAvailable("ThrowException");
