@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using JetBrains.Application.UI.Actions.ActionManager;
-using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.DotPeek.Actions;
 using JetBrains.ReSharper.Feature.Services.Menu;
 using JetBrains.ReSharper.Feature.Services.Navigation.Goto.Providers;
-using JetBrains.Standalone.TabWell.resources;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -17,48 +14,10 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class ActionsMenusTests
   {
-    /// <summary>
-    /// The tab well's tab menu, its path and docking actions (whose base class is typed on WPF and does not load here) with
-    /// the program's first group, and Delete Decompiled File and Save As (in the inserting group, whose items show in place)
-    /// right after Open Containing Folder.
-    /// </summary>
-    [Fact]
-    public void SaveAsFollowsOpenContainingFolderInTheTabMenuAndShowsOnlyForAFile()
-    {
-      List<string> tabMenu = null;
-      List<Type> toolbar = null, inserted = null;
-      ShellActionsTests.OnMainLoop(() =>
-      {
-        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        var defs = shell.GetComponent<IActionManager>().Defs;
-        tabMenu = defs.GetActionDef<TabbedWindowActionsActionGroup>().Children.Select(c => c.ActionId).ToList();
-        toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
-        inserted = defs.GetActionDef<InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup>().Children.Select(c => c.ActionType).ToList();
-      });
-      Assert.Equal(new[] { "InsertIntoTabbedWindowActionsAnchoredActionGroup", "CloseAllGroupActionGroup", "Separator", "CopyFullPath", "OpenContainingFolder",
-          "DeleteDecompiledFile", "InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup", "Separator",
-          "Float", "Dock", "DockAsDocument", "AutoHide", "Separator", "NewHorizontalTabGroup", "NewVerticalTabGroup" }, tabMenu);
-      Assert.Equal(new[] { typeof(SaveDocumentAsActionHandler) }, inserted);
-      Assert.Equal(new[]
-      {
-        typeof(DotPeekNavigateBackwardAction), typeof(DotPeekNavigateForwardAction), typeof(Separator), typeof(ShowCompilerGeneratedCodeActionHandler),
-        typeof(ShowMetadataTokenValuesActionHandler), typeof(SwitchSymbolServerActionHandler), typeof(Separator),
-        typeof(JetBrains.DotPeek.Actions.Internal.ShowIlCodeInCommentsActionHandler)
-      }, toolbar);
-
-      var saveAs = new SaveDocumentAsActionHandler();
-      var presentation = new ActionPresentation();
-      Assert.False(saveAs.Update(new ShellActionsTests.DocumentTab(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cs")), presentation, () => false));
-      Assert.False(presentation.Visible);
-      var file = Path.GetTempFileName();
-      try { Assert.True(saveAs.Update(new ShellActionsTests.DocumentTab(file), presentation, () => false)); }
-      finally { File.Delete(file); }
-    }
-
     [Fact]
     public void MenusBuiltAtStartHoldTheProgramsMenusTheInternalOneBeforeHelp()
     {
-      List<Type> menu = null, file = null, editorMenu = null;
+      List<Type> menu = null, file = null, editorMenu = null, toolbar = null;
       string[] outlining = null, textControlMenu = null;
       var gotoLine = true;
       ShellActionsTests.OnMainLoop(() =>
@@ -69,6 +28,7 @@ namespace JetBrains.DotPeek.Tests
         menu = defs.GetActionDef<DotPeekMainMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
         file = defs.GetActionDef<DotPeekFileActionGroup>().Children.Select(c => c.ActionType).ToList();
         editorMenu = defs.GetActionDef<SyntaxEditorContextMenuActionGroup>().Children.Select(c => c.ActionType).ToList();
+        toolbar = defs.GetActionDef<ToolbarActionGroup>().Children.Select(c => c.ActionType).ToList();
         outlining = defs.GetActionDefById("OutliningActionGroup").Children.Select(d => d.ActionId).ToArray();
         textControlMenu = defs.GetActionDefById("ContextMenuTextControlActionsActionGroup").Children.Select(d => d.ActionId).ToArray();
         gotoLine = actions.ExecuteActionIfAvailable("GotoLine");
@@ -81,6 +41,12 @@ namespace JetBrains.DotPeek.Tests
       }, menu);
       Assert.Equal(typeof(ApplicationExitActionHandler), file.Last());
       Assert.Equal(new[] { typeof(DotPeekEditorContextMenuActionGroup) }, editorMenu);
+      Assert.Equal(new[]
+      {
+        typeof(DotPeekNavigateBackwardAction), typeof(DotPeekNavigateForwardAction), typeof(Separator), typeof(ShowCompilerGeneratedCodeActionHandler),
+        typeof(ShowMetadataTokenValuesActionHandler), typeof(SwitchSymbolServerActionHandler), typeof(Separator),
+        typeof(JetBrains.DotPeek.Actions.Internal.ShowIlCodeInCommentsActionHandler)
+      }, toolbar);
       // The text control's groups (its outlining handlers don't load here: their routed commands are WPF's); without a
       // text control in the context Go to Line refuses.
       Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);

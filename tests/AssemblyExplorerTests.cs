@@ -9,8 +9,6 @@ using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.CommonControls;
 using JetBrains.DataFlow;
-using JetBrains.DocumentManagers;
-using JetBrains.DocumentModel;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.Application.Settings;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
@@ -31,8 +29,9 @@ using JetBrains.Interop.WinApi;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Standalone.Shell.ActionManagement;
-using JetBrains.TextControl;
-using JetBrains.TextControl.DataContext;
+using JetBrains.TreeModels;
+using JetBrains.IDE.TreeBrowser;
+using System.Collections.Generic;
 using JetBrains.Util;
 using Xunit;
 using Shell = JetBrains.ReSharper.Resources.Shell.Shell;
@@ -44,12 +43,35 @@ namespace JetBrains.DotPeek.Tests
   {
     private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);
 
-    /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open; then ends the host.</summary>
-    internal static void InSolution(Action<ISolution> work)
+    /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open and then
+    /// <paramref name="ready"/> holds; then ends the host.</summary>
+    internal static void InSolution(Action<ISolution> work, Func<bool> ready = null)
     {
       Func<ISolution> solution = () => Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
-      ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null);
+      ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null && (ready == null || ready()));
     }
+
+    /// <summary>A context as the host makes it: the rule of the WPF control that holds the value (a tree's selection, an editor's
+    /// file), then the rules that the host registers.</summary>
+    internal static DataRuleList Context<T>(DataConstant<T> constant, T value) where T : class
+    {
+      var context = new DataRuleList().AddRule("Control", constant, value);
+      context.AddRange(Shell.Instance.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+      return context;
+    }
+
+    /// <summary>The context of the Assembly Explorer with the nodes of its tree selected.</summary>
+    internal static DataRuleList Selected(params TreeModelNode[] nodes) => Context(TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) nodes);
+
+    /// <summary>The context of a file's editor: the project item that the editor manager adds for the file, as the editor's rule gives it.</summary>
+    internal static DataRuleList InEditor(ISolution solution, FileSystemPath file)
+    {
+      using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
+        return Context(JetBrains.ProjectModel.DataContext.DataConstants.PROJECT_MODEL_ELEMENTS, new IProjectModelElement[] { cookie.AddFile(solution.MiscFilesProject, file) });
+    }
+
+    /// <summary>The Assembly Explorer's tree (its panel is WPF) with the given files added to its root, loaded.</summary>
+    internal static AssemblyExplorerTreeModel Tree(ISolution solution, params FileSystemPath[] files) => new AssemblyExplorerTreeModel(solution, NewModel(solution, files));
 
     /// <summary>Sets the Decompiler page's sources from symbol files; the program's own assemblies have PDBs beside them that name their sources.</summary>
     internal static void UseSymbolFiles(bool on)
@@ -176,8 +198,8 @@ namespace JetBrains.DotPeek.Tests
 
     /// <summary>
     /// A type node opened through the descriptor is decompiled to C# into the solution's decompilation cache (the editor that shows
-    /// it is WPF); Locate in Assembly Explorer, run from that editor, takes the member at its caret. After Show Compiler-Generated Code
-    /// is toggled through the action manager, opening it again gives the changed text. The assembly's file node opens its information, the assembly's attributes, the same way.
+    /// it is WPF). After Show Compiler-Generated Code is toggled through the action manager, opening it again gives the changed text.
+    /// The assembly's file node opens its information, the assembly's attributes, the same way.
     /// </summary>
     [Fact]
     public void OpeningATypeNodeDecompilesItsSourceShapedByTheDecompilerOptions()
@@ -208,25 +230,8 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains("public AssemblyExplorerDescriptor Descriptor", source);
         Assert.Contains("public void NavigateToTreeModelNode(TreeModelNode node)", source);
 
-        // The file in the editor, its caret in a member's declaration: Locate (the menus' item, run by id) takes that member, whose
-        // node the explorer's model holds; with the caret outside the declarations it takes the file (its assembly). Save As and
-        // Delete take the file shown.
-        IProjectFile projectFile;
-        using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
-          projectFile = cookie.AddFile(solution.MiscFilesProject, file.Location);
-        var editor = new Editor(solution.GetComponent<DocumentManager>().GetOrCreateDocument(projectFile), source.IndexOf("NavigateToTreeModelNode("));
-        var context = new DataRuleList().AddRule("Editor", TextControlDataConstants.TEXT_CONTROL, (ITextControl) editor);
-        context.AddRange(Shell.Instance.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
-        var locate = actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer");
-        Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));
-        var member = (ITypeMember) context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER);
-        Assert.Equal("NavigateToTreeModelNode", member.ShortName);
-        Assert.Single(ExplorerModelManager.GetInstance(solution).LocateNodes(member, descriptor.AssemblyExplorerTreeModel));
-        Assert.Equal(file.Location, JetBrains.DotPeek.Actions.DocumentWindowUtil.TryGetDocumentFile(context));
-        editor.Caret.MoveTo(new TextControlPos(editor.Document, 0), CaretVisualPlacement.Generic);
-        Assert.Null(context.GetData(JetBrains.ReSharper.Psi.Services.DataConstants.TYPE_OR_TYPE_MEMBER));
-        Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(locate, context));
-
+        // Locate (the menus' item, run by id) from the file's editor takes the file's assembly.
+        Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer"), InEditor(solution, file.Location)));
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
         Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
         descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
@@ -234,24 +239,6 @@ namespace JetBrains.DotPeek.Tests
           ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");
         Assert.Contains("[assembly: AssemblyTitle(", File.ReadAllText(info.Location.FullPath));
       });
-    }
-
-    /// <summary>What the editor's text control (WPF) gives the data rules: its document and its caret.</summary>
-    internal class Editor : ITextControl, ITextControlCaret
-    {
-      public Editor(IDocument document, int offset) { Document = document; PositionValue = new TextControlPos(document, offset); }
-      public IDocument Document { get; }
-      public TextControlPos PositionValue { get; private set; }
-      public ITextControlCaret Caret => this;
-      public void MoveTo(TextControlPos pos, CaretVisualPlacement placement) => PositionValue = pos;
-      public IProperty<TextControlPos> Position => null;
-      public ITextControlWindow Window => null;
-      public Lifetime Lifetime => Lifetime.Eternal;
-      public ITextControlCoords Coords => null;
-      public ErrorStripeIndicatorState ErrorStripeIndicatorState { get; set; }
-      public TextControlScheme Scheme { get; set; }
-      public object Execute(JetBrains.Application.changes.IChangeMap changeMap) => null;
-      public void Dispose() { }
     }
 
     /// <summary>

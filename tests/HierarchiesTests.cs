@@ -3,19 +3,16 @@ using System.Linq;
 using System.Reflection;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.Components;
-using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DotPeek.ContextSearches;
-using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
-using JetBrains.IDE.TreeBrowser;
 using JetBrains.ReSharper.Feature.Services.Navigation.Requests;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Inspections.Hierarchies.Actions;
 using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
-using JetBrains.TreeModels;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
+using JetBrains.DotPeek.ExplorerNodesModel;
 using JetBrains.DotPeek.ExplorerNodesModel.Presenters;
 using JetBrains.DotPeek.GotoAssembly;
 using JetBrains.DotPeek.Hierarchies.MembersHierarchy;
@@ -86,14 +83,12 @@ namespace JetBrains.DotPeek.Tests
     {
       AssemblyExplorerTests.InSolution(solution =>
       {
-        var collection = solution.GetComponent<AssemblyCollection>();
-        collection.AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test");
-        var module = (AssemblyPsiModule) collection.AddRef(FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location), "test").Assembly.PsiModule;
+        var platform = FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location);
+        var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath), platform);
+        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(platform, "test").Assembly.PsiModule;
         var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(SearchInheritorsRequest).FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == "Search");
-        var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(member), null, null);
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
-        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
-        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        var context = AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());
         T Run<T>(string id)
         {
           var def = actions.Defs.GetActionDefById(id);

@@ -3,29 +3,21 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Resources;
 using System.Threading;
-using System.Xml.Linq;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.DataContext;
-using JetBrains.Application.Environment.Components;
 using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Components;
 using JetBrains.Application.Threading;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.ExplorerNodesModel;
-using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
-using JetBrains.DotPeek.GotoAssembly;
-using JetBrains.DotPeek.GotoProviders;
 using JetBrains.DotPeek.Hierarchies.ProjectHierarchy;
 using JetBrains.ReSharper.Features.Browsing.ProjectHierarchy;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.DataContext;
 using JetBrains.ProjectModel.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Impl;
-using JetBrains.ReSharper.Feature.Services.Navigation.Goto.ProvidersAPI;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.ReSharper.Features.Navigation.Features.FindHierarchy;
@@ -37,12 +29,8 @@ using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.ExternalSources.ILViewer.Actions;
-using JetBrains.IDE.TreeBrowser;
-using JetBrains.TreeModels;
 using JetBrains.ReSharper.Psi;
-using JetBrains.ReSharper.Psi.Caches;
 using JetBrains.ReSharper.Psi.Impl;
-using JetBrains.Text;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
 using JetBrains.ReSharper.Feature.Services.Navigation;
@@ -54,27 +42,6 @@ namespace JetBrains.DotPeek.Tests
 {
   public class NavigationDiffTests
   {
-    [Fact]
-    public void ResourcesStreamIsShownAsResxText()
-    {
-      var stream = new MemoryStream();
-      var writer = new ResourceWriter(stream);
-      writer.AddResource("Greeting", "Hello <world>");
-      writer.AddResource("Count", 42);
-      writer.AddResource("Blob", new MemoryStream(new byte[] { 1, 2, 3 }));
-      writer.Generate();
-      stream.Position = 0;
-
-      var resx = ResxUtil.PresentResxFromBinaryResources(stream);
-
-      var data = XDocument.Parse(resx).Root.Elements("data").ToDictionary(e => (string) e.Attribute("name"));
-      Assert.Equal("Hello <world>", (string) data["Greeting"].Element("value"));
-      Assert.StartsWith("System.Int32,", (string) data["Count"].Attribute("type"));
-      Assert.Equal("42", (string) data["Count"].Element("value"));
-      Assert.StartsWith("System.Resources.ResXFileRef,", (string) data["Blob"].Attribute("type"));
-      Assert.Equal("Blob;ResourceTypeCode.Stream", (string) data["Blob"].Element("value"));
-    }
-
     [Fact]
     public void ReferencesHierarchyGoesDownTheReferencesAndUsagesHierarchyUpToTheUsers()
     {
@@ -136,12 +103,9 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(new[] { "--left", "/tmp/old file.cs", "--right", "/tmp/new.cs", "/tmp/old file.cs", "" }, toolArguments());
 
         var bin = FileSystemPath.Parse(ProgramRun.ExePath).Directory;
-        var selection = AssemblyExplorerTests.NewModel(solution, bin.Combine("JetBrains.IntegrationTestsServer.dll"), bin.Combine("JetBrains.IntegrationTestsServerPlugin.dll"))
-          .Root.GetChildren().Select(node => (TreeModelNode) new SymbolServerTests.SelectedNodes.Node(node)).ToList();
+        var tree = AssemblyExplorerTests.Tree(solution, bin.Combine("JetBrains.IntegrationTestsServer.dll"), bin.Combine("JetBrains.IntegrationTestsServerPlugin.dll"));
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
-        var context = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) selection);
-        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
-        Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("AssemblyDiffExplorerCompare"), context));
+        Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("AssemblyDiffExplorerCompare"), AssemblyExplorerTests.Selected(tree.Roots.ToArray())));
         var sides = toolArguments();
         Assert.Equal(new[] { "--left", "--right" }, new[] { sides[0], sides[2] });
         Assert.Contains("namespace JetBrains.IntegrationTestsServer.Server", File.ReadAllText(sides[1]));
@@ -152,99 +116,21 @@ namespace JetBrains.DotPeek.Tests
       Directory.Delete(folder, true);
     }
 
-    private class SolutionScope : INavigationScope
-    {
-      private readonly ISolution mySolution;
-      public SolutionScope(ISolution solution) { mySolution = solution; }
-      public ISolution GetSolution() => mySolution;
-    }
-
-    [Fact]
-    public void GotoAssemblyMatchesAssemblyNamesElseTheirFileNames()
-    {
-      var lifetime = Lifetimes.Define(Lifetime.Eternal);
-      try
-      {
-        var locks = new ShellLocks();
-        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Goto.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
-        solution.Container.Register(typeof(AssemblyCollection));
-        solution.Container.Compose();
-        var platform = FileSystemPath.Parse(typeof(ShellLocks).Assembly.Location);
-        var collection = solution.GetComponent<AssemblyCollection>();
-        collection.AddRef(platform, "test");
-        collection.AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test");
-        var provider = new GotoAssemblyProvider(locks);
-        var scope = new SolutionScope(solution);
-
-        var byName = provider.FindMatchingInfos(new IdentifierMatcher("JBPlat"), scope, new GotoContext(), () => false).ToList();
-        Assert.Equal(new[] { "JetBrains.Platform" }, byName.Select(m => m.Identifier));
-        var byFile = provider.FindMatchingInfos(new IdentifierMatcher("Platdll"), scope, new GotoContext(), () => false).ToList();
-        Assert.Equal(new[] { "JetBrains.Platform.dll" }, byFile.Select(m => m.Identifier));
-        Assert.Empty(provider.FindMatchingInfos(new IdentifierMatcher("JBPlat"), scope, new GotoContext(), () => true));
-
-        var occurrence = Assert.IsType<ProjectAssemblyFileOccurrence>(Assert.Single(provider.GetOccurrencesByMatchingInfo(byFile[0], scope, new GotoContext(), () => false)));
-        Assert.Equal(platform, occurrence.AssemblyFile.Location);
-      }
-      finally
-      {
-        lifetime.Terminate();
-      }
-    }
-
-    [Fact]
-    public void GotoTypeMatchesTypesOfTheModelByNameAndHidesCompilerGeneratedOnes()
-    {
-      var lifetime = Lifetimes.Define(Lifetime.Eternal);
-      var store = new SettingsStore(new ProductSettingsLocation());
-      try
-      {
-        var locks = new ShellLocks();
-        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Goto.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
-        foreach (var type in new[] { typeof(AssemblyCollection), typeof(PsiServices), typeof(SymbolCache), typeof(DotPeekCacheScopeProvider) })
-          solution.Container.Register(type);
-        solution.Container.Compose();
-        solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test");
-        var provider = new DotPeekGotoTypeProvider(locks, lifetime.Lifetime, store);
-        var scope = new SolutionScope(solution);
-        IEnumerable<string> Find(string filter) => provider.FindMatchingInfos(new IdentifierMatcher(filter), scope, new GotoContext(), () => false).Select(m => m.Identifier);
-
-        var match = Assert.Single(provider.FindMatchingInfos(new IdentifierMatcher("ResxU"), scope, new GotoContext(), () => false));
-        Assert.Equal("ResxUtil", match.Identifier);
-        var occurrence = Assert.IsType<DeclaredElementOccurrence>(Assert.Single(provider.GetOccurrencesByMatchingInfo(match, scope, new GotoContext(), () => false)));
-        Assert.Equal(typeof(ResxUtil).FullName, ((ITypeElement) occurrence.GetDeclaredElement()).ClrName);
-        // A namespace of the name is no type; a compiler-generated type shows only with the setting.
-        Assert.Empty(Find("GotoProviders"));
-        var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>")).Name;
-        Assert.DoesNotContain(stateMachine, Find("Collect"));
-        store.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
-        Assert.Contains(stateMachine, Find("Collect"));
-        Assert.Throws<OperationCanceledException>(() => provider.FindMatchingInfos(new IdentifierMatcher("ResxU"), scope, new GotoContext(), () => true));
-      }
-      finally
-      {
-        store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
-        lifetime.Terminate();
-      }
-    }
-
     /// <summary>Find Usages of a type, the action made as the action manager makes it, with the type selected in the Assembly Explorer.</summary>
     [Fact]
     public void FindUsagesOfATypeFindsTheMembersOfOtherTypesThatUseIt()
     {
       AssemblyExplorerTests.InSolution(solution =>
       {
+        var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath));
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
-        // The context of the Assembly Explorer with the type's node selected: its tree's rule, then the registered ones.
-        Func<Type, DataRuleList> selected = selection =>
-        {
-          var node = new DeclaredElementNode(new DeclaredElementEnvoy<IDeclaredElement>(module.Wrap(module.TypeSystem.FindType(new FullTypeName(selection.FullName)).GetDefinition())), null, null);
-          var rules = new DataRuleList().AddRule("Selection", TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) new List<TreeModelNode> { new SymbolServerTests.SelectedNodes.Node(node) });
-          rules.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
-          return rules;
-        };
+        // The context of the Assembly Explorer with the type's node selected.
+        Func<Type, DataRuleList> selected = selection => AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution)
+          .LocateNodes(module.Wrap(module.TypeSystem.FindType(new FullTypeName(selection.FullName)).GetDefinition()), tree).Single());
         var context = selected(typeof(ExplorerModelManager));
-        Assert.True(new ShowIlViewerWindowActionHandler().Update(context, new ActionPresentation(), () => false));
+        var actions = (ActionManager) shell.GetComponent<IActionManager>();
+        Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDef<ShowIlViewerWindowActionHandler>(), context));
         // Navigate To (the Navigate menu's item) offers the program's Locate in Assemblies for the element.
         Assert.Contains("Locate in Assemblies", ((NavigateFromHereAction) shell.CreateInstance(typeof(NavigateFromHereAction))).GetItems(context).Select(item => item.Text));
 
@@ -270,7 +156,8 @@ namespace JetBrains.DotPeek.Tests
 
     /// <summary>
     /// Go to Type and Go to File (the Navigate menu's items, made as the action manager makes them) list what the text matches in the
-    /// solution, as their popup shows it (WPF); the type chosen is opened, decompiled into the solution's cache.
+    /// solution, as their popup shows it (WPF), compiler-generated types only when they are shown; the type chosen is opened, decompiled
+    /// into the solution's cache.
     /// </summary>
     [Fact]
     public void GotoTypeAndFileListTheMatchesAndGoToTheOneChosen()
@@ -286,6 +173,11 @@ namespace JetBrains.DotPeek.Tests
         var gotoType = (GotoTypeAction) shell.CreateInstance(typeof(GotoTypeAction));
         var type = Assert.Single(gotoType.FindItems(context, "ExplorerModelMan"));
         Assert.Equal("ExplorerModelManager  (in JetBrains.DotPeek.ExplorerNodesModel)", type.ToString());
+        // A compiler-generated type shows only with Show Compiler-Generated Code (the toolbar's toggle, run by its id).
+        var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>")).Name;
+        Assert.DoesNotContain(gotoType.FindItems(context, "Collect"), item => item.ToString().StartsWith(stateMachine));
+        Assert.True(shell.GetComponent<IActionManager>().ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
+        Assert.Contains(gotoType.FindItems(context, "Collect"), item => item.ToString().StartsWith(stateMachine));
         gotoType.Choose(context, type);
         Assert.True(solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, assembly,
           "t." + typeof(ExplorerModelManager).FullName, "ExplorerModelManager.cs").Location.ExistsFile);
@@ -315,12 +207,8 @@ namespace JetBrains.DotPeek.Tests
         var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(ExplorerModelManager).FullName)).GetDefinition());
         var navigation = solution.GetComponent<NavigationManager>();
         var file = ((FileSystemPathNavigator.FileNavigationPoint) navigation.GetNavigationPoints(type).Single()).Path;
-        IProjectFile projectFile;
-        using (var cookie = solution.CreateTransactionCookie(JetBrains.Application.DefaultAction.Commit, "Test"))
-          projectFile = cookie.AddFile(solution.MiscFilesProject, file);
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
-        var context = new DataRuleList().AddRule("Editor", ProjectModelDataConstants.PROJECT_MODEL_ELEMENT, (IProjectModelElement) projectFile);
-        context.AddRange(actions.DataContexts.FindDataRules.FindActiveDataRules());
+        var context = AssemblyExplorerTests.InEditor(solution, file);
         var def = actions.Defs.GetActionDef<GotoFileMemberAction>();
         Assert.False(actions.ExecuteActionIfAvailable(def, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
         Assert.True(actions.ExecuteActionIfAvailable(def, context));

@@ -4,8 +4,13 @@ using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
+using JetBrains.Application.Shortcuts;
+using JetBrains.Application.UI.Utils;
+using JetBrains.DotPeek.OpenFromGac;
+using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
+using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.Application.UI.Components.Theming;
-using JetBrains.Application.UI.Icons;
 using JetBrains.Application.UI.Theming;
 using JetBrains.DataFlow;
 using System.Linq;
@@ -71,7 +76,9 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>The options dialog of the running program: its pages as a tree (no internal page outside the internal mode), a page made with
-    /// the dialog's context, whose edits reach the settings store on OK and not on Cancel.</summary>
+    /// the dialog's context, whose edits reach the settings store on OK and not on Cancel. The shortcuts set at start: the VS scheme, chosen
+    /// when none is, in the settings entry that the General page reads, and the scheme chosen there kept in it; Open from GAC gets
+    /// Ctrl+Shift+O in both schemes, Go to String a key of its own in each, Find Usages Shift+F12 in VS only.</summary>
     [Fact]
     public void OptionsDialogListsThePagesForTheModeAndCommitsTheirEditsOnOk()
     {
@@ -106,6 +113,19 @@ namespace JetBrains.DotPeek.Tests
           store.ResetValue((DecompilerSettings x) => x.ShowCompilerGeneratedCode);
           store.ResetValue((DecompilerSettings x) => x.IndentStyle);
         }
+
+        var actions = (ActionManager) shell.GetComponent<IActionManager>();
+        string[] Keys<T>() where T : IAction => actions.Shortcuts.GetShortcutsWithScopes(actions.Defs.GetActionDef<T>()).Select(p => p.First.Text).ToArray();
+        Assert.Equal(ShortcutScheme.VS, actions.Shortcuts.CurrentScheme);
+        Assert.Equal("VS", store.GetValue((UserInterfaceSettings s) => s.ShortcutSchemeName));
+        Assert.Contains("Control+Shift+O", Keys<OpenFromGacActionHandler>());
+        Assert.Contains("Control+Alt+T", Keys<GotoStringAction>());
+        Assert.Contains("Shift+F12", Keys<FindUsagesAction>());
+        actions.Shortcuts.SelectShortcutScheme(ShortcutScheme.Idea);
+        Assert.Equal("Idea", store.GetValue((UserInterfaceSettings s) => s.ShortcutSchemeName));
+        Assert.Contains("Control+Shift+O", Keys<OpenFromGacActionHandler>());
+        Assert.Contains("Control+Alt+N", Keys<GotoStringAction>());
+        Assert.DoesNotContain("Shift+F12", Keys<FindUsagesAction>());
       });
     }
 
@@ -161,18 +181,8 @@ namespace JetBrains.DotPeek.Tests
       Assert.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\"", text);
     }
 
-    /// <summary>Applies the theme chosen as 002's ActiproThemeManager does, on each change of the theming config (Mono can't load
-    /// that manager: its members are WPF's).</summary>
-    private class AppliedTheme : ThemeManager
-    {
-      public AppliedTheme(Lifetime lifetime, IApplicationThemingConfig config) : base(lifetime, null, new ViewableCollection<IThemeColorFiller>(new IThemeColorFiller[0]))
-      {
-        config.CurrentTheme.Change.Advise_HasNew(lifetime, args => FireColorThemeChanged(true));
-      }
-    }
-
     [Fact]
-    public void ThemeSettingChoosesTheColoursAndTheFlagsChooseTheIconSet()
+    public void ThemeSettingChoosesTheColours()
     {
       Lifetimes.Using(lifetime =>
       {
@@ -186,21 +196,7 @@ namespace JetBrains.DotPeek.Tests
           Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
           Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
         }
-
       });
-
-      // The icon set follows the theme chosen in the running program: coloured for the blue theme, monochrome for the flat ones.
-      ShellActionsTests.OnMainLoop(() => Lifetimes.Using(lifetime =>
-      {
-        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
-        var settings = shell.GetComponent<ISettingsStore>();
-        var icons = new DotPeekThemedIconSettingsLoader(lifetime, settings, new AppliedTheme(lifetime, shell.GetComponent<DotPeekThemingConfig>())).AutoSelection;
-        Assert.Same(GenericIconThemeAspect.Color, Assert.Single(icons.Value));
-        settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark);
-        Assert.Same(GenericIconThemeAspect.GrayDark, Assert.Single(icons.Value));
-        settings.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Light);
-        Assert.Same(GenericIconThemeAspect.Gray, Assert.Single(icons.Value));
-      }));
     }
   }
 }

@@ -46,41 +46,24 @@ namespace JetBrains.DotPeek.Tests
       }
     }
 
+    /// <summary>
+    /// `/solution=` names a folder, whose solution file is written and opened, or a solution file, opened as it is; a folder that is
+    /// missing gives the default solution, written in the settings folder.
+    /// </summary>
     [Fact]
-    public void SolutionFolderGivesItsSolutionFileWrittenThenOpened()
+    public void SolutionArgumentOpensTheFoldersSolutionOrTheFileElseTheDefault()
     {
-      var home = ProgramRun.NewHome();
-      Directory.CreateDirectory(Path.Combine(home, "Work"));
-      using (var run = new ProgramRun(home, "/solution=Work"))
+      foreach (var (argument, solution, text) in new[] { ("Work", "Work/Work.dotPeek.sln", "Format Version 11.00"), ("Mine.sln", "Mine.sln", "mine"), ("NoSuchFolder", null, "Format Version 11.00") })
       {
-        var solution = Path.Combine(home, "Work", "Work.dotPeek.sln");
-        Assert.True(run.WaitFor("Solution opened: " + solution), run.Output);
-        Assert.Contains("Microsoft Visual Studio Solution File, Format Version 11.00", File.ReadAllText(solution));
-      }
-    }
-
-    [Fact]
-    public void ExistingSolutionFileIsOpenedAsItIs()
-    {
-      var home = ProgramRun.NewHome();
-      var solution = Path.Combine(home, "Mine.sln");
-      File.WriteAllText(solution, "mine");
-      using (var run = new ProgramRun(home, "/solution=" + solution))
-      {
-        Assert.True(run.WaitFor("Solution opened: " + solution), run.Output);
-        Assert.Equal("mine", File.ReadAllText(solution));
-      }
-    }
-
-    [Fact]
-    public void MissingFolderFallsBackToTheDefaultSolutionThatConfigurationWrites()
-    {
-      using (var run = new ProgramRun(ProgramRun.NewHome(), "/solution=NoSuchFolder"))
-      {
-        var solution = Path.Combine(run.SettingsFolder, "Default.sln");
-        Assert.True(run.WaitFor("Solution opened: " + solution), run.Output);
-        Assert.Contains("does not exist. Fall back to the default solution.", run.Output);
-        Assert.True(File.Exists(solution));
+        var home = ProgramRun.NewHome();
+        Directory.CreateDirectory(Path.Combine(home, "Work"));
+        File.WriteAllText(Path.Combine(home, "Mine.sln"), "mine");
+        using (var run = new ProgramRun(home, "/solution=" + argument))
+        {
+          var path = solution == null ? Path.Combine(run.SettingsFolder, "Default.sln") : Path.Combine(home, solution);
+          Assert.True(run.WaitFor("Solution opened: " + path), run.Output);
+          Assert.Contains(text, File.ReadAllText(path));
+        }
       }
     }
   }

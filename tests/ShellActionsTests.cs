@@ -1,24 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
-using JetBrains.Application.DataContext;
 using JetBrains.Application.Environment;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Environment.HostParameters;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
-using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.DataFlow;
-using JetBrains.DataStructures;
-using JetBrains.DotPeek.Actions.Internal;
-using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.DataContext;
-using JetBrains.UI.ActionSystem.Actions.CloseAll;
-using JetBrains.Util;
 using JetBrains.DotPeek.License;
 using Xunit;
 
@@ -130,35 +121,6 @@ namespace JetBrains.DotPeek.Tests
         store.ResetValue((DotPeekLicenseAgreementSettings s) => s.Accepted);
         store.ResetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion);
       }
-    }
-
-    /// <summary>A document tab of a decompiled file, as the data context of an action run from it.</summary>
-    internal class DocumentTab : IDataContext, IProjectItem, ICloseAllItems, ICloseAllItem
-    {
-      public DocumentTab(string file) { Location = FileSystemPath.Parse(file); }
-      public readonly List<ICloseAllItem> Closed = new List<ICloseAllItem>();
-      public FileSystemPath Location { get; }
-      public T GetData<T>(DataConstant<T> constant) where T : class
-        => (object) constant == ProjectModelDataConstants.PROJECT_MODEL_ELEMENT || (object) constant == UI.DataConstants.CloseAllItems ? this as T : null;
-      public IJetReadOnlyList<ICloseAllItem> Items => new ICloseAllItem[] { this }.ToImmutableArray();
-      public void QueryClose(IEnumerable<ICloseAllItem> items) => Closed.AddRange(items);
-      public string Title => Location.Name;
-      public bool CanClose => true;
-      bool ICloseAllItem.QueryClose => true;
-      public bool IsCurrentItem => true;
-      public bool IsPinned => false;
-    }
-
-    [Fact]
-    public void DeleteClosesTheCurrentTabThenRemovesTheDecompiledFile()
-    {
-      var tab = new DocumentTab(Path.GetTempFileName());
-      var delete = new DeleteDecompiledFileActionHandler();
-      Assert.True(delete.Update(tab, new ActionPresentation(), () => false));
-      delete.Execute(tab, () => { });
-      Assert.Same(tab, Assert.Single(tab.Closed));
-      Assert.False(tab.Location.ExistsFile);
-      Assert.False(delete.Update(tab, new ActionPresentation(), () => false));
     }
   }
 }

@@ -13,9 +13,7 @@ using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
 using JetBrains.DocumentModel.Impl;
 using JetBrains.ProjectModel;
-using JetBrains.ProjectModel.Impl;
 using JetBrains.Standalone.Ide.Syntax;
-using JetBrains.Standalone.Ide.Syntax.LanguageHighlighting;
 using JetBrains.Standalone.TextControl;
 using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.TextControl.Data;
@@ -73,26 +71,6 @@ namespace JetBrains.DotPeek.Tests
     }
 
     [Fact]
-    public void CSharpIsFoldedOnBracesAndCommentsWithNamespaceBracesMarked()
-    {
-      const string code = "namespace A.B\n{\n  /// <summary>\n  /// Doc.\n  /// </summary>\n  class C\n  {\n    /* one\n       two */\n    void M() { var s = \"}\"; } // }\n  }\n}\n";
-      var language = new SyntaxLanguage("CSharp");
-      new CSharpSyntaxLanguageServiceProvider().RegisterServices(language);
-      var document = new CodeDocument { Language = language };
-      document.SetText(code);
-
-      var nodes = language.GetService<IOutliner>().GetOutliningSource(document.CurrentSnapshot).Nodes;
-
-      Assert.Equal(new[] { "Namespace", "XmlCommentDefinition", "CurlyBrace", "MultiLineComment", "CurlyBrace" }, nodes.Select(n => n.Definition.Key));
-      Assert.False(nodes[0].Definition.IsImplementation);
-      Assert.Equal(code.LastIndexOf('}') + 1, nodes[0].EndOffset);
-      Assert.Equal(code.IndexOf("  class", StringComparison.Ordinal), nodes[1].EndOffset);
-      Assert.Equal(code.LastIndexOf("  }", StringComparison.Ordinal) + 3, nodes[2].EndOffset);
-      Assert.Equal(code.IndexOf("two */", StringComparison.Ordinal) + 6, nodes[3].EndOffset);
-      Assert.True(nodes[3].Definition.IsDefaultCollapsed);
-    }
-  
-    [Fact]
     public void WordWrapToggleIsRegisteredAtStartAndFlipsTheSetting()
     {
       bool before = true, after = false, executed = false, handlers = false;
@@ -111,34 +89,44 @@ namespace JetBrains.DotPeek.Tests
       Assert.True(after);
     }
   
+    /// <summary>
+    /// A C# file of the open solution gets the language of its file type, which folds C# on braces and comments, namespace braces marked;
+    /// other documents get the common language.
+    /// </summary>
     [Fact]
-    public void FileOfAnOpenSolutionGetsTheLanguageOfItsFileTypeOtherDocumentsTheCommonOne()
+    public void CSharpFileIsFoldedOnBracesAndCommentsWithNamespaceBracesMarked()
     {
+      const string code = "namespace A.B\n{\n  /// <summary>\n  /// Doc.\n  /// </summary>\n  class C\n  {\n    /* one\n       two */\n    void M() { var s = \"}\"; } // }\n  }\n}\n";
       string key = null, commonKey = null;
-      object provider = null, outliner = null;
+      object provider = null;
+      System.Collections.Generic.IReadOnlyList<IOutliningNode> nodes = null;
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
-      File.WriteAllText(path, "namespace A { }");
-      ShellActionsTests.OnMainLoop(() =>
+      File.WriteAllText(path, code);
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        var solutions = Shell.Instance.GetComponent<SolutionManagerImpl>();
-        solutions.OpenExistingSolution(FileSystemPath.Parse(Path.ChangeExtension(path, ".sln")));
-        var solution = solutions.CurrentSolution.Value;
         // The project file that the editor manager and the recent-files tracker add for a file they open.
         IProjectFile file;
         using (var cookie = solution.CreateTransactionCookie(DefaultAction.Commit, "Test"))
           file = cookie.AddFile(solution.MiscFilesProject, FileSystemPath.Parse(path));
-        var document = solution.GetComponent<DocumentManager>().GetOrCreateDocument(file);
         var languages = Shell.Instance.GetComponent<ActiproSyntaxLanguageProvider>();
         provider = languages;
-        var language = languages.GetLanguage(document);
+        var language = languages.GetLanguage(solution.GetComponent<DocumentManager>().GetOrCreateDocument(file));
         key = language.Key;
-        outliner = language.GetService<IOutliner>();
+        var document = new CodeDocument { Language = language };
+        document.SetText(code);
+        nodes = language.GetService<IOutliner>().GetOutliningSource(document.CurrentSnapshot).Nodes;
         commonKey = languages.GetLanguage(new DocumentImpl("text")).Key;
       });
       Assert.IsType<ActiproSyntaxLanguageProviderIde>(provider);
       Assert.Equal("CSHARP", key);
-      Assert.NotNull(outliner);
       Assert.Equal("ActiproSyntaxLanguage", commonKey);
+      Assert.Equal(new[] { "Namespace", "XmlCommentDefinition", "CurlyBrace", "MultiLineComment", "CurlyBrace" }, nodes.Select(n => n.Definition.Key));
+      Assert.False(nodes[0].Definition.IsImplementation);
+      Assert.Equal(code.LastIndexOf('}') + 1, nodes[0].EndOffset);
+      Assert.Equal(code.IndexOf("  class", StringComparison.Ordinal), nodes[1].EndOffset);
+      Assert.Equal(code.LastIndexOf("  }", StringComparison.Ordinal) + 3, nodes[2].EndOffset);
+      Assert.Equal(code.IndexOf("two */", StringComparison.Ordinal) + 6, nodes[3].EndOffset);
+      Assert.True(nodes[3].Definition.IsDefaultCollapsed);
     }
   }
 }
