@@ -60,6 +60,15 @@ namespace JetBrains.DotPeek.Tests
       return context;
     }
 
+    /// <summary>Runs the action of the id through the action manager in the context; gives the action as the manager made it.</summary>
+    internal static T Run<T>(string id, IDataContext context)
+    {
+      var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
+      var def = actions.Defs.GetActionDefById(id);
+      Assert.True(actions.ExecuteActionIfAvailable(def, context));
+      return (T) typeof(ActionManager).GetMethod("GetAction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actions, new object[] { def });
+    }
+
     /// <summary>The context of the Assembly Explorer with the nodes of its tree selected.</summary>
     internal static DataRuleList Selected(params TreeModelNode[] nodes) => Context(TreeModelBrowser.TREE_MODEL_NODES, (IList<TreeModelNode>) nodes);
 

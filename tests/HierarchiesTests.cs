@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.Components;
-using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.DotPeek.ContextSearches;
 using JetBrains.ReSharper.Feature.Services.Navigation.Requests;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
@@ -87,21 +86,14 @@ namespace JetBrains.DotPeek.Tests
         var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath), platform);
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(platform, "test").Assembly.PsiModule;
         var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(SearchInheritorsRequest).FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == "Search");
-        var actions = (ActionManager) solution.GetComponent<IActionManager>();
         var context = AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());
-        T Run<T>(string id)
-        {
-          var def = actions.Defs.GetActionDefById(id);
-          Assert.True(actions.ExecuteActionIfAvailable(def, context));
-          return (T) typeof(ActionManager).GetMethod("GetAction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actions, new object[] { def });
-        }
 
         // Each found in the module of its own assembly, where navigation takes it.
         string Found(object occurrence) => ((DeclaredElementOccurrence) occurrence).GetDeclaredElement() is ITypeMember m ? m.Module.Name + " " + m : null;
         var overriding = "JetBrains.DotPeek M:" + typeof(DotPeekSearchInheritorsRequest).FullName + ".Search(JetBrains.Application.Progress.IProgressIndicator)";
-        Assert.Equal(new[] { overriding }, Run<GotoInheritorsAction>("GotoInheritors").Occurrences.Select(Found));
+        Assert.Equal(new[] { overriding }, AssemblyExplorerTests.Run<GotoInheritorsAction>("GotoInheritors", context).Occurrences.Select(Found));
         // The hierarchy goes from the member it overrides through it to the override.
-        var root = Assert.Single(Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy").Descriptor.Model.Roots);
+        var root = Assert.Single(AssemblyExplorerTests.Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy", context).Descriptor.Model.Roots);
         Assert.Equal(new[] { overriding }, Assert.Single(root.Children).Children.Select(n => Found(n.DataValue)));
       });
     }

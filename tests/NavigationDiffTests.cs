@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.DataContext;
-using JetBrains.Application.UI.ActionsRevised.Menu;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Components;
 using JetBrains.Application.Threading;
@@ -116,7 +115,7 @@ namespace JetBrains.DotPeek.Tests
       Directory.Delete(folder, true);
     }
 
-    /// <summary>Find Usages of a type, the action made as the action manager makes it, with the type selected in the Assembly Explorer.</summary>
+    /// <summary>Find Usages of a type, run by its id with the type selected in the Assembly Explorer.</summary>
     [Fact]
     public void FindUsagesOfATypeFindsTheMembersOfOtherTypesThatUseIt()
     {
@@ -136,13 +135,10 @@ namespace JetBrains.DotPeek.Tests
 
         // The Find Usages submenu of the Navigate menu holds the action; Derived Symbols runs the program's inheritors search.
         Assert.Contains(typeof(FindUsagesAction), shell.GetComponent<IActionManager>().Defs.GetActionDef<FindUsagesContextualGroup>().Children.Select(c => c.ActionType));
-        var derived = (GotoInheritorsAction) shell.CreateInstance(typeof(GotoInheritorsAction));
-        derived.Execute(selected(typeof(ExplorerNodePresenterBase)), () => { });
+        var derived = AssemblyExplorerTests.Run<GotoInheritorsAction>("GotoInheritors", selected(typeof(ExplorerNodePresenterBase)));
         Assert.Contains("BaseTypesNodePresenter", derived.Occurrences.Select(o => ((DeclaredElementOccurrence) o).GetDeclaredElement().ShortName));
 
-        var action = (FindUsagesAction) shell.CreateInstance(typeof(FindUsagesAction));
-        Assert.True(action.Update(context, new ActionPresentation(), () => false));
-        action.Execute(context, () => { });
+        var action = AssemblyExplorerTests.Run<FindUsagesAction>("FindUsages", context);
         var users = action.Occurrences.Select(o => (IClrDeclaredElement) ((DeclaredElementOccurrence) o).GetDeclaredElement())
           .Select(e => e.GetContainingType().ShortName + "." + e.ShortName).ToList();
         Assert.Contains("AssemblyExplorerPresenter.PresentExplorerNode", users);

@@ -132,16 +132,16 @@ namespace JetBrains.DotPeek.Tests
     [Fact]
     public void SymbolServerPageStoresOnlyAPortTextThatFits()
     {
-      Lifetimes.Using(lifetime =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        var context = new OptionsSettingsSmartContext(lifetime, ourStore);
-        var page = new DotPeekSymbolServerPage(lifetime, context, null, null);
+        var dialog = new OptionsDialogModel(global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components);
+        var page = (DotPeekSymbolServerPage) dialog.GetPage(dialog.GetChildren(null).Single(p => p.Attribute.Id == "SymbolServer"));
         var portText = page.CustomOptions.OfType<SymbolServerPortViewModel>().Single().PortString;
         portText.Value = "8080";
-        Assert.Equal(8080, context.GetValue((SymbolServerSettings x) => x.Port));
+        Assert.Equal(8080, dialog.Context.GetValue((SymbolServerSettings x) => x.Port));
         portText.Value = "70000";
         portText.Value = "port";
-        Assert.Equal(8080, context.GetValue((SymbolServerSettings x) => x.Port));
+        Assert.Equal(8080, dialog.Context.GetValue((SymbolServerSettings x) => x.Port));
       });
     }
 
