@@ -43,12 +43,11 @@ namespace JetBrains.DotPeek.Tests
   {
     private static readonly FileSystemPath ourProgram = FileSystemPath.Parse(ProgramRun.ExePath);
 
-    /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open and then
-    /// <paramref name="ready"/> holds; then ends the host.</summary>
-    internal static void InSolution(Action<ISolution> work, Func<bool> ready = null)
+    /// <summary>Runs the work on the main loop of the program's host, in this process, once its solution is open; then ends the host.</summary>
+    internal static void InSolution(Action<ISolution> work)
     {
       Func<ISolution> solution = () => Shell.Instance.GetComponent<SolutionManagerImpl>().CurrentSolution.Value;
-      ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null && (ready == null || ready()));
+      ShellActionsTests.OnMainLoop(() => work(solution()), () => solution() != null);
     }
 
     /// <summary>A context as the host makes it: the rule of the WPF control that holds the value (a tree's selection, an editor's

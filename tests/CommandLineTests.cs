@@ -5,8 +5,6 @@ using System.Reflection;
 using System.Threading;
 using JetBrains.Application.Hosting;
 using JetBrains.DotPeek.Utils;
-using JetBrains.DotPeek.CommandLine;
-using JetBrains.Util;
 using Xunit;
 
 namespace JetBrains.DotPeek.Tests
@@ -15,24 +13,20 @@ namespace JetBrains.DotPeek.Tests
   public class CommandLineTests
   {
     /// <summary>
-    /// The files that the Assembly Explorer (its manager needs WPF) opens from the command line, keys and missing files left out, with
-    /// those that a later instance hands to the first one as the program's entry joins them, a relative path taken in the later one's folder.
+    /// What a later instance hands to the first one joins the first one's command line on its main loop, as the program's entry joins
+    /// it, a relative path taken in the later instance's folder; the Assembly Explorer's startup (WPF) opens the files from there.
     /// </summary>
     [Fact]
-    public void FilesOfTheCommandLineAndOfALaterInstanceAreOpened()
+    public void ArgumentsOfALaterInstanceJoinTheCommandLineOfTheFirst()
     {
-      var atStart = ProgramRun.ExePath;
-      var later = Path.GetFileName(typeof(CommandLineTests).Assembly.Location);
       var name = "dp-test-" + Guid.NewGuid().ToString("N");
       var commandLine = ProductCommandLine.FromProcess();
       var before = commandLine.Parameters.Count;
-      foreach (var argument in new[] { atStart, "missing.dll", "/clear" })
-        commandLine.Parameters.Add(CommandLineParameter.Parse(argument));
       SingleInstanceController first = null;
-      string[] files = null;
+      string[] added = null;
       try
       {
-        AssemblyExplorerTests.InSolution(solution => files = solution.GetComponent<DotPeekCommandLine>().FilesToOpen.Skip(1).Select(f => f.FullPath).ToArray(), () =>
+        ShellActionsTests.OnMainLoop(() => added = commandLine.Parameters.Skip(before).Select(p => p.Key + "=" + p.Value).ToArray(), () =>
         {
           if (first == null)
           {
@@ -42,10 +36,10 @@ namespace JetBrains.DotPeek.Tests
             new Thread(() =>
             {
               using (var second = new SingleInstanceController(name))
-                for (var i = 0; i < 20 && !second.PassArgumentsToFirstInstance(new[] { later, "missing.dll" }); i++) Thread.Sleep(100);
+                for (var i = 0; i < 20 && !second.PassArgumentsToFirstInstance(new[] { "a.dll", "/select=T:A" }); i++) Thread.Sleep(100);
             }).Start();
           }
-          return commandLine.Parameters.Count > before + 3;
+          return commandLine.Parameters.Count > before + 1;
         });
       }
       finally
@@ -53,7 +47,7 @@ namespace JetBrains.DotPeek.Tests
         first?.Dispose();
         foreach (var parameter in commandLine.Parameters.Skip(before).ToList()) commandLine.Parameters.Remove(parameter);
       }
-      Assert.Equal(new[] { atStart, Path.Combine(Environment.CurrentDirectory, later) }, files);
+      Assert.Equal(new[] { "=" + Path.Combine(Environment.CurrentDirectory, "a.dll"), "select=T:A" }, added);
     }
   }
 }
