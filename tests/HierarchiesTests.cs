@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Application.Components;
+using JetBrains.Application.DataContext;
+using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.ContextSearches;
 using JetBrains.ReSharper.Feature.Services.Navigation.Requests;
 using JetBrains.ReSharper.Feature.Services.Occurrences;
@@ -75,7 +77,8 @@ namespace JetBrains.DotPeek.Tests
 
     /// <summary>
     /// A member overridden in another assembly (the platform's inheritors search, overridden by the program's), selected in the
-    /// Assembly Explorer: Derived Symbols and Type Hierarchy, run by their ids, find the override and list it below the member.
+    /// Assembly Explorer: Derived Symbols and Type Hierarchy, run by their ids, find the override and list it below the member;
+    /// an interface method's implementations count the explicit ones.
     /// </summary>
     [Fact]
     public void DerivedSymbolsAndHierarchyOfAMemberReachItsOverrideInAnotherAssembly()
@@ -83,18 +86,27 @@ namespace JetBrains.DotPeek.Tests
       AssemblyExplorerTests.InSolution(solution =>
       {
         var platform = FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location);
-        var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath), platform);
-        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(platform, "test").Assembly.PsiModule;
-        var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(SearchInheritorsRequest).FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == "Search");
-        var context = AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());
+        var program = FileSystemPath.Parse(ProgramRun.ExePath);
+        var tree = AssemblyExplorerTests.Tree(solution, program, platform);
+        DataRuleList Selected(FileSystemPath file, System.Type type, string name)
+        {
+          var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(file, "test").Assembly.PsiModule;
+          var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(type.FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == name);
+          return AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());
+        }
+        var context = Selected(platform, typeof(SearchInheritorsRequest), "Search");
 
         // Each found in the module of its own assembly, where navigation takes it.
         string Found(object occurrence) => ((DeclaredElementOccurrence) occurrence).GetDeclaredElement() is ITypeMember m ? m.Module.Name + " " + m : null;
         var overriding = "JetBrains.DotPeek M:" + typeof(DotPeekSearchInheritorsRequest).FullName + ".Search(JetBrains.Application.Progress.IProgressIndicator)";
         Assert.Equal(new[] { overriding }, AssemblyExplorerTests.Run<GotoInheritorsAction>("GotoInheritors", context).Occurrences.Select(Found));
-        // The hierarchy goes from the member it overrides through it to the override.
+        Assert.Contains("JetBrains.DotPeek M:" + typeof(PredifinedAssemblyExplorerSettings).FullName + ".JetBrains#Application#Settings#IHaveDefaultSettingsStream#GetDefaultSettingsStream(JetBrains.DataFlow.Lifetime)",
+          AssemblyExplorerTests.Run<GotoInheritorsAction>("GotoInheritors", Selected(platform, typeof(IHaveDefaultSettingsStream), "GetDefaultSettingsStream")).Occurrences.Select(Found));
+        // The hierarchy goes from the member it overrides through it to the override, from the override too.
         var root = Assert.Single(AssemblyExplorerTests.Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy", context).Descriptor.Model.Roots);
         Assert.Equal(new[] { overriding }, Assert.Single(root.Children).Children.Select(n => Found(n.DataValue)));
+        var top = AssemblyExplorerTests.Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy", Selected(program, typeof(DotPeekSearchInheritorsRequest), "Search")).Descriptor.Model.Roots;
+        Assert.Equal(Found(root.DataValue), Found(Assert.Single(top).DataValue));
       });
     }
   }

@@ -43,15 +43,16 @@ namespace JetBrains.ReSharper.Psi.Impl
     public ITypeElement GetContainingType() => Entity.DeclaringTypeDefinition == null ? null : myModule.Wrap(Entity.DeclaringTypeDefinition);
 
     /// <summary>
-    /// The member of the type (an inheritor of this member's type, maybe of another assembly) that overrides or implements this one;
-    /// this member is taken in the type's own compilation, and the member found carries the type's module.
+    /// The member of the type (an inheritor of this member's type, maybe of another assembly) that overrides or implements this one,
+    /// explicitly or not; this member is taken in the type's own compilation, and the member found carries the type's module.
     /// </summary>
     public ITypeMember GetOverrideIn(MetadataTypeElement type)
     {
       var derived = (Ts.ITypeDefinition) type.Entity;
       var own = Entity.DeclaringTypeDefinition == null ? null
         : derived.Compilation.FindType(Entity.DeclaringTypeDefinition.FullTypeName).GetDefinition()?.Members.FirstOrDefault(m => m.MetadataToken == Entity.MetadataToken);
-      var found = own == null ? null : Ts.InheritanceHelper.GetDerivedMember(own, derived);
+      var found = own == null ? null : Ts.InheritanceHelper.GetDerivedMember(own, derived)
+        ?? derived.Members.FirstOrDefault(m => m.ExplicitlyImplementedInterfaceMembers.Any(i => i.MemberDefinition.Equals(own)));
       return found == null ? null : type.myModule.Wrap(found);
     }
 

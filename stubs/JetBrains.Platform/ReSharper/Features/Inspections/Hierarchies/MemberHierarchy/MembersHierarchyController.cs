@@ -37,7 +37,12 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
       => element.GetValidDeclaredElement() is ITypeMember member && member.GetContainingType() is ITypeElement type
          && myTypes.IsExternal(new DeclaredElementEnvoy<ITypeElement>(type));
 
+    /// <summary>A base member of another assembly is taken in that assembly's module where the solution holds it, as navigation needs it.</summary>
     private static IDeclaredElementEnvoy Envoy(MetadataTypeMember of, IMember member)
-      => new DeclaredElementEnvoy<ITypeMember>(((AssemblyPsiModule) of.Module).Wrap(member));
+    {
+      var own = of.GetPsiServices().Modules.GetModules().OfType<AssemblyPsiModule>()
+        .FirstOrDefault(m => m.TypeSystem.MainModule.FullAssemblyName == member.ParentModule?.FullAssemblyName);
+      return new DeclaredElementEnvoy<ITypeMember>(own == null ? ((AssemblyPsiModule) of.Module).Wrap(member) : own.Wrap(own.TypeSystem.MainModule.ResolveEntity(member.MetadataToken)));
+    }
   }
 }
