@@ -109,8 +109,8 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     }
 
     /// <summary>
-    /// The place in the type's source that its assembly's PDB names, at the first sequence point of the element, or else of the type's
-    /// methods; null where there is none, each step reported to the PDB logger.
+    /// The place in the type's source that its assembly's PDB names, at the first sequence point of the element (of a property's or an
+    /// event's accessors), or else of the type's methods; null where there is none, each step reported to the PDB logger.
     /// </summary>
     [CanBeNull]
     private INavigationPoint TryGetSource([NotNull] AssemblyPsiModule module, [NotNull] ITypeDefinition type, [NotNull] IEntity entity)
@@ -120,7 +120,8 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       if (functions == null)
         return null;
       var methods = module.TypeSystem.MainModule.MetadataFile.Metadata.GetTypeDefinition((TypeDefinitionHandle) type.MetadataToken).GetMethods();
-      var point = new[] { entity.MetadataToken }.Concat(methods.Select(m => (EntityHandle) m))
+      var own = entity is IProperty property ? new IEntity[] { property.Getter, property.Setter } : entity is IEvent @event ? new[] { @event.AddAccessor, @event.RemoveAccessor } : new[] { entity };
+      var point = own.Where(e => e != null).Select(e => e.MetadataToken).Concat(methods.Select(m => (EntityHandle) m))
         .Select(m => functions.TryGetValue(MetadataTokens.GetToken(m), out var function) ? function.SequencePoints.FirstOrDefault() : null).FirstOrDefault(p => p != null);
       if (point == null)
       {
