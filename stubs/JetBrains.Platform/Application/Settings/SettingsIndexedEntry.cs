@@ -6,9 +6,7 @@ namespace JetBrains.Application.Settings
 {
   public class SettingsIndexedEntry
   {
-    public SettingsIndexedEntry([NotNull] string name, [NotNull] LambdaExpression entry) { Name = name; Entry = entry; }
-
-    [NotNull] public string Name { get; }
+    public SettingsIndexedEntry([NotNull] LambdaExpression entry) { Entry = entry; }
 
     /// <summary>The entry of its settings key, as the store reads and writes it.</summary>
     [NotNull] public LambdaExpression Entry { get; }

@@ -1,4 +1,4 @@
-// Stand-in for the platform's settings schema: it names the indexed entries of settings keys.
+// Stand-in for the platform's settings schema: it gives the indexed entries of settings keys.
 using System;
 using System.Linq.Expressions;
 using JetBrains.Annotations;
@@ -10,6 +10,6 @@ namespace JetBrains.Application.Settings
   {
     [NotNull]
     public SettingsIndexedEntry GetIndexedEntry<TKey, TValue>([NotNull] Expression<Func<TKey, TValue>> entry)
-      => new SettingsIndexedEntry(typeof(TKey).FullName + "." + ((MemberExpression) entry.Body).Member.Name, entry);
+      => new SettingsIndexedEntry(entry);
   }
 }

@@ -55,11 +55,6 @@ namespace JetBrains.ReSharper.Features.Navigation.Goto.GotoProviders
 
     [NotNull] protected virtual IEnumerable<IClrDeclaredElement> GetElementsByShortName([NotNull] ISymbolScope cache, [NotNull] string name) => cache.GetElementsByShortName(name);
 
-    /// <summary>The types and namespaces of the name, then the members of every type of that name.</summary>
-    [NotNull]
-    protected static IEnumerable<IClrDeclaredElement> TypesAndMembersByShortName([NotNull] ISymbolScope cache, [NotNull] string name)
-      => cache.GetElementsByShortName(name).Concat(cache.GetTypeMembersByShortName(name));
-
     protected virtual bool IsDeclaredElementVisible([NotNull] IClrDeclaredElement element, [NotNull] Func<bool> checkForInterrupt, [NotNull] ISymbolScope cache) => true;
 
     protected virtual bool ShowNonPublicCompiledElements() => false;
