@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.Actions.ActionManager;
+using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.CommonControls;
 using JetBrains.DataFlow;
 using JetBrains.DotPeek.AssemblyExplorer;
@@ -59,13 +60,13 @@ namespace JetBrains.DotPeek.Tests
       return context;
     }
 
-    /// <summary>Runs the action of the id through the action manager in the context; gives the action as the manager made it.</summary>
-    internal static T Run<T>(string id, IDataContext context)
+    /// <summary>Runs the action of the id through the action manager in the context; gives the action of the type (the item's or the
+    /// handler that runs for it) as the manager made it.</summary>
+    internal static T Run<T>(string id, IDataContext context) where T : IAction
     {
       var actions = (ActionManager) Shell.Instance.GetComponent<IActionManager>();
-      var def = actions.Defs.GetActionDefById(id);
-      Assert.True(actions.ExecuteActionIfAvailable(def, context));
-      return (T) typeof(ActionManager).GetMethod("GetAction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actions, new object[] { def });
+      Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById(id), context));
+      return (T) typeof(ActionManager).GetMethod("GetAction", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actions, new object[] { actions.Defs.GetActionDef<T>() });
     }
 
     /// <summary>The context of the Assembly Explorer with the nodes of its tree selected.</summary>
@@ -78,30 +79,26 @@ namespace JetBrains.DotPeek.Tests
         return Context(JetBrains.ProjectModel.DataContext.DataConstants.PROJECT_MODEL_ELEMENTS, new IProjectModelElement[] { cookie.AddFile(solution.MiscFilesProject, file) });
     }
 
-    /// <summary>The Assembly Explorer's tree (its panel is WPF) with the given files added to its root, loaded.</summary>
-    internal static AssemblyExplorerTreeModel Tree(ISolution solution, params FileSystemPath[] files) => new AssemblyExplorerTreeModel(solution, NewModel(solution, files));
+    /// <summary>The Assembly Explorer's descriptor as the solution's manager made it (its panel is WPF), the files added to its tree, loaded.</summary>
+    internal static AssemblyExplorerDescriptor Explorer(ISolution solution, params FileSystemPath[] files)
+    {
+      var manager = solution.GetComponent<IAssemblyExplorerManager>();
+      manager.AddItemsByPath(files);
+      var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+      descriptor.ImmediateLoad();
+      return descriptor;
+    }
 
     /// <summary>Sets the Decompiler page's sources from symbol files; the program's own assemblies have PDBs beside them that name their sources.</summary>
     internal static void UseSymbolFiles(bool on)
       => Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((PdbNavigationSettings s) => s.UseSymbolFiles, on);
-
-    /// <summary>A tree with the given files added to its root, loaded.</summary>
-    internal static AssemblyExplorerModel NewModel(ISolution solution, params FileSystemPath[] files)
-    {
-      var model = new AssemblyExplorerModel(solution.GetLifetime(), solution);
-      foreach (var file in files)
-        solution.GetComponent<PersistentModelManager>().AddFileToPersistentModel(file, model.Root);
-      foreach (var load in solution.GetComponent<ExplorerModelManager>().CollectLoadActions(model))
-        load(NullProgressIndicator.Instance);
-      return model;
-    }
 
     [Fact]
     public void TreeOfARealAssemblyHoldsItsNamespacesReferencesAndResources()
     {
       InSolution(solution =>
       {
-        var assemblyNode = NewModel(solution, ourProgram).Root.GetChildren().Single();
+        var assemblyNode = Explorer(solution, ourProgram).AssemblyExplorerModel.Root.GetChildren().Single();
         Assert.IsType<PersistentAssemblyFileNode>(assemblyNode);
         var children = assemblyNode.GetChildren();
 
@@ -163,9 +160,7 @@ namespace JetBrains.DotPeek.Tests
           ((Button) SaveAsTests.Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open")).PerformClick();
         }))
           Assert.True(Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("AssemblyExplorerAddItems"));
-        var manager = solution.GetComponent<IAssemblyExplorerManager>();
-        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-        roots = descriptor.AssemblyExplorerModel.Root.PersistentChildren.OfType<IFileSystemPathNode>().Select(n => n.Path).ToArray();
+        roots = Explorer(solution).AssemblyExplorerModel.Root.PersistentChildren.OfType<IFileSystemPathNode>().Select(n => n.Path).ToArray();
       });
       Assert.Equal(new[] { ourProgram }, roots);
     }
@@ -175,8 +170,8 @@ namespace JetBrains.DotPeek.Tests
     {
       InSolution(solution =>
       {
-        var model = NewModel(solution, ourProgram);
-        var ns = model.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+        var explorer = Explorer(solution, ourProgram);
+        var ns = explorer.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
         var type = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerManager");
         var typeChildren = type.GetChildren();
@@ -186,16 +181,14 @@ namespace JetBrains.DotPeek.Tests
         Assert.True(derived.GetChildren().OfType<BaseTypesNode>().Single().HasChildren());
         var member = typeChildren.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).OfType<ITypeMember>().Single(m => m.ShortName == "ResetVisibleAssemblies");
 
-        var treeModel = new AssemblyExplorerTreeModel(solution, model);
-        var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, treeModel).Single();
+        var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, explorer.AssemblyExplorerTreeModel).Single();
         Assert.Equal(member, ((DeclaredElementNode) located.DataValue).Envoy.GetValidDeclaredElement());
 
         // Captions as the panel asks them of the program's presenter (by tree node) and by value.
-        var presenter = new AssemblyExplorerPresenter();
         Func<object, string> caption = value =>
         {
           var item = new PresentableItem();
-          presenter.UpdateItem(value, located, item, null);
+          explorer.Presenter.UpdateItem(value, located, item, null);
           return item.RichText?.Text;
         };
         Assert.Equal("ResetVisibleAssemblies()", caption(located));
@@ -214,12 +207,9 @@ namespace JetBrains.DotPeek.Tests
     {
       InSolution(solution =>
       {
-        var manager = (AssemblyExplorerManager) solution.GetComponent<IAssemblyExplorerManager>();
-        manager.AddItemsByPath(ourProgram);
-        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+        var descriptor = Explorer(solution, ourProgram);
         var actions = Shell.Instance.GetComponent<IActionManager>();
         UseSymbolFiles(false);
-        descriptor.ImmediateLoad();
         var ns = descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
         var type = (ITypeElement) ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "AssemblyExplorer");
@@ -258,7 +248,7 @@ namespace JetBrains.DotPeek.Tests
     {
       InSolution(solution =>
       {
-        var ns = NewModel(solution, ourProgram).Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
+        var ns = Explorer(solution, ourProgram).AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == "JetBrains.DotPeek.AssemblyExplorer");
         var types = ns.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement())
           .Where(e => e.ShortName == "AssemblyExplorer" || e.ShortName == "AssemblyExplorerManager");

@@ -33,44 +33,34 @@ namespace JetBrains.DotPeek.Tests
 {
   public class HierarchiesTests
   {
+    /// <summary>The shell's type and members hierarchy factories (the program's) over the program's assembly in the open solution.</summary>
     [Fact]
     public void TypeAndMembersHierarchiesShowExternalBasesAndHidesCompilerGeneratedInheritorsUntilTheSettingShowsThem()
     {
-      var lifetime = Lifetimes.Define(Lifetime.Eternal);
-      var store = new SettingsStore(new ProductSettingsLocation());
-      try
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        var locks = new ShellLocks();
-        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Hierarchy.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), locks);
-        foreach (var type in new[] { typeof(AssemblyCollection), typeof(PsiServices), typeof(SymbolCache), typeof(SearchDomainFactory), typeof(DotPeekTypeHierarchyOptions) })
-          solution.Container.Register(type);
-        solution.Container.Compose();
+        var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance;
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(typeof(GacScanner).Assembly.Location), "test").Assembly.PsiModule;
         var enumerable = module.Wrap(module.TypeSystem.FindType(KnownTypeCode.IEnumerableOfT).GetDefinition());
-        var factory = new DotPeekTypeHierarchyDescriptorFactory(locks, store);
+        var factory = shell.GetComponent<DotPeekTypeHierarchyDescriptorFactory>();
         IEnumerable<string> Below(HierarchyDescriptorBase d) => Assert.Single(d.Model.Roots).Children.Select(n => n.DataValue.ToString());
 
         // IEnumerable is in no assembly of the solution: the program's options keep such elements even when asked to leave them out.
         Assert.Contains("System.Collections.IEnumerable", Below(factory.Create(enumerable, TypeHierarchyViewStyle.Supertypes, true)));
         var subtypes = factory.Create(enumerable, TypeHierarchyViewStyle.Subtypes, true);
         Assert.Empty(Below(subtypes));
-        store.BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
+        shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
         var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>"));
         Assert.Contains(stateMachine.FullName, Below(subtypes));
 
         // A members hierarchy lists the direct base members only, and keeps the external ones as the type hierarchy does.
         ITypeMember Member(System.Type type, string name) => module.Wrap(module.TypeSystem.MainModule.GetDefinition(
           (System.Reflection.Metadata.TypeDefinitionHandle) System.Reflection.Metadata.Ecma335.MetadataTokens.EntityHandle(type.MetadataToken))).GetMembers().Single(m => m.ShortName == name);
-        var members = new DotPeekMembersHierarchyDescriptorFactory(lifetime.Lifetime, store, locks);
+        var members = shell.GetComponent<DotPeekMembersHierarchyDescriptorFactory>();
         Assert.Equal(new[] { "M:JetBrains.DotPeek.ExplorerNodesModel.ExplorerNodePresenterBase.Present" },
           Below(members.Create(Member(typeof(BaseTypesNodePresenter), "Present"), TypeHierarchyViewStyle.Supertypes, true)).Select(m => m.Split('(')[0]));
         Assert.Equal(new[] { "M:System.Object.ToString" }, Below(members.Create(Member(typeof(ProjectAssemblyFileOccurrence), "ToString"), TypeHierarchyViewStyle.Supertypes, true)));
-      }
-      finally
-      {
-        store.BindToContextTransient(ContextRange.ApplicationWide).ResetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode);
-        lifetime.Terminate();
-      }
+      });
     }
 
     /// <summary>
@@ -83,7 +73,7 @@ namespace JetBrains.DotPeek.Tests
       AssemblyExplorerTests.InSolution(solution =>
       {
         var platform = FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location);
-        var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath), platform);
+        var tree = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(ProgramRun.ExePath), platform).AssemblyExplorerTreeModel;
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(platform, "test").Assembly.PsiModule;
         var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(typeof(SearchInheritorsRequest).FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == "Search");
         var context = AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());

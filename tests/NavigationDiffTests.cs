@@ -41,34 +41,25 @@ namespace JetBrains.DotPeek.Tests
 {
   public class NavigationDiffTests
   {
+    /// <summary>
+    /// References Hierarchy (run by its id with an assembly selected in the Assembly Explorer) goes down the assembly's references; the
+    /// program's hierarchy manager gives the usages hierarchy of a referenced assembly up to the assemblies that use it.
+    /// </summary>
     [Fact]
     public void ReferencesHierarchyGoesDownTheReferencesAndUsagesHierarchyUpToTheUsers()
     {
-      var lifetime = Lifetimes.Define(Lifetime.Eternal);
-      try
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        var solution = new SolutionImpl(lifetime, FileSystemPath.Parse("/tmp/Hierarchy.sln"), new ComponentContainer(lifetime.Lifetime, "Shell"), new ShellLocks());
-        solution.Container.Register(typeof(AssemblyCollection));
-        solution.Container.Register(typeof(DotPeekProjectHierarchyModelFactory));
-        solution.Container.Compose();
-        var collection = solution.GetComponent<AssemblyCollection>();
-        var program = collection.AddRef(FileSystemPath.Parse(typeof(ResxUtil).Assembly.Location), "test").Assembly;
-        var platform = collection.AddRef(FileSystemPath.Parse(typeof(ShellLocks).Assembly.Location), "test").Assembly;
-        var factory = solution.GetComponent<DotPeekProjectHierarchyModelFactory>();
+        var files = new[] { typeof(ResxUtil), typeof(ShellLocks) }.Select(t => FileSystemPath.Parse(t.Assembly.Location)).ToArray();
+        var roots = AssemblyExplorerTests.Explorer(solution, files).AssemblyExplorerTreeModel.Roots.ToArray();
+        var assemblies = files.Select(f => new ProjectModelElementEnvoy(solution.GetComponent<AssemblyCollection>().AddRef(f, "test").Assembly)).ToArray();
 
-        var references = factory.CreateModel(ProjectHierarchyViewStyle.References, new ProjectModelElementEnvoy(program));
-        var root = Assert.Single(references.Roots);
-        Assert.Equal(new ProjectModelElementEnvoy(platform), Assert.Single(root.Children).DataValue);
+        var references = AssemblyExplorerTests.Run<BrowseReferencesHierarchyActionHandler>("BrowseReferencesHierarchy", AssemblyExplorerTests.Selected(roots[0])).Model;
+        Assert.Contains(assemblies[1], Assert.Single(references.Roots).Children.Select(n => n.DataValue));
 
-        var usages = factory.CreateModel(ProjectHierarchyViewStyle.Usages, new ProjectModelElementEnvoy(platform));
-        var user = Assert.Single(Assert.Single(usages.Roots).Children);
-        Assert.Equal(new ProjectModelElementEnvoy(program), user.DataValue);
-        Assert.Empty(user.Children);
-      }
-      finally
-      {
-        lifetime.Terminate();
-      }
+        var usages = solution.GetComponent<ProjectHierarchyManager>().CreateModel(ProjectHierarchyViewStyle.Usages, assemblies[1]);
+        Assert.Contains(assemblies[0], Assert.Single(usages.Roots).Children.Select(n => n.DataValue));
+      });
     }
 
     /// <summary>
@@ -102,7 +93,7 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(new[] { "--left", "/tmp/old file.cs", "--right", "/tmp/new.cs", "/tmp/old file.cs", "" }, toolArguments());
 
         var bin = FileSystemPath.Parse(ProgramRun.ExePath).Directory;
-        var tree = AssemblyExplorerTests.Tree(solution, bin.Combine("JetBrains.IntegrationTestsServer.dll"), bin.Combine("JetBrains.IntegrationTestsServerPlugin.dll"));
+        var tree = AssemblyExplorerTests.Explorer(solution, bin.Combine("JetBrains.IntegrationTestsServer.dll"), bin.Combine("JetBrains.IntegrationTestsServerPlugin.dll")).AssemblyExplorerTreeModel;
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
         Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDefById("AssemblyDiffExplorerCompare"), AssemblyExplorerTests.Selected(tree.Roots.ToArray())));
         var sides = toolArguments();
@@ -121,7 +112,7 @@ namespace JetBrains.DotPeek.Tests
     {
       AssemblyExplorerTests.InSolution(solution =>
       {
-        var tree = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(ProgramRun.ExePath));
+        var tree = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(ProgramRun.ExePath)).AssemblyExplorerTreeModel;
         var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly.PsiModule;
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
         // The context of the Assembly Explorer with the type's node selected.
@@ -131,7 +122,7 @@ namespace JetBrains.DotPeek.Tests
         var actions = (ActionManager) shell.GetComponent<IActionManager>();
         Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDef<ShowIlViewerWindowActionHandler>(), context));
         // Navigate To (the Navigate menu's item) offers the program's Locate in Assemblies for the element.
-        Assert.Contains("Locate in Assemblies", ((NavigateFromHereAction) shell.CreateInstance(typeof(NavigateFromHereAction))).GetItems(context).Select(item => item.Text));
+        Assert.Contains("Locate in Assemblies", AssemblyExplorerTests.Run<NavigateFromHereAction>("NavigateFromHere", context).GetItems(context).Select(item => item.Text));
 
         // The Find Usages submenu of the Navigate menu holds the action; Derived Symbols runs the program's inheritors search.
         Assert.Contains(typeof(FindUsagesAction), shell.GetComponent<IActionManager>().Defs.GetActionDef<FindUsagesContextualGroup>().Children.Select(c => c.ActionType));
@@ -151,7 +142,7 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>
-    /// Go to Type and Go to File (the Navigate menu's items, made as the action manager makes them) list what the text matches in the
+    /// Go to Type, Symbol and File (the Navigate menu's items, run by their ids) list what the text matches in the
     /// solution, as their popup shows it (WPF), compiler-generated types only when they are shown; the type chosen is opened, decompiled
     /// into the solution's cache.
     /// </summary>
@@ -162,11 +153,10 @@ namespace JetBrains.DotPeek.Tests
       {
         var assembly = solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly;
         var shell = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components;
-        var context = new DataRuleList();
-        context.AddRange(shell.GetComponent<DataContexts>().FindDataRules.FindActiveDataRules());
+        var context = shell.GetComponent<DataContexts>().CreateOnActiveControl(Lifetime.Eternal);
 
         AssemblyExplorerTests.UseSymbolFiles(false);
-        var gotoType = (GotoTypeAction) shell.CreateInstance(typeof(GotoTypeAction));
+        var gotoType = AssemblyExplorerTests.Run<GotoTypeAction>("GotoType", context);
         var type = Assert.Single(gotoType.FindItems(context, "ExplorerModelMan"));
         Assert.Equal("ExplorerModelManager  (in JetBrains.DotPeek.ExplorerNodesModel)", type.ToString());
         // A compiler-generated type shows only with Show Compiler-Generated Code (the toolbar's toggle, run by its id).
@@ -179,12 +169,12 @@ namespace JetBrains.DotPeek.Tests
           "t." + typeof(ExplorerModelManager).FullName, "ExplorerModelManager.cs").Location.ExistsFile);
 
         // Go to Symbol lists each symbol once: the program's symbol provider answers it, its provider of all members and types does not.
-        var symbols = ((GotoSymbolAction) shell.CreateInstance(typeof(GotoSymbolAction))).FindItems(context, "ExplorerModelManager").Select(item => item.ToString()).ToList();
+        var symbols = AssemblyExplorerTests.Run<GotoSymbolAction>("GotoSymbol", context).FindItems(context, "ExplorerModelManager").Select(item => item.ToString()).ToList();
         Assert.Contains(type.ToString(), symbols);
         Assert.Equal(symbols.Distinct(), symbols);
 
         // The program's go-to-assembly provider finds the assembly, and its presenter shows the file with its folder.
-        var gotoFile = (GotoFileAction) shell.CreateInstance(typeof(GotoFileAction));
+        var gotoFile = AssemblyExplorerTests.Run<GotoFileAction>("GotoFile", context);
         Assert.Contains(gotoFile.FindItems(context, "JetBrains.DotPeek"), item => item.Text.Text == "JetBrains.DotPeek.exe (in " + Path.GetDirectoryName(ProgramRun.ExePath) + ")");
       });
     }
@@ -205,11 +195,8 @@ namespace JetBrains.DotPeek.Tests
         var file = ((FileSystemPathNavigator.FileNavigationPoint) navigation.GetNavigationPoints(type).Single()).Path;
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
         var context = AssemblyExplorerTests.InEditor(solution, file);
-        var def = actions.Defs.GetActionDef<GotoFileMemberAction>();
-        Assert.False(actions.ExecuteActionIfAvailable(def, actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
-        Assert.True(actions.ExecuteActionIfAvailable(def, context));
-
-        var gotoMember = (GotoFileMemberAction) JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components.CreateInstance(typeof(GotoFileMemberAction));
+        Assert.False(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDef<GotoFileMemberAction>(), actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
+        var gotoMember = AssemblyExplorerTests.Run<GotoFileMemberAction>("GotoFileMember", context);
         gotoMember.Choose(context, Assert.Single(gotoMember.FindItems(context, "GetChilden")));
         var place = (FileSystemPathNavigator.FileNavigationPoint) ((List<INavigationPoint>) typeof(NavigationManager)
           .GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(navigation)).Last();

@@ -9,6 +9,7 @@ using JetBrains.Application.Shortcuts;
 using JetBrains.Application.UI.Utils;
 using JetBrains.DotPeek.OpenFromGac;
 using JetBrains.PsiFeatures.UIInteractive.Features.Navigation.Features.Goto;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ReSharper.Features.Navigation.Features.FindUsages;
 using JetBrains.Application.UI.Components.Theming;
 using JetBrains.Application.UI.Theming;
@@ -35,43 +36,27 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class OptionsThemesTests
   {
-    private static readonly SettingsStore ourStore = new SettingsStore(new ProductSettingsLocation());
-
-    /// <summary>Sets the entry for the test's duration, then puts back its default.</summary>
-    private static IDisposable Set<TKey, TValue>(Expression<Func<TKey, TValue>> entry, TValue value)
-    {
-      ourStore.SetValue(entry, value);
-      return new Restore(() => ourStore.ResetValue(entry));
-    }
-
-    private class Restore : IDisposable
-    {
-      private readonly Action myAction;
-      public Restore(Action action) { myAction = action; }
-      public void Dispose() => myAction();
-    }
-
+    /// <summary>The options of the solution's decompiler (the program's) follow each setting as it changes.</summary>
     [Fact]
     public void DecompilerOptionsFollowEveryDecompilerSetting()
     {
-      Lifetimes.Using(lifetime =>
+      AssemblyExplorerTests.InSolution(solution =>
       {
-        var translatorOptions = new DotPeekTranslatorOptions(lifetime, ourStore, new ShellLocks());
+        var translatorOptions = solution.GetComponent<DotPeekTranslatorOptions>();
         var changes = 0;
-        translatorOptions.OptionsChanged.Advise(lifetime, () => changes++);
-        using (Set((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab))
-        using (Set((DecompilerSettings x) => x.IndentSize, 2))
-        using (Set((DecompilerSettings x) => x.UseWithExpressions, false))
-        using (Set((DecompilerSettings x) => x.DecompileProtectedAssemblies, true))
-        {
-          var options = translatorOptions.GetOptions();
-          Assert.True(options.FormatterOptions.UseTabs);
-          Assert.Equal(2, options.FormatterOptions.IndentSize);
-          Assert.False(options.UseWithExpressions);
-          Assert.True(options.DecompileProtectedAssemblies);
-          Assert.True(options.DescribeTypeLocation);
-          Assert.Equal(4, changes);
-        }
+        translatorOptions.OptionsChanged.Advise(solution.GetLifetime(), () => changes++);
+        var store = solution.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+        store.SetValue((DecompilerSettings x) => x.IndentStyle, IndentStyle.Tab);
+        store.SetValue((DecompilerSettings x) => x.IndentSize, 2);
+        store.SetValue((DecompilerSettings x) => x.UseWithExpressions, false);
+        store.SetValue((DecompilerSettings x) => x.DecompileProtectedAssemblies, true);
+        var options = translatorOptions.GetOptions();
+        Assert.True(options.FormatterOptions.UseTabs);
+        Assert.Equal(2, options.FormatterOptions.IndentSize);
+        Assert.False(options.UseWithExpressions);
+        Assert.True(options.DecompileProtectedAssemblies);
+        Assert.True(options.DescribeTypeLocation);
+        Assert.Equal(4, changes);
       });
     }
 
@@ -145,15 +130,15 @@ namespace JetBrains.DotPeek.Tests
       });
     }
 
-    /// <summary>The internal menu's dump of actions and shortcuts (no program here opens the .txt file: that failure, like the
-    /// one that Throw Exception raises, is logged), and its Open Many Tabs, which opens types of the loaded assemblies where the
+    /// <summary>The internal menu's dumps of actions and shortcuts and of the external sources (each assembly of the solution with its MVID,
+    /// then its files; no program here opens the .txt files: that failure, like the one that Throw Exception raises, is logged), and its Open Many Tabs, which opens types of the loaded assemblies where the
     /// context places popups (its files are decompiled into the solution's cache).</summary>
     [Fact]
     public void DumpOfActionsAndShortcutsIsWrittenAndManyTabsOpenThroughTheActionManager()
     {
       var before = new System.Collections.Generic.HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt"));
-      bool dumped = false, thrown = false, many = false;
-      string cache = null;
+      bool dumped = false, thrown = false, many = false, sources = false;
+      string cache = null, assembly = null;
       // Once the solution is open the actions run; the tabs open one by one, each on a later turn of the main loop.
       ShellActionsTests.OnMainLoop(() => { }, () =>
       {
@@ -166,36 +151,39 @@ namespace JetBrains.DotPeek.Tests
           var actions = shell.GetComponent<IActionManager>();
           dumped = actions.ExecuteActionIfAvailable("DumpDotPeekActionsAndShortcuts");
           thrown = actions.ExecuteActionIfAvailable("ThrowException");
-          AssemblyExplorerTests.NewModel(solution, FileSystemPath.Parse(ProgramRun.ExePath));
+          AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(ProgramRun.ExePath));
+          var loaded = solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "test").Assembly;
+          assembly = "* " + loaded.FullAssemblyName + " " + loaded.Mvid + System.Environment.NewLine + "  - " + ProgramRun.ExePath;
+          sources = actions.ExecuteActionIfAvailable("ShowExternalSourcesSupportInformation");
           cache = System.Environment.GetEnvironmentVariable("XDG_DATA_HOME");
           many = actions.ExecuteActionIfAvailable("OpenManyTabs");
         }
         return System.IO.Directory.GetFiles(cache, "*.cs", System.IO.SearchOption.AllDirectories).Length > 10;
       });
-      Assert.True(dumped && thrown && many);
-      var dump = Assert.Single(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)));
-      var text = System.IO.File.ReadAllText(dump);
-      System.IO.File.Delete(dump);
-      Assert.StartsWith("Scheme: ", text);
+      Assert.True(dumped && thrown && many && sources);
+      var dumps = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "*.txt").Where(f => !before.Contains(f)).ToArray();
+      var texts = dumps.Select(System.IO.File.ReadAllText).ToArray();
+      Array.ForEach(dumps, System.IO.File.Delete);
+      Assert.Contains(texts, t => t.Contains(assembly));
+      var text = Assert.Single(texts, t => t.StartsWith("Scheme: "));
       Assert.Contains("Actions without shortcuts: ", text);
       Assert.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\"", text);
     }
 
+    /// <summary>The theme chosen in the settings gives the colours that the shell's colour fillers (the program's) fill a theme with.</summary>
     [Fact]
     public void ThemeSettingChoosesTheColours()
     {
-      Lifetimes.Using(lifetime =>
+      ShellActionsTests.OnMainLoop(() =>
       {
-        var config = new DotPeekThemingConfig(lifetime, ourStore);
-        Assert.Equal(Theme.Blue, config.CurrentTheme.Value);
-        using (Set((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark))
-        {
-          var theme = new ColorTheme();
-          new DotPeekThemeColorFiller(config).FillColorTheme(theme);
-          new DotPeekLookupThemeColorFiller(config).FillColorTheme(theme);
-          Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
-          Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
-        }
+        var shell = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance;
+        Assert.Equal(Theme.Blue, shell.GetComponent<DotPeekThemingConfig>().CurrentTheme.Value);
+        shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Dark);
+        var theme = new ColorTheme();
+        shell.GetComponent<DotPeekThemeColorFiller>().FillColorTheme(theme);
+        shell.GetComponent<DotPeekLookupThemeColorFiller>().FillColorTheme(theme);
+        Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
+        Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
       });
     }
   }

@@ -35,7 +35,7 @@ namespace JetBrains.DotPeek.Tests
       {
         // Show PDB Content and Generate PDB, run by their ids with an assembly selected in the Assembly Explorer; Generate PDB on Mono's
         // mscorlib, whose debug directory has no CodeView entry: refused before a folder is asked for.
-        var roots = AssemblyExplorerTests.Tree(solution, assembly, FileSystemPath.Parse(typeof(object).Assembly.Location)).Roots.ToArray();
+        var roots = AssemblyExplorerTests.Explorer(solution, assembly, FileSystemPath.Parse(typeof(object).Assembly.Location)).AssemblyExplorerTreeModel.Roots.ToArray();
         var actions = (ActionManager) solution.GetComponent<IActionManager>();
         Assert.True(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDef<ShowPdbContentActionHandler>(), AssemblyExplorerTests.Selected(roots[0])));
         Lifetimes.Using(lifetime =>

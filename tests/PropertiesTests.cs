@@ -39,7 +39,7 @@ namespace JetBrains.DotPeek.Tests
       string nsName = null;
       AssemblyExplorerTests.InSolution(solution =>
       {
-        var roots = AssemblyExplorerTests.Tree(solution, FileSystemPath.Parse(path), FileSystemPath.Parse(nupkg)).Roots.ToArray();
+        var roots = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(path), FileSystemPath.Parse(nupkg)).AssemblyExplorerTreeModel.Roots.ToArray();
         var references = roots[0].Children.Single(n => n.DataValue is AssemblyReferencesFolderNode);
         var ns = roots[0].Children.Last(n => n.DataValue is DeclaredElementNode);
         nsName = ((INamespace) ((DeclaredElementNode) ns.DataValue).Envoy.GetValidDeclaredElement()).QualifiedName;

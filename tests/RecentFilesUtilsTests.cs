@@ -15,7 +15,7 @@ namespace JetBrains.DotPeek.Tests
   {
     /// <summary>
     /// The recent-files list, kept in the settings, names each file by its path (a file joins it when a text control, WPF, opens it):
-    /// Recent Files (the menu's item, made as the action manager makes it) offers the files of the list that the program's tracker
+    /// Recent Files (the menu's item, run by its id) offers the files of the list that the program's tracker
     /// finds again, and not the one that is gone.
     /// </summary>
     [Fact]
@@ -25,10 +25,10 @@ namespace JetBrains.DotPeek.Tests
       System.IO.File.WriteAllText(path, "class A {}");
       AssemblyExplorerTests.InSolution(solution =>
       {
-        var actions = Shell.Instance.GetComponent<IActionManager>();
         solution.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide)
           .SetValue((RecentFilesSettings s) => s.Ids, path + "\n" + Path.ChangeExtension(path, ".gone.cs"));
-        var items = ((GotoRecentFilesAction) Shell.Instance.Components.CreateInstance(typeof(GotoRecentFilesAction))).GetItems(actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal));
+        var context = Shell.Instance.GetComponent<IActionManager>().DataContexts.CreateOnActiveControl(Lifetime.Eternal);
+        var items = AssemblyExplorerTests.Run<GotoRecentFilesAction>("GotoRecentFiles", context).GetItems(context);
         Assert.Equal("A.cs", Assert.Single(items).Text);
         Assert.Single(solution.FindProjectItemsByLocation(FileSystemPath.Parse(path)));
       });

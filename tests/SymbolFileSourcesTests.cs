@@ -49,10 +49,7 @@ namespace JetBrains.DotPeek.Tests
           new[] { new FolderSubstitution(sources.FullPath, moved) });
         Assert.True(dialog.Ok());
 
-        var manager = (AssemblyExplorerManager) solution.GetComponent<IAssemblyExplorerManager>();
-        manager.AddItemsByPath(new[] { library });
-        var descriptor = (AssemblyExplorerDescriptor) typeof(AssemblyExplorerManager).GetField("myDescriptor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-        descriptor.ImmediateLoad();
+        var descriptor = AssemblyExplorerTests.Explorer(solution, library);
         var type = (ITypeElement) descriptor.AssemblyExplorerModel.Root.GetChildren().Single().GetChildren().OfType<DeclaredElementNode>()
           .SelectMany(ns => ns.GetChildren().OfType<DeclaredElementNode>()).Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == "ArrayPool");
         var node = ExplorerModelManager.GetInstance(solution).LocateNodes(type, descriptor.AssemblyExplorerTreeModel).Single();
