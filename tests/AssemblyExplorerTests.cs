@@ -28,6 +28,7 @@ using JetBrains.ReSharper.Feature.Services.ExternalSources.Core;
 using JetBrains.ReSharper.Feature.Services.ExternalSources.Pdb;
 using JetBrains.Interop.WinApi;
 using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Standalone.Shell.ActionManagement;
 using JetBrains.TreeModels;
@@ -88,6 +89,10 @@ namespace JetBrains.DotPeek.Tests
       descriptor.ImmediateLoad();
       return descriptor;
     }
+
+    /// <summary>The file place that navigation went to last, as the navigation manager keeps it for back and forward.</summary>
+    internal static FileSystemPathNavigator.FileNavigationPoint LastPlace(ISolution solution) => (FileSystemPathNavigator.FileNavigationPoint) ((List<INavigationPoint>)
+      typeof(NavigationManager).GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(solution.GetComponent<NavigationManager>())).Last();
 
     /// <summary>Sets the Decompiler page's sources from symbol files; the program's own assemblies have PDBs beside them that name their sources.</summary>
     internal static void UseSymbolFiles(bool on)

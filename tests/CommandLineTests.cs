@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using JetBrains.Application.Hosting;
 using JetBrains.DotPeek.Utils;
@@ -13,38 +12,32 @@ namespace JetBrains.DotPeek.Tests
   public class CommandLineTests
   {
     /// <summary>
-    /// What a later instance hands to the first one joins the first one's command line on its main loop, as the program's entry joins
-    /// it, a relative path taken in the later instance's folder; the Assembly Explorer's startup (WPF) opens the files from there.
+    /// The program, started at its entry (in this process), takes what a later instance hands it into its command line on its main loop, a
+    /// relative path taken in the later instance's folder; the Assembly Explorer's startup (WPF) opens the files from there.
     /// </summary>
     [Fact]
     public void ArgumentsOfALaterInstanceJoinTheCommandLineOfTheFirst()
     {
-      var name = "dp-test-" + Guid.NewGuid().ToString("N");
       var commandLine = ProductCommandLine.FromProcess();
       var before = commandLine.Parameters.Count;
-      SingleInstanceController first = null;
+      Thread later = null;
       string[] added = null;
       try
       {
         ShellActionsTests.OnMainLoop(() => added = commandLine.Parameters.Skip(before).Select(p => p.Key + "=" + p.Value).ToArray(), () =>
         {
-          if (first == null)
-          {
-            first = new SingleInstanceController(name);
-            first.ArgumentsReceived += (s, e) => typeof(Mainframe).GetMethod("AddArguments", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { commandLine, e });
-            first.ListenForArgumentsFromSuccessiveInstances();
-            new Thread(() =>
+          // The later instance, as its entry begins: it finds the first one and hands its arguments over.
+          if (later == null)
+            (later = new Thread(() =>
             {
-              using (var second = new SingleInstanceController(name))
+              using (var second = new SingleInstanceController(typeof(Mainframe).FullName))
                 for (var i = 0; i < 20 && !second.PassArgumentsToFirstInstance(new[] { "a.dll", "/select=T:A" }); i++) Thread.Sleep(100);
-            }).Start();
-          }
+            })).Start();
           return commandLine.Parameters.Count > before + 1;
-        });
+        }, () => Mainframe.Main(new string[0]));
       }
       finally
       {
-        first?.Dispose();
         foreach (var parameter in commandLine.Parameters.Skip(before).ToList()) commandLine.Parameters.Remove(parameter);
       }
       Assert.Equal(new[] { "=" + Path.Combine(Environment.CurrentDirectory, "a.dll"), "select=T:A" }, added);

@@ -7,13 +7,16 @@ namespace JetBrains.DotPeek.Tests
 {
   public class ExplorerRestAndGlueTests
   {
-    /// <summary>The Win32 resources of the program's own assembly are listed: its version information (type 16) with its
-    /// languages below.</summary>
+    /// <summary>The Win32 resources of the program's own assembly, as the solution holds it, are listed: its version information
+    /// (type 16) with its languages below.</summary>
     [Fact]
     public void Win32ResourcesOfARealAssemblyAreListed()
     {
-      var entries = AssemblyResourcesUtil.GetWin32Resources(new MetadataAssembly(null, FileSystemPath.Parse(ProgramRun.ExePath)));
-      Assert.Contains(entries, e => e.Id == 16 && e.Directory != null && e.Directory.Entries.Length > 0);
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        using (var cookie = solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(ProgramRun.ExePath), "Test"))
+          Assert.Contains(AssemblyResourcesUtil.GetWin32Resources(cookie.AssemblyFile), e => e.Id == 16 && e.Directory != null && e.Directory.Entries.Length > 0);
+      });
     }
   }
 }

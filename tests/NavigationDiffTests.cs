@@ -198,8 +198,7 @@ namespace JetBrains.DotPeek.Tests
         Assert.False(actions.ExecuteActionIfAvailable(actions.Defs.GetActionDef<GotoFileMemberAction>(), actions.DataContexts.CreateOnActiveControl(Lifetime.Eternal)));
         var gotoMember = AssemblyExplorerTests.Run<GotoFileMemberAction>("GotoFileMember", context);
         gotoMember.Choose(context, Assert.Single(gotoMember.FindItems(context, "GetChilden")));
-        var place = (FileSystemPathNavigator.FileNavigationPoint) ((List<INavigationPoint>) typeof(NavigationManager)
-          .GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(navigation)).Last();
+        var place = AssemblyExplorerTests.LastPlace(solution);
         Assert.Equal(file, place.Path);
         Assert.Equal("GetChilden(", File.ReadAllText(file.FullPath).Substring(place.Range.StartOffset, 11));
       });

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Reflection.Metadata;
 using System.Xml.Linq;
 using JetBrains.DotPeek.Features.Resources;
-using JetBrains.Metadata.Reader.API;
-using JetBrains.ProjectModel.Model2.Assemblies.Impl;
-using JetBrains.ReSharper.Feature.Services.Navigation;
-using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
+using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.Util;
 using Xunit;
 
@@ -16,22 +13,20 @@ namespace JetBrains.DotPeek.Tests
   public class ResourceNavigationTests
   {
     /// <summary>
-    /// A `.resources` stream opens as `.resx` text, its strings as values and its streams as file references; other resources are
-    /// written as they are. The files are known again as made from their assemblies, each by the provider of its decompiler.
+    /// A resource node of the Assembly Explorer opens a `.resources` stream as `.resx` text, its strings as values and its streams as file
+    /// references; other resources are written as they are. The files are known again as made from their assemblies, each by the provider of its decompiler.
     /// </summary>
     [Fact]
     public void ManifestResourcesOpenAsResxOrAsTheirOwnText()
     {
       AssemblyExplorerTests.InSolution(solution =>
       {
-        var collection = solution.GetComponent<AssemblyCollection>();
         FileSystemPath Open(System.Type typeOfAssembly, string resource)
         {
-          var file = FileSystemPath.Parse(typeOfAssembly.Assembly.Location);
-          collection.AddRef(file, "test");
-          var assembly = collection.GetAllAssemblies().Single(a => a.GetFiles()[0].Location == file);
-          var target = new ManifestResourceData(assembly, ManifestResourceDisposition.Read(file).Single(d => d.ResourceName == resource));
-          return ((FileSystemPathNavigator.FileNavigationPoint) Assert.Single(solution.GetComponent<NavigationManager>().GetNavigationPoints(target))).Path;
+          var explorer = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(typeOfAssembly.Assembly.Location));
+          var root = explorer.AssemblyExplorerTreeModel.Roots.Single(r => ((IFileSystemPathNode) r.DataValue).Path.FullPath == typeOfAssembly.Assembly.Location);
+          explorer.Navigate(root.Children.Single(n => n.DataValue is ResourcesFolderNode).Children.Single(n => ((ResourceNode) n.DataValue).Disposition.ResourceName == resource), null, true);
+          return AssemblyExplorerTests.LastPlace(solution).Path;
         }
 
         var resx = Open(typeof(MetadataReader), "FxResources.System.Reflection.Metadata.SR.resources");

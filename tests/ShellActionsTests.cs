@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using JetBrains.Application.Environment;
-using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Environment.HostParameters;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
@@ -20,10 +19,10 @@ namespace JetBrains.DotPeek.Tests
   public class ShellActionsTests
   {
     /// <summary>
-    /// Runs the host on a thread of its own, with settings folders of its own (what a test sets is not left for the next),
-    /// runs the work on its main loop, and waits for the host to end.
+    /// Runs the host (or the program from its entry, given as start) on a thread of its own, with settings folders of its own (what a
+    /// test sets is not left for the next), runs the work on its main loop, and waits for the host to end.
     /// </summary>
-    internal static Execution RunHost(Action<ShellLocks> work)
+    internal static void RunHost(Action<ShellLocks> work, ThreadStart start = null)
     {
       // One host at a time: the running one is the process's Engine.Current.
       lock (ourHostLock)
@@ -34,14 +33,11 @@ namespace JetBrains.DotPeek.Tests
         foreach (var folder in folders) Environment.SetEnvironmentVariable(folder, Path.Combine(home, folder));
         try
         {
-          Execution execution = null;
-          var engine = new Engine(new IJetHostMixin[0]);
-          var thread = new Thread(() => execution = engine.CreateAndRun());
+          var thread = new Thread(start ?? (() => new Engine(new IJetHostMixin[0]).CreateAndRun()));
           thread.Start();
-          Assert.True(SpinWait.SpinUntil(() => engine.ShellContainer != null || !thread.IsAlive, 60000), "the host did not start");
-          work(engine.ShellContainer.GetComponent<ShellLocks>());
+          Assert.True(SpinWait.SpinUntil(() => Engine.Current?.ShellContainer != null || !thread.IsAlive, 60000), "the host did not start");
+          work(Engine.Current.ShellContainer.GetComponent<ShellLocks>());
           Assert.True(thread.Join(60000), "the host did not end");
-          return execution;
         }
         finally
         {
@@ -56,7 +52,7 @@ namespace JetBrains.DotPeek.Tests
     /// Runs the work on the main loop of the program's host, in this process, once <paramref name="ready"/> holds (asked
     /// again on each turn of the loop until then, for half a minute at most), then ends the host; a failure of the work fails the caller.
     /// </summary>
-    internal static void OnMainLoop(Action work, Func<bool> ready = null)
+    internal static void OnMainLoop(Action work, Func<bool> ready = null, ThreadStart start = null)
     {
       Exception failure = null;
       var until = DateTime.UtcNow.AddSeconds(30);
@@ -79,7 +75,7 @@ namespace JetBrains.DotPeek.Tests
           finally { global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ApplicationShutdownRequests>().ShutdownRequested(); }
         };
         locks.Queue(Lifetime.Eternal, "Test", attempt);
-      });
+      }, start);
       if (failure != null) throw new Exception("Failed in the host", failure);
     }
 
@@ -93,34 +89,26 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>
-    /// The gate's check, as the program makes it from its settings (the gate itself can't be made here: it needs WPF):
+    /// The gate's check over the host's settings, which its constructor binds (the gate itself can't be made here: it needs WPF):
     /// an acceptance counts only from the release licence version on.
     /// </summary>
     [Fact]
     public void LicenseAgreementAcceptedOnlyFromTheReleaseVersionOn()
     {
-      var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.License.DotPeekLicenseAgreement");
-      Func<bool> accepted = () =>
+      OnMainLoop(() =>
       {
+        var settings = global::JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
+        var type = typeof(Mainframe).Assembly.GetType("JetBrains.DotPeek.License.DotPeekLicenseAgreement");
         var gate = FormatterServices.GetUninitializedObject(type);
-        type.GetField("mySettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gate, new SettingsStore(new ProductSettingsLocation()));
-        return (bool) type.GetMethod("IsLicenseAccepted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gate, null);
-      };
-      var store = new SettingsStore(new ProductSettingsLocation());
-      try
-      {
+        type.GetField("mySettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gate, settings);
+        Func<bool> accepted = () => (bool) type.GetMethod("IsLicenseAccepted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gate, null);
         Assert.False(accepted());
-        store.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
-        store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
+        settings.SetValue((DotPeekLicenseAgreementSettings s) => s.Accepted, true);
+        settings.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1199);
         Assert.False(accepted());
-        store.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
+        settings.SetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion, 1200);
         Assert.True(accepted());
-      }
-      finally
-      {
-        store.ResetValue((DotPeekLicenseAgreementSettings s) => s.Accepted);
-        store.ResetValue((DotPeekLicenseAgreementSettings s) => s.AcceptedVersion);
-      }
+      });
     }
   }
 }
