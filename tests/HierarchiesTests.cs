@@ -78,12 +78,13 @@ namespace JetBrains.DotPeek.Tests
         var platform = FileSystemPath.Parse(typeof(SearchInheritorsRequest).Assembly.Location);
         var program = FileSystemPath.Parse(ProgramRun.ExePath);
         var tree = AssemblyExplorerTests.Explorer(solution, program, platform).AssemblyExplorerTreeModel;
-        DataRuleList Selected(FileSystemPath file, System.Type type, string name)
+        ITypeElement Type(FileSystemPath file, System.Type type)
         {
           var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(file, "test").Assembly.PsiModule;
-          var member = module.Wrap(module.TypeSystem.FindType(new FullTypeName(type.FullName)).GetDefinition()).GetMembers().Single(m => m.ShortName == name);
-          return AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(member, tree).Single());
+          return module.Wrap(module.TypeSystem.FindType(new FullTypeName(type.FullName)).GetDefinition());
         }
+        DataRuleList Selected(FileSystemPath file, System.Type type, string name)
+          => AssemblyExplorerTests.Selected(ExplorerModelManager.GetInstance(solution).LocateNodes(Type(file, type).GetMembers().Single(m => m.ShortName == name), tree).Single());
         var context = Selected(platform, typeof(SearchInheritorsRequest), "Search");
 
         // Each found in the module of its own assembly, where navigation takes it.
@@ -97,6 +98,11 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(new[] { overriding }, Assert.Single(root.Children).Children.Select(n => Found(n.DataValue)));
         var top = AssemblyExplorerTests.Run<BrowseTypeHierarchyAction>("BrowseTypeHierarchy", Selected(program, typeof(DotPeekSearchInheritorsRequest), "Search")).Descriptor.Model.Roots;
         Assert.Equal(Found(root.DataValue), Found(Assert.Single(top).DataValue));
+        // The type hierarchy takes a base type of another assembly in that assembly's module too.
+        var supertypes = JetBrains.ReSharper.Resources.Shell.Shell.Instance.GetComponent<DotPeekTypeHierarchyDescriptorFactory>()
+          .Create(Type(program, typeof(DotPeekSearchInheritorsRequest)), TypeHierarchyViewStyle.Supertypes, false);
+        Assert.Contains(typeof(SearchInheritorsRequest).Assembly.GetName().Name + " " + typeof(SearchInheritorsRequest).FullName,
+          Assert.Single(supertypes.Model.Roots).Children.Select(n => Found(n.DataValue)));
       });
     }
   }

@@ -50,6 +50,17 @@ namespace JetBrains.ReSharper.Psi.Impl
     public ITypeMember Wrap(IEntity entity)
       => entity is ITypeDefinition type ? Wrap(type) : (ITypeMember) MetadataTypeMember.Create(this, (IMember) entity);
 
+    /// <summary>
+    /// The entity (a base of a type or member of this module) taken in the module of its own assembly where the solution holds that
+    /// assembly, as navigation needs it; else in this module.
+    /// </summary>
+    public ITypeMember WrapInOwnModule(IEntity entity)
+    {
+      var own = ContainingAssembly.GetFiles()[0].GetSolution().GetPsiServices().Modules.GetModules().OfType<AssemblyPsiModule>()
+        .FirstOrDefault(m => m.TypeSystem.MainModule.FullAssemblyName == entity.ParentModule?.FullAssemblyName);
+      return own == null ? Wrap(entity) : own.Wrap(own.TypeSystem.MainModule.ResolveEntity(entity.MetadataToken));
+    }
+
     /// <summary>The entity of this assembly whose documentation id ("T:Ns.Type", "M:Ns.Type.Method(System.Int32)") is given.</summary>
     public ITypeMember FindByXmlDocId(string id)
     {

@@ -29,8 +29,9 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IEnumerable<IPsiModule> GetModules() => myAssemblies.GetAllAssemblies().Select(a => a.PsiModule);
 
+    /// <summary>Its direct bases, each in the module of its own assembly where the solution holds it, as navigation needs it.</summary>
     public IEnumerable<IDeclaredElement> FindBaseElements(ITypeElement typeElement, IProgressIndicator progress)
-      => typeElement.GetSuperTypes().Select(t => t.GetTypeElement()).Where(t => t != null);
+      => typeElement.GetSuperTypes().Select(t => t.GetTypeElement()).OfType<MetadataTypeElement>().Select(t => ((AssemblyPsiModule) t.Module).WrapInOwnModule(t.Entity));
 
     public void FindInheritors(ITypeElement typeElement, ISearchDomain domain, IFindResultConsumer consumer, IProgressIndicator progress)
     {

@@ -39,10 +39,6 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.MemberHierarchy
 
     /// <summary>A base member of another assembly is taken in that assembly's module where the solution holds it, as navigation needs it.</summary>
     private static IDeclaredElementEnvoy Envoy(MetadataTypeMember of, IMember member)
-    {
-      var own = of.GetPsiServices().Modules.GetModules().OfType<AssemblyPsiModule>()
-        .FirstOrDefault(m => m.TypeSystem.MainModule.FullAssemblyName == member.ParentModule?.FullAssemblyName);
-      return new DeclaredElementEnvoy<ITypeMember>(own == null ? ((AssemblyPsiModule) of.Module).Wrap(member) : own.Wrap(own.TypeSystem.MainModule.ResolveEntity(member.MetadataToken)));
-    }
+      => new DeclaredElementEnvoy<ITypeMember>(((AssemblyPsiModule) of.Module).WrapInOwnModule(member));
   }
 }
