@@ -15,6 +15,9 @@ namespace JetBrains.TreeModels
       myModel = model;
     }
 
+    /// <summary>Whether the model lets it have children, asked without reading them.</summary>
+    public bool HasChildren => myModel.HasChildrenOf(this);
+
     public bool HasAnyCachedChildren => myChildren != null && myGeneration == myModel.Generation && myChildren.Count > 0;
 
     public override ICollection<TreeModelNode> Children

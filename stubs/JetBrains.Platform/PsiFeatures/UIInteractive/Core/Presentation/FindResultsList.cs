@@ -1,7 +1,10 @@
-// Stand-in's list of a find results panel (WPF): the roots of the descriptor's tree, each by its presentation text; a change of the
-// selection is told to the panel, Enter or a double click navigates to the node selected through the descriptor.
+// Stand-in's tree of a find results panel or of the hierarchy browser (WPF): the roots of the descriptor's tree, each by its presentation
+// text, a node's children read when it is first expanded; a change of the selection is told to the panel, Enter or a double click
+// navigates to the node selected through the descriptor.
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using JetBrains.Annotations;
@@ -15,20 +18,25 @@ namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
 {
   internal static class FindResultsList
   {
+    /// <summary>The child of a node whose children are not read yet.</summary>
+    private static readonly object ourUnread = new object();
+
     [NotNull]
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static EitherControl Create([NotNull] TreeModelBrowserDescriptorBase descriptor, [NotNull] Action focusedNodeChanged)
     {
-      var list = new ListBox();
-      foreach (var node in descriptor.Model.Roots)
+      var list = new TreeView();
+      Add(list.Items, descriptor.Model.Roots, descriptor);
+      list.AddHandler(TreeViewItem.ExpandedEvent, new RoutedEventHandler((sender, args) =>
       {
-        var item = new PresentableItem();
-        descriptor.Presenter.UpdateItem(node, item, null);
-        list.Items.Add(new ListBoxItem { Content = item.RichText?.Text ?? node.DataValue?.ToString(), Tag = node });
-      }
-      Action navigate = () => descriptor.Navigate((list.SelectedItem as ListBoxItem)?.Tag as TreeModelNode,
+        var item = (TreeViewItem) args.OriginalSource;
+        if (item.Items.Count != 1 || item.Items[0] != ourUnread) return;
+        item.Items.Clear();
+        Add(item.Items, ((TreeModelNode) item.Tag).Children, descriptor);
+      }));
+      Action navigate = () => descriptor.Navigate((list.SelectedItem as TreeViewItem)?.Tag as TreeModelNode,
         ReSharper.Resources.Shell.Shell.Instance.GetComponent<IMainWindowPopupWindowContext>().Source, true);
-      list.SelectionChanged += (sender, args) => focusedNodeChanged();
+      list.SelectedItemChanged += (sender, args) => focusedNodeChanged();
       list.MouseDoubleClick += (sender, args) => navigate();
       list.KeyDown += (sender, args) =>
       {
@@ -37,6 +45,18 @@ namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
         args.Handled = true;
       };
       return list;
+    }
+
+    private static void Add(ItemCollection items, IEnumerable<TreeModelNode> nodes, TreeModelBrowserDescriptorBase descriptor)
+    {
+      foreach (var node in nodes)
+      {
+        var presentable = new PresentableItem();
+        descriptor.Presenter.UpdateItem(node, presentable, null);
+        var item = new TreeViewItem { Header = presentable.RichText?.Text ?? node.DataValue?.ToString(), Tag = node };
+        if ((node as TreeDemandNode)?.HasChildren != false) item.Items.Add(ourUnread);
+        items.Add(item);
+      }
     }
   }
 }

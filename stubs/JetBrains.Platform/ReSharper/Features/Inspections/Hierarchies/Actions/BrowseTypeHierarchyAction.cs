@@ -1,6 +1,6 @@
 // Stand-in for the platform's "Type Hierarchy" action: an item of the program's menus; for the type in the context it has the
 // shell's type hierarchy factory make the view's descriptor, for a member the shell's members hierarchy factory; the hierarchy
-// browser shows it.
+// browser shows its tree where WPF loads.
 using JetBrains.Annotations;
 using JetBrains.Application.DataContext;
 using JetBrains.Application.UI.ActionsRevised.Menu;
@@ -38,6 +38,7 @@ namespace JetBrains.ReSharper.Features.Inspections.Hierarchies.Actions
       var element = context.GetData(Psi.DataContext.DataConstants.DECLARED_ELEMENT);
       Descriptor = element is ITypeElement type ? myFactory.Create(type, TypeHierarchyViewStyle.Hierarchy, false)
         : myMembersFactory.Create((ITypeMember) element, TypeHierarchyViewStyle.Hierarchy, false);
+      HierarchyBrowser.Show(Descriptor.Solution, Descriptor.Model);
     }
   }
 }
