@@ -183,7 +183,9 @@ namespace JetBrains.DotPeek.Tests
         Assert.Contains(typeChildren, n => n is BaseTypesNode);
         // A class whose one supertype is a class, not the implicit object, has it under Base Types.
         var derived = ns.GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == "AssemblyExplorerToolWindowDescriptor");
-        Assert.True(derived.GetChildren().OfType<BaseTypesNode>().Single().HasChildren());
+        var baseType = (ITypeElement) derived.GetChildren().OfType<BaseTypesNode>().Single().GetChildren().OfType<DeclaredElementNode>().Single().Envoy.GetValidDeclaredElement();
+        // That of another assembly, which the tree does not hold, is taken in that assembly's module (the reference resolved), where Locate finds it.
+        Assert.Equal("JetBrains.Platform", ((IAssemblyPsiModule) baseType.Module).Assembly.Name);
         var member = typeChildren.OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).OfType<ITypeMember>().Single(m => m.ShortName == "ResetVisibleAssemblies");
 
         var located = ExplorerModelManager.GetInstance(solution).LocateNodes(member, explorer.AssemblyExplorerTreeModel).Single();

@@ -47,10 +47,10 @@ namespace JetBrains.DotPeek.Tests
         var factory = shell.GetComponent<DotPeekTypeHierarchyDescriptorFactory>();
         IEnumerable<string> Below(HierarchyDescriptorBase d) => Assert.Single(d.Model.Roots).Children.Select(n => n.DataValue.ToString());
 
-        // IEnumerable is in no assembly of the solution: the program's options keep such elements even when asked to leave them out.
-        Assert.Contains("System.Collections.IEnumerable", Below(factory.Create(enumerable, TypeHierarchyViewStyle.Supertypes, true)));
         var subtypes = factory.Create(enumerable, TypeHierarchyViewStyle.Subtypes, true);
         Assert.Empty(Below(subtypes));
+        // IEnumerable is of an assembly that the tree does not hold: the program's reference to it is resolved, and the view keeps it although asked to leave out external elements.
+        Assert.Contains("System.Collections.IEnumerable", Below(factory.Create(enumerable, TypeHierarchyViewStyle.Supertypes, true)));
         shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((DecompilerSettings s) => s.ShowCompilerGeneratedCode, true);
         var stateMachine = typeof(GacScanner).GetNestedTypes(BindingFlags.NonPublic).First(t => t.Name.StartsWith("<Collect>"));
         Assert.Contains(stateMachine.FullName, Below(subtypes));

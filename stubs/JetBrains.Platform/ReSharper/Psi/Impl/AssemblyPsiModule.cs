@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection.PortableExecutable;
 using ICSharpCode.Decompiler.Metadata;
 using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.Metadata.Utils;
+using JetBrains.ProjectModel.Model2.Assemblies.Impl;
 using JetBrains.ProjectModel.Model2.Assemblies.Interfaces;
 using JetBrains.ReSharper.Psi.Caches;
 using Ts = ICSharpCode.Decompiler.TypeSystem;
@@ -52,13 +54,22 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     /// <summary>
     /// The entity (a base of a type or member of this module) taken in the module of its own assembly where the solution holds that
-    /// assembly, as navigation needs it; else in this module.
+    /// assembly or resolves this assembly's reference to it, as navigation needs it; else in this module.
     /// </summary>
     public ITypeMember WrapInOwnModule(IEntity entity)
     {
-      var own = ContainingAssembly.GetFiles()[0].GetSolution().GetPsiServices().Modules.GetModules().OfType<AssemblyPsiModule>()
-        .FirstOrDefault(m => m.TypeSystem.MainModule.FullAssemblyName == entity.ParentModule?.FullAssemblyName);
-      return own == null ? Wrap(entity) : own.Wrap(own.TypeSystem.MainModule.ResolveEntity(entity.MetadataToken));
+      var solution = ContainingAssembly.GetFiles()[0].GetSolution();
+      var name = entity.ParentModule?.FullAssemblyName;
+      var own = solution.GetPsiServices().Modules.GetModules().OfType<AssemblyPsiModule>().FirstOrDefault(m => m.TypeSystem.MainModule.FullAssemblyName == name)
+        ?? (name == null ? null : solution.GetComponent<AssemblyCollection>().Resolve(ContainingAssembly, AssemblyNameInfo.Parse(name))?.PsiModule as AssemblyPsiModule);
+      // Its token is taken there only in the same build of the assembly (one module version id).
+      return own == null || Mvid(own.TypeSystem.MainModule) != Mvid(entity.ParentModule) ? Wrap(entity) : own.Wrap(own.TypeSystem.MainModule.ResolveEntity(entity.MetadataToken));
+    }
+
+    private static Guid Mvid(Ts.IModule module)
+    {
+      var metadata = module.MetadataFile?.Metadata;
+      return metadata == null ? Guid.Empty : metadata.GetGuid(metadata.GetModuleDefinition().Mvid);
     }
 
     /// <summary>The entity of this assembly whose documentation id ("T:Ns.Type", "M:Ns.Type.Method(System.Int32)") is given.</summary>

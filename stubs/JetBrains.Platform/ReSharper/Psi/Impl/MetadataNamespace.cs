@@ -24,9 +24,12 @@ namespace JetBrains.ReSharper.Psi.Impl
     public IPsiServices GetPsiServices() => GetSolution().GetPsiServices();
     public ISolution GetSolution() => myModule.ContainingAssembly.GetFiles()[0].GetSolution();
 
-    public IEnumerable<ITypeElement> GetNestedTypeElements(IDeclarationsCache cache) => myNamespace.Types.Select(myModule.Wrap);
+    /// <summary>The types of the namespace; the module's own pseudo-type (&lt;Module&gt;, the first type row, holder of global members) is no type of it.</summary>
+    private IEnumerable<ITypeElement> Types => myNamespace.Types.Where(t => System.Reflection.Metadata.Ecma335.MetadataTokens.GetRowNumber(t.MetadataToken) != 1).Select(myModule.Wrap);
 
-    public IList<ITypeElement> GetNestedTypeElements(ISymbolScope scope) => myNamespace.Types.Select(myModule.Wrap).ToList();
+    public IEnumerable<ITypeElement> GetNestedTypeElements(IDeclarationsCache cache) => Types;
+
+    public IList<ITypeElement> GetNestedTypeElements(ISymbolScope scope) => Types.ToList();
 
     public IPsiModule Module => myModule;
     public ITypeElement GetContainingType() => null;
