@@ -10,6 +10,7 @@ using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.CommonControls;
 using JetBrains.DataFlow;
+using JetBrains.DocumentManagers;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.Application.Settings;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
@@ -235,8 +236,13 @@ namespace JetBrains.DotPeek.Tests
 
         // Locate (the menus' item, run by id) from the file's editor takes the file's assembly.
         Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer"), InEditor(solution, file.Location)));
+        // An editor made for the file takes the text that the file holds now (the document manager's, which the editor factories ask).
+        Func<string> shown = () => solution.GetComponent<DocumentManager>().GetOrCreateDocument(solution.FindProjectItemsByLocation(file.Location).OfType<IProjectFile>().Single()).GetText();
+        Assert.Equal(source, shown());
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
-        Assert.NotEqual(source.Contains("BackingField"), open().Contains("BackingField"));
+        var changed = open();
+        Assert.NotEqual(source.Contains("BackingField"), changed.Contains("BackingField"));
+        Assert.Equal(changed, shown());
         descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
         var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
           ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");

@@ -1,4 +1,4 @@
-// Stand-in for the platform's document manager of a solution: one document per project file, made from the file's text.
+// Stand-in for the platform's document manager of a solution: one document per project file, made from the file's text (again once the file is written anew).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -13,17 +13,19 @@ namespace JetBrains.DocumentManagers
   public class DocumentManager
   {
     private readonly Dictionary<IProjectFile, IDocument> myDocuments = new Dictionary<IProjectFile, IDocument>();
+    private readonly Dictionary<IDocument, IProjectFile> myFiles = new Dictionary<IDocument, IProjectFile>();
 
     [NotNull]
     public IDocument GetOrCreateDocument([NotNull] IProjectFile projectFile)
     {
       lock (myDocuments)
       {
-        if (!myDocuments.TryGetValue(projectFile, out var document))
-        {
-          var path = projectFile.Location.FullPath;
-          myDocuments[projectFile] = document = new DocumentImpl(File.Exists(path) ? File.ReadAllText(path) : "");
-        }
+        var path = projectFile.Location.FullPath;
+        var text = File.Exists(path) ? File.ReadAllText(path) : "";
+        // A file written again since (a type decompiled under other options, other IL) gets a document of its new text; an
+        // editor made before keeps its own.
+        if (!myDocuments.TryGetValue(projectFile, out var document) || document.GetText() != text)
+          myFiles[myDocuments[projectFile] = document = new DocumentImpl(text)] = projectFile;
         return document;
       }
     }
@@ -32,7 +34,7 @@ namespace JetBrains.DocumentManagers
     public IProjectFile TryGetProjectFile([NotNull] IDocument document)
     {
       lock (myDocuments)
-        return myDocuments.Where(pair => pair.Value == document).Select(pair => pair.Key).FirstOrDefault();
+        return myFiles.TryGetValue(document, out var file) ? file : null;
     }
   }
 }

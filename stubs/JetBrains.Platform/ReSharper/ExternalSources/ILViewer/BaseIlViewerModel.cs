@@ -14,6 +14,7 @@ using JetBrains.DataFlow;
 using JetBrains.DocumentManagers;
 using JetBrains.ProjectModel;
 using JetBrains.ReSharper.ExternalSources.ILViewer.Highlighting;
+using JetBrains.ReSharper.Feature.Services.ExternalSources.Utils;
 using JetBrains.ReSharper.ExternalSources.MetadataViewer;
 using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
@@ -60,7 +61,7 @@ namespace JetBrains.ReSharper.ExternalSources.ILViewer
         case HandleKind.EventDefinition: disassembler.DisassembleEvent(module, (EventDefinitionHandle) handle); break;
         default: throw new ArgumentException("No IL for " + element, nameof(element));
       }
-      var file = FileSystemPath.Parse(Path.Combine(Path.GetTempPath(), "IlViewer", Path.GetFileName(entity.ParentModule.AssemblyName), entity.FullName + ".il"));
+      var file = FileSystemPath.Parse(Path.Combine(Path.GetTempPath(), "IlViewer", Path.GetFileName(entity.ParentModule.AssemblyName), EscapingFileNameUtil.EscapeFileName(entity.FullName) + ".il"));
       file.Directory.CreateDirectory();
       file.WriteAllText(output.ToString());
 
