@@ -22,7 +22,8 @@ namespace JetBrains.Standalone.Ide.Editors
 
     public EitherControl CreateEditor(Lifetime lifetime, IProjectFile projectFile, WindowFrame windowFrame)
     {
-      return myEditorFactories.Select(factory => factory.CreateEditor(lifetime, projectFile, windowFrame)).FirstOrDefault(editor => editor != null);
+      // The text editor, which takes any file, is asked last.
+      return myEditorFactories.OrderBy(factory => factory is TextEditorFactory).Select(factory => factory.CreateEditor(lifetime, projectFile, windowFrame)).FirstOrDefault(editor => editor != null);
     }
   }
 }
