@@ -13,6 +13,7 @@ using JetBrains.CommonControls;
 using JetBrains.IDE.TreeBrowser;
 using JetBrains.TreeModels;
 using JetBrains.UI.CrossFramework;
+using JetBrains.UI.TreeView;
 
 namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
 {
@@ -26,14 +27,8 @@ namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
     internal static EitherControl Create([NotNull] TreeModelBrowserDescriptorBase descriptor, [NotNull] Action focusedNodeChanged)
     {
       var list = new TreeView();
-      Add(list.Items, descriptor.Model.Roots, descriptor);
-      list.AddHandler(TreeViewItem.ExpandedEvent, new RoutedEventHandler((sender, args) =>
-      {
-        var item = (TreeViewItem) args.OriginalSource;
-        if (item.Items.Count != 1 || item.Items[0] != ourUnread) return;
-        item.Items.Clear();
-        Add(item.Items, ((TreeModelNode) item.Tag).Children, descriptor);
-      }));
+      Add(list.Items, descriptor.Model.Roots, descriptor.Presenter);
+      ReadChildrenWhenExpanded(list, () => descriptor.Presenter);
       Action navigate = () => descriptor.Navigate((list.SelectedItem as TreeViewItem)?.Tag as TreeModelNode,
         ReSharper.Resources.Shell.Shell.Instance.GetComponent<IMainWindowPopupWindowContext>().Source, true);
       list.SelectedItemChanged += (sender, args) => focusedNodeChanged();
@@ -47,12 +42,22 @@ namespace JetBrains.PsiFeatures.UIInteractive.Core.Presentation
       return list;
     }
 
-    private static void Add(ItemCollection items, IEnumerable<TreeModelNode> nodes, TreeModelBrowserDescriptorBase descriptor)
+    /// <summary>An item's children are read from its node when it is first expanded, captioned by the presenter of the time.</summary>
+    internal static void ReadChildrenWhenExpanded([NotNull] TreeView list, [NotNull] Func<StructuredPresenter<TreeModelNode, IPresentableItem>> presenter)
+      => list.AddHandler(TreeViewItem.ExpandedEvent, new RoutedEventHandler((sender, args) =>
+      {
+        var item = (TreeViewItem) args.OriginalSource;
+        if (item.Items.Count != 1 || item.Items[0] != ourUnread) return;
+        item.Items.Clear();
+        Add(item.Items, ((TreeModelNode) item.Tag).Children, presenter());
+      }));
+
+    internal static void Add(ItemCollection items, IEnumerable<TreeModelNode> nodes, StructuredPresenter<TreeModelNode, IPresentableItem> presenter)
     {
       foreach (var node in nodes)
       {
         var presentable = new PresentableItem();
-        descriptor.Presenter.UpdateItem(node, presentable, null);
+        presenter.UpdateItem(node, presentable, null);
         var item = new TreeViewItem { Header = presentable.RichText?.Text ?? node.DataValue?.ToString(), Tag = node };
         if ((node as TreeDemandNode)?.HasChildren != false) item.Items.Add(ourUnread);
         items.Add(item);
