@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using ICSharpCode.Decompiler.TypeSystem;
+using JetBrains.ReSharper.Psi.Impl;
+using JetBrains.ReSharper.Feature.Services.Navigation;
+using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using System.Linq.Expressions;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Settings;
@@ -36,12 +41,20 @@ namespace JetBrains.DotPeek.Tests
   [Collection("In-process host")]
   public class OptionsThemesTests
   {
-    /// <summary>The options of the solution's decompiler (the program's) follow each setting as it changes.</summary>
+    /// <summary>The options of the solution's decompiler (the program's) follow each setting as it changes; an assembly that asks
+    /// disassemblers to leave it (SuppressIldasm) is decompiled without its bodies until the options allow them.</summary>
     [Fact]
     public void DecompilerOptionsFollowEveryDecompilerSetting()
     {
+      var dll = Path.Combine(ProgramRun.NewHome(), "Protected.dll");
+      new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = dll },
+        "[module: System.Runtime.CompilerServices.SuppressIldasm] public class Protected { public int F() { return 42; } }");
       AssemblyExplorerTests.InSolution(solution =>
       {
+        var module = (AssemblyPsiModule) solution.GetComponent<AssemblyCollection>().AddRef(FileSystemPath.Parse(dll), "test").Assembly.PsiModule;
+        var type = module.Wrap(module.TypeSystem.FindType(new FullTypeName("Protected")).GetDefinition());
+        Func<string> text = () => File.ReadAllText(((FileSystemPathNavigator.FileNavigationPoint) solution.GetComponent<NavigationManager>().GetNavigationPoints(type).Single()).Path.FullPath);
+        Assert.Contains("public int F();", text());
         var translatorOptions = solution.GetComponent<DotPeekTranslatorOptions>();
         var changes = 0;
         translatorOptions.OptionsChanged.Advise(solution.GetLifetime(), () => changes++);
@@ -55,6 +68,7 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal(2, options.FormatterOptions.IndentSize);
         Assert.False(options.UseWithExpressions);
         Assert.True(options.DecompileProtectedAssemblies);
+        Assert.Contains("return 42;", text());
         Assert.True(options.DescribeTypeLocation);
         Assert.Equal(4, changes);
       });

@@ -236,7 +236,12 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     private static string Decompile([NotNull] AssemblyPsiModule module, [CanBeNull] ITypeDefinition type, bool wholeModule,
       [NotNull] MetadataTranslatorOptions options, [NotNull] Dictionary<string, string> positions)
     {
-      var decompiler = new CSharpDecompiler(module.TypeSystem, Settings(options));
+      var settings = Settings(options);
+      // A protected assembly (one that asks disassemblers to leave it, by SuppressIldasmAttribute) keeps its bodies unless the options allow them.
+      if (!options.DecompileProtectedAssemblies && module.TypeSystem.MainModule.GetAssemblyAttributes().Concat(module.TypeSystem.MainModule.GetModuleAttributes())
+            .Any(a => a.AttributeType.FullName == typeof(System.Runtime.CompilerServices.SuppressIldasmAttribute).FullName))
+        settings.DecompileMemberBodies = false;
+      var decompiler = new CSharpDecompiler(module.TypeSystem, settings);
       if (options.ReplaceInvalidCharactersInIdentifiers)
         decompiler.AstTransforms.Add(new EscapeInvalidIdentifiers());
       var tree = wholeModule ? decompiler.DecompileWholeModuleAsSingleFile()
