@@ -198,6 +198,10 @@ namespace JetBrains.DotPeek.Tests
         shell.GetComponent<DotPeekLookupThemeColorFiller>().FillColorTheme(theme);
         Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
         Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
+        // Visual Studio's light theme, as the tab well's theme manager names it when it follows Visual Studio, is the program's Light.
+        shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Vs2012);
+        shell.GetComponent<DotPeekThemeColorFiller>().FillColorTheme(theme);
+        Assert.Equal(JetRgbaColor.FromArgb(255, 239, 239, 242), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
       });
     }
   }
