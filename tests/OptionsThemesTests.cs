@@ -184,7 +184,7 @@ namespace JetBrains.DotPeek.Tests
       Assert.Contains("DumpDotPeekActionsAndShortcuts\t \"Dump Actions and Shortcuts\"", text);
     }
 
-    /// <summary>The theme chosen in the settings gives the colours that the shell's colour fillers (the program's) fill a theme with.</summary>
+    /// <summary>The theme chosen in the settings gives the colours that the shell's colour fillers (the program's) fill a theme with, the tab well's dock site's among them.</summary>
     [Fact]
     public void ThemeSettingChoosesTheColours()
     {
@@ -197,6 +197,7 @@ namespace JetBrains.DotPeek.Tests
         shell.GetComponent<DotPeekThemeColorFiller>().FillColorTheme(theme);
         shell.GetComponent<DotPeekLookupThemeColorFiller>().FillColorTheme(theme);
         Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(StandaloneThemeColor.EnvironmentBackground));
+        Assert.Equal(JetRgbaColor.FromArgb(255, 45, 45, 48), theme.GetColor(ThemeColor.ActiProDockSiteBackground));
         Assert.Equal(JetRgbaColor.FromArgb(255, 37, 37, 38), theme.GetColor(LookupThemeColor.LookupWindowBackground));
         // Visual Studio's light theme, as the tab well's theme manager names it when it follows Visual Studio, is the program's Light.
         shell.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide).SetValue((DotPeekThemeSettings x) => x.ColorTheme, Theme.Vs2012);

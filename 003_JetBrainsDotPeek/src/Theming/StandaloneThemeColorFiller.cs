@@ -31,6 +31,8 @@ namespace JetBrains.Standalone.Shell.Components.Theming
       theme.SetColor(StandaloneThemeColor.EnvironmentBackground, background);
       theme.SetColor(StandaloneThemeColor.EnvironmentForeground, foreground);
       theme.SetColor(StandaloneThemeColor.ToolWindowBackground, toolWindowBackground);
+      // The tab well's dock site, between the docked windows, takes the environment's background.
+      theme.SetColor(JetBrains.UI.Components.Theming.ThemeColor.ActiProDockSiteBackground, background);
     }
   }
 }
