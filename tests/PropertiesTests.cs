@@ -21,7 +21,7 @@ namespace JetBrains.DotPeek.Tests
   public class PropertiesTests
   {
     /// <summary>
-    /// The Properties window's data (the window is WPF) of the Assembly Explorer's node selected: an assembly's name, MVID and runtime;
+    /// The Properties window's data (the window is WPF; one of its providers answers) of the Assembly Explorer's node selected: an assembly's name, MVID and runtime;
     /// its references folder, a reference and a namespace; a NuGet package's id, version and authors.
     /// </summary>
     [Fact]
@@ -45,7 +45,7 @@ namespace JetBrains.DotPeek.Tests
         nsName = ((INamespace) ((DeclaredElementNode) ns.DataValue).Envoy.GetValidDeclaredElement()).QualifiedName;
         foreach (var node in new[] { roots[0], references, references.Children.First(), ns, roots[1] })
         {
-          var data = solution.GetComponent<ExplorerNodesPropertiesWindowDataProvider>().PresentData(AssemblyExplorerTests.Selected(node));
+          var data = solution.GetComponents<IPropertiesWindowDataProvider>().Select(p => p.PresentData(AssemblyExplorerTests.Selected(node))).Single(d => d != null);
           shown.Add(TypeDescriptor.GetProperties(data).Cast<PropertyDescriptor>().ToDictionary(p => p.Name, p => p.GetValue(data)));
         }
       });

@@ -1,4 +1,3 @@
-using System.Linq;
 using JetBrains.Application.DataContext;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.IDE.TreeBrowser;
@@ -15,19 +14,6 @@ namespace JetBrains.DotPeek.PropertiesWindow
   {
     public IDataConstant[] SelectionContextDataConstants { get { return ourConstants; } }
     private static readonly IDataConstant[] ourConstants = { TreeModelBrowser.TREE_MODEL_NODES };
-
-    /// <summary>
-    /// The data of the first selected file path that is not an assembly file; null when there is none.
-    /// </summary>
-    public object PresentData(IDataContext selectionContext)
-    {
-      var nodes = selectionContext.GetData(TreeModelBrowser.TREE_MODEL_NODES);
-      if (nodes == null)
-        return null;
-
-      var pathNode = nodes.Select(ConvertToFilePathNode).FirstOrDefault(node => node != null && IsNotSavingable(node));
-      return pathNode == null ? null : new FilePathData(pathNode.Path);
-    }
 
     static IFileSystemPathNode ConvertToFilePathNode(TreeModelNode node)
     {
