@@ -1,4 +1,4 @@
-// Stand-in for the platform's data-context helpers: the shell's components as an action sees them.
+// Stand-in for the platform's data-context helpers: the shell's components as an action sees them (those it tries for, the context's solution's first).
 using JetBrains.Annotations;
 using JetBrains.ReSharper.Resources.Shell;
 
@@ -23,6 +23,7 @@ namespace JetBrains.Application.DataContext
     }
 
     [CanBeNull]
-    public static T TryGetComponent<T>([NotNull] this IDataContext context) where T : class => Shell.Instance.Components.TryGetComponent<T>();
+    public static T TryGetComponent<T>([NotNull] this IDataContext context) where T : class
+      => context.GetData(ProjectModel.DataContext.DataConstants.SOLUTION)?.TryGetComponent<T>() ?? Shell.Instance.Components.TryGetComponent<T>();
   }
 }
