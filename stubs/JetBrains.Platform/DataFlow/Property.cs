@@ -1,4 +1,5 @@
-// Stand-in for the platform's observable properties and signals: handlers run on every change while their lifetime lasts.
+// Stand-in for the platform's observable properties and signals: handlers run on every change while their lifetime lasts; a property's Change
+// signal calls a new handler at once with the value that the property holds (not Advise_NoAcknowledgement).
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
@@ -27,6 +28,9 @@ namespace JetBrains.DataFlow
 
     public string Id { get; }
 
+    /// <summary>What a new handler is called with at once (a property's current value); null while there is nothing to acknowledge.</summary>
+    [CanBeNull] internal Func<T> Acknowledgement;
+
     public void Fire(T value)
     {
       Action<T>[] handlers;
@@ -35,6 +39,14 @@ namespace JetBrains.DataFlow
     }
 
     public void Advise(Lifetime lifetime, Action<T> handler)
+    {
+      AdviseNoAcknowledgement(lifetime, handler);
+      if (Acknowledgement == null || lifetime.IsTerminated) return;
+      var acknowledgement = Acknowledgement();
+      if (acknowledgement != null) handler(acknowledgement);
+    }
+
+    internal void AdviseNoAcknowledgement(Lifetime lifetime, Action<T> handler)
     {
       if (lifetime.IsTerminated) return;
       lock (myHandlers) myHandlers.Add(handler);
@@ -78,7 +90,11 @@ namespace JetBrains.DataFlow
     private T myValue;
     private bool myHasValue;
 
-    public Property(string id) { Id = id; }
+    public Property(string id)
+    {
+      Id = id;
+      ((Signal<PropertyChangedEventArgs<T>>) Change).Acknowledgement = () => myHasValue ? new PropertyChangedEventArgs<T>(false, default(T), true, myValue) : null;
+    }
     public Property(string id, T value) : this(id) { myValue = value; myHasValue = true; }
     public Property(Lifetime lifetime, string id) : this(id) { }
     public Property(Lifetime lifetime, string id, T value) : this(id, value) { }
@@ -124,7 +140,7 @@ namespace JetBrains.DataFlow
     /// <summary>Calls the handler with the current value, then with each new one.</summary>
     public static void Advise<T>([NotNull] this IProperty<T> property, [NotNull] Lifetime lifetime, [NotNull] Action<T> handler)
     {
-      property.Change.Advise(lifetime, args => { if (args.HasNew) handler(args.New); });
+      property.Change.Advise_NoAcknowledgement(lifetime, args => { if (args.HasNew) handler(args.New); });
       handler(property.Value);
     }
 

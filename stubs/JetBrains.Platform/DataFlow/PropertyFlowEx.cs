@@ -21,12 +21,12 @@ namespace JetBrains.DataFlow
 
     /// <summary>Carries the later values, not the current one, each under the reentrancy guard.</summary>
     public static void FlowIntoGuarded_NoReplay<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] ReentrancyGuard guard)
-      => source.Change.Advise(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.Value = args.New); });
+      => source.Change.Advise_NoAcknowledgement(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.Value = args.New); });
 
     /// <summary>Like FlowIntoGuarded_NoReplay, for a read-only target written with its token.</summary>
     public static void FlowIntoGuarded_NoReplay<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] ReentrancyGuard guard,
       [NotNull] StandardPreconditions.ReadonlyToken token, bool acknowledge)
-      => source.Change.Advise(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.SetValue(args.New, token)); });
+      => source.Change.Advise_NoAcknowledgement(lifetime, args => { if (args.HasNew) guard.ExecuteOrQueue("FlowInto " + target, () => target.SetValue(args.New, token)); });
 
     /// <summary>Carries the current value and each later one into a read-only target written with its token.</summary>
     public static void FlowIntoReadonly<T>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] IProperty<T> target, [NotNull] StandardPreconditions.ReadonlyToken token)

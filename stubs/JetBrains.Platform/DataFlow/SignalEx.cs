@@ -12,10 +12,10 @@ namespace JetBrains.DataFlow
 
     /// <summary>Runs the handler on each change of the property while the lifetime lasts.</summary>
     public static void Advise_NoAcknowledgement<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action handler)
-      => signal.Advise(lifetime, _ => handler());
+      => signal.Advise_NoAcknowledgement(lifetime, (PropertyChangedEventArgs<T> _) => handler());
 
-    /// <summary>Runs the handler with each change of the property while the lifetime lasts.</summary>
+    /// <summary>Runs the handler with each change of the property while the lifetime lasts, not with its current value.</summary>
     public static void Advise_NoAcknowledgement<T>([NotNull] this ISignal<PropertyChangedEventArgs<T>> signal, [NotNull] Lifetime lifetime, [NotNull] Action<PropertyChangedEventArgs<T>> handler)
-      => signal.Advise(lifetime, handler);
+      => ((Signal<PropertyChangedEventArgs<T>>) signal).AdviseNoAcknowledgement(lifetime, handler);
   }
 }

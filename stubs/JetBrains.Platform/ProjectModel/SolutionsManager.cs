@@ -15,7 +15,6 @@ namespace JetBrains.ProjectModel
         if (args.HasOld && args.Old != null) Solutions.Remove(args.Old);
         if (args.HasNew && args.New != null) Solutions.Add(args.New);
       });
-      if (solutionManager.CurrentSolution.Value != null) Solutions.Add(solutionManager.CurrentSolution.Value);
     }
 
     public IListEvents<ISolution> Solutions { get; } = new ListEvents<ISolution>("SolutionsManager.Solutions");

@@ -38,7 +38,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
       myShellLocks = shellLocks;
       myShowCompilerGeneratedCode = settingsStore.BindToContextLive(lifetime, ContextRange.Smart(solution))
         .GetValueProperty(lifetime, (DecompilerSettings settings) => settings.ShowCompilerGeneratedCode);
-      myShowCompilerGeneratedCode.Change.Advise(lifetime, ProcessSettingChanged);
+      myShowCompilerGeneratedCode.Change.Advise_NoAcknowledgement(lifetime, ProcessSettingChanged);
     }
 
     public override bool IsApplicable(IExplorerNode explorerNode)

@@ -200,7 +200,7 @@ namespace JetBrains.Application.Settings
     {
       var property = new Property<TValue>(key, read());
       var reading = false;
-      property.Change.Advise(lifetime, args => { if (args.HasNew && !reading) write(args.New); });
+      property.Change.Advise_NoAcknowledgement(lifetime, args => { if (args.HasNew && !reading) write(args.New); });
       changed.Advise(lifetime, changedKey =>
       {
         if (changedKey != key) return;

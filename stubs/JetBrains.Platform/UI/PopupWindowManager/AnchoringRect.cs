@@ -15,7 +15,6 @@ namespace JetBrains.UI.PopupWindowManager
     {
       var moved = new AnchoringRect(lifetime);
       Rectangle.Change.Advise(lifetime, args => moved.Rectangle.Value = Rect.Offset(args.New, offset));
-      moved.Rectangle.Value = Rect.Offset(Rectangle.Value, offset);
       return moved;
     }
   }

@@ -56,7 +56,7 @@ namespace JetBrains.Application.UI.Options
     public IProperty<TValue> GetValueProperty<TKey, TValue>(Lifetime lifetime, Expression<Func<TKey, TValue>> entry)
     {
       var key = SettingsStore.GetEntry(entry).Key;
-      myStore.GetValueProperty(lifetime, entry).Change.Advise(lifetime, args => { if (!myChanges.ContainsKey(key)) myChanged.Fire(key); });
+      myStore.GetValueProperty(lifetime, entry).Change.Advise_NoAcknowledgement(lifetime, args => { if (!myChanges.ContainsKey(key)) myChanged.Fire(key); });
       return SettingsStore.FollowEntry(lifetime, key, () => GetValue(entry), value => SetValue(entry, value), myChanged);
     }
 
