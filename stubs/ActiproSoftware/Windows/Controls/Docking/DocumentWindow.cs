@@ -1,4 +1,4 @@
-// Stand-in for Actipro's document window: a docking window in the tabbed MDI area, with the file it shows.
+// Stand-in for Actipro's document window: a docking window in the tabbed MDI area (its state Document), with the file it shows.
 namespace ActiproSoftware.Windows.Controls.Docking
 {
   public class DocumentWindow : DockingWindow
@@ -7,6 +7,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
     public DocumentWindow(DockSite dockSite) : base(dockSite)
     {
+      State = DockingWindowState.Document;
       dockSite.DocumentWindows.Add(this);
     }
 
