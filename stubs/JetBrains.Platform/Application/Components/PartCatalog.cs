@@ -207,7 +207,8 @@ namespace JetBrains.Application.Components
     {
       var parts = AllParts(scope);
       var replacing = parts.ToDictionary(type => type, type => ReplacingSubclass(type, parts));
-      foreach (var type in parts.Where(type => replacing[type] == null))
+      // Instant parts come first, so they are made before the rest (the main window's dock site before the tool windows' frames).
+      foreach (var type in parts.Where(type => replacing[type] == null).OrderBy(type => GetPartAttribute(type).Requirement != InstantiationRequirement.Instant))
         container.Register(type, GetPartAttribute(type).Instantiation.IsOnDemand());
       // A part left to another stands in for it where that one can't be made for want of WPF (so under Mono).
       foreach (var type in parts.Where(type => replacing[type] != null))

@@ -1,4 +1,5 @@
-// Stand-in for Actipro's dock site: hosts the workspace and the tool and document windows, and raises their window events.
+// Stand-in for Actipro's dock site: hosts the workspace and the tool and document windows, and raises their window events (a window
+// is registered when added, opened when it first shows).
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
@@ -52,9 +53,10 @@ namespace ActiproSoftware.Windows.Controls.Docking
       {
         window.DockSite = this;
         WindowRegistered?.Invoke(this, new DockingWindowEventArgs(window));
-        WindowOpened?.Invoke(this, new DockingWindowEventArgs(window));
       }
     }
+
+    internal void OnWindowOpened(DockingWindow window) => WindowOpened?.Invoke(this, new DockingWindowEventArgs(window));
 
     internal void OnWindowActivated(DockingWindow window)
     {

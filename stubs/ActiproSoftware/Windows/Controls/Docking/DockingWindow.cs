@@ -58,8 +58,10 @@ namespace ActiproSoftware.Windows.Controls.Docking
 
     public void Activate(bool focus)
     {
+      var opening = !(bool) GetValue(IsOpenProperty);
       SetValue(IsOpenProperty, true);
       SetValue(IsSelectedProperty, true);
+      if (opening) DockSite?.OnWindowOpened(this);
       DockSite?.OnWindowActivated(this);
       if (focus) Focus();
     }
