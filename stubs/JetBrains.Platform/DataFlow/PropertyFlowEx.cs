@@ -50,7 +50,7 @@ namespace JetBrains.DataFlow
     public static IProperty<TResult> Select<T, TResult>([NotNull] this IProperty<T> source, [NotNull] Lifetime lifetime, [NotNull] string id, [NotNull] Func<T, TResult> select)
     {
       var result = new Property<TResult>(id, select(source.Value));
-      source.Change.Advise(lifetime, args => { if (args.HasNew) result.Value = select(args.New); });
+      source.Change.Advise_NoAcknowledgement(lifetime, args => { if (args.HasNew) result.Value = select(args.New); });
       return result;
     }
 
