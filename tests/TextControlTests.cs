@@ -15,6 +15,7 @@ using JetBrains.DocumentModel.Impl;
 using JetBrains.ProjectModel;
 using JetBrains.Standalone.Ide.Syntax;
 using JetBrains.Standalone.TextControl;
+using JetBrains.Standalone.TextControl.Services.HighlightCurrentLine;
 using JetBrains.Standalone.TextControl.Services.Syntax;
 using JetBrains.TextControl.Data;
 using JetBrains.TextControl.DocumentMarkup;
@@ -98,7 +99,7 @@ namespace JetBrains.DotPeek.Tests
     {
       const string code = "namespace A.B\n{\n  /// <summary>\n  /// Doc.\n  /// </summary>\n  class C\n  {\n    /* one\n       two */\n    void M() { var s = \"}\"; } // }\n  }\n}\n";
       string key = null, commonKey = null;
-      object provider = null;
+      object provider = null, currentLine = null;
       System.Collections.Generic.IReadOnlyList<IOutliningNode> nodes = null;
       var path = Path.Combine(ProgramRun.NewHome(), "A.cs");
       File.WriteAllText(path, code);
@@ -112,6 +113,8 @@ namespace JetBrains.DotPeek.Tests
         provider = languages;
         var language = languages.GetLanguage(solution.GetComponent<DocumentManager>().GetOrCreateDocument(file));
         key = language.Key;
+        // The text control creator sets the current-line toggle of the language of each editor it makes.
+        currentLine = language.GetService<ICurrentLineHighlighter>();
         var document = new CodeDocument { Language = language };
         document.SetText(code);
         nodes = language.GetService<IOutliner>().GetOutliningSource(document.CurrentSnapshot).Nodes;
@@ -119,6 +122,7 @@ namespace JetBrains.DotPeek.Tests
       });
       Assert.IsType<ActiproSyntaxLanguageProviderIde>(provider);
       Assert.Equal("CSHARP", key);
+      Assert.NotNull(currentLine);
       Assert.Equal("ActiproSyntaxLanguage", commonKey);
       Assert.Equal(new[] { "Namespace", "XmlCommentDefinition", "CurlyBrace", "MultiLineComment", "CurlyBrace" }, nodes.Select(n => n.Definition.Key));
       Assert.False(nodes[0].Definition.IsImplementation);
