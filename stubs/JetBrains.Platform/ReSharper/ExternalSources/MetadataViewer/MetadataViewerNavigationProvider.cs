@@ -301,6 +301,8 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
         UsingStatement = options.UseUsing,
         LockStatement = options.UseLock,
         StringConcat = options.UsePlusInsteadOfStringConcat,
+        // The namespace in braces, as the editor's C# outlining reads it.
+        FileScopedNamespaces = false,
       };
       // Compiler-generated code is shown by leaving out the transforms that fold it back into what the source said.
       if (options.ShowCompilerGeneratedCode)
