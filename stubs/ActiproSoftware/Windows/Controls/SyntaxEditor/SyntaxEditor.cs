@@ -1,8 +1,11 @@
-// Stand-in for Actipro's syntax editor control: its document, its one view and its settings (it draws nothing).
+// Stand-in for Actipro's syntax editor control: its document, its one view and its settings (it draws nothing); it takes its
+// editing commands, which change nothing here.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Margins;
 
 namespace ActiproSoftware.Windows.Controls.SyntaxEditor
@@ -10,6 +13,12 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
   public class SyntaxEditor : Control
   {
     private EditorView myActiveView;
+
+    public SyntaxEditor()
+    {
+      foreach (var command in typeof(EditorCommands).GetProperties().Select(property => (RoutedCommand) property.GetValue(null)))
+        CommandBindings.Add(new CommandBinding(command, (sender, args) => args.Handled = true, (sender, args) => args.CanExecute = args.Handled = true));
+    }
 
     public IEditorDocument Document { get; set; } = new EditorDocument();
 
