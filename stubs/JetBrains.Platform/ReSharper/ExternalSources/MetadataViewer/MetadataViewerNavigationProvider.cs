@@ -171,18 +171,22 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     /// </summary>
     [CanBeNull]
     public Psi.ITypeMember GetDeclaredElement([NotNull] FileSystemPath file, int offset)
-      => GetDeclarations(file).Where(d => d.Value[1] <= offset && offset <= d.Value[2]).OrderBy(d => d.Value[2] - d.Value[1]).Select(d => d.Key).FirstOrDefault();
+      => Declarations(file).Where(d => d.Value[1] <= offset && offset <= d.Value[2]).OrderBy(d => d.Value[2] - d.Value[1]).Select(d => d.Key()).FirstOrDefault();
 
-    /// <summary>The compiled types and members declared in a file of decompiled types, each with the offsets of its name, start and end; none in any other file.</summary>
+    /// <summary>The compiled types and members declared in a file of decompiled types; none in any other file.</summary>
     [NotNull]
-    public IList<KeyValuePair<Psi.ITypeMember, int[]>> GetDeclarations([NotNull] FileSystemPath file)
+    public IList<Psi.ITypeMember> GetDeclarations([NotNull] FileSystemPath file) => Declarations(file).Select(d => d.Key()).ToList();
+
+    /// <summary>The declarations noted with a file of decompiled types, each with the offsets of its name, start and end; its element is resolved when asked for.</summary>
+    [NotNull]
+    private IEnumerable<KeyValuePair<Func<Psi.ITypeMember>, int[]>> Declarations([NotNull] FileSystemPath file)
     {
       var item = myDecompilationCache.GetCacheItem(file);
       if (item == null || item.DecompilerId != MetadataViewerExternalSourcesProvider.DecompilerId)
-        return new KeyValuePair<Psi.ITypeMember, int[]>[0];
+        return new KeyValuePair<Func<Psi.ITypeMember>, int[]>[0];
       var module = (AssemblyPsiModule) item.Assembly.PsiModule;
-      return item.Properties.Where(p => p.Key != OptionsProperty).Select(p => new KeyValuePair<Psi.ITypeMember, int[]>(
-        module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(p.Key, NumberStyles.HexNumber)))), Offsets(p.Value))).ToList();
+      return item.Properties.Where(p => p.Key != OptionsProperty).Select(p => new KeyValuePair<Func<Psi.ITypeMember>, int[]>(
+        () => module.Wrap(module.TypeSystem.MainModule.ResolveEntity(MetadataTokens.EntityHandle(int.Parse(p.Key, NumberStyles.HexNumber)))), Offsets(p.Value)));
     }
 
     /// <summary>The cache's file of the whole module as one C# file, decompiled where it is missing or was written under other options.</summary>

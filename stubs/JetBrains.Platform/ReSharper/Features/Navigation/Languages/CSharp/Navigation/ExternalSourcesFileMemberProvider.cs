@@ -27,7 +27,7 @@ namespace JetBrains.ReSharper.Features.Navigation.Languages.CSharp.Navigation
     [NotNull]
     private static IEnumerable<ITypeMember> GetDeclaredElements([NotNull] INavigationScope scope)
       => scope is FileNavigationScope file
-        ? scope.GetSolution().GetComponent<MetadataViewerNavigationProvider>().GetDeclarations(file.File).Select(d => d.Key).Where(e => !(e is IAccessor))
+        ? scope.GetSolution().GetComponent<MetadataViewerNavigationProvider>().GetDeclarations(file.File).Where(e => !(e is IAccessor))
         : new ITypeMember[0];
   }
 }
