@@ -76,9 +76,24 @@ namespace JetBrains.Application.Components
     private static IEnumerable<Type> RequiredZones(Type type)
       => type.GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IRequire<>)).Select(i => i.GetGenericArguments()[0]);
 
-    /// <summary>The program's assemblies: those in the folder of the running program that are built on this platform.</summary>
+    /// <summary>
+    /// The program's assemblies: those in the folder of the running program that are built on this platform, each after
+    /// those it builds on, so that their parts are made first (the tab well's layout manager before the program's tool windows).
+    /// </summary>
     [NotNull]
     public static IEnumerable<Assembly> LoadProgramAssemblies()
+    {
+      var program = FindProgramAssemblies().ToList();
+      while (program.Count > 0)
+      {
+        var next = program.FirstOrDefault(a => !a.GetReferencedAssemblies().Any(r => program.Any(p => p != a && p.GetName().Name == r.Name))) ?? program[0];
+        program.Remove(next);
+        yield return next;
+      }
+    }
+
+    [NotNull]
+    private static IEnumerable<Assembly> FindProgramAssemblies()
     {
       var platform = typeof(PartCatalog).Assembly;
       yield return platform;

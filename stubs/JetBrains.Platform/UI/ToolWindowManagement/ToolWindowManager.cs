@@ -1,4 +1,5 @@
 // Stand-in for the platform's tool window manager: the classes of tool windows, one per registered descriptor, framed by the frame factory.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
@@ -15,7 +16,7 @@ namespace JetBrains.UI.ToolWindowManagement
   {
     public ToolWindowManager([NotNull] Lifetime lifetime, [NotNull] IEnumerable<ToolWindowDescriptor> descriptors, [NotNull] IEnumerable<TopLevelToolWindowFrameFactory> frameFactories)
     {
-      Classes = new ToolWindowClasses(descriptors.Select(d => new ToolWindowClass(d, () => frameFactories.FirstOrDefault()?.CreateTopLevelFrame(lifetime, d))).ToList());
+      myClasses = new Lazy<ToolWindowClasses>(() => new ToolWindowClasses(descriptors.Select(d => new ToolWindowClass(d, () => frameFactories.FirstOrDefault()?.CreateTopLevelFrame(lifetime, d))).ToList()));
     }
 
     /// <summary>For a manager of the program's own, which makes its classes in <see cref="CreateToolWindows"/>.</summary>
@@ -23,10 +24,16 @@ namespace JetBrains.UI.ToolWindowManagement
       [NotNull] IActionBarManager actionBarManager, [CanBeNull] TabRenamePrompt tabRenamePrompt, [NotNull] TabbedToolWindowOptions options,
       [NotNull] IUIApplication environment, [NotNull] IPlatformResourceDictionary platformResourceDictionary)
     {
-      Classes = CreateToolWindows(lifetime, descriptors, topLevelToolWindowFrameFactory, actionBarManager, tabRenamePrompt, options, environment, platformResourceDictionary);
+      myClasses = new Lazy<ToolWindowClasses>(() => CreateToolWindows(lifetime, descriptors, topLevelToolWindowFrameFactory, actionBarManager, tabRenamePrompt, options, environment, platformResourceDictionary));
     }
 
-    [NotNull] public ToolWindowClasses Classes { get; }
+    /// <summary>
+    /// Made when first used, not with the manager, so a part that takes the manager to follow its windows (the tab well's
+    /// layout manager) is made before a manager of the program frames its windows with its classes.
+    /// </summary>
+    [NotNull] private readonly Lazy<ToolWindowClasses> myClasses;
+
+    [NotNull] public ToolWindowClasses Classes => myClasses.Value;
 
     [NotNull]
     protected virtual ToolWindowClasses CreateToolWindows([NotNull] Lifetime lifetime, [NotNull] IViewable<ToolWindowDescriptor> descriptors,
