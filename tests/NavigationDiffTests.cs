@@ -32,6 +32,7 @@ using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
+using JetBrains.DotPeek.NavigationProviders;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.Util;
@@ -176,6 +177,35 @@ namespace JetBrains.DotPeek.Tests
         // The program's go-to-assembly provider finds the assembly, and its presenter shows the file with its folder.
         var gotoFile = AssemblyExplorerTests.Run<GotoFileAction>("GotoFile", context);
         Assert.Contains(gotoFile.FindItems(context, "JetBrains.DotPeek"), item => item.Text.Text == "JetBrains.DotPeek.exe (in " + Path.GetDirectoryName(ProgramRun.ExePath) + ")");
+      });
+    }
+
+    /// <summary>
+    /// Go to Symbol lists a namespace of two assemblies of the Assembly Explorer once; it leads to the namespace in each assembly (the
+    /// program's namespace provider), and the one chosen is gone to (its node is selected in the tree, WPF).
+    /// </summary>
+    [Fact]
+    public void GotoSymbolListsANamespaceOfTwoAssembliesOnceAndLeadsToItInEach()
+    {
+      var files = new[] { "NsOne", "NsTwo" }.Select(name =>
+      {
+        var dll = Path.Combine(ProgramRun.NewHome(), name + ".dll");
+        new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = dll },
+          "namespace SharedByTwo { public class " + name + " { } }");
+        return FileSystemPath.Parse(dll);
+      }).ToArray();
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        AssemblyExplorerTests.Explorer(solution, files);
+        var context = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components.GetComponent<DataContexts>().CreateOnActiveControl(Lifetime.Eternal);
+        var gotoSymbol = AssemblyExplorerTests.Run<GotoSymbolAction>("GotoSymbol", context);
+        var item = Assert.Single(gotoSymbol.FindItems(context, "SharedByTwo"));
+        var navigation = solution.GetComponent<NavigationManager>();
+        var points = navigation.GetNavigationPoints(((DeclaredElementOccurrence) item.Tag).GetDeclaredElement()).Cast<NamespaceNavigationPoint>().ToList();
+        Assert.Equal(new[] { "in NsOne", "in NsTwo" }, points.Select(point => point.GetSecondaryPresentationText().Text));
+        Assert.All(points, point => Assert.Equal("SharedByTwo", point.GetPresentationText().Text));
+        gotoSymbol.Choose(context, item);
+        Assert.IsType<NamespaceNavigationPoint>(((List<INavigationPoint>) typeof(NavigationManager).GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(navigation)).Last());
       });
     }
 

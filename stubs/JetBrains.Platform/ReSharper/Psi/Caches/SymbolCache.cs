@@ -27,7 +27,7 @@ namespace JetBrains.ReSharper.Psi.Caches
       => new Scope(module is AssemblyPsiModule one ? new List<AssemblyPsiModule> { one } : new List<AssemblyPsiModule>(),
         caseSensitive ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase);
 
-    private class Scope : ISymbolScope
+    internal class Scope : ISymbolScope
     {
       private readonly List<AssemblyPsiModule> myScopeModules;
       private readonly StringComparer myComparer;
@@ -40,12 +40,19 @@ namespace JetBrains.ReSharper.Psi.Caches
 
       private IEnumerable<ITypeElement> Types => myScopeModules.SelectMany(m => m.TypeSystem.MainModule.TypeDefinitions.Select(m.Wrap));
 
-      private IEnumerable<INamespace> Namespaces => myScopeModules.SelectMany(m => AllNamespaces(m.GlobalNamespace, m)).Where(n => n.QualifiedName.Length > 0);
+      private IEnumerable<INamespace> ModuleNamespaces => myScopeModules.SelectMany(m => AllNamespaces(m.GlobalNamespace, m));
+
+      /// <summary>One element for each qualified name, whichever modules declare it, as in the platform.</summary>
+      private IEnumerable<INamespace> Namespaces => ModuleNamespaces.Where(n => n.QualifiedName.Length > 0).Distinct();
+
+      /// <summary>The types of the namespace in each module of the scope.</summary>
+      internal IList<ITypeElement> GetNestedTypeElements(INamespace ns)
+        => ModuleNamespaces.Where(n => n.Equals(ns)).SelectMany(n => n.GetNestedTypeElements((IDeclarationsCache) null)).ToList();
 
       private static IEnumerable<INamespace> AllNamespaces(INamespace ns, AssemblyPsiModule module)
         => new[] { ns }.Concat(ns.GetNestedNamespaces(module).SelectMany(child => AllNamespaces(child, module)));
 
-      /// <summary>The global namespace of the scope's one module; the stand-in does not merge namespaces across modules.</summary>
+      /// <summary>The global namespace of the scope's one module; its nested namespaces are that module's.</summary>
       public INamespace GlobalNamespace => myScopeModules.Count == 1 ? myScopeModules[0].GlobalNamespace
         : throw new NotSupportedException("The global namespace of a scope of " + myScopeModules.Count + " modules");
 

@@ -29,7 +29,7 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IEnumerable<ITypeElement> GetNestedTypeElements(IDeclarationsCache cache) => Types;
 
-    public IList<ITypeElement> GetNestedTypeElements(ISymbolScope scope) => Types.ToList();
+    public IList<ITypeElement> GetNestedTypeElements(ISymbolScope scope) => ((SymbolCache.Scope) scope).GetNestedTypeElements(this);
 
     public IPsiModule Module => myModule;
     public ITypeElement GetContainingType() => null;
@@ -39,7 +39,8 @@ namespace JetBrains.ReSharper.Psi.Impl
 
     public IEnumerable<INamespace> GetNestedNamespaces(ISymbolScope scope) => GetNestedNamespaces((IDeclarationsCache) null);
 
-    public override bool Equals(object obj) => obj is MetadataNamespace other && other.myModule == myModule && other.QualifiedName == QualifiedName;
+    /// <summary>One element across the modules that declare it, as in the platform: equal by its qualified name.</summary>
+    public override bool Equals(object obj) => obj is MetadataNamespace other && other.QualifiedName == QualifiedName;
     public override int GetHashCode() => QualifiedName.GetHashCode();
     public override string ToString() => "namespace " + QualifiedName;
   }
