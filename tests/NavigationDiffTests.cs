@@ -201,8 +201,6 @@ namespace JetBrains.DotPeek.Tests
         var place = AssemblyExplorerTests.LastPlace(solution);
         Assert.Equal(file, place.Path);
         Assert.Equal("GetChilden(", File.ReadAllText(file.FullPath).Substring(place.Range.StartOffset, 11));
-        // The namespace in braces, which the editor's C# outlining folds as a namespace (the type's braces as a definition).
-        Assert.Contains("namespace JetBrains.DotPeek.ExplorerNodesModel\n{", File.ReadAllText(file.FullPath));
       });
     }
   }

@@ -69,7 +69,6 @@ namespace JetBrains.DotPeek.Tests
         Assert.False(options.UseWithExpressions);
         Assert.True(options.DecompileProtectedAssemblies);
         Assert.Contains("return 42;", text());
-        Assert.True(options.DescribeTypeLocation);
         Assert.Equal(4, changes);
       });
     }

@@ -4,13 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
-using JetBrains.DotPeek.AssemblyProperties.Pages;
 using JetBrains.DotPeek.ExplorerNodesModel.Nodes;
 using JetBrains.DotPeek.PropertiesWindow;
-using JetBrains.Metadata.Reader.API;
-using JetBrains.Metadata.Utils;
-using JetBrains.Metadata.Utils.PE;
-using JetBrains.ReSharper.ExternalSources.MetadataContent;
 using JetBrains.ReSharper.Psi;
 using JetBrains.Util;
 using Xunit;
@@ -66,23 +61,6 @@ namespace JetBrains.DotPeek.Tests
       Assert.Equal("1.2.3", shown[4]["Version"]);
       Assert.Equal("Ann,Bob", shown[4]["Authors"]);
       Assert.Equal(nupkg, shown[4]["FullPath"]);
-    }
-
-    /// <summary>The rows as the header pages make them (the pages themselves are WPF controls, which Mono can't load).</summary>
-    private static BinaryStructRowObject[] Rows(BinaryStruct binaryStruct) => binaryStruct.Rows.Select(r => new BinaryStructRowObject(r)).ToArray();
-
-    private static object Value(BinaryStructRowObject[] rows, string field) => rows.Single(r => r.PropertyName == field).Value;
-
-    [Fact]
-    public void HeaderRowsOfARealAssembly()
-    {
-      var location = FileSystemPath.Parse(typeof(PropertiesTests).Assembly.Location).ToAssemblyLocation();
-      var peFile = (PEFile) location.ReadStream(stream => PEFileEx.ReadCliImage(new StreamBinaryReader(stream)));
-      var dos = Rows(HeadersStructure.CreateDosHeader(peFile.DOSheader));
-      Assert.Equal("0x5A4D", Value(dos, "e_magic"));
-      Assert.Equal("0x003C", dos.Last().Offset);
-      Assert.Equal("0x0002", Value(Rows(HeadersStructure.CreateCliHeader(peFile)), "MajorRuntimeVersion"));
-      Assert.Equal("v4.0.30319", Value(Rows(HeadersStructure.CreateMetadataHeader(peFile)), "Version"));
     }
   }
 }

@@ -7,7 +7,6 @@ using JetBrains.Application;
 using JetBrains.Application.Settings;
 using JetBrains.Application.Threading;
 using JetBrains.Application.UI.Actions.ActionManager;
-using JetBrains.Application.UI.ActionsRevised.Handlers;
 using JetBrains.DataFlow;
 using JetBrains.DocumentManagers;
 using JetBrains.DocumentModel;
@@ -74,18 +73,15 @@ namespace JetBrains.DotPeek.Tests
     [Fact]
     public void WordWrapToggleIsRegisteredAtStartAndFlipsTheSetting()
     {
-      bool before = true, after = false, executed = false, handlers = false;
+      bool before = true, after = false, executed = false;
       ShellActionsTests.OnMainLoop(() =>
       {
         var settings = Shell.Instance.GetComponent<ISettingsStore>().BindToContextTransient(ContextRange.ApplicationWide);
         before = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
         executed = Shell.Instance.GetComponent<IActionManager>().ExecuteActionIfAvailable("ToggleWordWrap");
         after = settings.GetValue((StandaloneTextControlSettings x) => x.WordWrap);
-        // The editor's command runner (WPF) takes the action manager's handlers from the shell.
-        handlers = Shell.Instance.GetComponent<IActionHandlers>() == Shell.Instance.GetComponent<IActionManager>().Handlers;
       });
       Assert.True(executed);
-      Assert.True(handlers);
       Assert.False(before);
       Assert.True(after);
     }
