@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using JetBrains.Application;
 using JetBrains.Application.DataContext;
+using JetBrains.Application.I18n;
 using JetBrains.Application.UI.Actions.ActionManager;
 using JetBrains.Application.UI.ActionSystem.ActionsRevised.Menu;
 using JetBrains.CommonControls;
@@ -255,6 +256,7 @@ namespace JetBrains.DotPeek.Tests
     /// <summary>
     /// Back and forward go among the places that navigation went to: after two types are opened, back (the action run by its
     /// id) goes to the first, where it is offered no more and forward is; the mouse's forward button goes to the second again.
+    /// Forward's text is the program's own, as is a message that holds its value.
     /// </summary>
     [Fact]
     public void BackAfterTwoNavigationsGoesToTheFirstPlace()
@@ -271,6 +273,9 @@ namespace JetBrains.DotPeek.Tests
           solution.GetComponent<NavigationManager>().Navigate(type, NavigationOptions.FromWindowContext(null, "Test"));
 
         Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateForward"));
+        // The program's texts, read through the culture context that the host sets: an action's, and a message with its value.
+        Assert.Equal("Navigate Forward", actions.Defs.GetActionDefById("DotPeekNavigateForward").Text);
+        Assert.Contains(ourProgram.FullPath, Resources.Strings.File_CannotBeSaved_Text.Format(ourProgram.FullPath));
         Assert.True(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
         Assert.False(actions.ExecuteActionIfAvailable("DotPeekNavigateBackward"));
         var forwardButton = Message.Create(IntPtr.Zero, (int) WindowsMessages.WM_XBUTTONDOWN, (IntPtr) (2 << 16), IntPtr.Zero);

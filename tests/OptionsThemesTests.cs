@@ -90,8 +90,8 @@ namespace JetBrains.DotPeek.Tests
         Assert.Equal("Environment(EnvironmentEditor EnvironmentGeneral EnvironmentViewer Plugins EnvironmentTabsAndWindows ProductFeedback WebProxySettings) Decompiler AssemblyDiff SymbolServer", Tree(null));
 
         var decompiler = dialog.GetChildren(null).Single(p => p.Attribute.Id == "Decompiler");
-        OptionEntityValue<bool> Row(OptionsDialogModel d) => (OptionEntityValue<bool>) ((SimpleOptionsPage) d.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "Show_CompilerGeneratedCode_Text");
-        var indentSize = ((SimpleOptionsPage) dialog.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "IndentSize_Text");
+        OptionEntityValue<bool> Row(OptionsDialogModel d) => (OptionEntityValue<bool>) ((SimpleOptionsPage) d.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "Show _compiler-generated code");
+        var indentSize = ((SimpleOptionsPage) dialog.GetPage(decompiler)).OptionEntities.Single(o => o.Text == "Indent size:");
         try
         {
           Row(dialog).Value.Value = true;

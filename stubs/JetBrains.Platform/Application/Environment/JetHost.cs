@@ -6,6 +6,7 @@ using JetBrains.Annotations;
 using JetBrains.Application.Components;
 using JetBrains.Application.Environment.Components;
 using JetBrains.Application.Environment.HostParameters;
+using JetBrains.Application.I18n;
 using JetBrains.Application.Parts;
 using JetBrains.Application.Threading;
 using JetBrains.Application.Hosting;
@@ -83,6 +84,9 @@ namespace JetBrains.Application.Environment
         foreach (var mixin in myItems.OfType<IInitAppHostMixin>().OrderBy(m => (int) m.Priority))
           mixin.InitHost(definition.Lifetime);
 
+        // The resource tables are read through the culture context, for the host's life.
+        CultureContextComponent.Instance.Value = new CultureContext();
+        definition.Lifetime.AddAction(() => CultureContextComponent.Instance.Value = null);
         var catalog = new PartCatalog(PartCatalog.LoadProgramAssemblies());
         var shell = new ComponentContainer(definition.Lifetime, "Shell");
         shell.RegisterInstance(locks);

@@ -23,12 +23,12 @@ namespace JetBrains.Application.UI.Actions.ActionManager
       ActionId = name;
       Attribute = actionType.GetCustomAttributes(typeof(ActionAttribute), false).OfType<ActionAttribute>().FirstOrDefault();
       GroupAttribute = actionType.GetCustomAttributes(typeof(ActionGroupAttribute), false).OfType<ActionGroupAttribute>().FirstOrDefault();
-      Text = Attribute?.Text ?? GroupAttribute?.Text ?? "";
     }
 
     [NotNull] public Type ActionType { get; }
     public string ActionId { get; }
-    public string Text { get; }
+    /// <summary>Read when asked, so that it follows the culture context.</summary>
+    public string Text => Attribute?.Text ?? GroupAttribute?.Text ?? "";
     [CanBeNull] public ActionAttribute Attribute { get; }
     [CanBeNull] public ActionGroupAttribute GroupAttribute { get; }
 

@@ -7,12 +7,15 @@ namespace JetBrains.Application.UI.ActionsRevised.Menu
   [MeansImplicitUse, AttributeUsage(AttributeTargets.Class, Inherited = false)]
   public class ActionAttribute : Attribute
   {
-    public ActionAttribute([NotNull] string text) { Text = text; }
-    public ActionAttribute([NotNull] string text, [NotNull] string description) { Text = text; Description = description; }
-    /// <summary>The text is the resource key; the stand-in resource table answers a key with the key.</summary>
-    public ActionAttribute([NotNull] Type resourceType, [NotNull] string textResourceName) { Text = textResourceName; }
+    public ActionAttribute([NotNull] string text) { myText = text; }
+    public ActionAttribute([NotNull] string text, [NotNull] string description) { myText = text; Description = description; }
+    /// <summary>The text is read, when asked, from the resource type's property of that name (the key where there is none).</summary>
+    public ActionAttribute([NotNull] Type resourceType, [NotNull] string textResourceName) { myResourceType = resourceType; myText = textResourceName; }
 
-    [NotNull] public string Text { get; }
+    [CanBeNull] private readonly Type myResourceType;
+    [NotNull] private readonly string myText;
+
+    [NotNull] public string Text => myResourceType?.GetProperty(myText)?.GetValue(null) as string ?? myText;
     [CanBeNull] public string Description { get; }
     public int Id { get; set; }
     [CanBeNull] public Type Icon { get; set; }
