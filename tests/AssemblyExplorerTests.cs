@@ -239,12 +239,13 @@ namespace JetBrains.DotPeek.Tests
         // Locate (the menus' item, run by id) from the file's editor takes the file's assembly.
         Assert.True(((ActionManager) actions).ExecuteActionIfAvailable(actions.Defs.GetActionDefById("LocateInSolutionOrAssemblyExplorer"), InEditor(solution, file.Location)));
         // An editor made for the file takes the text that the file holds now (the document manager's, which the editor factories ask).
-        Func<string> shown = () => solution.GetComponent<DocumentManager>().GetOrCreateDocument(solution.FindProjectItemsByLocation(file.Location).OfType<IProjectFile>().Single()).GetText();
-        Assert.Equal(source, shown());
+        var document = solution.GetComponent<DocumentManager>().GetOrCreateDocument(solution.FindProjectItemsByLocation(file.Location).OfType<IProjectFile>().Single());
+        Assert.Equal(source, document.GetText());
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
         var changed = open();
         Assert.NotEqual(source.Contains("BackingField"), changed.Contains("BackingField"));
-        Assert.Equal(changed, shown());
+        // The document made before, which an open tab shows, takes the text of the file written anew.
+        Assert.Equal(changed, document.GetText());
         descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
         var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,
           ((IAssemblyPsiModule) type.Module).Assembly, "AssemblyInfo", "AssemblyInfo.cs");

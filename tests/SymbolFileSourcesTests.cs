@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using JetBrains.Application.UI.Options.OptionsDialog;
 using JetBrains.DotPeek.AssemblyExplorer;
 using JetBrains.DotPeek.AssemblyExplorer.Content;
@@ -58,12 +59,28 @@ namespace JetBrains.DotPeek.Tests
 
         descriptor.Navigate(node, null, true);
         Assert.Null(Decompiled());
+        // An async method of these tests opens at its body, which its state machine's MoveNext holds, in the source that their own PDB names.
+        var tests = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(GetType().Assembly.Location)).AssemblyExplorerModel.Root.GetChildren().Last()
+          .GetChildren().OfType<DeclaredElementNode>().Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == GetType().Namespace)
+          .GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == GetType().Name);
+        var method = tests.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == nameof(AnswerAsync));
+        descriptor.Navigate(ExplorerModelManager.GetInstance(solution).LocateNodes(method, descriptor.AssemblyExplorerTreeModel).Single(), null, true);
+        var place = AssemblyExplorerTests.LastPlace(solution);
+        var source = File.ReadAllText(place.Path.FullPath);
+        Assert.Equal(GetType().Name + ".cs", place.Path.Name);
+        Assert.Equal(source.IndexOf('{', source.IndexOf(" " + nameof(AnswerAsync) + "(")), place.Range.StartOffset);
         AssemblyExplorerTests.UseSymbolFiles(false);
         descriptor.Navigate(node, null, true);
         Assert.Contains("class ArrayPool<T>", File.ReadAllText(Decompiled().Location.FullPath));
       });
       Assert.Contains("PDB found for " + library.FullPath + ": " + library.ChangeExtension(".pdb").FullPath, log.LogEntries);
       Assert.Contains(log.LogEntries, entry => entry.StartsWith("Source document of " + "System.Buffers.ArrayPool`1 found: " + moved + "/"));
+    }
+
+    /// <summary>An async method: its body is its state machine's MoveNext.</summary>
+    private static async Task<int> AnswerAsync()
+    {
+      return await Task.FromResult(42);
     }
   }
 }

@@ -1,4 +1,6 @@
-// Stand-in for the platform's document manager of a solution: one document per project file, made from the file's text (again once the file is written anew).
+// Stand-in for the platform's document manager of a solution: one document per project file, made from the file's text; a document
+// takes the file's new text when the program writes the file anew, told to its text controls as a change of the document (no document
+// here is edited: the editors are read-only).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -6,29 +8,49 @@ using JetBrains.Annotations;
 using JetBrains.DocumentModel;
 using JetBrains.DocumentModel.Impl;
 using JetBrains.ProjectModel;
+using JetBrains.Util;
 
 namespace JetBrains.DocumentManagers
 {
   [SolutionComponent]
   public class DocumentManager
   {
+    private readonly DocumentChangeManager myDocumentChangeManager;
     private readonly Dictionary<IProjectFile, IDocument> myDocuments = new Dictionary<IProjectFile, IDocument>();
     private readonly Dictionary<IDocument, IProjectFile> myFiles = new Dictionary<IDocument, IProjectFile>();
+
+    public DocumentManager([NotNull] DocumentChangeManager documentChangeManager)
+    {
+      myDocumentChangeManager = documentChangeManager;
+    }
 
     [NotNull]
     public IDocument GetOrCreateDocument([NotNull] IProjectFile projectFile)
     {
       lock (myDocuments)
       {
-        var path = projectFile.Location.FullPath;
-        var text = File.Exists(path) ? File.ReadAllText(path) : "";
-        // A file written again since (a type decompiled under other options, other IL) gets a document of its new text; an
-        // editor made before keeps its own.
-        if (!myDocuments.TryGetValue(projectFile, out var document) || document.GetText() != text)
-          myFiles[myDocuments[projectFile] = document = new DocumentImpl(text)] = projectFile;
+        if (!myDocuments.TryGetValue(projectFile, out var document))
+          myFiles[myDocuments[projectFile] = document = new DocumentImpl(Read(projectFile.Location))] = projectFile;
+        FollowFile(projectFile.Location);
         return document;
       }
     }
+
+    /// <summary>The documents of a file written anew (a type decompiled under other options, other IL) take its text.</summary>
+    public void FollowFile([NotNull] FileSystemPath file)
+    {
+      var text = Read(file);
+      lock (myDocuments)
+        foreach (var document in myDocuments.Where(d => d.Key.Location == file && d.Value.GetText() != text).Select(d => (DocumentImpl) d.Value).ToList())
+        {
+          var change = new DocumentChange(document, 0, document.GetTextLength(), text);
+          document.SetText(text);
+          myDocumentChangeManager.ChangeManager.OnProviderChanged(myDocumentChangeManager, change);
+        }
+    }
+
+    [NotNull]
+    private static string Read([NotNull] FileSystemPath file) => file.ExistsFile ? File.ReadAllText(file.FullPath) : "";
 
     [CanBeNull]
     public IProjectFile TryGetProjectFile([NotNull] IDocument document)

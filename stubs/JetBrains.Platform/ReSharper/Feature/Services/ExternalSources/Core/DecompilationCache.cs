@@ -51,7 +51,7 @@ namespace JetBrains.ReSharper.Feature.Services.ExternalSources.Core
       return GetCacheItem(location) ?? (location.ExistsFile ? Remember(new DecompilationCacheItem(decompilerId, assembly, location, moniker)) : null);
     }
 
-    public DecompilationCacheItem PutCacheItem(string decompilerId, IAssembly assembly, string moniker, string name, Dictionary<string, string> properties, string content)
+    public virtual DecompilationCacheItem PutCacheItem(string decompilerId, IAssembly assembly, string moniker, string name, Dictionary<string, string> properties, string content)
     {
       var location = GetLocation(decompilerId, assembly, moniker, name);
       location.Directory.CreateDirectory();
