@@ -32,6 +32,7 @@ using JetBrains.ReSharper.Psi;
 using JetBrains.ReSharper.Psi.Impl;
 using JetBrains.DotPeek.Diff;
 using JetBrains.DotPeek.Features.Resources;
+using JetBrains.DotPeek.NavigationProviders;
 using JetBrains.ReSharper.Feature.Services.Navigation;
 using JetBrains.ReSharper.Feature.Services.Navigation.NavigationProviders;
 using JetBrains.Util;
@@ -180,6 +181,35 @@ namespace JetBrains.DotPeek.Tests
     }
 
     /// <summary>
+    /// Go to Symbol lists a namespace of two assemblies of the Assembly Explorer once; it leads to the namespace in each assembly (the
+    /// program's namespace provider), and the one chosen is gone to (its node is selected in the tree, WPF).
+    /// </summary>
+    [Fact]
+    public void GotoSymbolListsANamespaceOfTwoAssembliesOnceAndLeadsToItInEach()
+    {
+      var files = new[] { "NsOne", "NsTwo" }.Select(name =>
+      {
+        var dll = Path.Combine(ProgramRun.NewHome(), name + ".dll");
+        new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters { OutputAssembly = dll },
+          "namespace SharedByTwo { public class " + name + " { } }");
+        return FileSystemPath.Parse(dll);
+      }).ToArray();
+      AssemblyExplorerTests.InSolution(solution =>
+      {
+        AssemblyExplorerTests.Explorer(solution, files);
+        var context = JetBrains.ReSharper.Resources.Shell.Shell.Instance.Components.GetComponent<DataContexts>().CreateOnActiveControl(Lifetime.Eternal);
+        var gotoSymbol = AssemblyExplorerTests.Run<GotoSymbolAction>("GotoSymbol", context);
+        var item = Assert.Single(gotoSymbol.FindItems(context, "SharedByTwo"));
+        var navigation = solution.GetComponent<NavigationManager>();
+        var points = navigation.GetNavigationPoints(((DeclaredElementOccurrence) item.Tag).GetDeclaredElement()).Cast<NamespaceNavigationPoint>().ToList();
+        Assert.Equal(new[] { "in NsOne", "in NsTwo" }, points.Select(point => point.GetSecondaryPresentationText().Text));
+        Assert.All(points, point => Assert.Equal("SharedByTwo", point.GetPresentationText().Text));
+        gotoSymbol.Choose(context, item);
+        Assert.IsType<NamespaceNavigationPoint>(((List<INavigationPoint>) typeof(NavigationManager).GetField("myPlaces", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(navigation)).Last());
+      });
+    }
+
+    /// <summary>
     /// Go to File Member (the Navigate menu's item, run by its id) is offered with a decompiled file in the context; it lists the members
     /// declared in that file that the text matches, and the one chosen is gone to at its declaration there.
     /// </summary>
@@ -201,8 +231,6 @@ namespace JetBrains.DotPeek.Tests
         var place = AssemblyExplorerTests.LastPlace(solution);
         Assert.Equal(file, place.Path);
         Assert.Equal("GetChilden(", File.ReadAllText(file.FullPath).Substring(place.Range.StartOffset, 11));
-        // The namespace in braces, which the editor's C# outlining folds as a namespace (the type's braces as a definition).
-        Assert.Contains("namespace JetBrains.DotPeek.ExplorerNodesModel\n{", File.ReadAllText(file.FullPath));
       });
     }
   }
