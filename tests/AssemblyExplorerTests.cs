@@ -242,10 +242,10 @@ namespace JetBrains.DotPeek.Tests
         // An editor made for the file takes the text that the file holds now (the document manager's, which the editor factories ask).
         var document = solution.GetComponent<DocumentManager>().GetOrCreateDocument(solution.FindProjectItemsByLocation(file.Location).OfType<IProjectFile>().Single());
         Assert.Equal(source, document.GetText());
+        // The toggle writes the file anew, and the document made before, which an open tab shows, takes its text.
         Assert.True(actions.ExecuteActionIfAvailable("ShowCompilerGeneratedCode"));
-        var changed = open();
+        var changed = File.ReadAllText(file.Location.FullPath);
         Assert.NotEqual(source.Contains("BackingField"), changed.Contains("BackingField"));
-        // The document made before, which an open tab shows, takes the text of the file written anew.
         Assert.Equal(changed, document.GetText());
         descriptor.Navigate(descriptor.AssemblyExplorerTreeModel.Roots.Single(), null, true);
         var info = solution.GetComponent<IDecompilationCache>().GetCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId,

@@ -27,6 +27,7 @@ using ICSharpCode.Decompiler.Metadata;
 using ICSharpCode.Decompiler.TypeSystem;
 using JetBrains.Annotations;
 using JetBrains.Application.Settings;
+using JetBrains.DataFlow;
 using JetBrains.Metadata.Utils.Pdb;
 using JetBrains.Metadata.Utils.CodeTextWriter;
 using JetBrains.ReSharper.ExternalSources.ReSharperIntegration;
@@ -57,7 +58,10 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     private readonly PdbCache myPdbCache;
     private readonly DefaultPdbSpecificLogger myPdbLogger;
 
-    public MetadataViewerNavigationProvider([NotNull] IDecompilationCache decompilationCache, [NotNull] TranslatorOptions translatorOptions,
+    /// <summary>The files decompiled in this run, each with how it is made: made again when the options change, so that open tabs follow.</summary>
+    private readonly Dictionary<FileSystemPath, Action> myWritten = new Dictionary<FileSystemPath, Action>();
+
+    public MetadataViewerNavigationProvider([NotNull] Lifetime lifetime, [NotNull] IDecompilationCache decompilationCache, [NotNull] TranslatorOptions translatorOptions,
       [NotNull] ExternalSourcesNavigator externalSourcesNavigator, [NotNull] ISettingsStore settingsStore, [NotNull] PdbCache pdbCache,
       [NotNull] DefaultPdbSpecificLogger pdbLogger)
     {
@@ -67,6 +71,12 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       mySettings = settingsStore.BindToContextTransient(ContextRange.ApplicationWide);
       myPdbCache = pdbCache;
       myPdbLogger = pdbLogger;
+      translatorOptions.OptionsChanged.Advise(lifetime, () =>
+      {
+        Action[] written;
+        lock (myWritten) written = myWritten.Values.ToArray();
+        foreach (var decompile in written) decompile();
+      });
     }
 
     public IEnumerable<Type> GetSupportedTargetTypes()
@@ -215,6 +225,7 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
         var properties = new Dictionary<string, string> { { OptionsProperty, signature } };
         var text = Decompile(module, type, wholeModule, options, properties);
         item = myDecompilationCache.PutCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name, properties, text);
+        if (item != null) lock (myWritten) myWritten[item.Location] = () => GetCacheItem(module, type, wholeModule);
       }
       return item;
     }
