@@ -58,7 +58,7 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
     private readonly PdbCache myPdbCache;
     private readonly DefaultPdbSpecificLogger myPdbLogger;
 
-    /// <summary>The files decompiled in this run, each with how it is made: made again when the options change, so that open tabs follow.</summary>
+    /// <summary>The files of types and assembly attributes decompiled in this run, each with how it is made: made again when the options change, so that open tabs follow.</summary>
     private readonly Dictionary<FileSystemPath, Action> myWritten = new Dictionary<FileSystemPath, Action>();
 
     public MetadataViewerNavigationProvider([NotNull] Lifetime lifetime, [NotNull] IDecompilationCache decompilationCache, [NotNull] TranslatorOptions translatorOptions,
@@ -225,7 +225,7 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
         var properties = new Dictionary<string, string> { { OptionsProperty, signature } };
         var text = Decompile(module, type, wholeModule, options, properties);
         item = myDecompilationCache.PutCacheItem(MetadataViewerExternalSourcesProvider.DecompilerId, module.ContainingAssembly, moniker, name, properties, text);
-        if (item != null) lock (myWritten) myWritten[item.Location] = () => GetCacheItem(module, type, wholeModule);
+        if (item != null && !wholeModule) lock (myWritten) myWritten[item.Location] = () => GetCacheItem(module, type);
       }
       return item;
     }
