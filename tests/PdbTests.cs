@@ -64,6 +64,9 @@ namespace JetBrains.DotPeek.Tests
       var root = XDocument.Load(xmlPath).Root;
       Assert.Contains(root.Element("Documents").Elements("Document"), d => ((string) d.Attribute("Name")).EndsWith("PdbTests.cs"));
       Assert.NotEmpty(root.Element("Methods").Elements("Method").Elements("SequencePoint"));
+      // An async method has no points of its own: the PDB gives them to its state machine's MoveNext.
+      var kickoff = typeof(SymbolFileSourcesTests).GetMethod("AnswerAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MetadataToken;
+      Assert.DoesNotContain(root.Element("Methods").Elements("Method"), m => (string) m.Attribute("Token") == "0x" + kickoff.ToString("X8"));
       var signature = root.Element("SignatureAndAge");
       Assert.StartsWith((string) signature.Attribute("Signature") + " ", (string) signature.Attribute("SignatureFromAssembly"));
       Assert.Equal(((string) root.Element("PdbFileFromAssembly")).Trim(), (string) root.Element("PdbFile"));

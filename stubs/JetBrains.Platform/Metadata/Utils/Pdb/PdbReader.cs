@@ -1,5 +1,4 @@
-// Stand-in for the platform's PDB reader: portable PDBs are read through System.Reflection.Metadata (a state machine's points are
-// also its kickoff method's); a Windows PDB is not read (null).
+// Stand-in for the platform's PDB reader: portable PDBs are read through System.Reflection.Metadata; a Windows PDB is not read (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,15 +25,11 @@ namespace JetBrains.Metadata.Utils.Pdb
           foreach (var handle in reader.MethodDebugInformation)
           {
             var points = new List<PdbSequencePoint>();
-            var information = reader.GetMethodDebugInformation(handle);
-            foreach (var point in information.GetSequencePoints())
+            foreach (var point in reader.GetMethodDebugInformation(handle).GetSequencePoints())
               if (!point.IsHidden)
                 points.Add(new PdbSequencePoint(reader.GetString(reader.GetDocument(point.Document).Name), point.StartLine, point.StartColumn, point.EndLine, point.EndColumn));
             if (points.Count > 0)
               functions[MetadataTokens.GetToken(handle.ToDefinitionHandle())] = new PdbFunction(points);
-            // An async method's or an iterator's points are those of its state machine's MoveNext, which the state-machine table names with it.
-            if (points.Count > 0 && !information.GetStateMachineKickoffMethod().IsNil)
-              functions[MetadataTokens.GetToken(information.GetStateMachineKickoffMethod())] = new PdbFunction(points);
           }
           return new PdbFile(new CompactOneToListMap<string, string>(), new PdbSourceFileInfo(functions), null);
         }
