@@ -31,7 +31,8 @@ namespace JetBrains.DocumentManagers
       {
         if (!myDocuments.TryGetValue(projectFile, out var document))
           myFiles[myDocuments[projectFile] = document = new DocumentImpl(Read(projectFile.Location))] = projectFile;
-        FollowFile(projectFile.Location);
+        else
+          FollowFile(projectFile.Location);
         return document;
       }
     }
