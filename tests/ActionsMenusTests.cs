@@ -50,7 +50,7 @@ namespace JetBrains.DotPeek.Tests
       // The text control's groups (its outlining handlers don't load here: their routed commands are WPF's); without a
       // text control in the context Go to Line refuses.
       Assert.Equal(new[] { "CollapseToDefinitions", "ToggleOutliningExpansion", "ToggleAllOutlining", "StopOutlining", "StopHidingCurrent", "StartAutomaticOutlining" }, outlining);
-      Assert.Equal(new[] { "TextControl_Cut", "TextControl_Copy", "TextControl_Paste", "TextControl_Delete" }, textControlMenu);
+      Assert.Equal(new[] { "TextControl.Cut", "TextControl.Copy", "TextControl.Paste", "TextControl.Delete" }, textControlMenu);
       Assert.False(gotoLine);
     }
 

@@ -71,7 +71,8 @@ namespace JetBrains.DotPeek.Tests
       });
       Assert.Equal(new[] { "InsertIntoTabbedWindowActionsAnchoredActionGroup", "CloseAllGroupActionGroup", "Separator", "CopyFullPath", "OpenContainingFolder",
           "DeleteDecompiledFile", "InsertIntoTabbedWindowActionsAnchoredOpenContainingFolderActionGroup", "Separator",
-          "Float", "Dock", "DockAsDocument", "AutoHide", "Separator", "NewHorizontalTabGroup", "NewVerticalTabGroup" }, tabMenu);
+          "Docking.Float", "Docking.Dock", "Docking.DockAsDocument", "Docking.AutoHide", "Separator", "Docking.NewHorizontalTabGroup",
+          "Docking.NewVerticalTabGroup" }, tabMenu);
       Assert.Equal(new[] { typeof(SaveDocumentAsActionHandler) }, inserted);
       Assert.False(withoutFile);
       Assert.True(withFile);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -59,16 +60,20 @@ namespace JetBrains.DotPeek.Tests
 
         descriptor.Navigate(node, null, true);
         Assert.Null(Decompiled());
-        // An async method of these tests opens at its body, which its state machine's MoveNext holds, in the source that their own PDB names.
+        // An async method and an iterator property of these tests open at their bodies, which their state machines' MoveNext hold, in the
+        // source that their own PDB names.
         var tests = AssemblyExplorerTests.Explorer(solution, FileSystemPath.Parse(GetType().Assembly.Location)).AssemblyExplorerModel.Root.GetChildren().Last()
           .GetChildren().OfType<DeclaredElementNode>().Single(n => ((INamespace) n.Envoy.GetValidDeclaredElement()).QualifiedName == GetType().Namespace)
           .GetChildren().OfType<DeclaredElementNode>().Single(n => n.Envoy.GetValidDeclaredElement().ShortName == GetType().Name);
-        var method = tests.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == nameof(AnswerAsync));
-        descriptor.Navigate(ExplorerModelManager.GetInstance(solution).LocateNodes(method, descriptor.AssemblyExplorerTreeModel).Single(), null, true);
-        var place = AssemblyExplorerTests.LastPlace(solution);
-        var source = File.ReadAllText(place.Path.FullPath);
-        Assert.Equal(GetType().Name + ".cs", place.Path.Name);
-        Assert.Equal(source.IndexOf('{', source.IndexOf(" " + nameof(AnswerAsync) + "(")), place.Range.StartOffset);
+        foreach (var (name, statement) in new[] { (nameof(AnswerAsync), "return await"), (nameof(Names), "yield return") })
+        {
+          var member = tests.GetChildren().OfType<DeclaredElementNode>().Select(n => n.Envoy.GetValidDeclaredElement()).Single(e => e.ShortName == name);
+          descriptor.Navigate(ExplorerModelManager.GetInstance(solution).LocateNodes(member, descriptor.AssemblyExplorerTreeModel).Single(), null, true);
+          var place = AssemblyExplorerTests.LastPlace(solution);
+          var source = File.ReadAllText(place.Path.FullPath);
+          Assert.Equal(GetType().Name + ".cs", place.Path.Name);
+          Assert.Equal(source.LastIndexOf('{', source.LastIndexOf(statement)), place.Range.StartOffset);
+        }
         AssemblyExplorerTests.UseSymbolFiles(false);
         descriptor.Navigate(node, null, true);
         Assert.Contains("class ArrayPool<T>", File.ReadAllText(Decompiled().Location.FullPath));
@@ -81,6 +86,15 @@ namespace JetBrains.DotPeek.Tests
     private static async Task<int> AnswerAsync()
     {
       return await Task.FromResult(42);
+    }
+
+    /// <summary>An iterator property: its getter's body is its state machine's MoveNext.</summary>
+    private static IEnumerable<string> Names
+    {
+      get
+      {
+        yield return nameof(Names);
+      }
     }
   }
 }

@@ -1,9 +1,9 @@
-// Stand-in for the platform's strings; the table is missing, so each text is its key.
+// Stand-in for the platform's strings: the texts that the program shows.
 namespace JetBrains.Application.Resources
 {
   public static class Strings
   {
-    public static string EnvironmentOptionPageTitle => nameof(EnvironmentOptionPageTitle);
-    public static string WebProxySettingsOptionPageTitle => nameof(WebProxySettingsOptionPageTitle);
+    public static string EnvironmentOptionPageTitle => "Environment";
+    public static string WebProxySettingsOptionPageTitle => "Web Proxy Settings";
   }
 }

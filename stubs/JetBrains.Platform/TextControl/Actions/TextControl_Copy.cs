@@ -3,7 +3,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.TextControl.Actions
 {
-  [Action("TextControl.Copy")]
+  [Action("TextControl.Copy", "Copy")]
   public class TextControl_Copy : TextControlActionBase
   {
     public TextControl_Copy(ITextControlActionExecuter executer) : base(executer) { }

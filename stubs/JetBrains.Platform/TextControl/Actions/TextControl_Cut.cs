@@ -3,7 +3,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.TextControl.Actions
 {
-  [Action("TextControl.Cut")]
+  [Action("TextControl.Cut", "Cut")]
   public class TextControl_Cut : TextControlActionBase
   {
     public TextControl_Cut(ITextControlActionExecuter executer) : base(executer) { }

@@ -3,7 +3,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.TextControl.Actions
 {
-  [Action("TextControl.Delete")]
+  [Action("TextControl.Delete", "Delete")]
   public class TextControl_Delete : TextControlActionBase
   {
     public TextControl_Delete(ITextControlActionExecuter executer) : base(executer) { }

@@ -3,7 +3,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.TextControl.Actions
 {
-  [Action("TextControl.Paste")]
+  [Action("TextControl.Paste", "Paste")]
   public class TextControl_Paste : TextControlActionBase
   {
     public TextControl_Paste(ITextControlActionExecuter executer) : base(executer) { }

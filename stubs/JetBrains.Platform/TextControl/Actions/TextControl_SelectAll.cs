@@ -3,7 +3,7 @@ using JetBrains.Application.UI.ActionsRevised.Menu;
 
 namespace JetBrains.TextControl.Actions
 {
-  [Action("TextControl.SelectAll")]
+  [Action("TextControl.SelectAll", "Select All")]
   public class TextControl_SelectAll : TextControlActionBase
   {
     public TextControl_SelectAll(ITextControlActionExecuter executer) : base(executer) { }

@@ -1,8 +1,8 @@
-// Stand-in for the platform's common strings; the table is missing, so each text is its key.
+// Stand-in for the platform's common strings: the text that the program shows.
 namespace JetBrains.UI.Resources
 {
   public static class CommonStrings
   {
-    public static string Feedback_ProductFeedbackOptionPageTitle => nameof(Feedback_ProductFeedbackOptionPageTitle);
+    public static string Feedback_ProductFeedbackOptionPageTitle => "Product Feedback";
   }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the platform's classes of tool windows: one per descriptor, each framed by the frame factory when first needed.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
@@ -11,7 +12,10 @@ namespace JetBrains.UI.ToolWindowManagement
 {
   public class ToolWindowClasses
   {
-    public ToolWindowClasses([NotNull] IList<ToolWindowClass> classes) { Classes = classes; }
+    public ToolWindowClasses([NotNull] IList<ToolWindowClass> classes) { Classes = classes; ourBeingMade = this; }
+
+    /// <summary>The classes made last on this thread, which a subclass's constructor may still be completing.</summary>
+    [ThreadStatic] [CanBeNull] internal static ToolWindowClasses ourBeingMade;
 
     /// <summary>A class for each descriptor as it comes, while the lifetime lasts.</summary>
     public ToolWindowClasses([NotNull] Lifetime lifetime, [NotNull] IViewable<ToolWindowDescriptor> descriptors, [NotNull] TopLevelToolWindowFrameFactory topLevelToolWindowFrameFactory,

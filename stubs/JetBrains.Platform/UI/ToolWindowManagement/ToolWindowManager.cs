@@ -24,7 +24,7 @@ namespace JetBrains.UI.ToolWindowManagement
       [NotNull] IActionBarManager actionBarManager, [CanBeNull] TabRenamePrompt tabRenamePrompt, [NotNull] TabbedToolWindowOptions options,
       [NotNull] IUIApplication environment, [NotNull] IPlatformResourceDictionary platformResourceDictionary)
     {
-      myClasses = new Lazy<ToolWindowClasses>(() => CreateToolWindows(lifetime, descriptors, topLevelToolWindowFrameFactory, actionBarManager, tabRenamePrompt, options, environment, platformResourceDictionary));
+      myClasses = new Lazy<ToolWindowClasses>(() => Make(() => CreateToolWindows(lifetime, descriptors, topLevelToolWindowFrameFactory, actionBarManager, tabRenamePrompt, options, environment, platformResourceDictionary)));
     }
 
     /// <summary>
@@ -33,7 +33,21 @@ namespace JetBrains.UI.ToolWindowManagement
     /// </summary>
     [NotNull] private readonly Lazy<ToolWindowClasses> myClasses;
 
-    [NotNull] public ToolWindowClasses Classes => myClasses.Value;
+    private bool myMaking;
+
+    /// <summary>
+    /// While they are made, the classes that the base constructor has made: a program's classes frame their windows in their own
+    /// constructor, and each window's registration asks the manager for the classes (the layout manager's initial docking).
+    /// </summary>
+    [NotNull] public ToolWindowClasses Classes => myMaking ? ToolWindowClasses.ourBeingMade : myClasses.Value;
+
+    [NotNull]
+    private ToolWindowClasses Make([NotNull] Func<ToolWindowClasses> make)
+    {
+      myMaking = true;
+      try { return make(); }
+      finally { myMaking = false; }
+    }
 
     [NotNull]
     protected virtual ToolWindowClasses CreateToolWindows([NotNull] Lifetime lifetime, [NotNull] IViewable<ToolWindowDescriptor> descriptors,

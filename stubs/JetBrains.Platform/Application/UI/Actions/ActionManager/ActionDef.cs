@@ -20,8 +20,8 @@ namespace JetBrains.Application.UI.Actions.ActionManager
           name = name.Substring(0, name.Length - ending.Length);
           break;
         }
-      ActionId = name;
       Attribute = actionType.GetCustomAttributes(typeof(ActionAttribute), false).OfType<ActionAttribute>().FirstOrDefault();
+      ActionId = Attribute?.ActionId ?? name;
       GroupAttribute = actionType.GetCustomAttributes(typeof(ActionGroupAttribute), false).OfType<ActionGroupAttribute>().FirstOrDefault();
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the platform's action attribute: the text, id, icon and default shortcuts of an action class.
+// Stand-in for the platform's action attribute: the id, text, number, icon and default shortcuts of an action class.
 using System;
 using JetBrains.Annotations;
 
@@ -8,7 +8,7 @@ namespace JetBrains.Application.UI.ActionsRevised.Menu
   public class ActionAttribute : Attribute
   {
     public ActionAttribute([NotNull] string text) { myText = text; }
-    public ActionAttribute([NotNull] string text, [NotNull] string description) { myText = text; Description = description; }
+    public ActionAttribute([NotNull] string actionId, [NotNull] string text) { ActionId = actionId; myText = text; }
     /// <summary>The text is read, when asked, from the resource type's property of that name (the key where there is none).</summary>
     public ActionAttribute([NotNull] Type resourceType, [NotNull] string textResourceName) { myResourceType = resourceType; myText = textResourceName; }
 
@@ -16,7 +16,8 @@ namespace JetBrains.Application.UI.ActionsRevised.Menu
     [NotNull] private readonly string myText;
 
     [NotNull] public string Text => myResourceType?.GetProperty(myText)?.GetValue(null) as string ?? myText;
-    [CanBeNull] public string Description { get; }
+    /// <summary>The action's id where the attribute names one; else the class's name gives it.</summary>
+    [CanBeNull] public string ActionId { get; }
     public int Id { get; set; }
     [CanBeNull] public Type Icon { get; set; }
     [CanBeNull] public string[] VsShortcuts { get; set; }
