@@ -130,11 +130,12 @@ namespace JetBrains.ReSharper.ExternalSources.MetadataViewer
       if (functions == null)
         return null;
       var methods = module.TypeSystem.MainModule.MetadataFile.Metadata.GetTypeDefinition((TypeDefinitionHandle) type.MetadataToken).GetMethods();
-      var own = entity is IProperty property ? new IEntity[] { property.Getter, property.Setter } : entity is IEvent @event ? new[] { @event.AddAccessor, @event.RemoveAccessor } : new[] { entity };
+      var own = (entity is IProperty property ? new IEntity[] { property.Getter, property.Setter } : entity is IEvent @event ? new[] { @event.AddAccessor, @event.RemoveAccessor } : new[] { entity })
+        .Where(e => e != null).ToArray();
       // An async method's or an iterator's points are those of its state machine's MoveNext, the class that its attribute (an accessor's) names.
-      var machine = own.Where(e => e != null).SelectMany(e => e.GetAttributes()).FirstOrDefault(a => a.AttributeType.Name.EndsWith("StateMachineAttribute"))?.FixedArguments.FirstOrDefault().Value as IType;
+      var machine = own.SelectMany(e => e.GetAttributes()).FirstOrDefault(a => a.AttributeType.Name.EndsWith("StateMachineAttribute"))?.FixedArguments.FirstOrDefault().Value as IType;
       own = own.Concat(machine?.GetDefinition()?.Methods.Where(m => m.Name == "MoveNext") ?? new IMethod[0]).ToArray();
-      var point = own.Where(e => e != null).Select(e => e.MetadataToken).Concat(methods.Select(m => (EntityHandle) m))
+      var point = own.Select(e => e.MetadataToken).Concat(methods.Select(m => (EntityHandle) m))
         .Select(m => functions.TryGetValue(MetadataTokens.GetToken(m), out var function) ? function.SequencePoints.FirstOrDefault() : null).FirstOrDefault(p => p != null);
       if (point == null)
       {
