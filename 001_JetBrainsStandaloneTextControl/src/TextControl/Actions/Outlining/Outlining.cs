@@ -33,7 +33,7 @@ namespace JetBrains.Standalone.TextControl.TextControl.Actions.Outlining
   }
 
   /// <summary>
-  /// This handler routes EditorCommands.StopOutlining, the same command as Stop Outlining.
+  /// This handler routes EditorCommands.StopHidingCurrent.
   /// </summary>
   [Action("Stop H&iding Current",
     Id = 9015,
@@ -42,7 +42,7 @@ namespace JetBrains.Standalone.TextControl.TextControl.Actions.Outlining
   public class StopHidingCurrentActionHandler : SyntaxEditorBaseActionHandler, IExecutableAction
   {
     public StopHidingCurrentActionHandler()
-      : base(EditorCommands.StopOutlining, true, false)
+      : base(EditorCommands.StopHidingCurrent, true, false)
     {
     }
   }

@@ -42,6 +42,7 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
     public static RoutedCommand SelectToPreviousWord { get; } = new RoutedCommand("SelectToPreviousWord", typeof(EditorCommands));
     public static RoutedCommand SelectUp { get; } = new RoutedCommand("SelectUp", typeof(EditorCommands));
     public static RoutedCommand StartAutomaticOutlining { get; } = new RoutedCommand("StartAutomaticOutlining", typeof(EditorCommands));
+    public static RoutedCommand StopHidingCurrent { get; } = new RoutedCommand("StopHidingCurrent", typeof(EditorCommands));
     public static RoutedCommand StopOutlining { get; } = new RoutedCommand("StopOutlining", typeof(EditorCommands));
     public static RoutedCommand ToggleAllOutliningExpansion { get; } = new RoutedCommand("ToggleAllOutliningExpansion", typeof(EditorCommands));
     public static RoutedCommand ToggleOutliningExpansion { get; } = new RoutedCommand("ToggleOutliningExpansion", typeof(EditorCommands));
