@@ -73,10 +73,10 @@ namespace JetBrains.Standalone.TextControl.TextControl.Actions
       myCommands.Add(typeof(TextControl_Undo), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.Undo);
       myCommands.Add(typeof(TextControl_Up), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.MoveUp);
       myCommands.Add(typeof(TextControl_Up_Selection), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.SelectUp);
-      // WordDeleteToStart and WordDeleteToEnd map to the line-wide delete commands, so they remove
-      // up to the line start or end rather than one word.
-      myCommands.Add(typeof(TextControl_WordDeleteToStart), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.DeleteToLineStart);
-      myCommands.Add(typeof(TextControl_WordDeleteToEnd), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.DeleteToLineEnd);
+      // WordDeleteToStart and WordDeleteToEnd map to the word-wise delete commands, so they remove
+      // one word rather than up to the line start or end.
+      myCommands.Add(typeof(TextControl_WordDeleteToStart), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.DeleteToPreviousWord);
+      myCommands.Add(typeof(TextControl_WordDeleteToEnd), ActiproSoftware.Windows.Controls.SyntaxEditor.EditorCommands.DeleteToNextWord);
     }
 
     /// <summary>

@@ -10,8 +10,8 @@ namespace ActiproSoftware.Windows.Controls.SyntaxEditor
     public static RoutedCommand CopyToClipboard { get; } = new RoutedCommand("CopyToClipboard", typeof(EditorCommands));
     public static RoutedCommand CutToClipboard { get; } = new RoutedCommand("CutToClipboard", typeof(EditorCommands));
     public static RoutedCommand Delete { get; } = new RoutedCommand("Delete", typeof(EditorCommands));
-    public static RoutedCommand DeleteToLineEnd { get; } = new RoutedCommand("DeleteToLineEnd", typeof(EditorCommands));
-    public static RoutedCommand DeleteToLineStart { get; } = new RoutedCommand("DeleteToLineStart", typeof(EditorCommands));
+    public static RoutedCommand DeleteToNextWord { get; } = new RoutedCommand("DeleteToNextWord", typeof(EditorCommands));
+    public static RoutedCommand DeleteToPreviousWord { get; } = new RoutedCommand("DeleteToPreviousWord", typeof(EditorCommands));
     public static RoutedCommand InsertLineBreak { get; } = new RoutedCommand("InsertLineBreak", typeof(EditorCommands));
     public static RoutedCommand InsertTabStopOrIndent { get; } = new RoutedCommand("InsertTabStopOrIndent", typeof(EditorCommands));
     public static RoutedCommand MoveDown { get; } = new RoutedCommand("MoveDown", typeof(EditorCommands));
