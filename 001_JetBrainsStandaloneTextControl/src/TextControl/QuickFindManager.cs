@@ -28,7 +28,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
     public QuickFindManager(Lifetime lifetime, QuickFindToolWindowDescriptor toolWindowDescriptor,
       ToolWindowManager toolWindowManager, TextControlManager textControlManager)
     {
-      // Without a text control manager no window is registered, so Show would fail on the null
+      // Without a text control manager no window is registered, so Show does nothing on the null
       // instance.
       if (textControlManager == null) return;
 
@@ -92,6 +92,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
 
     public void Show()
     {
+      if (myToolWindowInstance == null) return;
       myToolWindowInstance.EnsureControlCreated();
       myToolWindowInstance.Show(give_focus: true);
       FocusFindWhat();
