@@ -163,11 +163,12 @@ namespace JetBrains.Standalone.TextControl.TextControl
     }
 
     /// <summary>
-    /// Expects a highlighter that was added earlier and still tracked in both collections; removing
-    /// an unknown or already removed one throws.
+    /// Expects a highlighter that was added earlier and still tracked in both collections; one that
+    /// a document edit already dropped from both is skipped, and one missing from only one throws.
     /// </summary>
     private void RemovedHighlighter(IHighlighter highlighter)
     {
+      if (!myHighlighterContainer.Contains(highlighter) && !myTagRangeMap.ContainsKey(highlighter)) return;
       if (!myHighlighterContainer.Contains(highlighter)) throw new ApplicationException("Highlighter not present in RangeableContainer");
       if (!myTagRangeMap.ContainsKey(highlighter)) throw new ApplicationException("Highlighter not present in TagRangeMap");
 
@@ -267,6 +268,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
     public void OnDocumentChange(DocumentChange change, RowModelChangeInfo args)
     {
       myHighlighterContainer.OnDocumentChange(change);
+      CommitChanges();
     }
 
     private class ActiProGroupingItem : IActiProGroupingItem, IDisposable
