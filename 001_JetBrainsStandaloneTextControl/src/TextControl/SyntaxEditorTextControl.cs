@@ -570,7 +570,7 @@ namespace JetBrains.Standalone.TextControl.TextControl
 
       var logMessage = sb.ToString();
 
-      Logger.LogException(invalidOperationException);
+      Logger.LogException(logMessage, invalidOperationException);
     }
 
     /// <summary>
