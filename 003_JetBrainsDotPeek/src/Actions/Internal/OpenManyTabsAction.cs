@@ -62,8 +62,10 @@ namespace JetBrains.DotPeek.Actions.Internal
               
               ITypeElement typeElement = null;
               
-              // If an assembly yields no non-empty namespace, the empty list makes Choose throw
-              // rather than loop.
+              // An assembly that yields no non-empty namespace is skipped, so Choose is never given
+              // an empty list here.
+              if (namespaces.Count == 0)
+                  continue;
               while (typeElement == null)
               {
                   INamespace chosenNamespace = Choose(random, namespaces);
