@@ -249,6 +249,7 @@ namespace JetBrains.DotPeek.SymbolServer
           var filenames = new HashSet<string>();
           var processForFile = new OneToSetMap<string, string>();
           foreach (var process in Process.GetProcesses())
+          using (process)
           {
             var filename = "";
             // Reading the main module can throw, for example when access to the process is denied,

@@ -408,6 +408,7 @@ namespace JetBrains.DotPeek.SymbolServer
       {
         var processes = Process.GetProcesses();
         foreach (var process in processes)
+        using (process)
         {
           try
           {

@@ -65,6 +65,7 @@ namespace JetBrains.DotPeek.SymbolServer
             var hs = new HashSet<string>();
             var map = new OneToSetMap<string, string>();
             foreach (var process in Process.GetProcesses())
+            using (process)
             {
                String fileName = "";
                try

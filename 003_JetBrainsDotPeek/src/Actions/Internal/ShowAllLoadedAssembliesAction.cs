@@ -59,6 +59,7 @@ namespace JetBrains.DotPeek.Actions.Internal
         var allAssemblies = new HashSet<string>();
         var pdbFilesMap = new OneToSetMap<string, string>();
         foreach (var process in Process.GetProcesses())
+        using (process)
         {
           var mainModule = "";
           try
