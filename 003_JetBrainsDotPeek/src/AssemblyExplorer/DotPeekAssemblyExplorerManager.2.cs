@@ -152,7 +152,12 @@ namespace JetBrains.DotPeek.AssemblyExplorer
       // navigation.
       Opened.Descriptor.ImmediateTreeUpdate();
       myShellLocks.QueueReadLock(myLifetime, "SelectFirstItem",
-        () => NavigateToAssemblyExplorer(Opened.Descriptor.AssemblyExplorerModel.Root.PersistentChildren.First()));
+        () =>
+        {
+          var first = Opened.Descriptor.AssemblyExplorerModel.Root.PersistentChildren.FirstOrDefault();
+          if (first != null)
+            NavigateToAssemblyExplorer(first);
+        });
     }
 
     private void AddCommandLineParameterFromSecondInstance(AddRemoveIndexEventArgs<CommandLineParameter> args)
