@@ -82,10 +82,13 @@ namespace JetBrains.DotPeek
 
             if (treeIsEmpty)
             {
-              // First() relies on the root having children by now; a tree still empty after the
-              // reset would throw here.
-              myShellLocks.QueueReadLock(myLifetime, "SelectFirstItem",
-                () => myAssemblyExplorerManager.NavigateToAssemblyExplorer(rootNode.PersistentChildren.First()));
+              // A tree still empty after the reset (no framework folder found) has nothing to select.
+              myShellLocks.QueueReadLock(myLifetime, "SelectFirstItem", () =>
+              {
+                var firstChild = rootNode.PersistentChildren.FirstOrDefault();
+                if (firstChild != null)
+                  myAssemblyExplorerManager.NavigateToAssemblyExplorer(firstChild);
+              });
             }
 
           });

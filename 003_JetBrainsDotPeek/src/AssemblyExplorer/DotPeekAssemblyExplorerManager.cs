@@ -113,7 +113,12 @@ namespace JetBrains.DotPeek.AssemblyExplorer
     private void SelectFirstItem()
     {
       Opened.Descriptor.ImmediateTreeUpdate();
-      myShellLocks.QueueReadLock(myLifetime, "SelectFirstItem", (Action) (() => NavigateToAssemblyExplorer(Opened.Descriptor.AssemblyExplorerModel.Root.PersistentChildren.First())));
+      myShellLocks.QueueReadLock(myLifetime, "SelectFirstItem", (Action) (() =>
+      {
+        var firstChild = Opened.Descriptor.AssemblyExplorerModel.Root.PersistentChildren.FirstOrDefault();
+        if (firstChild != null)
+          NavigateToAssemblyExplorer(firstChild);
+      }));
     }
 
     /// <summary>
