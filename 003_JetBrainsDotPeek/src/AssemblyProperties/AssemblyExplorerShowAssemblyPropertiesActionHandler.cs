@@ -55,7 +55,7 @@ namespace JetBrains.DotPeek.AssemblyProperties
         foreach (var assembly in assemblies)
         {
           // Only the first file of each assembly is passed on; with no files this passes null.
-          var file = assembly.GetFiles().FirstOrDefault();
+          var file = assembly.GetFiles().Select(f => f.Location).FirstOrDefault();
           assembly.GetSolution().GetComponent<AssemblyPropertiesManager>().OpenAssemblyProperties(file);
         }
       }
