@@ -160,7 +160,7 @@ namespace JetBrains.Application.BuildScript.Install.Launcher
   using JetBrains.Build;
   using JetBrains.Build.Serialization;
 
-  public enum LauncherSubsystem { Windows, Gui = Windows, Console, Cpu = Console }
+  public enum LauncherSubsystem { Windows, Gui = Windows }
 
   public class ByteArrayIcon : IArtifact
   {

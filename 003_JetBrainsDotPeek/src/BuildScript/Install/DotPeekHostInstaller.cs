@@ -63,7 +63,7 @@ namespace JetBrains.DotPeek.BuildScript.Install
         throw new ArgumentNullException(nameof (splashScreenHighDpi));
       // Both the semantic version and the full marketing version string come from GlobalDefines,
       // and the entry point comes from the launcher compile-time constants.
-      return new StandaloneLauncherHostInPackageArtifact(DotPeekSubplatformName.Name, ZonePart.FromType<IDotPeekEnvironmentZone>(), LauncherSubsystem.Cpu, (IArtifact) new ProductNameAndVersionArtifact("Contoso", "Contoso Ltd", "dotPeek", GlobalDefines.SemanticVersion), (IArtifact) icon, LauncherTabWellCompileTimeConstants.MainMethod, true, splashScreen, splashScreenHighDpi, GlobalDefines.FullMarketingVersionString);
+      return new StandaloneLauncherHostInPackageArtifact(DotPeekSubplatformName.Name, ZonePart.FromType<IDotPeekEnvironmentZone>(), LauncherSubsystem.Gui, (IArtifact) new ProductNameAndVersionArtifact("Contoso", "Contoso Ltd", "dotPeek", GlobalDefines.SemanticVersion), (IArtifact) icon, LauncherTabWellCompileTimeConstants.MainMethod, true, splashScreen, splashScreenHighDpi, GlobalDefines.FullMarketingVersionString);
     }
   }
 }
