@@ -18,6 +18,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
     readonly Func<FileSystemPath, T> myContentFactory;
     readonly bool myDirectories;
     readonly Dictionary<IPersistentNode, Dictionary<FileSystemPath, T>> myCache = new Dictionary<IPersistentNode, Dictionary<FileSystemPath, T>>();
+    readonly Dictionary<IPersistentNode, HashSet<FileSystemPath>> myWatched = new Dictionary<IPersistentNode, HashSet<FileSystemPath>>();
 
     public FileSystemNodesCache(Func<FileSystemPath, T> contentFactory, bool directories)
     {
@@ -32,9 +33,10 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
       {
         cache = new Dictionary<FileSystemPath, T>();
         myCache.Add(parent, cache);
+        myWatched.Add(parent, new HashSet<FileSystemPath>());
         // Removing the parent's map on lifetime end keeps dead parents from piling up in the
         // cache.
-        parent.TransientChildrenLifetime.AddAction(() => myCache.Remove(parent));
+        parent.TransientChildrenLifetime.AddAction(() => { myCache.Remove(parent); myWatched.Remove(parent); });
       }
 
       T content;
@@ -53,7 +55,7 @@ namespace JetBrains.DotPeek.ExplorerNodesModel.NodeProviders
       var tracker = model.Solution.GetComponent<IFileSystemTracker>();
       // Without watching, an entry stays until the parent's lifetime ends, even if the file
       // changes.
-      if (watchForChanges)
+      if (watchForChanges && myWatched[parent].Add(path))
       {
         if (myDirectories)
           tracker.AdviseDirectoryChanges(parent.TransientChildrenLifetime, path, true, cacheInvalidator);
