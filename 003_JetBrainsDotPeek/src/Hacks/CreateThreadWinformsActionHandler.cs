@@ -42,7 +42,7 @@ namespace JetBrains.DotPeek.Hacks
             IsBackground = true,
             Name = "WinForms Thread"
           };
-        thread.SetApartmentState(ApartmentState.MTA);
+        thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
       });
     }
