@@ -57,9 +57,11 @@ namespace JetBrains.DotPeek.Hacks
         var symbolScope = solution.GetComponent<ISymbolCache>().GetSymbolScope(module, false, true);
         var namespaces = new List<INamespace>();
         CollectNonEmptyNamespaces(symbolScope, symbolScope.GlobalNamespace, namespaces);
+        if (namespaces.Count == 0)
+          continue;
         ITypeElement element = null;
-        // Retries until a namespace yields a type; the loop never ends if the namespace list is
-        // empty, and Choose throws on an empty collection.
+        // Retries until a namespace yields a type; assemblies without any type-holding namespace
+        // are skipped above.
         while (element == null)
         {
           var @namespace = Choose(random, namespaces);
