@@ -55,6 +55,7 @@ namespace JetBrains.DotPeek.Hacks {
           // Only namespaces with at least one type are collected, so the type list drawn from in
           // the loop below is never empty.
           CollectNonEmptyNamespaces(cache, cache.GlobalNamespace, allNamespaces);
+          if (allNamespaces.Count == 0) continue;
           ITypeElement type = null;
           while (type == null) {
             var ns = Choose(random, allNamespaces);
