@@ -121,7 +121,7 @@ namespace JetBrains.DotPeek.Hacks
 			var txtFocused = new TextBlock() { FontFamily = new FontFamily(@"Consolas, Lucida Console, Courier New"), VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(3) };
 			FAddRight(txtFocused);
 
-			dockingWindow.ForEachValue(EternalLifetime.Instance, (_, v) => { txtFocused.Text = v == null ? @"<NULL>" : v.Title; });
+			txtFocused.Bind(TextBlock.TextProperty, new Binding() { Source = dockingWindow, Path = new PropertyPath(@"Value"), Converter = ValueConverter.Create((DockingWindow v) => v == null ? @"<NULL>" : v.Title) });
 		}
 
 		private static void InitWindow_ReportTextControl(IProperty<ITextControl> propTextControl, string sCaption, Action<UIElement> FAddLeft, Action<UIElement> FAddRight)
