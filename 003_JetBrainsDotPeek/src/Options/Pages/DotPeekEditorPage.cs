@@ -88,10 +88,10 @@ namespace JetBrains.DotPeek.Options.Pages
 
       myOnOkActions.Add(() => 
         {
-          // The casts assume both boxes have a selection; with none, the size cast to int fails on
-          // null.
+          // The family cast assumes a selection; with no size selected, the current font size is
+          // kept.
           string selectedFontFamily = (string)fontFamilyComboBox.SelectedItem;
-          int selectedFontSize = (int)fontSizeComboBox.SelectedItem;
+          int selectedFontSize = fontSizeComboBox.SelectedItem != null ? (int)fontSizeComboBox.SelectedItem : (int)font.AvalonFont.Size;
           EitherFont newFont = new AvalonFont(selectedFontFamily, selectedFontSize, FontWeights.Normal, FontStyles.Normal);
           FontSettingsUtil.SetValue<CodeFontSettings>(ctx, newFont);
 
