@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using JetBrains.Application.Help;
 using JetBrains.Application.Settings;
 using JetBrains.Application.UI.Commands;
@@ -46,15 +47,15 @@ namespace JetBrains.DotPeek.Options.Pages
       SetIndent(sourceLinkEnabled, 1);
       AddBinding(sourceLinkEnabled, BindingStyle.IsEnabled, (PdbNavigationSettings x) => x.UseSymbolFiles, x => x);
 
-      // The folder substitutions are read once, when the page is built. The dialog below receives
-      // this snapshot, not values that change later.
-      var folderSubstitutions = FolderSubstitution.FromSettings(
+      // The folder substitutions are read each time the dialog below opens, so it shows what an
+      // earlier OK of it wrote to the page's settings context.
+      IList<FolderSubstitution> folderSubstitutions() => FolderSubstitution.FromSettings(
         OptionsSettingsSmartContext,
         OptionsSettingsSmartContext.Schema.GetIndexedEntry((PdbNavigationSettings key) => key.FolderSubstitutions));
 
       // The dialog writes its edited substitutions back through the page's settings context, so
       // they are saved or discarded along with the rest of the page.
-      void advancedOptionsDialogButtonClick() => advancedOptionsDialogExecutor.ShowDialog(folderSubstitutions, dialogFolderSubstitutions =>
+      void advancedOptionsDialogButtonClick() => advancedOptionsDialogExecutor.ShowDialog(folderSubstitutions(), dialogFolderSubstitutions =>
       {
             FolderSubstitution.ToSettings(
               OptionsSettingsSmartContext,

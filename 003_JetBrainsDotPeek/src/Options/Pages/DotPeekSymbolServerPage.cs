@@ -165,8 +165,8 @@ namespace JetBrains.DotPeek.Options.Pages
       AddBinding(download, BindingStyle.IsEnabledProperty,
         (PdbNavigationSettings x) => x.UseSymbolFiles, o => o);
 
-      // Substitutions are read once when the page is built, and this same array is handed to the
-      // dialog on each button click.
+      // Substitutions are read when the page is built, and read again from settings on each button
+      // click before being handed to the dialog.
       var folderSubstitutions = FolderSubstitution.FromSettings(OptionsSettingsSmartContext,
         OptionsSettingsSmartContext.Schema.GetIndexedEntry((PdbNavigationSettings key) => key.FolderSubstitutions));
 
@@ -174,6 +174,8 @@ namespace JetBrains.DotPeek.Options.Pages
       new DelegateCommand(() =>
       {
         ImmutableArray<FolderSubstitution> updatedFolderSubstitutions;
+        folderSubstitutions = FolderSubstitution.FromSettings(OptionsSettingsSmartContext,
+          OptionsSettingsSmartContext.Schema.GetIndexedEntry((PdbNavigationSettings key) => key.FolderSubstitutions));
         // The updated array is written back to the same indexed entry only when ShowDialog returns
         // true; otherwise settings stay untouched.
         if (advancedOptionsDialogExecutor.ShowDialog(folderSubstitutions, out updatedFolderSubstitutions))
