@@ -117,6 +117,8 @@ namespace JetBrains.DotPeek.ProcessExplorer.ETW
         {
           this.CloseTrace();
           this.myIsTraceRunning = false;
+          GC.KeepAlive(logFile.EventRecordCallback);
+          GC.KeepAlive(logFile.BufferCallback);
         }
       }
       finally
