@@ -13,6 +13,11 @@ namespace JetBrains.DotPeek.PropertiesWindow.NodePropertiesProviders
     [SolutionFeaturePart]
     public class CompiledEntityNodePropertiesProvider : DeclaredElementNodePropertiesProvider
     {
+        public CompiledEntityNodePropertiesProvider(IPsiFiles psiFiles)
+            : base(psiFiles)
+        {
+        }
+
         public override bool IsApplicable(IExplorerNode explorerNode)
         {
             return GetCompiledEntity(explorerNode) != null;
