@@ -56,7 +56,7 @@ namespace JetBrains.DotPeek.PropertiesWindow
 
       myToolWindowInstance = toolWindowManager.Classes[descriptor].RegisterInstance(lifetime, null, null, (lt, twi) =>
         {
-          var propertyGrid = new PropertyGrid(lifetime) {IsReadOnly = true, IsSummaryVisible = false};
+          var propertyGrid = new PropertyGrid(lt) {IsReadOnly = true, IsSummaryVisible = false};
           // The bracket sets the field when the content lifetime starts and clears it when that
           // lifetime ends, so updates return early while the window content is gone.
           lt.AddBracket(() => myPropertyGrid = propertyGrid, () => myPropertyGrid = null);
