@@ -68,6 +68,10 @@ namespace JetBrains.DotPeek.SymbolServer
           catch (Exception)
           {
           }
+          finally
+          {
+            process.Dispose();
+          }
         }
       }
       catch (Exception ex)
