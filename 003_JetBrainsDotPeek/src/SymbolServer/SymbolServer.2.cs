@@ -185,10 +185,12 @@ namespace JetBrains.DotPeek.SymbolServer
       catch (HttpListenerException e)
       {
         myLogger.Verbose("Unable to send HTTP response (pdb file; {0})", e);
+        context.Response.Abort();
       }
       catch (Exception exc)
       {
         myLogger.LogException(exc);
+        context.Response.Abort();
       }
     }
 
