@@ -217,10 +217,12 @@ namespace JetBrains.DotPeek.SymbolServer
       catch (HttpListenerException exception)
       {
         Logger.LogMessage("Can not send HTTP response (pdb file; {0})", exception);
+        context.Response.Abort();
       }
       catch (Exception exception)
       {
         Logger.LogException(exception);
+        context.Response.Abort();
       }
     }
 
@@ -289,6 +291,11 @@ namespace JetBrains.DotPeek.SymbolServer
       catch (HttpListenerException exception)
       {
         Logger.LogMessage("Can not send HTTP response (404; {0})", exception);
+      }
+      catch (InvalidOperationException exception)
+      {
+        Logger.LogException(exception);
+        context.Response.Abort();
       }
       if (error)
       {
