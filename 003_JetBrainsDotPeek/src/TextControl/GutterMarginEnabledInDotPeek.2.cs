@@ -71,7 +71,7 @@ namespace JetBrains.DotPeek.TextControl
       // Anchor is a square one scroll-bar width wide, starting at the gutter's left edge and the
       // line's top.
       StaticAnchoringRect anchoringRect = new StaticAnchoringRect(lifetime,
-        new System.Windows.Rect(elementRect.X, lineRect.Y, scrollWidth, scrollWidth));
+        new System.Windows.Rect(new System.Drawing.Size((int)elementRect.X, 0).ToAvalonVector96().X, lineRect.Y, scrollWidth, scrollWidth));
 
       IPopupWindowContext popupWindowContext = myMainWindowPopupWindowContext.Create(lifetime);
 

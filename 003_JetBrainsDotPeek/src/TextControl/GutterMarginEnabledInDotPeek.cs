@@ -66,12 +66,13 @@ namespace JetBrains.DotPeek.TextControl
 
       var lineRect = line.ToScreen().ToAvalonRect96();
       var gutterRect = gutterMarginElement.GetElementBoundsInScreenPixels();
+      var gutterX96 = new Size((int)gutterRect.X, 0).ToAvalonVector96().X;
 
       // The anchor square is as wide as a vertical scroll bar; it takes X from the gutter's bounds
       // and Y from the line's screen rectangle, both in 96-DPI units.
       var buttonSize = System.Windows.SystemParameters.VerticalScrollBarWidth;
       var anchoringRect = new StaticAnchoringRect(lifetime,
-        new System.Windows.Rect(gutterRect.X, lineRect.Y, buttonSize, buttonSize));
+        new System.Windows.Rect(gutterX96, lineRect.Y, buttonSize, buttonSize));
 
       var windowContext = myMainWindowPopupWindowContext.Create(lifetime);
 
