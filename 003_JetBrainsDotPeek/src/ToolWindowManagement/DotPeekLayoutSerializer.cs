@@ -74,10 +74,22 @@ namespace JetBrains.DotPeek.ToolWindowManagement
           var positionNode = attributes.GetNamedItem(PositionAttributeName);
           if (positionNode != null)
           {
-            var position = (OwnedDialogPosition) TypeDescriptor.GetConverter(typeof (OwnedDialogPosition)).ConvertFromString(positionNode.Value);
-            // Position is applied before state, so a maximized window restores to the saved normal
-            // bounds.
-            position.ApplyToWindow(myMainWindow, null);
+            object converted = null;
+            try
+            {
+              converted = TypeDescriptor.GetConverter(typeof (OwnedDialogPosition)).ConvertFromString(positionNode.Value);
+            }
+            catch (Exception)
+            {
+              // A position value that cannot be parsed is ignored.
+            }
+            if (converted != null)
+            {
+              var position = (OwnedDialogPosition) converted;
+              // Position is applied before state, so a maximized window restores to the saved normal
+              // bounds.
+              position.ApplyToWindow(myMainWindow, null);
+            }
           }
 
           var stateNode = attributes.GetNamedItem(StateAttributeName);
