@@ -150,7 +150,12 @@ namespace JetBrains.DotPeek.Utils
 
     public void Dispose()
     {
-      if (myMutex != null && myOwnsMutex) myMutex.ReleaseMutex();
+      if (myMutex != null && myOwnsMutex)
+      {
+        try { myMutex.ReleaseMutex(); }
+        catch (ApplicationException) { } // ownership was taken by the listener thread, not the calling thread
+      }
+      if (myMutex != null) myMutex.Close();
     }
 
     #endregion

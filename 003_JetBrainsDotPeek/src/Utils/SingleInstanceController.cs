@@ -149,7 +149,19 @@ namespace JetBrains.DotPeek.Utils
     {
       // Only the owning instance may release the mutex; releasing from another thread would throw.
       if (myMutex != null && myOwnsMutex)
-        myMutex.ReleaseMutex();
+      {
+        try
+        {
+          myMutex.ReleaseMutex();
+        }
+        catch (ApplicationException)
+        {
+          // Ownership was taken by the listener thread, not the calling thread.
+        }
+      }
+
+      if (myMutex != null)
+        myMutex.Close();
     }
   }
 
