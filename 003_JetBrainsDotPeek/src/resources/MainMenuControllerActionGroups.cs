@@ -99,6 +99,8 @@ namespace JetBrains.DotPeek.resources
   /// ZoneMarker with IRequire&lt;IParameterInfoZone&gt; loads this class only when the parameter
   /// info zone is active. IInsertLast then appends its item into the placeholder group.
   /// </summary>
+  namespace ParameterInfoZoned
+  {
   [ZoneMarker]
   [ActionGroup(ActionGroupInsertStyles.AddNothing)]
   public class DotPeekViewParameterInfoZonedInserterActionGroup : IAction,
@@ -109,6 +111,7 @@ namespace JetBrains.DotPeek.resources
     /// nothing.
     /// </summary>
     public DotPeekViewParameterInfoZonedInserterActionGroup(ParameterInfoAction action) { }
+  }
   }
 
   [ActionGroup(ActionGroupInsertStyles.AddSeparatorsAroundGroup, Text = "&View")]
