@@ -139,7 +139,8 @@ namespace JetBrains.IntegrationTestsServer.Server
       // The handler removes itself, so only the first logged exception in a VM run takes a
       // screenshot.
       myExceptionTrap.ExceptionLogged -= myExceptionTrap_ExceptionLogged;
-      var sargs = IntegrationTestsServerStub.FormatParameters(myRunningTestMethodInfo.Value.Parameters);
+      var runningMethodInfo = myRunningTestMethodInfo.Value;
+      var sargs = runningMethodInfo != null ? IntegrationTestsServerStub.FormatParameters(runningMethodInfo.Parameters) : "";
       // A random file-name part keeps screenshots of repeated runs of one test from overwriting
       // each other.
       string fileName = IntegrationTestsServerStub.ReplaceInvalidChars("InTest." + myRunningTestName.Value + sargs + RelativePath.Parse(Path.GetRandomFileName()).NameWithoutExtension) + ".png";
@@ -243,6 +244,8 @@ namespace JetBrains.IntegrationTestsServer.Server
               {
                 var boundTestMethodParameterValues = await RunTest_BindMethodParameterValues(lifetime, method, methodInfo);
                 var bodyResult = await RunTest_InvokeBody(lifetime, method, instance, boundTestMethodParameterValues.ParameterValues, flags);
+                if (boundTestMethodParameterValues.CleanupTask.Status == TaskStatus.Created)
+                  boundTestMethodParameterValues.CleanupTask.Start(TaskScheduler.Default);
                 await boundTestMethodParameterValues.CleanupTask;
                 return bodyResult;
               }).Unwrap();
@@ -351,8 +354,8 @@ namespace JetBrains.IntegrationTestsServer.Server
             {
               LifetimeDefinition defContainer = Lifetimes.Define(lifetime, "TestMethodFactoryComponentContainer");
               // The child container must be released once the test body ends; this task terminates
-              // its lifetime and is awaited only after the body has run.
-              taskCleanup = myInvocator.Tasks.Run(lifetime, Scheduling.FreeThreaded, () => defContainer.Terminate());
+              // its lifetime and is started and awaited only after the body has run.
+              taskCleanup = new Task(() => defContainer.Terminate());
 
               ComponentContainer containerParams = new ComponentContainer(defContainer.Lifetime, "ServerParametersContainer");
               DelegatingContainer.ChainTo(containerParams, myComponentContainer);
