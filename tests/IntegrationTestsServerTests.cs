@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using JetBrains.Application.Hosting;
 using JetBrains.Platform.Test.Integration.FrameworkCommon.Server;
@@ -19,6 +20,22 @@ namespace JetBrains.DotPeek.Tests
     public int Answer() => 42;
 
     public void Fails() => throw new InvalidOperationException("The test's own failure.");
+
+    public int Overloaded(int number) => number;
+
+    public string Overloaded(Exception exception) => exception?.Message;
+
+    /// <summary>An overloaded test method is bound by the runner's arguments: a null or a derived one to the overload it fits.</summary>
+    [Fact]
+    public void AnOverloadedTestMethodIsBoundToTheOverloadThatItsArgumentsFit()
+    {
+      var directory = FileSystemPath.Parse(Path.GetDirectoryName(GetType().Assembly.Location));
+      Func<object, Type> bound = argument => TestMethodInfo.Build(GetType().GetMethod(nameof(Overloaded), new[] { typeof(int) }), new[] { argument })
+        .BuildMethodInfo(directory).GetParameters().Single().ParameterType;
+      Assert.Equal(typeof(int), bound(7));
+      Assert.Equal(typeof(Exception), bound(null));
+      Assert.Equal(typeof(Exception), bound(new InvalidOperationException()));
+    }
 
     /// <summary>The server runs a named method of a test class and returns what it returned, or the failure it logged.</summary>
     [Fact, Trait("Needs", "Display")]

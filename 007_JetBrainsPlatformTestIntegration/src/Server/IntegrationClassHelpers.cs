@@ -40,7 +40,11 @@ namespace JetBrains.Platform.Test.Integration.FrameworkCommon.Server
 
       // check for method args count and type
       var matchedMethods = methods.Where(method => method.GetParameters().Length == m.Parameters.Length &&
-        method.GetParameters().Select((pi, index) => pi.ParameterType == m.Parameters[index].GetType()).All(x => x)).AsCollection();
+        method.GetParameters().Select((pi, index) => m.Parameters[index] != null && pi.ParameterType == m.Parameters[index].GetType()).All(x => x)).AsCollection();
+      if (matchedMethods.IsSingle())
+        return matchedMethods.Single();
+      matchedMethods = methods.Where(method => method.GetParameters().Length == m.Parameters.Length &&
+        method.GetParameters().Select((pi, index) => m.Parameters[index] == null ? !pi.ParameterType.IsValueType || Nullable.GetUnderlyingType(pi.ParameterType) != null : pi.ParameterType.IsInstanceOfType(m.Parameters[index])).All(x => x)).AsCollection();
       if (matchedMethods.IsSingle())
         return matchedMethods.Single();
 
