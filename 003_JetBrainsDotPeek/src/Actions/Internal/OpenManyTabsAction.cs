@@ -99,8 +99,8 @@ namespace JetBrains.DotPeek.Actions.Internal
       {
           if (ns.GetNestedTypeElements(cache).Any())
               allNamespaces.Add(ns);
-          foreach (var chidrenNs in ns.GetNestedNamespaces(cache))
-              CollectNonEmptyNamespaces(cache, chidrenNs, allNamespaces);
+          foreach (var childNamespace in ns.GetNestedNamespaces(cache))
+              CollectNonEmptyNamespaces(cache, childNamespace, allNamespaces);
       }
 
       /// <summary>

@@ -23,13 +23,13 @@ namespace JetBrains.DotPeek.AssemblyExplorer.Content
     private void PresentDeclaredElementNode(DeclaredElementNode value, IPresentableItem item,
       TreeModelNode structureelement, PresentationState state)
     {
-      IDeclaredElement container1 = value.Envoy.GetValidDeclaredElement();
+      IDeclaredElement declaredElement = value.Envoy.GetValidDeclaredElement();
 
       // The envoy no longer resolves to a valid element, so the item is left unpresented.
-      if (container1 == null)
+      if (declaredElement == null)
         return;
 
-      UpdateItem(container1, structureelement, item, state);
+      UpdateItem(declaredElement, structureelement, item, state);
     }
 
     private void PresentExplorerNode(IExplorerNode value, IPresentableItem item,
