@@ -31,18 +31,18 @@ namespace JetBrains.DotPeek.BuildScript.Install
     {
       // SingleOrDefault gives null when no subplatform has the name, but it throws if more than
       // one does.
-      SubplatformOnSources onSources = allassSrc.Subplatforms.Where<SubplatformOnSources>((Func<SubplatformOnSources, bool>) (s => s.Name == DotPeekSubplatformName.Name)).SingleOrDefault<SubplatformOnSources>();
+      SubplatformOnSources onSources = allassSrc.Subplatforms.Where(s => s.Name == DotPeekSubplatformName.Name).SingleOrDefault();
       if (onSources == null)
         yield break;
       // The folder is the product home directory plus the subplatform's relative path plus
       // Clipart, and all three image files below must be found there.
       FileSystemPath sourcesDirectory = allassSrc.ProductHomeDir / onSources.Name.RelativePath / "Clipart";
-      FileSystemPath icnoFile = sourcesDirectory / "ProductIcon.ico";
-      ByteArrayIcon icon = new ByteArrayIcon(icnoFile.ReadAllBytes());
+      FileSystemPath iconFile = sourcesDirectory / "ProductIcon.ico";
+      ByteArrayIcon icon = new ByteArrayIcon(iconFile.ReadAllBytes());
       FileSystemPath splashScreenNormalDpiFile = sourcesDirectory / "ProductSplash.png";
-      ChunkedMemoryStream splashScreen = splashScreenNormalDpiFile.ReadStream<ChunkedMemoryStream>((Func<Stream, ChunkedMemoryStream>) (sin => new ChunkedMemoryStream(sin)));
+      ChunkedMemoryStream splashScreen = splashScreenNormalDpiFile.ReadStream(sin => new ChunkedMemoryStream(sin));
       FileSystemPath splashScreenHighDpiFile = sourcesDirectory / "ProductSplashHighDpi.png";
-      ChunkedMemoryStream splashScreenHighDpi = splashScreenHighDpiFile.ReadStream<ChunkedMemoryStream>((Func<Stream, ChunkedMemoryStream>) (sin => new ChunkedMemoryStream(sin)));
+      ChunkedMemoryStream splashScreenHighDpi = splashScreenHighDpiFile.ReadStream(sin => new ChunkedMemoryStream(sin));
       StandaloneLauncherHostInPackageArtifact created = DotPeekHostInstaller.Artifact(icon, splashScreen, splashScreenHighDpi);
       yield return created;
     }
@@ -63,7 +63,7 @@ namespace JetBrains.DotPeek.BuildScript.Install
         throw new ArgumentNullException(nameof (splashScreenHighDpi));
       // Both the semantic version and the full marketing version string come from GlobalDefines,
       // and the entry point comes from the launcher compile-time constants.
-      return new StandaloneLauncherHostInPackageArtifact(DotPeekSubplatformName.Name, ZonePart.FromType<IDotPeekEnvironmentZone>(), LauncherSubsystem.Gui, (IArtifact) new ProductNameAndVersionArtifact("Contoso", "Contoso Ltd", "dotPeek", GlobalDefines.SemanticVersion), (IArtifact) icon, LauncherTabWellCompileTimeConstants.MainMethod, true, splashScreen, splashScreenHighDpi, GlobalDefines.FullMarketingVersionString);
+      return new StandaloneLauncherHostInPackageArtifact(DotPeekSubplatformName.Name, ZonePart.FromType<IDotPeekEnvironmentZone>(), LauncherSubsystem.Gui, new ProductNameAndVersionArtifact("Contoso", "Contoso Ltd", "dotPeek", GlobalDefines.SemanticVersion), icon, LauncherTabWellCompileTimeConstants.MainMethod, true, splashScreen, splashScreenHighDpi, GlobalDefines.FullMarketingVersionString);
     }
   }
 }
