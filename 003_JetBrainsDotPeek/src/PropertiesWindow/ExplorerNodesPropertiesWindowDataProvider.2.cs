@@ -92,8 +92,7 @@ namespace JetBrains.DotPeek.PropertiesWindow
          myPsiFiles = psiFiles;
          myToolWindowInstance = toolWindowManager.Classes[descriptor].RegisterInstance(lifetime, null, null, (lt, twi) =>
          {
-            DataFlow.Lifetime lifetime1 = lt;
-            var propertyGrid = new Standalone.TabWell.PropertyGrid.PropertyGrid(lifetime1)
+            var propertyGrid = new Standalone.TabWell.PropertyGrid.PropertyGrid(lt)
                                {IsReadOnly = true, IsSummaryVisible = false};
             // The grid field is set only while the tool window content lives; it is null
             // otherwise, and updates check for that.
