@@ -69,8 +69,8 @@ namespace JetBrains.DotPeek.ILViewer
       var textControl = mySyntaxEditorTextControlCreator.CreateTextControl<IWpfTextControl>(lifetime, parms);
 
       // A shared flag lets whichever lifetime ends first run its cleanup and stops the other from
-      // running again. If the outer lifetime ends first the text control and the frame are disposed; if the
-      // control's own lifetime ends first only the frame is disposed.
+      // running again. If the outer lifetime ends first the text control and the frame are
+      // disposed; if the control's own lifetime ends first only the frame is disposed.
       var disposed = new[] { false };
       lifetime.AddAction(() =>
       {
