@@ -165,16 +165,13 @@ namespace JetBrains.DotPeek.Options.Pages
       AddBinding(download, BindingStyle.IsEnabledProperty,
         (PdbNavigationSettings x) => x.UseSymbolFiles, o => o);
 
-      // Substitutions are read when the page is built, and read again from settings on each button
-      // click before being handed to the dialog.
-      var folderSubstitutions = FolderSubstitution.FromSettings(OptionsSettingsSmartContext,
-        OptionsSettingsSmartContext.Schema.GetIndexedEntry((PdbNavigationSettings key) => key.FolderSubstitutions));
-
       var path = AddButton("Advanced symbols options…",
       new DelegateCommand(() =>
       {
         ImmutableArray<FolderSubstitution> updatedFolderSubstitutions;
-        folderSubstitutions = FolderSubstitution.FromSettings(OptionsSettingsSmartContext,
+        // Substitutions are read from settings on each button click before being handed to the
+        // dialog.
+        var folderSubstitutions = FolderSubstitution.FromSettings(OptionsSettingsSmartContext,
           OptionsSettingsSmartContext.Schema.GetIndexedEntry((PdbNavigationSettings key) => key.FolderSubstitutions));
         // The updated array is written back to the same indexed entry only when ShowDialog returns
         // true; otherwise settings stay untouched.
