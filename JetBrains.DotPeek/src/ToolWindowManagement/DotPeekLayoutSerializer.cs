@@ -74,18 +74,17 @@ namespace JetBrains.DotPeek.ToolWindowManagement
           var positionNode = attributes.GetNamedItem(PositionAttributeName);
           if (positionNode != null)
           {
-            object converted = null;
+            OwnedDialogPosition position = null;
             try
             {
-              converted = TypeDescriptor.GetConverter(typeof (OwnedDialogPosition)).ConvertFromString(positionNode.Value);
+              position = (OwnedDialogPosition) TypeDescriptor.GetConverter(typeof (OwnedDialogPosition)).ConvertFromString(positionNode.Value);
             }
             catch (Exception)
             {
               // A position value that cannot be parsed is ignored.
             }
-            if (converted != null)
+            if (position != null)
             {
-              var position = (OwnedDialogPosition) converted;
               // Position is applied before state, so a maximized window restores to the saved normal
               // bounds.
               position.ApplyToWindow(myMainWindow, null);
