@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using JetBrains.Annotations;
@@ -38,13 +39,13 @@ namespace JetBrains.Platform.Test.Integration.FrameworkCommon.Server
       if (methods.IsSingle())
         return methods.Single();
 
-      // check for method args count and type
-      var matchedMethods = methods.Where(method => method.GetParameters().Length == m.Parameters.Length &&
-        method.GetParameters().Select((pi, index) => m.Parameters[index] != null && pi.ParameterType == m.Parameters[index].GetType()).All(x => x)).AsCollection();
+      // check for method args count and type: the exact types first, then the types that the args fit (a null one any nullable type)
+      Func<Func<Type, object, bool>, ICollection<MethodInfo>> matching = fits => methods.Where(method => method.GetParameters().Length == m.Parameters.Length &&
+        method.GetParameters().Select((pi, index) => fits(pi.ParameterType, m.Parameters[index])).All(x => x)).AsCollection();
+      var matchedMethods = matching((type, arg) => arg != null && type == arg.GetType());
       if (matchedMethods.IsSingle())
         return matchedMethods.Single();
-      matchedMethods = methods.Where(method => method.GetParameters().Length == m.Parameters.Length &&
-        method.GetParameters().Select((pi, index) => m.Parameters[index] == null ? !pi.ParameterType.IsValueType || Nullable.GetUnderlyingType(pi.ParameterType) != null : pi.ParameterType.IsInstanceOfType(m.Parameters[index])).All(x => x)).AsCollection();
+      matchedMethods = matching((type, arg) => arg == null ? !type.IsValueType || Nullable.GetUnderlyingType(type) != null : type.IsInstanceOfType(arg));
       if (matchedMethods.IsSingle())
         return matchedMethods.Single();
 
