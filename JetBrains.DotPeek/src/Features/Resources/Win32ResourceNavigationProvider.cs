@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Text;
 using JetBrains.DotPeek.ReSharper;
 using JetBrains.Metadata.Utils;
 using JetBrains.Metadata.Utils.PE;
@@ -16,8 +15,8 @@ namespace JetBrains.DotPeek.Features.Resources
   {
     private const string DecompilerName = "Win32 Resources Decompiler";
     /// <summary>
-    /// Every Win32 resource of an assembly shares this moniker and extension, so they all map to
-    /// one cache item per assembly.
+    /// With the offset of its data appended, this moniker tells each Win32 resource of an assembly
+    /// apart, so each maps to a cache item of its own.
     /// </summary>
     private const string Moniker = "win32resx._resource";
     private const string DecompilerId = "win32resource";
@@ -47,15 +46,18 @@ namespace JetBrains.DotPeek.Features.Resources
       }
 
       var owner = win32ResourceNavigationData.Owner;
-      var cacheItem = myDecompilationCache.GetCacheItem(DecompilerId, owner.Assembly, Moniker, Extension);
+      var moniker = Moniker + "." + win32ResourceNavigationData.DataEntry.OffsetToData;
+      var cacheItem = myDecompilationCache.GetCacheItem(DecompilerId, owner.Assembly, moniker, Extension);
       // The resource is read again only when there is no cache item or it has expired.
       if (cacheItem == null || cacheItem.Expired)
       {
         var code = CreateWin32Res(win32ResourceNavigationData);
         if (code != null)
         {
-          cacheItem = myDecompilationCache.PutCacheItem(DecompilerId, owner.Assembly, Moniker, Extension,
-                                                        new Dictionary<string, string>(), code);
+          // The entry is created empty, then the resource's bytes are written over its file as they are.
+          cacheItem = myDecompilationCache.PutCacheItem(DecompilerId, owner.Assembly, moniker, Extension,
+                                                        new Dictionary<string, string>(), "");
+          cacheItem?.Location.WriteAllBytes(code);
         }
       }
       // If nothing was cached and reading produced nothing, the earlier points are kept.
@@ -66,10 +68,9 @@ namespace JetBrains.DotPeek.Features.Resources
     }
 
     /// <summary>
-    /// Reads the entry's bytes from the PE file on disk and decodes them as UTF-8 text before
-    /// caching.
+    /// Reads the entry's bytes from the PE file on disk.
     /// </summary>
-    private string CreateWin32Res(Win32ResourceNavigationData win32ResourceNavigationData)
+    private byte[] CreateWin32Res(Win32ResourceNavigationData win32ResourceNavigationData)
     {
       var dataEntry = win32ResourceNavigationData.DataEntry;
       using (var inputStream = ((IAssemblyFileData) win32ResourceNavigationData.Owner).Location.OpenFileForReading())
@@ -78,7 +79,7 @@ namespace JetBrains.DotPeek.Features.Resources
         var dataEntryReader = dataEntry.GetData(file);
         var code = dataEntryReader.ReadBytes(dataEntry.Size);
 
-        return Encoding.UTF8.GetString(code);
+        return code;
       }
     }
 

@@ -17,6 +17,8 @@ namespace JetBrains.Metadata.Utils.PE.Directories
 
     public int Size { get; }
 
+    public int OffsetToData => myOffsetToData;
+
     /// <summary>A reader at the first of the bytes in the image's file.</summary>
     [NotNull]
     public BinaryReader GetData([NotNull] PEFile file)
