@@ -218,12 +218,19 @@ namespace JetBrains.DotPeek.SymbolServer
         // blocks until caches are updated so the export sees the new module.
         myLocks.ReentrancyGuard.ExecuteOrQueueEx("PdbManager", () =>
                                                       {
-                                                        using(myLocks.UsingWriteLock())
-                                                          assemblyCookie = myAssemblyFactory.AddRef(assemblyPath, "PdbManager", UniversalModuleReferenceContext.Instance);
+                                                        try
+                                                        {
+                                                          using(myLocks.UsingWriteLock())
+                                                            assemblyCookie = myAssemblyFactory.AddRef(assemblyPath, "PdbManager", UniversalModuleReferenceContext.Instance);
 
-                                                        // Wait for updating of caches
-                                                        myLocks.UsingReadLock().Using(() => myPsiCaches.WaitForCaches("PdbManager", "Cancel"));
-                                                        autoReset.Set();
+                                                          // Wait for updating of caches
+                                                          myLocks.UsingReadLock().Using(() => myPsiCaches.WaitForCaches("PdbManager", "Cancel"));
+                                                        }
+                                                        finally
+                                                        {
+                                                          // Set even when adding fails, so this thread goes on to report no pdb.
+                                                          autoReset.Set();
+                                                        }
                                                       });
         // Waits without a timeout, so this call must not run on the thread that executes the
         // queued action.
@@ -488,12 +495,18 @@ namespace JetBrains.DotPeek.SymbolServer
         // finishes.
         myLocks.ReentrancyGuard.ExecuteOrQueueEx("GetAssemblyExplorerAssembliesFileNames", () =>
                                                                                       {
-                                                                                        CollectAssemblyPaths(files,
-                                                                                                             assemblyName,
-                                                                                                             myAssemblyExplorerManager.Opened.
-                                                                                                               Descriptor
-                                                                                                               .AssemblyExplorerModel.Root);
-                                                                                        autoResetEvent.Set();
+                                                                                        try
+                                                                                        {
+                                                                                          CollectAssemblyPaths(files,
+                                                                                                               assemblyName,
+                                                                                                               myAssemblyExplorerManager.Opened.
+                                                                                                                 Descriptor
+                                                                                                                 .AssemblyExplorerModel.Root);
+                                                                                        }
+                                                                                        finally
+                                                                                        {
+                                                                                          autoResetEvent.Set();
+                                                                                        }
                                                                                       });
         autoResetEvent.WaitOne();
       }
