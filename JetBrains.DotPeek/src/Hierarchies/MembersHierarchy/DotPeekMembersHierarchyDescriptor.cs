@@ -27,7 +27,7 @@ namespace JetBrains.DotPeek.Hierarchies.MembersHierarchy
       Lifetime lifetime,
       ISettingsStore settingsStore,
       IThreading threading)
-      : base(controller, declaredElementEnvoy, viewStyle, filterExternalElements, solution, occurrences => DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime, settingsStore).Value ? occurrences : CompilerGeneratedCodeUtil.FilterBadCompilerGenerated(occurrences))
+      : base(controller, declaredElementEnvoy, viewStyle, filterExternalElements, solution, occurrences => DecompilerSettingsUtil.GetShowCompilerGeneratedCode(settingsStore) ? occurrences : CompilerGeneratedCodeUtil.FilterBadCompilerGenerated(occurrences))
     {
       myThreading = threading;
 

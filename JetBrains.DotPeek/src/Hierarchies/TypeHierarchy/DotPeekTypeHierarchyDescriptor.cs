@@ -23,8 +23,8 @@ namespace JetBrains.DotPeek.Hierarchies.TypeHierarchy
     TypeHierarchyMembersPanelDescriptor myMembersPanelDescriptor;
 
     /// <summary>
-    /// The occurrence filter passed to the base looks the setting up again on every call, through
-    /// the lifetime argument rather than the field.
+    /// The occurrence filter passed to the base reads the setting again on every call, without
+    /// binding a property to it.
     /// </summary>
     public DotPeekTypeHierarchyDescriptor(
       IHierarchyController<IDeclaredElementEnvoy> controller,
@@ -36,7 +36,7 @@ namespace JetBrains.DotPeek.Hierarchies.TypeHierarchy
       Lifetime lifetime,
       ISettingsStore settingsStore,
       IShellLocks shellLocks)
-      : base(controller, target, viewStyle, filterExternalElements, solution, environment, occurrences => DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(lifetime, settingsStore).Value ? occurrences : CompilerGeneratedCodeUtil.FilterBadCompilerGenerated(occurrences))
+      : base(controller, target, viewStyle, filterExternalElements, solution, environment, occurrences => DecompilerSettingsUtil.GetShowCompilerGeneratedCode(settingsStore) ? occurrences : CompilerGeneratedCodeUtil.FilterBadCompilerGenerated(occurrences))
     {
       myShellLocks = shellLocks;
       myShowCompilerGeneratedCode = DecompilerSettingsUtil.GetShowCompilerGeneratedCodeProperty(myLifetime, settingsStore);
