@@ -6,25 +6,23 @@ namespace JetBrains.Metadata.Utils.PE.Directories
 {
   public class ResourceDataEntry
   {
-    private readonly int myOffsetToData;
-
     /// <param name="offsetToData">The relative virtual address of the bytes.</param>
     public ResourceDataEntry(int offsetToData, int size)
     {
-      myOffsetToData = offsetToData;
+      OffsetToData = offsetToData;
       Size = size;
     }
 
     public int Size { get; }
 
-    public int OffsetToData => myOffsetToData;
+    public int OffsetToData { get; }
 
     /// <summary>A reader at the first of the bytes in the image's file.</summary>
     [NotNull]
     public BinaryReader GetData([NotNull] PEFile file)
     {
-      var section = file.Headers.SectionHeaders[file.Headers.GetContainingSectionIndex(myOffsetToData)];
-      var offset = section.PointerToRawData + myOffsetToData - section.VirtualAddress;
+      var section = file.Headers.SectionHeaders[file.Headers.GetContainingSectionIndex(OffsetToData)];
+      var offset = section.PointerToRawData + OffsetToData - section.VirtualAddress;
       return new BinaryReader(new MemoryStream(file.Bytes, offset, file.Bytes.Length - offset));
     }
   }
