@@ -22,6 +22,18 @@ namespace JetBrains.DotPeek.SymbolServer
     AllExceptDotNetFramework = ExceptFramework,
     AllExceptGac = ExceptGac,
     AllExceptNuGetCache = ExceptNuGetCache,
-    OpenedAssemblies = OnlyAssemblyExplorer
+    OpenedAssemblies = OnlyAssemblyExplorer,
+
+    // The names that the status-bar indicator's and the manager's later copies give them.
+    AllExceptDotNetFrameworkAssemblies = ExceptFramework,
+    AllExceptGACAssemblies = ExceptGac,
+    AllExceptNuGetPackagesCacheAssemblies = ExceptNuGetCache,
+    AssembliesOpenedInTheAssemblyExplorer = OnlyAssemblyExplorer,
+
+    // The names that the options page's other copy gives them.
+    NonFramework = ExceptFramework,
+    NonGac = ExceptGac,
+    NonNugetCache = ExceptNuGetCache,
+    AssemblyExplorer = OnlyAssemblyExplorer
   }
 }
